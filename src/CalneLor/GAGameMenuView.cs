@@ -1,0 +1,16 @@
+using UnityEngine;
+using UnityEngine.UI;
+using ProtoBuf;
+using XLua;
+
+namespace CalneLor
+{
+	/// <summary>
+	/// The Hotfix attribute lets xLua replace this type's members from script at runtime.
+	/// </summary>
+	[Hotfix]
+    public class GAGameMenuView : GAGameMenuBaseView
+    {
+         public GAGameMenuView(Transform root) : base(root) { }
+    }
+}

@@ -1,0 +1,6 @@
+namespace CalneLor
+{
+    public class GAMahjongChampionshipGame : GAChampionshipGameBase
+    {
+    }
+}

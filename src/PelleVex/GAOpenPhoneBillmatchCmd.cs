@@ -1,0 +1,16 @@
+namespace PelleVex
+{
+    using PureMVC.Interfaces;
+    using PureMVC.Patterns;
+    using UnityEngine;
+
+    /// <summary>
+    /// Execute has no body, so this notification changes no state.
+    /// </summary>
+    public class GAOpenPhoneBillmatchCmd : SimpleCommand
+    {
+        public override void Execute(INotification notification)
+        {
+        }
+    }
+}

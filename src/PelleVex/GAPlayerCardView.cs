@@ -1,0 +1,20 @@
+using UnityEngine;
+using RenvoVio.BaseCom;
+using RenvoVio.GameHall;
+using Lib.Core;
+using RenvoVio.BaseCom.NetPack;
+using Lib.Net;
+namespace PelleVex
+{
+    [Hotfix]
+    public class GAPlayerCardView : GAPlayerCardViewBase
+    {
+
+        /// <summary>
+        /// Card view for room type 5; it adds nothing to the base view.
+        /// </summary>
+        public GAPlayerCardView(UIAsset asset) : base(asset)
+        {
+        }
+    }
+}

@@ -1,0 +1,28 @@
+using UnityEngine;
+using PureMVC.Interfaces;
+using PureMVC.Patterns;
+using PelleVex;
+using RenvoVio.BaseCom;
+using Sfs2X.Entities.Data;
+using Common;
+using Cn.ActuatedLib.LitJson;
+
+namespace PelleVex
+{
+    public class GAUpdateChatVolCmd : SimpleCommand
+    {
+        public GAUpdateChatVolCmd()
+        {
+
+        }
+
+        public override void Execute(INotification notification)
+        {
+            if (notification.Body != null)
+            {
+                float data = (float)notification.Body;
+                SendNotification("ChatMediatorupdate_sound_volume", (int)data);
+            }
+        }
+    }
+}
