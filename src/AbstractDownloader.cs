@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using System.Diagnostics;
+using PelleVex;
 
 /// <summary>
 /// 下载器抽象。

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using PelleVex;
 
 using System.Security.Cryptography;
 using Debug = UnityEngine.Debug;

@@ -106,7 +106,7 @@ public class LuckyCardScript : MonoBehaviour {
         {
             // This runs on Main.instance, so it keeps going even if this object stops its own
             // coroutines.
-            Main.instance.StartCoroutine(showResultInCoroutine(0.5f)); 
+            PelleVex.Main.instance.StartCoroutine(showResultInCoroutine(0.5f)); 
             lcView.readyCardCountVar = 0;
         }
     }
@@ -141,7 +141,7 @@ public class LuckyCardScript : MonoBehaviour {
         else if (awardInfo.typeVar == PelleVex.GAAwardType.PhoneFees)
         {
             lcView.alertResultRootVar.SetActive(true);
-            Main.instance.StartCoroutine(playShowAwardAtLast());
+            PelleVex.Main.instance.StartCoroutine(playShowAwardAtLast());
             // The result root opens first and the other result parts follow half a second later.
             yield return new WaitForSeconds(0.5f);
             lcView.alertResultOthersVar.SetActive(true);

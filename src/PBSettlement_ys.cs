@@ -3,7 +3,6 @@ using hotfix;
 using UnityEngine;
 using System.Collections.Generic;
 using RenvoVio.BaseCom;
-using RenvoVio.MainGame;
 using CalneLor;
 using PelleVex;
 

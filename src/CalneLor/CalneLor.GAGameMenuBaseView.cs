@@ -1567,7 +1567,7 @@ namespace CalneLor
                 int readyCount = 0;
                 foreach (GAPlayerSite s in Enum.GetValues(typeof(GAPlayerSite)))
                 {
-                    if (s == GAPlayerSite.ST_Zero) continue;
+                    if (s == GAPlayerSite.MySite) continue;
                     TableSite tableSite = table.GetTableSiteByDSite((int)s);
                     if (tableSite.g_site_state == 6)
                     {

@@ -70,6 +70,7 @@ namespace CalneLor
         PENG, ZA, MINGGANG, ANGANG, ZAGANG, ZAANGANG, ZUAN, BIAN, MOFU, DANZHANG, KOU_1, KOU_2, KOU_3, KOU_4,
         Chi,
         ChiLeft,
-        ChiRight
+        ChiRight,
+        MOCARD = MOFU, None = -1
     }
 }

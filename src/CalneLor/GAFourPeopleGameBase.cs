@@ -5,12 +5,9 @@ using System;
 using RenvoVio.BaseCom;
 using LitJson;
 using PelleVex;
-using RenvoVio.SFLGLC;
 using Common;
 using RenvoVio.GameHall;
 using CalneLor;
-using RenvoVio.HHMJ;
-using RenvoVio.JZD;
 
 namespace CalneLor
 {

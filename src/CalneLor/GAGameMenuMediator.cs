@@ -1,5 +1,4 @@
 using PelleVex;
-using DataStruct;
 using UnityEngine;
 using System;
 using System.Collections.Generic;

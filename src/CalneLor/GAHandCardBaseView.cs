@@ -1325,7 +1325,7 @@ namespace CalneLor {
                 MahjongSoundPlay.Instance.PlayGameEffectSound(MahjongSoundPlay.EffectType.EventAnimation);
                 int userSex = this._gproxy.Players[GAPlayerSite.MySite].userSex;
                 // userSex 1 selects the male voice. Every other value selects the female voice.
-                PersonSex sex = (userSex == 1) ? PersonSex.Man : PersonSex.Woman;
+                PersonSex sex = (userSex == 1) ? PersonSex.Man : PersonSex.Women;
                 string fileName = this._gproxy.Func_GetSoundNumber(GAPlayerSite.MySite);
                 MahjongSoundPlay.Instance.PlayEventSound("09", sex, fileName);
                 CoroutineManager.Instance.Play(2f, new System.Action(this.EffectSound));

@@ -5,7 +5,6 @@ using System.Linq;
 using PelleVex;
 using Common;
 using RenvoVio.BaseCom;
-using RenvoVio.BaseCom.DataSwitch;
 using UnityEngine;
 
 

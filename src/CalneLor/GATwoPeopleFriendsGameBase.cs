@@ -6,16 +6,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using RenvoVio.BaseCom;
 using RenvoVio.GameHall;
-using RenvoVio.MahjongCom;
-using RenvoVio.HZMahjong;
-using RenvoVio.hhmj;
-using RenvoVio.mcmj;
-using RenvoVio.tdhmj;
-using RenvoVio.ddz;
-using RenvoVio.ysmj;
-using RenvoVio.WZMahjong;
-using RenvoVio.HussySecret;
-using RenvoVio.GameHall.Animal;
 using Common;
 using PelleVex;
 

@@ -6,7 +6,6 @@ using Random = UnityEngine.Random;
 using RenvoVio;
 using Common;
 using RenvoVio.BaseCom;
-using RenvoVio.MahjongClient;
 
 using System.Collections.Generic;
 using System.Linq;

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using PelleVex;
 using Common;
-using RenvoVio.AnimalBattleClient;
 using RenvoVio.BaseCom;
 using RenvoVio.GameHall;
 using XLua;

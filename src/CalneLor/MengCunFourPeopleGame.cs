@@ -1,7 +1,6 @@
 namespace CalneLor
 {
     using PelleVex;
-    using PelleVex.Common;
     using Common;
     using RenvoVio.BaseCom;
     using RenvoVio.GameHall;

@@ -225,7 +225,7 @@ namespace CalneLor
                     }
                     // Seat 0 is excluded because its sound was already set by Func_InitSoundNumber
                     // above.
-                    if ((site != PelleVex.GAPlayerSite.pos_n_0))
+                    if ((site != PelleVex.GAPlayerSite.MySite))
                     {
                         this._gproxy.Func_SetFriendSoundNumber(site, tableSite.m_player.userSex);
                     }
@@ -565,7 +565,7 @@ namespace CalneLor
                     // Seat lists are collected only before the first game of the match and while
                     // no hand is being played. In any other state both lists stay empty.
                     if (((RenvoVio.BaseCom.FriendTable.GetGameCount() == 0) 
-                                && ((site != PelleVex.GAPlayerSite.pos_n_0) 
+                                && ((site != PelleVex.GAPlayerSite.MySite) 
                                 && (RenvoVio.BaseCom.GameClient.IsOnPlaying() == false))))
                     {
                         if (string.IsNullOrEmpty(otherPlayers))
@@ -1001,7 +1001,7 @@ namespace CalneLor
             // friend panels are closed.
             string[] msgStr = msg.Split(',');
             PelleVex.GAPlayerSite site = ((PelleVex.GAPlayerSite)(Convert.ToInt32(msgStr[0])));
-            if ((site == PelleVex.GAPlayerSite.pos_n_0))
+            if ((site == PelleVex.GAPlayerSite.MySite))
             {
                 this.SendNotification("GameMenuMediatorhide friend info");
                 this.SendNotification("PlayerCareMediatorhide card");

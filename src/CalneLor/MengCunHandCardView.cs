@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using PelleVex;
-using RenvoVio.Core;
 
 namespace CalneLor
 {

@@ -246,7 +246,7 @@ namespace CalneLor
             else
             {
                 int userSex = base._gproxy.Players[site].userSex;
-                PersonSex sex = (userSex == 1) ? PersonSex.MAN : PersonSex.WOMAN;
+                PersonSex sex = (userSex == 1) ? PersonSex.Man : PersonSex.Women;
                 string soundNumber = base._gproxy.Func_GetSoundNumber(site);
                 switch (act)
                 {

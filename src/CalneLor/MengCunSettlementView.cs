@@ -57,7 +57,7 @@ namespace CalneLor
 
             UILabel t1_1 = _panelfan.Find("Label_win").GetComponent<UILabel>();
 
-            if (gProxy.CurInfo.WinSite != (int)GAPlayerSite.Invaild)
+            if (gProxy.CurInfo.WinSite != -1)
             {
                 GAPlayerSite tsite = (GAPlayerSite)gProxy.CurInfo.WinSite;
                 string name = this.gProxy.Players[tsite].username;
@@ -65,7 +65,7 @@ namespace CalneLor
             }
 
             UILabel t1_2 = _panelfan.Find("Label_lose").GetComponent<UILabel>();
-            if (gProxy.CurInfo.LoseSite != (int)GAPlayerSite.Invaild)
+            if (gProxy.CurInfo.LoseSite != -1)
             {
                 GAPlayerSite tsite = (GAPlayerSite)gProxy.CurInfo.LoseSite;
                 string name = this.gProxy.Players[tsite].username;
@@ -317,7 +317,7 @@ namespace CalneLor
 
             GABankerProxy bProxy = GameFacade.Instance.RetrieveProxy("BankerProxy") as GABankerProxy;
 
-            if (gProxy.CurInfo.WinSite != (int)GAPlayerSite.Invaild)
+            if (gProxy.CurInfo.WinSite != -1)
             {
                 fengding.gameObject.SetActive(flag);
 
@@ -384,7 +384,7 @@ namespace CalneLor
 
                 //设置分数及逐级滚动.
 
-                if (this.gProxy.Players.ContainsKey(seId) && gProxy.CurInfo.WinSite != (int)GAPlayerSite.Invaild)
+                if (this.gProxy.Players.ContainsKey(seId) && gProxy.CurInfo.WinSite != -1)
                 {
                     int scoreTemp = System.Convert.ToInt32(this.gProxy.Scores[(int)seId]);
 
@@ -432,7 +432,7 @@ namespace CalneLor
                         money1.gameObject.SetActive(false);
                     }
 
-                    if (gProxy.CurInfo.WinSite != (int)GAPlayerSite.Invaild)
+                    if (gProxy.CurInfo.WinSite != -1)
                     {
                         string tab1 = "\n";
                         // The line break between the banker text and the kong text is dropped when
@@ -663,7 +663,7 @@ namespace CalneLor
             // With no discarder, the hand was self-drawn, so the total is doubled. Example: fans
             // of 3 and 5 give a shown total of 16. The doubled total is what is compared with
             // MahjongShareLimit and shown on the share picture.
-            if (gProxy.CurInfo.LoseSite == (int)GAPlayerSite.Invaild)
+            if (gProxy.CurInfo.LoseSite == -1)
             {
                 _allFan *= 2;
             }
@@ -753,7 +753,7 @@ namespace CalneLor
             int curW = 0;
             Vector3 sc = _threeCard.transform.localScale;
             float scale = sc.x;
-            if (this.gProxy.CurInfo.WinSite != (int)GAPlayerSite.Invaild)
+            if (this.gProxy.CurInfo.WinSite != -1)
             {
                 // CurInfo.Cards is "_"-separated groups. Every group except the last is a meld
                 // written as "type,tile,tile,tile[,tile]". The last group is the concealed hand,
@@ -1051,8 +1051,8 @@ namespace CalneLor
             {
                 _cards.Add(child.name, child.Find("Sprite").GetComponent<UISprite>());
             }
-            if (gProxy.CurInfo.WinSite != (int)GAPlayerSite.Invaild &&
-                gProxy.CurInfo.LoseSite == (int)GAPlayerSite.Invaild)
+            if (gProxy.CurInfo.WinSite != -1 &&
+                gProxy.CurInfo.LoseSite == -1)
             {
                 _panelNormal.Find("zimo").gameObject.SetActive(true);
             }

@@ -4,12 +4,9 @@ using System.Collections.Generic;
 using System.Text;
 using System.Windows.Forms;
 using PelleVex;
-using NordeRelInformation;
-using RenvoVio.AOTGenerated;
 using RenvoVio.BaseCom;
 using RenvoVio.GameHall;
 using Ionic.Zlib;
-using Kit;
 
 using UnityEngine;
 using Common;

@@ -1,7 +1,6 @@
 namespace CalneLor
 {
     using PelleVex;
-    using CalneLor.Common;
     using RenvoVio;
     using RenvoVio.BaseCom;
     using RenvoVio.GameHall;
@@ -355,7 +354,7 @@ namespace CalneLor
                 // self seat's actions close the overlay panels.
                 string[] strArray = msg.Split(new char[] { ',' });
                 GAPlayerSite dsite = (GAPlayerSite)Convert.ToInt32(strArray[0]);
-                if (dsite == GAPlayerSite.GA_Self_Site)
+                if (dsite == GAPlayerSite.MySite)
                 {
                     SendNotification("GameMenuMediatorhide friend info");
                     SendNotification("PlayerCareMediatorhide card");
@@ -737,7 +736,7 @@ namespace CalneLor
                         {
                             this._players.Add(site2, tableSiteByDSite.m_player);
                         }
-                        if (site2 != GAPlayerSite.GA_Self_Site)
+                        if (site2 != GAPlayerSite.MySite)
                         {
                             this._gproxy.Func_SetFriendSoundNumber(site2, tableSiteByDSite.m_player.userSex);
                         }
@@ -815,7 +814,7 @@ namespace CalneLor
                         // Unlike Func_InitPlayerInfo, this sets the sound number for the self seat
                         // as well.
                         this._gproxy.Func_SetFriendSoundNumber(site2, tableSiteByDSite.m_player.userSex);
-                        if (((FriendTable.GetGameCount() == 0) && (site2 != GAPlayerSite.GA_Self_Site)) && !RenvoVio.BaseCom.GameClient.IsOnPlaying())
+                        if (((FriendTable.GetGameCount() == 0) && (site2 != GAPlayerSite.MySite)) && !RenvoVio.BaseCom.GameClient.IsOnPlaying())
                         {
                             if (string.IsNullOrEmpty(str))
                             {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using PelleVex;
-using Google.Protobuf;
 using LitJson;
 
 namespace CalneLor

@@ -365,7 +365,7 @@ public class TuiDaoHuMajongGameBase : GAMahjongGameBase
     {
         int num = base._gproxy.Players[site].userSex;
         // Any userSex other than 1 plays the female voice.
-        PersonSex sex = (num == 1) ? PersonSex.Male : PersonSex.Female;
+        PersonSex sex = (num == 1) ? PersonSex.Man : PersonSex.Women;
         string soundNumber = base._gproxy.Func_GetSoundNumber(site);
         switch (act)
         {
@@ -435,7 +435,7 @@ public class TuiDaoHuMajongGameBase : GAMahjongGameBase
             }
         }
         int num2 = base._gproxy.Players[site].userSex;
-        PersonSex sex = (num2 == 1) ? PersonSex.Male : PersonSex.Female;
+        PersonSex sex = (num2 == 1) ? PersonSex.Man : PersonSex.Women;
         this.PlayEventSound(site, strArray[1]);
         List<int> sendBody = new List<int>();
         base.SendNotification("HandCardMediatorhide button", null, null);

@@ -130,7 +130,7 @@ namespace CalneLor
             get
             {
                 int[] angle = null;
-                if (_site == GAPlayerSite.Myself)
+                if (_site == GAPlayerSite.MySite)
                 {
                     angle = angle0;
                 }
@@ -200,7 +200,7 @@ namespace CalneLor
                 if (t.name.Contains("Bg"))
                 {
                     // Myself and Right use the "_r" background; Opposite and Left use "_l".
-                    if (_site == GAPlayerSite.Myself || _site == GAPlayerSite.Right)
+                    if (_site == GAPlayerSite.MySite || _site == GAPlayerSite.Right)
                     {
                         t.GetComponent<Renderer>().material = GAGameManage.InstanceVar.Func_GetNormalMaterial("bg_info_r");
                     }

@@ -4,8 +4,6 @@ using UnityEngine;
 using RenvoVio.GameHall;
 using RenvoVio.BaseCom;
 using PelleVex;
-using RenvoVio.Util;
-using CalneLorData;
 using Common;
 
 namespace CalneLor

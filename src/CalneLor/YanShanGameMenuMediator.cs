@@ -1,5 +1,4 @@
 using PelleVex;
-using PelleVex.Platform;
 using ZXing;
 using ZXing.QrCode;
 

@@ -1,11 +1,9 @@
 using PelleVex;
-using PelleVex.Platform;
 using PureMVC.Interfaces;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
 using ZXing;
-using RenvoVio.Mahjong;
 
 namespace CalneLor
 {

@@ -353,7 +353,7 @@ namespace CalneLor
                 {
                     // XI and Right seats use the right-facing back material, and every other seat
                     // uses the left-facing one.
-                    if (this._site == GAPlayerSite.XI || this._site == GAPlayerSite.Right)
+                    if (this._site == GAPlayerSite.Left || this._site == GAPlayerSite.Right)
                     {
                         child.GetComponent<Renderer>().material = GAGameManage.InstanceVar.Func_GetNormalMaterial("bg_info_r");
                     }
@@ -380,7 +380,7 @@ namespace CalneLor
                 {
                     if (i < _cards.Count)
                     {
-                        if (this._site == GAPlayerSite.XI || this._site == GAPlayerSite.Right)
+                        if (this._site == GAPlayerSite.Left || this._site == GAPlayerSite.Right)
                         {
                             child.GetComponent<Renderer>().material = GAGameManage.InstanceVar.Func_GetNormalMaterial("bg_info_blue_r");
                         }
@@ -407,7 +407,7 @@ namespace CalneLor
         /// </summary>
         public void SetKouPaiBg(Transform t)
         {
-            if (this._site == GAPlayerSite.XI || this._site == GAPlayerSite.Right)
+            if (this._site == GAPlayerSite.Left || this._site == GAPlayerSite.Right)
             {
                 t.GetComponent<Renderer>().material = GAGameManage.InstanceVar.Func_GetNormalMaterial("bg_info_blue_r");
             }
@@ -855,7 +855,7 @@ namespace CalneLor
         /// <param name="t"></param>
         private void SetMjBg(Transform t)
         {
-            if (this._site == GAPlayerSite.XI || this._site == GAPlayerSite.Right)
+            if (this._site == GAPlayerSite.Left || this._site == GAPlayerSite.Right)
             {
                 t.GetComponent<Renderer>().material = GAGameManage.InstanceVar.Func_GetNormalMaterial("bg_info_r");
             }
@@ -871,7 +871,7 @@ namespace CalneLor
         /// <param name="t"></param>
         private void SetMjBlueBg(Transform t)
         {
-            if (this._site == GAPlayerSite.XI || this._site == GAPlayerSite.Right)
+            if (this._site == GAPlayerSite.Left || this._site == GAPlayerSite.Right)
             {
                 t.GetComponent<Renderer>().material = GAGameManage.InstanceVar.Func_GetNormalMaterial("bg_info_blue_r");
             }

@@ -83,7 +83,7 @@ namespace CalneLor
             _curTalbe = TableMessageEvent.m_gameTable;
             // The local player's sound number is set from the bottom seat, which must be occupied
             // here. Other seats are set in the loop below.
-            _gproxy.Func_InitSoundNumber(_curTalbe.GetTableSiteByDSite((int)GAPlayerSite.PLAYER_BOTTOM).m_player.userSex);
+            _gproxy.Func_InitSoundNumber(_curTalbe.GetTableSiteByDSite((int)GAPlayerSite.MySite).m_player.userSex);
             _gproxy.EmptyTableMessage = false;
             SendNotification("SettlementMediatorhide");
             // An unfinished settlement animation is stopped and card data is reset, so the new
@@ -128,7 +128,7 @@ namespace CalneLor
                     }
                     // The bottom seat already got its sound number from Func_InitSoundNumber
                     // above.
-                    if (site != GAPlayerSite.PLAYER_BOTTOM)
+                    if (site != GAPlayerSite.MySite)
                     {
                         _gproxy.Func_SetFriendSoundNumber(site, tableSite.m_player.userSex);
                     }
@@ -383,7 +383,7 @@ namespace CalneLor
                     // Occupied seats other than the local player go into readySites. For example,
                     // seats 1 and 3 occupied and seat 2 empty give readySites "1,3" and
                     // not_readySites "2".
-                    if (FriendTable.GetGameCount() == 0 && site != GAPlayerSite.PLAYER_BOTTOM && !RenvoVio.BaseCom.GameClient.IsOnPlaying())
+                    if (FriendTable.GetGameCount() == 0 && site != GAPlayerSite.MySite && !RenvoVio.BaseCom.GameClient.IsOnPlaying())
                     {
                         //不在游戏里才发送GPS消息
                         if (string.IsNullOrEmpty(readySites))
@@ -423,7 +423,7 @@ namespace CalneLor
         {
             SendNotification("PlayerCareMediatorhide card by site", usite);
             //重新进房间跟数据中心不想要有任何关联
-            if (!FriendTable.MyIsRoomOwner() && usite == (int)GAPlayerSite.PLAYER_BOTTOM)
+            if (!FriendTable.MyIsRoomOwner() && usite == (int)GAPlayerSite.MySite)
             {
                 RenvoVio.GameHall.XDataMessage.m_GameClient.LogoutGameRoom();
 
@@ -456,14 +456,14 @@ namespace CalneLor
             {
                 _players.Remove((GAPlayerSite)usite);
             }
-            if (usite != (int)GAPlayerSite.PLAYER_BOTTOM)
+            if (usite != (int)GAPlayerSite.MySite)
             {
                 SendNotification("DeskPlayerInfoMediatorupdate role info");
                 SendNotification("GameMenuMediatorupdate friend button");
             }
             // The GPS site-down notice is sent only before the first game and only for other
             // seats.
-            if (FriendTable.GetGameCount() == 0 && usite != (int)GAPlayerSite.PLAYER_BOTTOM && !RenvoVio.BaseCom.GameClient.IsOnPlaying())
+            if (FriendTable.GetGameCount() == 0 && usite != (int)GAPlayerSite.MySite && !RenvoVio.BaseCom.GameClient.IsOnPlaying())
             {
                 //不在游戏里才发送GPS消息
                 SendNotification("GPSMediatorset_site_down", usite, "0");
@@ -478,7 +478,7 @@ namespace CalneLor
         public override void Func_OnUserReady(int usite, int isReady)
         {
             SendNotification("DeskPlayerInfoMediatorupdate role info");
-            if (usite == (int)GAPlayerSite.PLAYER_BOTTOM)
+            if (usite == (int)GAPlayerSite.MySite)
             {
                 SendNotification("GameMenuMediatorfriend mode");
             }
@@ -701,7 +701,7 @@ namespace CalneLor
             // The first comma field is the seat of the player who acted; only the local player's
             // actions close the friend panels.
             GAPlayerSite site = (GAPlayerSite)Convert.ToInt32(dataArray[0]);
-            if (site == GAPlayerSite.PLAYER_BOTTOM)
+            if (site == GAPlayerSite.MySite)
             {
                 SendNotification("GameMenuMediatorhide friend info");
                 SendNotification("PlayerCareMediatorhide card");

@@ -6,8 +6,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
-using NordeRelPokerGame;
-using DashFire;
 using PelleVex;
 
 namespace CalneLor

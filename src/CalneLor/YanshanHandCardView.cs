@@ -2722,7 +2722,7 @@ namespace CalneLor
             base.Func_UpdateDownCards();
         }
 
-        public int BaseDownCardOffset(RenvoVio.BaseCom.Mahjong.ShowCardType type, RenvoVio.BaseCom.Mahjong.ShowCardType myType)
+        public int BaseDownCardOffset(ShowCardType type, ShowCardType myType)
         {
             return base.Func_DownCardOffset(type, myType);
         }
@@ -2747,7 +2747,7 @@ namespace CalneLor
             base.Func_OnHoverCard(go, flag);
         }
 
-        public void BaseUpdateButtons(System.Collections.Generic.List<RenvoVio.BaseCom.Mahjong.GASendPlayActionType> myList)
+        public void BaseUpdateButtons(System.Collections.Generic.List<GASendPlayActionType> myList)
         {
             base.Func_UpdateButtons(myList);
         }

@@ -39,7 +39,8 @@ namespace PelleVex
     public enum MsgType
     {
         Nomal,
-        BroadCast
+        BroadCast,
+        GameDlVersion
     }
 
     public enum RecordState

@@ -5,7 +5,6 @@ namespace PelleVex
     using RenvoVio.BaseCom;
     using UnityEngine;
     using RenvoVio.GameHall;
-    using Mono.Xml;
     using System.Security.Cryptography;
 using XLua;
 

@@ -7,6 +7,28 @@ namespace PelleVex
     /// fields can be reassigned at runtime by any code.
     /// </summary>
     public static class Constant{
+        // Parts of notification names: a mediator's NAME followed by these gives the name it
+        // listens to (e.g. "ChampionshipMediator" + SHOW + STAGE + INFO = "...show stage info").
+        public const string SHOW = "show";
+        public const string HIDE = "hide";
+        public const string SET = "set";
+        public const string STAGE = " stage";
+        public const string INFO = " info";
+        public const string TABLE = " table";
+        public const string WAIT = " wait";
+        public const string SAME = " same";
+        public const string IP = " ip";
+        public const string DESTROY = "Destroy";
+        public const string SHOW_WAIT = "show wait";
+        public const string SHOW_SETTLEMENT = "show settlement";
+        public const string SHARE_FINISH = "share finish";
+        public const string HIDEAUTOTWEENALERT = "hideautotweenalert";
+        public const string STATETWEENALERT = "set auto tween alert state";
+        public const string CLOSECHALLENGTIPS = "closechallengtips";
+        public const string CLOSETASKBAR = "closetaskbar";
+        public const string CLOSESHARETIPS = "CloseShareTips";
+        public const string OFFGPSLIGHT = "off_all_light";
+
         public const int VIP_GRADE_MAX = 7;
         public const int NOTES_PER_LINE = 64;
         public const int MAX_CHAT_INPUT_BYTE_LENGTH = 60;

@@ -1,5 +1,3 @@
-using Assets.Scripts.Downloader;
-using Assets.Scripts.InitGame;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -92,6 +90,10 @@ namespace PelleVex
         public Downloader<T> DownLoadAndCache<T>(DownloadManager.Pipe pipe, string sName, string sPath, Action<string> UserPostProcess) where T : UnityEngine.Object
         {
             return this.DownLoadAndCache<T>(pipe, sName, sPath, -1, UserPostProcess, true, true);
+        }
+        public Downloader<T> DownLoadAndCache<T>(DownloadManager.Pipe pipe, string sName, string sPath, int nVersion, Action<string> UserPostProcess) where T : UnityEngine.Object
+        {
+            return this.DownLoadAndCache<T>(pipe, sName, sPath, nVersion, UserPostProcess, false, false);
         }
         public Downloader<T> DownLoadAndCache<T>(DownloadManager.Pipe pipe, string sName, string sPath, int nVersion) where T : UnityEngine.Object
         {
@@ -212,6 +214,10 @@ namespace PelleVex
         public NguiDownloader NewNguiDownload(DownloadManager.Pipe pipe, string sName, string sPath)
         {
             return this.NewNguiDownload(pipe, sName, sPath, -1, ThreadPriority.Normal, null);
+        }
+        public NguiDownloader NewNguiDownload(DownloadManager.Pipe pipe, string sName, string sPath, int nVersion)
+        {
+            return this.NewNguiDownload(pipe, sName, sPath, nVersion, ThreadPriority.Normal, null);
         }
         public NguiDownloader NewNguiDownload(DownloadManager.Pipe pipe, string sName, string sPath, Action<string> UserPostProcess)
         {
@@ -431,6 +437,7 @@ namespace PelleVex
             P1,
             P2,
             P3,
+            P5,
             scene,
             Singles
         }

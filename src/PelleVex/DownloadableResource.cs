@@ -35,14 +35,30 @@ namespace PelleVex {
             _name = name;
         }
 
+        public AbstractDownloadableResources(AssetType type, string url)
+            : this(0, url)
+        {
+            _type = type;
+        }
+
+        protected AssetType _type;
+
+        /// <summary>Name of the resource (the asset's name in its bundle).</summary>
+        protected string m_name
+        {
+            get { return _name; }
+        }
+
         public int id
         {
             get { return _id;  }
+            set { _id = value; }
         }
 
         public string name
         {
             get { return _name; }
+            set { _name = value; }
         }
 
         /// <summary>

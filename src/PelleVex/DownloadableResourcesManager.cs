@@ -3,18 +3,6 @@ using UnityEngine;
 
 namespace PelleVex
 {
-	/// <summary>
-	/// Lifecycle order of a downloadable resource: None, then Downloading (which can go to Pause),
-	/// then Done, then Instantiated.
-	/// </summary>
-	public enum DownloadableResourcesStatus
-	{
-		None,
-		Pause,
-		Downloading,
-		Done,
-		Instantiated
-	}
 	public delegate string GetTextDelegate();
 	/// <summary>
 	/// Numbering starts at 1, so 0 means no library. cz_cardItem works out to 13, and cz_melvovex is

@@ -17,12 +17,12 @@ namespace PelleVex
 		/// </summary>
 		public virtual T Get()
 		{
-			if(this._assetBundle == null)
+			if(this.assetBundle == null)
 			{
 				return null;
 			}
 			
-			return _assetBundle.LoadAsset(_sName) as T;
+			return assetBundle.LoadAsset(_sName) as T;
 		}
 		/// <summary>
 		/// The index counts only assets of type T, in the order the bundle returns them. An index
@@ -30,7 +30,7 @@ namespace PelleVex
 		/// </summary>
 		public virtual T Get(int nIndex)
 		{
-			Object []objs=_assetBundle.LoadAllAssets(typeof(T));
+			Object []objs=assetBundle.LoadAllAssets(typeof(T));
 			
 			if(objs !=null && nIndex<objs.Length)
 			{
@@ -41,7 +41,7 @@ namespace PelleVex
 		}
 		public virtual T Get(string name)
 		{
-			return _assetBundle.LoadAsset(name) as T;
+			return assetBundle.LoadAsset(name) as T;
 		}
 
         /// <summary>
@@ -51,7 +51,7 @@ namespace PelleVex
         {
             get
             {
-                return _assetBundle.LoadAllAssets(typeof(T));
+                return assetBundle.LoadAllAssets(typeof(T));
             }
         }
 

@@ -1,8 +1,5 @@
 using System;
 using PelleVex;
-using Assets.Scripts.Common.Mono;
-using Assets.Scripts.Downloader;
-using Assets.Scripts.InitGame;
 using Ionic.Zlib;
 using UnityEngine;
 
@@ -12,7 +9,7 @@ namespace PelleVex
     /// Non-generic downloader that exposes the raw results of the underlying request as audio,
     /// text, texture or asset-bundle content.
     /// </summary>
-    public class Downloader : Assets.Scripts.Downloader.AbstractDownloader
+    public class Downloader : AbstractDownloader
     {
         public Downloader(DownloadManager.Pipe pipe, string sName, string sUrl, int nVersion, ThreadPriority priority, Action<string> UserPostProcess)
             : base(pipe, sName, sUrl, nVersion, priority, UserPostProcess,false,false) { }

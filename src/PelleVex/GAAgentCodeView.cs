@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using RenvoVio.BaseCom;
-using Main_Lib;
 using System.Text.RegularExpressions;
 using System.Collections;
 using RenvoVio.GameHall;

@@ -2,9 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using RenvoVio.BaseCom;
-using RenvoVio.Framework;
 using RenvoVio.GameHall;
-using MahjongClient.GameHall.common;
 using UnityEngine;
 
 namespace PelleVex
@@ -2291,7 +2289,7 @@ namespace PelleVex
             //开启盒子
             mask.gameObject.SetActive(true);
             var boxButton = mask.Find("panel-top/Button").gameObject;
-            EffectButtonEvent.SetButtonCallBack(boxButton, true, ClickOpenLuckBox, ishuxi: true);
+            EffectButtonEvent.SetButtonCallBack(boxButton, true, ClickOpenLuckBox);
         }
 
         private void ClickOpenLuckBox(GameObject g)
@@ -2415,8 +2413,8 @@ namespace PelleVex
 
             var bgCarbs = oldBackalert.transform.Find("bg_carb").gameObject;
             var bgGold = oldBackalert.transform.Find("bg_gold").gameObject;
-            EffectButtonEvent.SetButtonCallBack(btnClose, isscale: false, callback: CloseOldUserBack, ishuxi: false);
-            EffectButtonEvent.SetButtonCallBack(btnSubmit, ishuxi: true, callback: SubmitOldUserBack);
+            EffectButtonEvent.SetButtonCallBack(btnClose, false, CloseOldUserBack);
+            EffectButtonEvent.SetButtonCallBack(btnSubmit, true, SubmitOldUserBack);
             var input = oldBackalert.transform.Find("Input").GetComponent<UIInput>();
             input.value = string.Empty;
             InputMng.instance.Add(btnClose, CloseOldUserBack);
@@ -2485,21 +2483,21 @@ namespace PelleVex
 
             //关闭按钮事件
             var closeBtn = shareGetAward.Find("BtnClose").gameObject;
-            EffectButtonEvent.SetButtonCallBack(closeBtn, isscale: false, callback: CloseShareGetAward, ishuxi: false);
+            EffectButtonEvent.SetButtonCallBack(closeBtn, false, CloseShareGetAward);
             InputMng.instance.Add(closeBtn, CloseShareGetAward);
 
             //刷新按钮事件
             var RefreshBtn = shareGetAward.Find("BtnRefresh").gameObject;
-            EffectButtonEvent.SetButtonCallBack(RefreshBtn, isscale: false, callback: RefreshShareGetAward, ishuxi: false);
+            EffectButtonEvent.SetButtonCallBack(RefreshBtn, false, RefreshShareGetAward);
 
             //分享按钮事件
             var ShareBtn = shareGetAward.Find("BtnShare").gameObject;
-            EffectButtonEvent.SetButtonCallBack(ShareBtn, ishuxi: true, callback: ShareGetAward);
+            EffectButtonEvent.SetButtonCallBack(ShareBtn, true, ShareGetAward);
 
 
             //领取奖励按钮事件
             var GetAwardBtn = shareGetAward.Find("BtnGetAward").gameObject;
-            EffectButtonEvent.SetButtonCallBack(GetAwardBtn, ishuxi: true, callback: GetAward);
+            EffectButtonEvent.SetButtonCallBack(GetAwardBtn, true, GetAward);
 
             if (ShareGift.share_state == 2)
             {

@@ -1,5 +1,4 @@
 using RenvoVio.BaseCom;
-using RenvoVio.Poke;
 using PureMVC.Patterns;
 using System.Collections.Generic;
 using UnityEngine;

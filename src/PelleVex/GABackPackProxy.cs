@@ -1,5 +1,4 @@
 using RenvoVio.BaseCom;
-using RenvoVio.BaseCore;
 using RenvoVio.GameHall;
 using PureMVC.Patterns;
 using System;

@@ -1,5 +1,3 @@
-using GAClient;
-using GAClient.Res;
 using System;
 using System.Collections;
 using System.Collections.Generic;

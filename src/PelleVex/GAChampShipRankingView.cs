@@ -1,7 +1,6 @@
 using UnityEngine;
 using RenvoVio.BaseCom;
 using RenvoVio.GameHall;
-using GameHall.AssembleBase;
 
 namespace PelleVex
 {

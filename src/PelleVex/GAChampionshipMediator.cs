@@ -6,7 +6,7 @@ using PureMVC.Interfaces;
 using RenvoVio.GameHall;
 using UnityEngine;
 using RenvoVio.BaseCom;
-using PelleVex.Common;
+using Common;
 
 namespace PelleVex
 {

@@ -160,11 +160,11 @@ namespace PelleVex
                 // cut at the first one.
                 if (message[0] == "0") //失败
                 {
-                    SendNotification(AlertMediator.SHOW_MESSAGE_PUBLIC, new AlertInfo(GATextManager.Instance.GetByID("260008"), message[1], Func_CallbackFail));
+                    SendNotification(GAAlertMediator.SHOW_MESSAGE_PUBLIC, new AlertInfo(GATextManager.Instance.GetByID("260008"), message[1], Func_CallbackFail));
                 }
                 else if (message[0] == "1") //成功
                 {
-                    SendNotification(AlertMediator.SHOW_MESSAGE_PUBLIC, new AlertInfo(GATextManager.Instance.GetByID("260008"), GATextManager.Instance.GetByID("200100"), Func_Callback));
+                    SendNotification(GAAlertMediator.SHOW_MESSAGE_PUBLIC, new AlertInfo(GATextManager.Instance.GetByID("260008"), GATextManager.Instance.GetByID("200100"), Func_Callback));
 
                     // 取消划掉状态
                     var facade = GameFacade.Instance.RetrieveProxy(PlayerProxy.NAME) as PlayerProxy;

@@ -61,7 +61,7 @@ namespace PelleVex
 
             if (result == '0') //失败
             {
-                SendNotification(AlertMediator.SHOW_MESSAGE_PUBLIC, new AlertInfo(GATextManager.Instance.GetByID("260008"), msg));
+                SendNotification(GAAlertMediator.SHOW_MESSAGE_PUBLIC, new AlertInfo(GATextManager.Instance.GetByID("260008"), msg));
             }
             else   //成功
             {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using BA.GameCommon;
 
 namespace PelleVex
 {

@@ -27,11 +27,11 @@ namespace PelleVex
             gameProxy.SetMajongAutoPlay();
             gameProxy.CurGame.Func_DealCards(cardsInfo);
             // Dealing closes the table-wait and stage-info championship views.
-            SendNotification(ChampionshipMediator.NAME + Constant.SET + Constant.TABLE + Constant.WAIT, false);
-            SendNotification(ChampionshipMediator.NAME + Constant.SHOW + Constant.STAGE + Constant.INFO, false);
-            SendNotification(AlertMediator.NAME + Constant.HIDE + Constant.SAME + Constant.IP);
-            SendNotification(ChallengTaskMediator.NAME + Constant.CLOSECHALLENGTIPS);
-            SendNotification(ChallengTaskMediator.NAME + Constant.CLOSETASKBAR);
+            SendNotification(GAChampionshipMediator.NAME + Constant.SET + Constant.TABLE + Constant.WAIT, false);
+            SendNotification(GAChampionshipMediator.NAME + Constant.SHOW + Constant.STAGE + Constant.INFO, false);
+            SendNotification(GAAlertMediator.NAME + Constant.HIDE + Constant.SAME + Constant.IP);
+            SendNotification(GAChallengTaskMediator.NAME + Constant.CLOSECHALLENGTIPS);
+            SendNotification(GAChallengTaskMediator.NAME + Constant.CLOSETASKBAR);
 
             GameRoom pRoom = GameClient.GetCurGameRoom();
             // The GPS light is turned off only for rooms whose room_Type is 5.

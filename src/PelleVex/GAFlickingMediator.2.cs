@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using PelleVex.Model;
 
 namespace PelleVex
 {

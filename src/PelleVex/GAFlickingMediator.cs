@@ -1,4 +1,3 @@
-using PelleVex.Model;
 
 namespace PelleVex
 {

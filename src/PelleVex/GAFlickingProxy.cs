@@ -1,9 +1,7 @@
 using System.Collections.Generic;
-using PelleVex.Model;
 using RenvoVio.BaseCom;
 using RenvoVio.GameHall;
 using PureMVC.Patterns;
-using CabinetTransmit.Protobuf;
 
 namespace PelleVex
 {

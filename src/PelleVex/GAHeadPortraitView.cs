@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using CalraVelLobby;
 using System;
 using LitJson;
 using PureMVC.Patterns;
@@ -147,7 +146,7 @@ namespace PelleVex
             Func_DestroyHeadItem();
             for (int i = 0; i < list.Count; i++)
             {
-                GameObject go = Instantiate(ItemPrefabVar.gameObject);
+                GameObject go = GameObject.Instantiate(ItemPrefabVar.gameObject);
                 UIEventListener.Get(go).onClick += Func_SelectID;
                 go.transform.parent = MainPanelVar.Find("SelectRoomScroll/UiTable/").transform;
                 go.transform.localPosition = Vector3.zero;
@@ -204,8 +203,8 @@ namespace PelleVex
             {
                 // The texture is destroyed before its owner. Each item holds a texture from
                 // Func_FindHeadIconToID, and it would not be released with the GameObject.
-                Destroy(head_portrai_tlistVar[i].Find("HeadIcon").GetComponent<UITexture>().mainTexture);
-                Destroy(head_portrai_tlistVar[i].gameObject);
+                GameObject.Destroy(head_portrai_tlistVar[i].Find("HeadIcon").GetComponent<UITexture>().mainTexture);
+                GameObject.Destroy(head_portrai_tlistVar[i].gameObject);
             }
             head_portrai_tlistVar.Clear();
         }

@@ -1,5 +1,4 @@
 using UnityEngine;
-using QuateNo.Common.Pool;
 using System.Text.RegularExpressions;
 using System;
 using System.Collections.Generic;

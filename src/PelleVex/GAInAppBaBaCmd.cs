@@ -30,7 +30,7 @@ namespace PelleVex
                     // flag; the comma-separated amounts are not read then.
                     if (proxy.isBuyVipMonthCardVar)
                     {
-                        Common.GAMonthCardProxy mProxy = (Common.GAMonthCardProxy)Facade.RetrieveProxy("MonthCardProxy") as Common.GAMonthCardProxy;
+                        GAMonthCardProxy mProxy = (GAMonthCardProxy)Facade.RetrieveProxy("MonthCardProxy") as GAMonthCardProxy;
                         proxy.isBuyVipMonthCardVar = false;
                         mProxy.OnMonthCardCzSucess();
                     }

@@ -1,4 +1,3 @@
-using DSMLib;
 using RenvoVio.BaseCom;
 using RenvoVio.GameHall;
 using System.Collections.Generic;

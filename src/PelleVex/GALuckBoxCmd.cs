@@ -95,8 +95,8 @@ namespace PelleVex
                             this.currentTime = Time.time;
                             // Remove before add, so repeated calls on this object keep a single
                             // UpdateWait subscription.
-                            Main.updateEvent = (Main.updateEvent - new Action(this.UpdateWait));
-                            Main.updateEvent = (Main.updateEvent + new Action(this.UpdateWait));
+                            Main.updateEvent -= new Action(this.UpdateWait);
+                            Main.updateEvent += new Action(this.UpdateWait);
                             this.SendNotification("LuckBoxMediatorshowfriendtableluckbox", true, null);
                             PlayerPrefs.SetString("PopFtableLuckBox", "1");
                         }
@@ -111,7 +111,7 @@ namespace PelleVex
             {
                 // Stops the 5-second wait, so a box that is no longer wanted is not hidden and
                 // followed by a tip later.
-                Main.updateEvent = (Main.updateEvent - new Action(this.UpdateWait));
+                Main.updateEvent -= new Action(this.UpdateWait);
             }
         }
 
@@ -122,7 +122,7 @@ namespace PelleVex
             if (flag)
             {
                 // Unsubscribes first, so the hide and the tip happen once per pop.
-                Main.updateEvent = (Main.updateEvent - new Action(this.UpdateWait));
+                Main.updateEvent -= new Action(this.UpdateWait);
                 this.SendNotification("LuckBoxMediatorhideftableluckbox", null, null);
                 this.ShowFtableBoxTips();
             }
@@ -171,8 +171,8 @@ namespace PelleVex
             if (flag2)
             {
                 this.SendNotification("LuckBoxMediatorsetftablepoptips", true, null);
-                Main.updateEvent = (Main.updateEvent - new Action(this.DelayHideFtableBoxTips));
-                Main.updateEvent = (Main.updateEvent + new Action(this.DelayHideFtableBoxTips));
+                Main.updateEvent -= new Action(this.DelayHideFtableBoxTips);
+                Main.updateEvent += new Action(this.DelayHideFtableBoxTips);
                 this.showTime = Time.time;
                 // The time is written in the current culture's format and read back with
                 // Convert.ToDateTime in the current culture. The two must match.
@@ -188,8 +188,8 @@ namespace PelleVex
                 if (flag3)
                 {
                     this.showTime = Time.time;
-                    Main.updateEvent = (Main.updateEvent - new Action(this.DelayHideFtableBoxTips));
-                    Main.updateEvent = (Main.updateEvent + new Action(this.DelayHideFtableBoxTips));
+                    Main.updateEvent -= new Action(this.DelayHideFtableBoxTips);
+                    Main.updateEvent += new Action(this.DelayHideFtableBoxTips);
                     this.SendNotification("LuckBoxMediatorsetftablepoptips", true, null);
                     PlayerPrefs.SetString(key, DateTime.Now.ToString());
                     PlayerPrefs.Save();
@@ -207,7 +207,7 @@ namespace PelleVex
             bool flag = Time.time - this.showTime > 5f;
             if (flag)
             {
-                Main.updateEvent = (Main.updateEvent - new Action(this.DelayHideFtableBoxTips));
+                Main.updateEvent -= new Action(this.DelayHideFtableBoxTips);
                 this.SendNotification("LuckBoxMediatorsetftablepoptips", false, null);
             }
         }

@@ -1,6 +1,4 @@
-using Com.JZ.END.Win8.App.Model;
 using RenvoVio.BaseCom;
-using RenvoVio.Com;
 using PureMVC.Interfaces;
 using System;
 using System.Collections;

@@ -6,7 +6,7 @@ namespace PelleVex {
     /// View for the lobby shop. It holds one Transform field per page and widget, and navigates by
     /// showing the panels registered under string keys in _panelVar.
     /// </summary>
-    public class GAMallView : GAViewBase {
+    public partial class GAMallView : GAViewBase {
         /// <summary>
         /// Binds every node and handler of the shop screen from the loaded view. Each page's
         /// widgets are fetched with Transform.Find by fixed path. Find returns null when a path is

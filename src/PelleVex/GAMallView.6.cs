@@ -1,4 +1,3 @@
-using dp8.BaseCom;
 using RenvoVio.BaseCom;
 using System;
 using System.Collections;

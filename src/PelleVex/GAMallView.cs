@@ -930,9 +930,39 @@ namespace PelleVex
         /// </summary>
         private static Dictionary<string, int> fet;
 
-        public GAMallView()
+        public GAMallView(UIAsset asset)
+            : base(asset)
         {
-
+            // The starting state that GAMallView.2.cs set (that copy stays out of the build).
+            categoryVar = "0";
+            sortingVar = "0";
+            currmainpageindexVar = 1;
+            currcategoryVar = "0";
+            currsortingVar = "0";
+            shopidVar = string.Empty;
+            _panelVar = new Dictionary<string, Transform>();
+            AllItemDataVar = new ArrayList();
+            GoodsListInfoVar = new ArrayList();
+            BImageListVar = new ArrayList();
+            DImageListVar = new ArrayList();
+            ConsigneeInfoObjListVar = new ArrayList();
+            OrderListVar = new ArrayList();
+            ReceivinflistVar = new List<ReceivingInfo>();
+            _currdetailVar = new Detail();
+            _orderitemlistVar = new List<OrdersItem>();
+            addresslistVar = new List<Transform>();
+            nearlist1Var = new List<Transform>();
+            nearlist2Var = new List<Transform>();
+            landmark1Var = new List<Transform>();
+            landmark2Var = new List<Transform>();
+            shoplistVar = new List<Transform>();
+            ImageCacheListVar = new ArrayList();
+            _slideroutVar = true;
+            _choiceListShop_titelVar = string.Empty;
+            _choiceArea1_titelVar = string.Empty;
+            _choiceArea2_titelVar = string.Empty;
+            _choiceLandMark1_titelVar = string.Empty;
+            _canSpringVar = true;
         }
     }
 

@@ -33,7 +33,7 @@ namespace PelleVex
 
         private IEnumerator ScreenShortDate()
         {
-            SendNotification(AlertMediator.NAME + Constant.HIDEAUTOTWEENALERT);
+            SendNotification(GAAlertMediator.NAME + Constant.HIDEAUTOTWEENALERT);
             int width = Screen.width;
             int height = Screen.height;
             Texture2D screenShot = new Texture2D(width, height, TextureFormat.RGB24, false);
@@ -47,7 +47,7 @@ namespace PelleVex
             // from it.
             GameObject.Destroy(screenShot);
             GotoShare(data);
-            SendNotification(MallMediator.NAME + Constant.DESTROY);
+            SendNotification(GAMallMediator.NAME + Constant.DESTROY);
         }
 
         private void GotoShare(byte[] data)

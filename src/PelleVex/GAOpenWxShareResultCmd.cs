@@ -16,7 +16,7 @@ namespace PelleVex
             // The body is "-" on cancel. Otherwise it is comma-separated: the first field is "0"
             // on success and the second names the share target, e.g. "0,CircleFriend".
             string state = notification.Body as string;
-            SendNotification(AlertMediator.NAME + Constant.STATETWEENALERT, true);
+            SendNotification(GAAlertMediator.NAME + Constant.STATETWEENALERT, true);
 			GAShareProxy shareProxy = Facade.RetrieveProxy(GAShareProxy.NAME) as GAShareProxy;
             GAGameProxy gameProxy = Facade.RetrieveProxy(GAGameProxy.NAME) as GAGameProxy;
             if (state != "-")
@@ -34,8 +34,8 @@ namespace PelleVex
                     }
                     else if (backValueString[1].Equals("CircleFriend"))
                     {
-                        SendNotification(MallMediator.NAME + Constant.CLOSESHARETIPS);
-                        SendNotification(AwardMediator.NAME + Constant.HIDE + " tip");
+                        SendNotification(GAMallMediator.NAME + Constant.CLOSESHARETIPS);
+                        SendNotification(GAAwardMediator.NAME + Constant.HIDE + " tip");
                         shareProxy.GetShareAward();
                     }
                     // This starts a new if chain, but the target names are all distinct, so
@@ -63,7 +63,7 @@ namespace PelleVex
                 }
                 // The championship view is told the share finished on success, on failure and on
                 // cancel.
-                SendNotification(ChampionshipMediator.NAME + Constant.SHARE_FINISH);
+                SendNotification(GAChampionshipMediator.NAME + Constant.SHARE_FINISH);
             }
             else //取消分享也要告诉游戏
             {
@@ -73,7 +73,7 @@ namespace PelleVex
                     // On cancel, the share data is reset only while a game is active.
                     shareProxy.InitData();
                 }
-                SendNotification(ChampionshipMediator.NAME + Constant.SHARE_FINISH);
+                SendNotification(GAChampionshipMediator.NAME + Constant.SHARE_FINISH);
             }
         }
     }

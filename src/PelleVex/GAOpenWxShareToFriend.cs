@@ -30,7 +30,7 @@ namespace PelleVex
         }
         private IEnumerator ScreenShortDate()
         {
-            SendNotification(AlertMediator.NAME + Constant.HIDEAUTOTWEENALERT);
+            SendNotification(GAAlertMediator.NAME + Constant.HIDEAUTOTWEENALERT);
             int width = Screen.width;
             int height = Screen.height;
             Texture2D screenShot = new Texture2D(width, height, TextureFormat.RGB24, false);
@@ -43,7 +43,7 @@ namespace PelleVex
             // destroyed makes no difference to them.
             GotoShare(data);
             GameObject.Destroy(screenShot);
-            SendNotification(MallMediator.NAME + Constant.DESTROY);
+            SendNotification(GAMallMediator.NAME + Constant.DESTROY);
         }
 
         /// <summary>

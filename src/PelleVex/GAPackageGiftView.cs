@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using RenvoVio;
+using BaseCom = RenvoVio.BaseCom;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using UnityEngine;

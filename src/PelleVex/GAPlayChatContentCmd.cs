@@ -7,8 +7,6 @@ using PelleVex;
 using RenvoVio.BaseCom;
 using RenvoVio.GameHall;
 using Common;
-using Sfs2X.Entities.Data;
-using Cn.ActuatedLib.LitJson;
 using Chat.Net;
 using Chat.Voice;
 using System.Collections.Generic;

@@ -2,7 +2,6 @@ using UnityEngine;
 using RenvoVio.BaseCom;
 using RenvoVio.GameHall;
 using Lib.Core;
-using RenvoVio.BaseCom.NetPack;
 using Lib.Net;
 namespace PelleVex
 {

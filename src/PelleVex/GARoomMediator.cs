@@ -3,14 +3,11 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Timers;
 using PureMVC.Interfaces;
-using SimpleJSON;
 using UnityEngine;
 using XLua;
 using RenvoVio;
 using RenvoVio.BaseCom;
 using RenvoVio.GameHall;
-using RenvoVio.Interface;
-using RenvoVio.LoadSaveData.CsvDataLoad;
 
 namespace PelleVex
 {

@@ -4,21 +4,14 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Drawing.Imaging;
 using System.Text;
-using BestHTTP.SocketIO;
-using BestHTTP.WebSocket;
 using RenvoVio;
 using RenvoVio.BaseCom;
-using RenvoVio.WXPaySDK;
 using Facepunch;
 using Hotfix_Scripts;
 using Hotfix_Scripts.HotFixSDKWrapper;
 using LitJson;
-using Newtonsoft.Json.Linq;
 using UnityEngine;
 using XLua;
-using zxing;
-using zxing.common;
-using zxing.qrcode;
 
 namespace PelleVex
 {

@@ -1,11 +1,9 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using BestHTTP;
 using LitJson;
 using NordeRelGameProduce;
 using RenvoVio.BaseCom;
-using RenvoVio.Hall;
 using EvvoViaCom.Net;
 using EvvoViaCom.Proxy;
 using EvvoViaCom.Mediator;

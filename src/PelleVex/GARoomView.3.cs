@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using RenvoVio.BaseCom;
-using RenvoVio.FishHall;
 using RenvoVio.GameHall;
 using UE = UnityEngine;
 

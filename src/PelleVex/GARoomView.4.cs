@@ -1,6 +1,5 @@
 using RenvoVio.BaseCom;
 using GameHallblMsg;
-using SimpleFramework.Event;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -3,13 +3,10 @@ using System.Collections;
 using System;
 using RenvoVio.BaseCom;
 using RenvoVio.GameHall;
-using RenvoVio.Animal;
 using renvovio.zhajinhua;
-using RenvoVio.Majhongs;
 using renvovio.ddz;
 using System.Collections.Generic;
 using LitJson;
-using RenvoVio.Texas;
 
 namespace PelleVex
 {

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using RenvoVio.BaseCom;
-using RenvoVio.BaseCom.Common;
-using RenvoVio.BaseCom.Plugin.MJLibrary;
 using LitJson;
 using UnityEngine;
 using Random = UnityEngine.Random;

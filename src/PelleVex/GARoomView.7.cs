@@ -4,13 +4,10 @@ namespace PelleVex
     using NordeRelGameUICommon;
     using Client3010;
     using RenvoVio;
-    using RenvoVio.GameTable;
-    using Google.ProtocolBuffers;
     using System;
     using System.Collections.Generic;
     using UnityEngine;
     using XLua;
-    using zxing;
 
     public partial class GARoomView : GAViewBase
     {

@@ -4,8 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using RenvoVio.BaseCom;
 using RenvoVio.GameHall;
-using RenvoVio.BaseNet;
-using RenvoVio.BaseConnctor;
 
 namespace PelleVex
 {

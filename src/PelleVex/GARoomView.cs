@@ -3,14 +3,10 @@ namespace PelleVex
     using Dp8.Utility;
     using RenvoVio;
     using RenvoVio.BaseCom;
-    using RenvoVio.Lobby;
     using System;
     using System.Collections.Generic;
     using System.Threading;
     using UnityEngine;
-    using zxing;
-    using zxing.common;
-    using zxing.qrcode;
 
     public partial class GARoomView : GAViewBase
     {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using XLua;
 using UnityEngine.SceneManagement;
-using UnityEngine.Rendering;
 using UnityEngine;
 using RenvoVio.BaseCom;
 using RenvoVio.GameHall;

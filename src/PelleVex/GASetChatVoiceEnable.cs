@@ -3,9 +3,7 @@ using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using PelleVex;
 using RenvoVio.BaseCom;
-using Sfs2X.Entities.Data;
 using Common;
-using Cn.ActuatedLib.LitJson;
 
 namespace PelleVex
 {

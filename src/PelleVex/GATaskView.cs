@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using RenvoVio.BaseCom;
-using SimpleFramework.Manager;
 
 namespace PelleVex
 {

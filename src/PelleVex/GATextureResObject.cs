@@ -15,8 +15,8 @@ namespace PelleVex {
         {
             // Fields are set before the hotfix bridge runs, so a Lua constructor replacement sees
             // them already filled.
-            this.don = id;
-            this.doo = name;
+            this.id = id;
+            this.name = name;
             this._urlVar = path;
             this._versionVar = version;
             var c = _c__Hotfix0_ctor;
@@ -36,7 +36,7 @@ namespace PelleVex {
             else
             {
                 // Queued on pipe P0 at low thread priority, with the configured path and version.
-                this._downloader = DownloadManager.instance.NewDownload(DownloadManager.Pipe.P0, this.doo, this._urlVar, this._versionVar, ThreadPriority.Low, null);
+                this._downloader = DownloadManager.instance.NewDownload(DownloadManager.Pipe.P0, this.name, this._urlVar, this._versionVar, ThreadPriority.Low, null);
             }
         }
 
@@ -79,11 +79,11 @@ namespace PelleVex {
                 // still invoke the finish handler each time.
                 if (this._textureVar == null)
                 {
-                    this._textureVar = this._downloader.GetAssetBundle().LoadAsset(this.doo) as Texture;
+                    this._textureVar = this._downloader.GetAssetBundle().LoadAsset(this.name) as Texture;
                 }
                 if (this._finish != null)
                 {
-                    this._finish(this.doo);
+                    this._finish(this.name);
                 }
             }
         }

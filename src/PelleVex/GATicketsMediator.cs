@@ -1,4 +1,3 @@
-using SimpleFramework.Manager;
 using PureMVC.Interfaces ;
 using System.Collections;
 using System.Collections.Generic;

@@ -454,7 +454,7 @@ namespace PelleVex
             Main.updateEvent -= Func_UpdateTime;
 
             GameFacade.Instance.SendNotification("AlertMediatorshow_message_public",
-                        new Common.AlertInfo(GATextManager.Instance.GetByID("250071"),
+                        new AlertInfo(GATextManager.Instance.GetByID("250071"),
                                              GATextManager.Instance.GetByID("250072"),
                                              GATextManager.Instance.GetByID("250073"), Func_RefreshSignList));
         }

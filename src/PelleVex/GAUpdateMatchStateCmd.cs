@@ -35,11 +35,11 @@ namespace PelleVex
                 // Reordering its members changes which branch runs.
                 if (match_state <= ChampMatch_State.joinup)
                 {
-                    SendNotification(ChampionshipMediator.NAME + Constant.SHOW_WAIT, true);
+                    SendNotification(GAChampionshipMediator.NAME + Constant.SHOW_WAIT, true);
                 }
                 else if (match_state >= ChampMatch_State.Free)
                 {
-                    SendNotification(ChampionshipMediator.NAME + Constant.SHOW_SETTLEMENT);
+                    SendNotification(GAChampionshipMediator.NAME + Constant.SHOW_SETTLEMENT);
                 }
                 else
                 {
@@ -64,34 +64,34 @@ namespace PelleVex
             switch (user_mstate)
             {
                 case UserChMatch_State.apply:
-                    SendNotification(ChampionshipMediator.NAME + Constant.SHOW_WAIT, true);
+                    SendNotification(GAChampionshipMediator.NAME + Constant.SHOW_WAIT, true);
                     break;
                 case UserChMatch_State.wait:
                     // The wait state needs no view change.
                     break;
                 case UserChMatch_State.stand:
-                    SendNotification(ChampionshipMediator.NAME + Constant.SET + Constant.TABLE + Constant.WAIT, true);
+                    SendNotification(GAChampionshipMediator.NAME + Constant.SET + Constant.TABLE + Constant.WAIT, true);
                     break;
                 case UserChMatch_State.mtable:
-                    SendNotification(ChampionshipMediator.NAME + Constant.SHOW + Constant.STAGE + Constant.INFO, true);
+                    SendNotification(GAChampionshipMediator.NAME + Constant.SHOW + Constant.STAGE + Constant.INFO, true);
                     break;
                 case UserChMatch_State.exit:
-                    SendNotification(ChampionshipMediator.NAME + Constant.HIDE);
+                    SendNotification(GAChampionshipMediator.NAME + Constant.HIDE);
                     break;
                 case UserChMatch_State.over:
                     // Being over in stage 3 shows settlement. In earlier stages it shows the stage
                     // info instead.
                     if (stage == 3)
                     {
-                        SendNotification(ChampionshipMediator.NAME + Constant.SHOW_SETTLEMENT);
+                        SendNotification(GAChampionshipMediator.NAME + Constant.SHOW_SETTLEMENT);
                     }
                     else
                     {
-                        SendNotification(ChampionshipMediator.NAME + Constant.SHOW + Constant.STAGE + Constant.INFO, true);
+                        SendNotification(GAChampionshipMediator.NAME + Constant.SHOW + Constant.STAGE + Constant.INFO, true);
                     }
                     break;
                 case UserChMatch_State.end:
-                    SendNotification(ChampionshipMediator.NAME + Constant.SHOW_SETTLEMENT);
+                    SendNotification(GAChampionshipMediator.NAME + Constant.SHOW_SETTLEMENT);
                     break;
             }
         }

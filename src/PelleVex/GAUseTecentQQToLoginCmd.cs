@@ -1,6 +1,5 @@
 using Common;
 using UnityEngine;
-using RenvoVio.GameHall.XNetData;
 using RenvoVio.BaseCom;
 using RenvoVio.GameHall;
 using PureMVC.Patterns;
@@ -37,7 +36,7 @@ namespace PelleVex
 
         private void Confrmbtn()
         {
-            SendNotification(LoginMediator.NAME + Constant.SHOW);
+            SendNotification(GALoginMediator.NAME + Constant.SHOW);
         }
 
         private void Login(LoginData logindata)

@@ -101,7 +101,7 @@ namespace PelleVex{
 			if(!_valid){
 				Func_Destroy();
 			}else{	
-				_nguiDownloader.Unload();
+				_nguiDownloader.Unload(false);
 			}
 		}
 

@@ -2,7 +2,6 @@ namespace PelleVex
 {
 	using PureMVC.Patterns;
 	using PureMVC.Interfaces;
-	using SimpleJSON;
 
 	/// <summary>
 	/// Holds the sign-up data in a static field that the view reads directly, so

@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 using RenvoVio.BaseCom;
-using RenvoVio.ConfigCom;
 
 namespace PelleVex
 {

@@ -1,6 +1,5 @@
 namespace PelleVex
 {
-    using PttHelper;
     using System.Drawing.Imaging;
 
     public class ShareWxData

@@ -1,6 +1,5 @@
 using CalneLor;
 using RenvoVio.BaseCom;
-using RenvoVio.MainGame;
 using UnityEngine;
 
 namespace PelleVex

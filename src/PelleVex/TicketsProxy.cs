@@ -2,9 +2,7 @@ using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using System.Collections.Generic;
 using UnityEngine;
-using RenvoVio.GameAnimal;
 using RenvoVio.GameHall;
-using RenvoVio.Lobby;
 using RenvoVio.BaseCom;
 namespace PelleVex
 {

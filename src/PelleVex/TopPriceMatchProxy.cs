@@ -5,7 +5,6 @@ using RenvoVio.GameHall;
 using PureMVC.Patterns;
 using PureMVC.Interfaces;
 using RenvoVio.BaseCom;
-using RenvoVio.Net;
 
 namespace PelleVex
 {

@@ -4,7 +4,6 @@ using RenvoVio.GameHall;
 using Common;
 using RenvoVio.BaseCom;
 
-using RenvoVio.MainGame;
 using UnityEngine;
 using Assets.Scripts.ProtobufEntry;
 

@@ -7,8 +7,6 @@ using RenvoVio.BaseCom;
 using PureMVC;
 using PureMVC.Patterns;
 using PureMVC.Interfaces;
-using RenvoVio.Network;
-using RenvoVio.UMS;
 
 namespace VelneRel
 {

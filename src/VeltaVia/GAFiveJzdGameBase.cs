@@ -4,7 +4,6 @@ using VelneRel;
 using RenvoVio;
 using RenvoVio.BaseCom;
 using RenvoVio.GameHall;
-using RenvoVio.Logic;
 using PelleVex;
 using System;
 using UnityEngine;

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using RenvoVio.GameHall;
-using RenvoVio.GameBiz;
 using RenvoVio.BaseCom;
 using VelneRel;
 using Common;

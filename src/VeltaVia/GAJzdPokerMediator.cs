@@ -133,7 +133,7 @@ namespace VeltaVia
         {
             // Runs when the view reports that the bottom cards have reached the top, so the menu's
             // top info does not overlap them.
-            SendNotification(JzdMenuMediator.SETTOPINFOACTIVE, false);
+            SendNotification(GAJzdMenuMediator.SETTOPINFOACTIVE, false);
         }
 
         public override void OnRemove()
@@ -367,8 +367,8 @@ namespace VeltaVia
         {
             // Sends the same count for seats 0 and 1. Example: n = 5 sends two messages, (0, 5)
             // and (1, 5).
-            SendNotification(JzdDeskMediator.SETPOKERNUMNER, new GADeskInfo(0, n));
-            SendNotification(JzdDeskMediator.SETPOKERNUMNER, new GADeskInfo(1, n));
+            SendNotification(GAJzdDeskMediator.SETPOKERNUMNER, new GADeskInfo(0, n));
+            SendNotification(GAJzdDeskMediator.SETPOKERNUMNER, new GADeskInfo(1, n));
         }
         /// <summary>
         /// 用户选项时间到时

@@ -1,7 +1,5 @@
 using RenvoVio.BaseCom;
 using RenvoVio.GameHall;
-using RenvoVio.GameRoom;
-using RenvoVio.GameRoom.YSMJ;
 using LitJson;
 using Message;
 using System;
@@ -11,7 +9,6 @@ using Common;
 using NordeRelAnimal;
 using NordeRelZxd;
 using EndpointEndProperty;
-using DG.Tweening;
 using PelleVex;
 using LT.Core.UI;
 using strUtils;

@@ -8,7 +8,6 @@ using System.Collections.Generic;
 
 using XLua;
 using UnityEngine;
-using DG.Tweening;
 
 namespace VeltaVia
 {

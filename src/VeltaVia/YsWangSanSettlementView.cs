@@ -1,7 +1,5 @@
 using VelneRel;
 using PelleVex;
-using RenvoVio.Core;
-using RenvoVio.jzd;
 using UnityEngine;
 
 namespace VeltaVia

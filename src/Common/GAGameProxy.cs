@@ -1,0 +1,140 @@
+using System;
+using PelleVex;
+using PureMVC.Patterns;
+using RenvoVio.BaseCom;
+
+namespace Common
+{
+    /// <summary>
+    /// The game the player is in: the table game object (CurGame) made for the chosen game and
+    /// room kind, the room kind itself (GameType), the match, and the waiting and sign-up flags
+    /// that the lobby and the tables share.
+    /// </summary>
+    public class GAGameProxy : Proxy
+    {
+        public new const string NAME = "GameProxy";
+
+        /// <summary>True once the friend table's last hand is over (its settlement is final).</summary>
+        public static bool IsFriendTableEnd;
+
+        /// <summary>The table game; null in the lobby.</summary>
+        public GAGameBase CurGame;
+
+        /// <summary>Kind of the room of the game (GameRoom.room_Type: 0 table, 4 championship, 5 friend...).</summary>
+        public int GameType;
+
+        /// <summary>Id of the match the player is in; -1 when none.</summary>
+        public int MatchID = -1;
+
+        /// <summary>True from a room login until the table answers (no second login meanwhile).</summary>
+        public bool IsWaiting;
+
+        /// <summary>True while the table shows its waiting-for-players overlay.</summary>
+        public bool waitingState;
+
+        /// <summary>A match sign-up is pending for the game being entered.</summary>
+        public bool IsMatchSignUp;
+
+        /// <summary>The sign-up panel is to be shown once the table is up.</summary>
+        public bool NeedShowSignUp;
+
+        /// <summary>A share of the settlement is in progress.</summary>
+        public bool IsShareProc;
+
+        /// <summary>How the lobby was entered: "login to hall" or "login to friend hall".</summary>
+        public string LoginHallModeVar = "login to hall";
+
+        public GAGameProxy() : base(NAME)
+        {
+        }
+
+        public bool IsFriendTable
+        {
+            get { return GameType == (int)RoomType.RT_Friend; }
+        }
+
+        /// <summary>
+        /// Makes the table game for a game id and room kind. The games live in their own
+        /// folders (mahjong, poker, Animal Run); each is made by its class name.
+        /// </summary>
+        public void Func_InitGame(string gameId, int roomType)
+        {
+            GameType = roomType;
+            IsFriendTableEnd = false;
+
+            string className = GetGameClassName(GlobalVar.GetGameIdType(gameId), roomType);
+            Type type = className == null ? null : typeof(GAGameProxy).Assembly.GetType(className);
+            if (type == null)
+            {
+                throw new InvalidOperationException("No table game for game " + gameId + " in a room of kind " + roomType);
+            }
+
+            CurGame = (GAGameBase)Activator.CreateInstance(type);
+        }
+
+        /// <summary>The class of the table game for a game kind and room kind, or null.</summary>
+        public static string GetGameClassName(GameId_Type game, int roomType)
+        {
+            bool friend = roomType == (int)RoomType.RT_Friend;
+            bool champ = roomType == (int)RoomType.RT_ChampMatch;
+            bool challenge = roomType == (int)RoomType.RT_FullIdea;
+
+            switch (game)
+            {
+                case GameId_Type.YANSHAN:
+                case GameId_Type.REN_GAME_YANSHAN_MAHJONG:
+                case GameId_Type.REN_GAME_YANSHAN_MAHJONG4:
+                    return friend ? "CalneLor.YanshanFriendsGame"
+                        : champ ? "CalneLor.YanShanChampionshipGame"
+                        : challenge ? "CalneLor.YanShanZlsGame"
+                        : "CalneLor.YanShanFourPeopleGame";
+                case GameId_Type.REN_GAME_YANSHAN_MAHJONG2:
+                    return friend ? "CalneLor.YanShanTwoPeopleFriendsGame" : "CalneLor.YanShanTwoPeopleGame";
+                case GameId_Type.MENGCUN:
+                case GameId_Type.REN_GAME_MENGCUN_MAHJONG:
+                case GameId_Type.REN_GAME_MENGCUN_MAHJONG4:
+                    return friend ? "CalneLor.MengCunFriendsGame"
+                        : champ ? "CalneLor.MengCunChampionshipGame"
+                        : challenge ? "CalneLor.MengCunZlsGame"
+                        : "CalneLor.MengCunFourPeopleGame";
+                case GameId_Type.REN_GAME_MENGCUN_MAHJONG2:
+                    return friend ? "CalneLor.MengCunTwoPeopleFriendsGame" : "CalneLor.MengCunTwoPeopleGame";
+                case GameId_Type.TDH:
+                    return friend ? "CalneLor.TuiDaoHuFriendsGame" : "TuiDaoHuMajongGameBase";
+                case GameId_Type.DDZ:
+                    return friend ? "VelneRel.GADdzFriendGameBase"
+                        : champ ? "VelneRel.GADdzChampionshipsGameBase"
+                        : "VelneRel.GADdzbarGamebase";
+                case GameId_Type.JZD:
+                case GameId_Type.JZDFOUR:
+                    return friend ? "VeltaVia.GAFourJzdFriendTableGameBase"
+                        : champ ? "VeltaVia.GAJzdChampionShipsGameBase"
+                        : "VeltaVia.GAFourJzdGameBase";
+                case GameId_Type.JZDF:
+                case GameId_Type.JZDFIVE:
+                    return friend ? "VeltaVia.GAFiveJzdFriendTableGameBase" : "VeltaVia.GAFiveJzdGameBase";
+                case GameId_Type.GameId_Type_YSWANGSAN:
+                    return friend ? "VeltaVia.GAYsWangSanFriendTableGameBase" : "VeltaVia.GAYsWangSanGameBase";
+                case GameId_Type.Animal:
+                    return "ZenvaNo.AnimalrunGameBase";
+                default:
+                    return friend ? "CalneLor.GAFriendsGame"
+                        : champ ? "CalneLor.GAMahjongChampionshipGame"
+                        : challenge ? "CalneLor.GAZLSGame"
+                        : "CalneLor.GAFourPeopleGame";
+            }
+        }
+
+        /// <summary>
+        /// A new hand (the deal) and its settlement end any auto play that was on: the table is
+        /// told that auto play is off.
+        /// </summary>
+        public void SetMajongAutoPlay()
+        {
+            if (CurGame != null)
+            {
+                CurGame.Func_AutoPlayState("0");
+            }
+        }
+    }
+}

@@ -1,0 +1,20 @@
+using PureMVC.Patterns;
+using PureMVC.Interfaces;
+using Common;
+
+namespace PelleVex
+{
+    /// <summary>Hands the table's "Y" command (the body) to the game at the table.</summary>
+    public class DealYCommands : SimpleCommand
+    {
+        public override void Execute(INotification notification)
+        {
+            string cmb = (string)notification.Body;
+            GAGameProxy gameproxy = Facade.RetrieveProxy("GameProxy") as GAGameProxy;
+            if (gameproxy.CurGame != null)
+            {
+                gameproxy.CurGame.Func_DealCommandsY(cmb);
+            }
+        }
+    }
+}

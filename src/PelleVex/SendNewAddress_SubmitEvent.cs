@@ -1,0 +1,7 @@
+namespace PelleVex
+{
+    /// <summary>
+    /// Mall view event (a new address submitted), raised by GAMallView and handled by GAMallMediator.
+    /// </summary>
+    public delegate void SendNewAddress_SubmitEvent(string id, string provinces, string city, string area, string street, string name, string phone);
+}

@@ -1,0 +1,7 @@
+namespace PelleVex
+{
+    /// <summary>
+    /// Mall view event (the new address page opened), raised by GAMallView and handled by GAMallMediator.
+    /// </summary>
+    public delegate void ShowNewAddressBtnEvent();
+}

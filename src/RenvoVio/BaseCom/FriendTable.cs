@@ -1,0 +1,343 @@
+using System;
+using System.Collections.Generic;
+using System.Text;
+
+namespace RenvoVio.BaseCom
+{
+    /// <summary>
+    /// Friend tables: a room made by a player with chosen rules (game count, base score, cost way,
+    /// play ways), joined by its six-digit number. Making and joining go to the hall ("FCREATE",
+    /// "FJOIN"); the hall answers like a room login, then the table server runs the table and
+    /// sends the friend state ("FSTATE") and the final account ("FEND") as table messages that
+    /// GameClient stores here.
+    /// </summary>
+    public class FriendTable
+    {
+        private static readonly object sync = new object();
+        private static readonly List<FriendTableSvrInfo> gameList = new List<FriendTableSvrInfo>();
+        private static readonly Dictionary<string, List<FriendGameReco>> recos = new Dictionary<string, List<FriendGameReco>>();
+        private static string curTableId = string.Empty;
+        private static string curRoomKeys = string.Empty;
+        private static string curGameId = string.Empty;
+        private static int ownerSite = -1;
+        private static int gameCount;
+        private static int maxGameCount;
+        private static int gameState;
+        private static int difen = 1;
+        private static int costWay;
+        private static int roomCost;
+        private static int clubId;
+        private static int partEndWait = -1;
+        private static bool daoju = true;
+        private static bool reqMobile;
+        private static List<int> spePlayWays = new List<int>();
+        private static FriendEndScore endScore;
+        private static string gpsInfo = string.Empty;
+        private static readonly Dictionary<string, string> knownRooms = new Dictionary<string, string>();
+
+        /// <summary>Prices of the table props (index: item).</summary>
+        private static readonly int[] daojuPrice = new int[] { 1, 1, 1, 1, 1, 1 };
+
+        /// <summary>
+        /// Reads the FriendRoom config: a game a line,
+        /// "server_id,gameid,gamename,counts,diamonds,playways" where counts and playways are
+        /// ';'-separated numbers and diamonds is '|'-separated (one group a cost way) of
+        /// ';'-separated numbers. Other lines are skipped.
+        /// </summary>
+        public static void InitFriendRoomSet(string config)
+        {
+            lock (sync)
+            {
+                gameList.Clear();
+                if (string.IsNullOrEmpty(config))
+                    return;
+                foreach (string raw in config.Split('\n'))
+                {
+                    string[] f = raw.Trim().Split(',');
+                    int sid;
+                    if (f.Length < 6 || !int.TryParse(f[0], out sid))
+                        continue;
+                    FriendTableSvrInfo info = new FriendTableSvrInfo();
+                    info.server_id = sid;
+                    info.gameid = f[1];
+                    info.gamename = f[2];
+                    info.part_num_select = Ints(f[3]);
+                    string[] groups = f[4].Split('|');
+                    info.part_num_diamond = new int[groups.Length][];
+                    for (int i = 0; i < groups.Length; i++)
+                        info.part_num_diamond[i] = Ints(groups[i]);
+                    info.playways_select = Ints(f[5]);
+                    gameList.Add(info);
+                }
+            }
+        }
+
+        private static int[] Ints(string text)
+        {
+            List<int> r = new List<int>();
+            foreach (string s in text.Split(';'))
+            {
+                int v;
+                if (int.TryParse(s, out v))
+                    r.Add(v);
+            }
+            return r.ToArray();
+        }
+
+        public static List<FriendTableSvrInfo> GetFriendTalbeGameList()
+        {
+            lock (sync)
+                return new List<FriendTableSvrInfo>(gameList);
+        }
+
+        /// <summary>
+        /// Asks the hall to make a room. Returns 0 when asked, 1 when not logged in, 2 when the
+        /// game is unknown.
+        /// </summary>
+        public static int CreateFriendRoom(int server_id, int part_select, int di_select, int costway_select, List<int> playway_select, bool disable_daoju, bool isReqMobile, bool isRegGps, int iClubID)
+        {
+            FriendTableSvrInfo info;
+            lock (sync)
+                info = gameList.Find(g => g.server_id == server_id);
+            if (info == null)
+                return 2;
+            int parts = part_select >= 0 && part_select < info.part_num_select.Length ? info.part_num_select[part_select] : 8;
+            if (!GameClient.SendHallRequestOk("FCREATE", info.gameid, parts, di_select + 1, costway_select,
+                    playway_select != null ? string.Join(";", playway_select.ConvertAll(p => p.ToString()).ToArray()) : string.Empty,
+                    disable_daoju ? 1 : 0, isReqMobile ? 1 : 0, isRegGps ? 1 : 0, iClubID))
+                return 1;
+            return 0;
+        }
+
+        /// <summary>Asks the hall to join room room_num. 0 asked, 1 not logged in, 2 bad number.</summary>
+        public static int LoginFriendRoom(string room_num)
+        {
+            int n;
+            if (string.IsNullOrEmpty(room_num) || !int.TryParse(room_num, out n))
+                return 2;
+            return GameClient.SendHallRequestOk("FJOIN", room_num) ? 0 : 1;
+        }
+
+        /// <summary>The game of room room_num as far as the client knows it ("" when unknown).</summary>
+        public static string GetFriendGameId(string room_num)
+        {
+            lock (sync)
+            {
+                string g;
+                return room_num != null && knownRooms.TryGetValue(room_num, out g) ? g : string.Empty;
+            }
+        }
+
+        /// <summary>
+        /// Stores the friend state sent by the table: "roomnum,gameid,owner,count,max,state,difen,
+        /// costway,roomcost,club,wait,daoju,mobile,keys,playways(;)".
+        /// </summary>
+        internal static void SetState(string text)
+        {
+            string[] f = text.Split(',');
+            lock (sync)
+            {
+                curTableId = f[0];
+                curGameId = f[1];
+                knownRooms[f[0]] = f[1];
+                ownerSite = int.Parse(f[2]);
+                gameCount = int.Parse(f[3]);
+                maxGameCount = int.Parse(f[4]);
+                gameState = int.Parse(f[5]);
+                difen = int.Parse(f[6]);
+                costWay = int.Parse(f[7]);
+                roomCost = int.Parse(f[8]);
+                clubId = int.Parse(f[9]);
+                partEndWait = int.Parse(f[10]);
+                daoju = f[11] == "1";
+                reqMobile = f[12] == "1";
+                curRoomKeys = f[13];
+                spePlayWays = new List<int>(Ints(f[14]));
+                if (gameState == 0)
+                    endScore = null;
+            }
+        }
+
+        /// <summary>
+        /// Stores the final account: seats separated by ';', each "name,image,score,ranking,
+        /// diamond,scores(|)".
+        /// </summary>
+        internal static void SetEndScore(string text, int costway)
+        {
+            string[] seats = text.Split(';');
+            FriendEndScore e = new FriendEndScore();
+            int n = seats.Length;
+            e.user_name = new string[n];
+            e.user_image = new string[n];
+            e.score = new int[n];
+            e.last_ranking = new int[n];
+            e.cost_diamond = new int[n];
+            e.cost_reddiamond = new int[n];
+            e.award_value = new int[n];
+            e.proxy_code = new string[n];
+            e.end_score_count = new int[n][];
+            for (int i = 0; i < n; i++)
+            {
+                string[] f = seats[i].Split(',');
+                e.user_name[i] = f[0];
+                e.user_image[i] = f[1];
+                e.score[i] = int.Parse(f[2]);
+                e.last_ranking[i] = int.Parse(f[3]);
+                e.cost_diamond[i] = int.Parse(f[4]);
+                string[] parts = f[5].Split('|');
+                e.end_score_count[i] = new int[parts.Length];
+                for (int j = 0; j < parts.Length; j++)
+                    int.TryParse(parts[j], out e.end_score_count[i][j]);
+                e.proxy_code[i] = string.Empty;
+            }
+            e.cost_way = costway;
+            e.room_ex_time = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+            lock (sync)
+            {
+                endScore = e;
+                gameState = 2;
+            }
+        }
+
+        internal static void Clear()
+        {
+            lock (sync)
+            {
+                curTableId = string.Empty;
+                curRoomKeys = string.Empty;
+                gameCount = 0;
+                maxGameCount = 0;
+                gameState = 0;
+                ownerSite = -1;
+                partEndWait = -1;
+            }
+        }
+
+        public static string GetCurFriendTableId() { return curTableId; }
+        public static string GetCurFriendRoomKeys() { return curRoomKeys; }
+        public static int GetGameCount() { return gameCount; }
+        public static int GetMaxGameCount() { return maxGameCount; }
+        /// <summary>0 not started, 1 under way, 2 over.</summary>
+        public static int GetFriendGameState() { return gameState; }
+        public static int GetCurDifen() { return difen; }
+        public static int GetCurCostWay() { return costWay; }
+        public static int GetCurRoomCost() { return roomCost; }
+        public static int GetJoinRoomCost() { return costWay == 1 ? roomCost : 0; }
+        public static int GetClubId() { return clubId; }
+        public static int GetPartEndWaitTime() { return partEndWait; }
+        public static int GetRoomOwnerSite()
+        {
+            GameTable t = GameClient.GetCurGameTable();
+            return t != null && ownerSite >= 0 ? t.GetDSite(ownerSite) : ownerSite;
+        }
+        public static bool CanUseDaoJu() { return daoju; }
+        public static bool ReqRegMobile() { return reqMobile; }
+        public static List<int> GetSpePlayWays() { return new List<int>(spePlayWays); }
+        public static FriendEndScore GetFriendEndScore() { return endScore; }
+        public static int[] GetDaojuPrice() { return daojuPrice; }
+
+        public static bool MyIsRoomOwner()
+        {
+            GameTable t = GameClient.GetCurGameTable();
+            return t != null && ownerSite >= 0 && t.my_site == ownerSite;
+        }
+
+        public static TableSite GetTableSiteByDSite(int dsite)
+        {
+            GameTable t = GameClient.GetCurGameTable();
+            return t != null ? t.GetTableSiteByDSite(dsite) : null;
+        }
+
+        public static string GetWxUserName()
+        {
+            TableSite s = GetTableSiteByDSite(0);
+            return s != null && s.m_player != null ? s.m_player.username : string.Empty;
+        }
+
+        public static string GetWxUserImage()
+        {
+            TableSite s = GetTableSiteByDSite(0);
+            return s != null && s.m_player != null ? s.m_player.wx_userimg : string.Empty;
+        }
+
+        /// <summary>True when the friend table of gameid is over (all its games played).</summary>
+        public static bool CheckIsGameEnd(string gameid)
+        {
+            return gameState == 2;
+        }
+
+        /// <summary>
+        /// 0 the player may leave at once (not started); 1 the owner may close the room; 2 a game
+        /// is under way and leaving needs the others' consent.
+        /// </summary>
+        public static int CanExitFriendRoom()
+        {
+            if (gameCount == 0 && !GameClient.IsOnPlaying())
+                return MyIsRoomOwner() ? 1 : 0;
+            return 2;
+        }
+
+        /// <summary>Leaves the room (closeroom 1: the owner closes it). Returns CanExitFriendRoom's value.</summary>
+        public static int ClickExitFriendRoom(int closeroom)
+        {
+            int can = CanExitFriendRoom();
+            GameClient.SendTableAction("E" + closeroom);
+            return can;
+        }
+
+        public static void ClickReadyOk(bool isup)
+        {
+            GameClient.SendTableAction(isup ? "B01" : "B00");
+        }
+
+        public static void click_kick_user(int dsite)
+        {
+            GameClient.SendTableAction("K" + dsite);
+        }
+
+        /// <summary>Uses count of prop item on display seat dsite: 0 sent, 1 not allowed, 2 not seated.</summary>
+        public static int use_daoju_for_site(int dsite, int item, int count)
+        {
+            if (!daoju)
+                return 1;
+            if (GameClient.GetCurGameTable() == null)
+                return 2;
+            GameClient.SendTableAction("U" + dsite + "," + item + "," + count);
+            return 0;
+        }
+
+        public static void SetGpsInfo(string info)
+        {
+            gpsInfo = info ?? string.Empty;
+            GameClient.SendTableAction("G" + gpsInfo);
+        }
+
+        /// <summary>Leaves the room after the final account: the table link is closed.</summary>
+        public static void GameOverToCloseConnect()
+        {
+            Clear();
+            GameClient.LeaveRoom();
+        }
+
+        public static List<FriendGameReco> GetFriendGameReco(string gameid)
+        {
+            lock (sync)
+            {
+                List<FriendGameReco> l;
+                return gameid != null && recos.TryGetValue(gameid, out l) ? new List<FriendGameReco>(l) : new List<FriendGameReco>();
+            }
+        }
+
+        /// <summary>Adds a finished friend game to the records of its game.</summary>
+        internal static void AddGameReco(FriendGameReco reco)
+        {
+            lock (sync)
+            {
+                List<FriendGameReco> l;
+                if (!recos.TryGetValue(reco.gameid, out l))
+                    recos[reco.gameid] = l = new List<FriendGameReco>();
+                l.Add(reco);
+            }
+        }
+    }
+}

@@ -1,0 +1,101 @@
+// Stand-in for the game's servers on 127.0.0.1: config/resource web server (8090, serves data/),
+// login/hall server (8587), support server (9200..9209) and table server (8600, handed out by
+// the hall).
+using System;
+using System.IO;
+using System.Threading;
+using Server.Hall;
+using Server.Net;
+using Server.Support;
+using Server.Tables;
+using Server.Web;
+
+namespace Server
+{
+    public class Program
+    {
+        public const int WebPort = 8090;
+        public const int HallPort = 8587;
+        public const int SupportPort = 9200;
+        public const int SupportPortCount = 10;
+        public const int TablePort = 8600;
+
+        /// <summary>All servers running; Dispose stops them.</summary>
+        public class Host : IDisposable
+        {
+            public Accounts Accounts;
+            public RoomTable Rooms;
+            public ConfigWebServer Web;
+            public HallServer Hall;
+            public TableServer Tables;
+            public SupportServer Support;
+
+            public void Dispose()
+            {
+                if (Support != null) Support.Dispose();
+                if (Tables != null) Tables.Dispose();
+                if (Hall != null) Hall.Dispose();
+                if (Web != null) Web.Dispose();
+            }
+        }
+
+        /// <summary>
+        /// Starts every server. dataDir is served over HTTP; accountsFile (may be null) keeps the
+        /// accounts between runs.
+        /// </summary>
+        public static Host Start(string dataDir, string accountsFile)
+        {
+            Host h = new Host();
+            try
+            {
+                h.Accounts = new Accounts(accountsFile);
+                h.Rooms = new RoomTable();
+                h.Web = new ConfigWebServer(dataDir, WebPort);
+                h.Hall = new HallServer(HallPort, h.Accounts, h.Rooms);
+                h.Tables = new TableServer(TablePort, h.Accounts, h.Hall);
+                h.Hall.TablePort = h.Tables.Port;
+                h.Support = new SupportServer(SupportPort, SupportPortCount, h.Accounts, h.Hall);
+            }
+            catch (Exception)
+            {
+                h.Dispose();
+                throw;
+            }
+            return h;
+        }
+
+        public static Host Start(string dataDir)
+        {
+            return Start(dataDir, null);
+        }
+
+        /// <summary>The data/ folder: the first argument, else data/ in this or a parent folder.</summary>
+        static string FindData(string[] args)
+        {
+            if (args.Length > 0)
+                return args[0];
+            string dir = Directory.GetCurrentDirectory();
+            while (dir != null)
+            {
+                string d = Path.Combine(dir, "data");
+                if (Directory.Exists(d))
+                    return d;
+                dir = Path.GetDirectoryName(dir);
+            }
+            return "data";
+        }
+
+        public static int Main(string[] args)
+        {
+            string data = FindData(args);
+            string accounts = args.Length > 1 ? args[1] : null;
+            using (Start(data, accounts))
+            {
+                Log.Write("servers up: web " + WebPort + " (" + Path.GetFullPath(data) + "), hall " + HallPort +
+                    ", support " + SupportPort + ", tables " + TablePort);
+                Thread.Sleep(Timeout.Infinite);
+            }
+            return 0;
+        }
+    }
+}
