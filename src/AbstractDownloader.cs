@@ -145,7 +145,7 @@ public abstract class AbstractDownloader : IDownloader {
 		CoroutineHelper.Invoke(PostProcess);
         if (UserPostProcess != null)
         {
-            UserPostProcess(_sUrl);
+            UserPostProcess(_sName);
         }
   	}
 

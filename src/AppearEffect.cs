@@ -1,3 +1,4 @@
+using PelleVex;
 using UnityEngine;
 
 /// <summary>

@@ -1,10 +1,11 @@
 using UnityEngine;
 using System;
-using PelleVex;
 
 using System.Security.Cryptography;
 using Debug = UnityEngine.Debug;
 
+namespace PelleVex
+{
 /// <summary>
 /// Maps resource URLs to local cache paths. The cached version of each file is kept in PlayerPrefs
 /// under its cache path.
@@ -266,4 +267,5 @@ public class CachingMng
 
     #endregion
 
+}
 }

@@ -1,3 +1,4 @@
+using PelleVex;
 using UnityEngine;
 using System.Collections;
 public class GALoadWebFiles

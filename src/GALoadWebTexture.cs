@@ -86,7 +86,7 @@ public class GALoadWebTexture
     /// Loads the image into the object's UITexture. Concurrent requests for the same path are
     /// queued under that path, and only the first one starts a download.
     /// </summary>
-    public void Func_LoadTexture2D(GameObject go, string path, int version, Action<int> callback = null)
+    public void Func_LoadTexture2D(GameObject go, string path, int version = -1, Action<int> callback = null)
     {
         if (go == null || path.Equals(string.Empty))
             return;

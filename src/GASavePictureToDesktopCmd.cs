@@ -6,6 +6,7 @@ using System.Collections;
 using UnityEngine;
 using RenvoVio.GameHall;
 using RenvoVio.BaseCom;
+using PelleVex;
 
 /// <summary>
 /// Handles a save-to-desktop request. A PictureInfo with no bytes means "capture the screen first";

@@ -1,4 +1,3 @@
-using hotfix;
 using UnityEngine;
 using RenvoVio.BaseCom;
 using CalneLor;

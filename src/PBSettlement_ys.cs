@@ -1,5 +1,4 @@
 using System;
-using hotfix;
 using UnityEngine;
 using System.Collections.Generic;
 using RenvoVio.BaseCom;

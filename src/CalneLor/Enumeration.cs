@@ -59,7 +59,8 @@ namespace CalneLor
         CancerKou = 103,
 
         MoFu = 105,
-        Baoting = 106
+        Baoting = 106,
+        None = -1
 
     }
     /// <summary>

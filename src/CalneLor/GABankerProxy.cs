@@ -4,6 +4,7 @@ using PureMVC.Patterns;
 using PelleVex;
 using RenvoVio.BaseCom;
 using RenvoVio.GameHall;
+using GameClient = RenvoVio.GameHall.GameClient;
 
 namespace CalneLor
 {

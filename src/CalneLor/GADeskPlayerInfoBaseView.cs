@@ -5,6 +5,7 @@ using UnityEngine;
 using PelleVex;
 using RenvoVio.BaseCom;
 using RenvoVio.GameHall;
+using GameClient = RenvoVio.GameHall.GameClient;
 using Common;
 
 namespace CalneLor
@@ -231,11 +232,11 @@ namespace CalneLor
 						_deskInfo.Find((int)pos + "/icon").GetComponent<UITexture>().mainTexture = GAHeadPortraitView.Func_FindHeadIconToID(id);
 					}
 					
-					_deskInfo.Find((int)pos).gameObject.SetActive(true);
+					_deskInfo.Find(((int)pos).ToString()).gameObject.SetActive(true);
 				}
 				else
 				{
-					_deskInfo.Find((int)pos).gameObject.SetActive(false);
+					_deskInfo.Find(((int)pos).ToString()).gameObject.SetActive(false);
 				}
 			}
 			
@@ -695,7 +696,7 @@ namespace CalneLor
 				}
 				else
 				{
-					_deskInfo.Find((int)site).gameObject.SetActive(false);
+					_deskInfo.Find(((int)site).ToString()).gameObject.SetActive(false);
 					_deskInfo.Find("0/img_ting").gameObject.SetActive(false);
 				}
 			}

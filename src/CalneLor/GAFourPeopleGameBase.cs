@@ -7,6 +7,7 @@ using LitJson;
 using PelleVex;
 using Common;
 using RenvoVio.GameHall;
+using GameClient = RenvoVio.GameHall.GameClient;
 using CalneLor;
 
 namespace CalneLor

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Diagnostics;
 using UnityEngine;
+using PelleVex;
 using Debug = UnityEngine.Debug;
 namespace CalneLor
 {

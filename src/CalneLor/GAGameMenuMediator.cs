@@ -6,6 +6,7 @@ using PureMVC.Interfaces;
 using Common;
 using RenvoVio.BaseCom;
 using RenvoVio.GameHall;
+using GameClient = RenvoVio.GameHall.GameClient;
 
 namespace CalneLor
 {

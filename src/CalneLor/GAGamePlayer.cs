@@ -135,6 +135,7 @@ namespace CalneLor
             {
                 case RenvoVio.BaseCom.GameId_Type.YASHAN_FANGCHENGMAJIANG:
                 case RenvoVio.BaseCom.GameId_Type.YASHAN_HUANGYANMAJIANG:
+                case RenvoVio.BaseCom.GameId_Type.YSMJ:
                     p = new YanShanGamePlayer(root, left, right, mj, dis, alist);
                     break;
                 default:

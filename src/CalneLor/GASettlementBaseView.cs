@@ -747,7 +747,7 @@ namespace CalneLor
             // A WeChat avatar is loaded only for game type 5. An empty value or "-" keeps the
             // default icon.
             if (!string.IsNullOrEmpty(wxUserimg) && !wxUserimg.Equals("-"))
-              GALoadWebTexture.InstanceVar.Func_LoadTexture2D(component8.gameObject, wxUserimg, -1, (System.Action<bool, GameObject>) null);
+              GALoadWebTexture.InstanceVar.Func_LoadTexture2D(component8.gameObject, wxUserimg, -1, (System.Action<int>) null);
           }
         }
         else

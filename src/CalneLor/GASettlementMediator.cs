@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using PelleVex;
 using RenvoVio.BaseCom;
 using RenvoVio.GameHall;
+using GameClient = RenvoVio.GameHall.GameClient;
 using PureMVC.Interfaces;
 using UnityEngine;
 

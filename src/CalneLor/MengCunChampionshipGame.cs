@@ -4,6 +4,7 @@ using PelleVex;
 using Common;
 using RenvoVio.BaseCom;
 using RenvoVio.GameHall;
+using GameClient = RenvoVio.GameHall.GameClient;
 using XLua;
 
 namespace CalneLor

@@ -4,6 +4,7 @@ namespace CalneLor
     using Common;
     using RenvoVio.BaseCom;
     using RenvoVio.GameHall;
+    using GameClient = RenvoVio.GameHall.GameClient;
     using PureMVC.Patterns;
     using System;
     using System.Collections;

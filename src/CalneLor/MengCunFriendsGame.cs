@@ -423,7 +423,7 @@ namespace CalneLor
                 this.SendNotification("GameLoadingMediatorplay");
                 
                 PelleVex.GAGameCamera.InstanceVar.Func_PlayAnimation();
-                Main.instance.StartCoroutine(this.WaitforOpenDoorEffect());
+                PelleVex.Main.instance.StartCoroutine(this.WaitforOpenDoorEffect());
             }
             else
             {

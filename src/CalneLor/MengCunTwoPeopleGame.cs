@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using PelleVex;
 using RenvoVio.BaseCom;
 using RenvoVio.GameHall;
+using GameClient = RenvoVio.GameHall.GameClient;
 using Ionic.Zlib;
 
 using UnityEngine;

@@ -17,17 +17,20 @@ namespace CalneLor
                 case GameId_Type.ApZh_3:
                 case GameId_Type.KhLy_4:
                 case GameId_Type.KhLy_3:
+                case GameId_Type.MCMJ:
                     {
                         val = (int)type;
                     }
                     break;
                 case GameId_Type.KhYs_4:
                 case GameId_Type.KhYs_3:
+                case GameId_Type.YSMJ:
                     {
                         val = YanShanToInt(type);
                     }
                     break;
                 case GameId_Type.KhTd_4:
+                case GameId_Type.TDHMJ:
                     {
                         val = TuiDaoHuToInt(type);
                     }
@@ -77,17 +80,20 @@ namespace CalneLor
                 case GameId_Type.ApZh_3:
                 case GameId_Type.KhLy_4:
                 case GameId_Type.KhLy_3:
+                case GameId_Type.MCMJ:
                     {
                         type = (GASendPlayActionType)val;
                     }
                     break;
                 case GameId_Type.KhYs_4:
                 case GameId_Type.KhYs_3:
+                case GameId_Type.YSMJ:
                     {
                         type = YanShanToType(val);
                     }
                     break;
                 case GameId_Type.KhTd_4:
+                case GameId_Type.TDHMJ:
                     {
                         type = TuiDaoHuToType(val);
                     }

@@ -1,6 +1,7 @@
 namespace CalneLor
 {
     using PelleVex;
+    using Common;
     using RenvoVio;
     using RenvoVio.BaseCom;
     using RenvoVio.GameHall;

@@ -2,6 +2,7 @@ using RenvoVio.BaseCom;
 using MsgProto;
 using System;
 using UnityEngine;
+using PelleVex;
 
 
 namespace CalneLor

@@ -3,6 +3,7 @@ using System.Collections;
 using PelleVex;
 using System.Collections.Generic;
 using RenvoVio.GameHall;
+using GameClient = RenvoVio.GameHall.GameClient;
 using RenvoVio.BaseCom;
 
 namespace CalneLor

@@ -4,6 +4,7 @@ using System;
 using Common;
 using System.Collections;
 using RenvoVio.GameHall;
+using GameClient = RenvoVio.GameHall.GameClient;
 using RenvoVio.BaseCom;
 using UnityEngine;
 using PelleVex;

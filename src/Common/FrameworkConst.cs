@@ -111,7 +111,8 @@ namespace PelleVex
         Championship,
         Friend,
         Computer,
-        Games
+        Games,
+        TIAOZHAN
     }
 
     public enum GAGender

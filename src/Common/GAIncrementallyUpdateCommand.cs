@@ -2,7 +2,6 @@ using PelleVex;
 using Common;
 using UnityEngine;
 using System.Collections;
-using UnityEngine.UI;
 using PureMVC.Patterns;
 using PureMVC.Interfaces;
 

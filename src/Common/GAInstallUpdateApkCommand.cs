@@ -2,7 +2,6 @@ using System;
 using PelleVex;
 using Common;
 using UnityEngine;
-using UnityEngine.UI;
 using PureMVC.Patterns;
 using PureMVC.Interfaces;
 

@@ -30,6 +30,31 @@ namespace PelleVex
             return listener;
         }
 
+        /// <summary>Notes where each object of list sits (its top object and the path under it).</summary>
+        public void InitPath()
+        {
+            Parents.Clear();
+            Paths.Clear();
+            foreach (GameObject go in list)
+            {
+                if (go == null)
+                {
+                    Parents.Add(string.Empty);
+                    Paths.Add(string.Empty);
+                    continue;
+                }
+                Transform t = go.transform;
+                string path = t.name;
+                while (t.parent != null && t.parent.parent != null)
+                {
+                    t = t.parent;
+                    path = t.name + "/" + path;
+                }
+                Parents.Add(t.parent != null ? t.parent.name : t.name);
+                Paths.Add(t.parent != null ? path : string.Empty);
+            }
+        }
+
         public void Finish()
         {
             if (finish != null)
@@ -46,7 +71,7 @@ namespace PelleVex
                 if (go == null && i < Parents.Count && i < Paths.Count)
                 {
                     GameObject parent = GameObject.Find(Parents[i]);
-                    Transform t = parent != null ? parent.transform.Find(Paths[i]) : null;
+                    Transform t = parent == null ? null : Paths[i].Length == 0 ? parent.transform : parent.transform.Find(Paths[i]);
                     go = t != null ? t.gameObject : null;
                     list[i] = go;
                 }

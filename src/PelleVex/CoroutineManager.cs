@@ -394,6 +394,22 @@ namespace PelleVex
 		
 		}
 
+		private IEnumerator RestitutionRoutine(RestitutionCardAimation rca)
+		{
+			// Deals the cards of a restored hand one by one, each after the animation of the one before.
+			if (rca.list != null && rca.dealCard != null)
+			{
+				foreach (string id in rca.list)
+				{
+					Animation animation = rca.dealCard(id);
+					while (animation != null && animation.isPlaying)
+						yield return null;
+				}
+			}
+			if (rca.callBack != null)
+				rca.callBack();
+		}
+
 		/// <summary>
 		/// These message structs are copied into the coroutine, so later changes to the caller's
 		/// copy do not reach it.

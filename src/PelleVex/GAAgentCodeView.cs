@@ -5,6 +5,7 @@ using RenvoVio.BaseCom;
 using System.Text.RegularExpressions;
 using System.Collections;
 using RenvoVio.GameHall;
+using GameClient = RenvoVio.GameHall.GameClient;
 
 namespace PelleVex
 {

@@ -1,6 +1,7 @@
 using Common;
 using RenvoVio.BaseCom;
 using RenvoVio.GameHall;
+using GameClient = RenvoVio.GameHall.GameClient;
 using PureMVC.Interfaces;
 using System;
 using System.Collections;

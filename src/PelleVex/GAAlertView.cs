@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using RenvoVio.BaseCom;
 using RenvoVio.GameHall;
+using GameClient = RenvoVio.GameHall.GameClient;
 using UnityEngine;
 
 namespace PelleVex

@@ -4,6 +4,7 @@ using PureMVC.Patterns;
 using PureMVC.Interfaces;
 using System.Collections;
 using RenvoVio.GameHall;
+using GameClient = RenvoVio.GameHall.GameClient;
 using UnityEngine;
 using System;
 

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using RenvoVio.BaseCom;
 using RenvoVio.GameHall;
+using GameClient = RenvoVio.GameHall.GameClient;
 using Common;
 
 namespace PelleVex

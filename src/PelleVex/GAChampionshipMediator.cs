@@ -348,7 +348,7 @@ namespace PelleVex
             if (matchRoom != null)
             {
                 ChampMatchObj champObj = matchRoom.GetMatchObj(game.MatchID);
-                if (matchRoom != null && champObj.match_state < 7)
+                if (matchRoom != null && (int)champObj.match_state < 7)
                 {
                     // Gives up using the current match's id, which is a separate lookup from the
                     // one by game.MatchID used for the state check above.

@@ -173,7 +173,7 @@ namespace PelleVex
                     player.IsChangeNameVar = false;
 
                     // 将名字 保存 服务器数据
-                    var account = GameFacade.Instance.RetrieveProxy(AccountProxy.PROXY_NAME) as AccountProxy;
+                    var account = GameFacade.Instance.RetrieveProxy(AccountProxy.NAME) as AccountProxy;
                     var data = account.LoginData;
                     // The stored account is keyed by username; the old entry is dropped before an
                     // account under the new name is saved.

@@ -329,7 +329,7 @@ namespace PelleVex
 					case (short)ChatProtocol.SERVER_TO_CLIENT_JOIN_ROOM:
 						string text5 = string.Empty;
 						short joinResult = data.GetShort();
-						if(joinResult == (short)ChatProtocol.SUCCEED)
+						if(joinResult == (short)ChatResult.Success)
 						{
 							int joinPlayer = data.GetInt();
 							text5 += "player :" + joinPlayer + "join room\n";

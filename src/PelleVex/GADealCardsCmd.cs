@@ -2,6 +2,7 @@ using PureMVC.Patterns;
 using PureMVC.Interfaces;
 using Common;
 using RenvoVio.GameHall;
+using GameClient = RenvoVio.GameHall.GameClient;
 using RenvoVio.BaseCom;
 
 namespace PelleVex

@@ -3,6 +3,7 @@ using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using Common;
 using RenvoVio.GameHall;
+using GameClient = RenvoVio.GameHall.GameClient;
 using RenvoVio.BaseCom;
 
 namespace PelleVex

@@ -6,6 +6,7 @@ using PureMVC.Interfaces;
 using PelleVex;
 using UnityEngine;
 using RenvoVio.GameHall;
+using GameClient = RenvoVio.GameHall.GameClient;
 
 namespace PelleVex
 {

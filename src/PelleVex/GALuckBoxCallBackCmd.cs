@@ -4,6 +4,7 @@ using Common;
 using PureMVC.Interfaces;
 using RenvoVio.BaseCom;
 using RenvoVio.GameHall;
+using GameClient = RenvoVio.GameHall.GameClient;
 using RenvoVio;
 
 namespace PelleVex

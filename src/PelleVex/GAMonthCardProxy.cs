@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using RenvoVio.BaseCom;
 using RenvoVio.GameHall;
+using GameClient = RenvoVio.GameHall.GameClient;
 using PureMVC.Patterns;
 
 namespace PelleVex

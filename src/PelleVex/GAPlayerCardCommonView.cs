@@ -1,6 +1,6 @@
 using System;
-using Lib.Core;
 using UnityEngine;
+using XLua;
 using RenvoVio.BaseCom;
 
 namespace PelleVex
@@ -92,7 +92,7 @@ namespace PelleVex
 				{
                     // The display site is mapped to a table seat before the lookup, because the
                     // table is indexed by that seat and not by the site on screen.
-                    int seat = GameProxy.Instance.GetSeat(site);
+                    int seat = _gameproxyVar.GetSeat(site);
                     var m_tableSite = m_gameTable.GetTableSiteByDSite(seat);
                     //图片框
                     go.Find("pframe").gameObject.SetActive(false);

@@ -3,9 +3,10 @@ using System.Collections.Generic;
 using Common;
 using RenvoVio.BaseCom;
 using RenvoVio.GameHall;
-using Lib.Core;
+using GameClient = RenvoVio.GameHall.GameClient;
 using PureMVC.Interfaces;
 
+using XLua;
 namespace PelleVex
 {
     /// <summary>

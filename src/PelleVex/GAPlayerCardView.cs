@@ -1,8 +1,7 @@
 using UnityEngine;
+using XLua;
 using RenvoVio.BaseCom;
 using RenvoVio.GameHall;
-using Lib.Core;
-using Lib.Net;
 namespace PelleVex
 {
     [Hotfix]

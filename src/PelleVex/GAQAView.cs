@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using XLua;
 using UnityEngine;
-using Cloud;
 namespace PelleVex
 {
     [Hotfix]

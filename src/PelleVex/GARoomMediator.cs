@@ -822,7 +822,7 @@ namespace PelleVex
             var _friendroom = FrdCenterClient.GetFriendRoomByRoomNum(roomnum);
             if (_friendroom != null)
             {
-                Texture2D _iconVar = GAShareIconResManager.InstanceVar.Func_GetCurTextureByName("share_04");
+                Texture2D _iconVar = GAShareIconResManager.InstanceVar.Func_GetCurTextureByName("share_04") as Texture2D;
                 var _url = GAAssetsManager.Instance.SvrConfig[100100026u].url;
 
                 _url += "room=" + roomnum;

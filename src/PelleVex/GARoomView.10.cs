@@ -2,9 +2,6 @@ using System;
 using UnityEngine;
 using RenvoVio.BaseCom;
 using XLua;
-using FLH;
-using FLH.BuffType;
-using FLH.BuffZone;
 
 
 namespace PelleVex

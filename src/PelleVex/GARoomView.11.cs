@@ -232,12 +232,12 @@ namespace PelleVex
         /// </summary>
         void Func_SendInviteFriend(GameObject go)
         {
-            if (go != null && flp != null)
+            if (go != null && function != null)
             {
                 GAShareProxy tempShareProxy = GameFacade.Instance.RetrieveProxy("ShareProxy") as GAShareProxy;
                 tempShareProxy.copyTypeVar = 2;
                 tempShareProxy.roomNumVar = go.transform.Find("Label").GetComponent<UILabel>().text;
-                flp.Invoke(go.transform.parent.name);
+                function.Invoke(go.transform.parent.name);
             }
         }
 

@@ -1,4 +1,3 @@
-using DDZNative;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -6,9 +5,6 @@ using System.Drawing.Imaging;
 using System.Text;
 using RenvoVio;
 using RenvoVio.BaseCom;
-using Facepunch;
-using Hotfix_Scripts;
-using Hotfix_Scripts.HotFixSDKWrapper;
 using LitJson;
 using UnityEngine;
 using XLua;

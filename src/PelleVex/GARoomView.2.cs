@@ -2,19 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using System;
 using LitJson;
-using NordeRelGameProduce;
 using RenvoVio.BaseCom;
-using EvvoViaCom.Net;
-using EvvoViaCom.Proxy;
-using EvvoViaCom.Mediator;
-using renvovio_ddz;
-using renvovio_ddz.DDZMJ;
-using renvovio_ysmj;
-using renvovio_mcmj;
-using renvovio_tdhmj;
-using renvovio_hhmj;
-using renvovio_wangsan;
-using renvovio_animal;
 
 namespace PelleVex
 {
@@ -88,7 +76,7 @@ namespace PelleVex
             //选择游戏
             blackforceVar = GamePanelVar.Find("forcebk");
 
-            GamePanel_SliderVar = GamePanelVar.Find("Slider");
+            GamePanel_SliderVar = GamePanelVar.Find("Slider").GetComponent<UISlider>();
             GameUpdateCloseBtnVar = GamePanelVar.Find("Updatetips/Close");
             RedDiamondVar = RoomPanelVar.Find("RoomPanel/FriendPage/Red_Diamond");
 
@@ -133,7 +121,7 @@ namespace PelleVex
 
 			//Main Panel
 
-			MainPanel_SliderVar = MainPanelVar.Find("Slider");
+			MainPanel_SliderVar = MainPanelVar.Find("Slider").GetComponent<UISlider>();
 			MainPanel_BackOffVar = MainPanelVar.Find("BackOff");
 			EffectButtonEvent.Get(MainPanel_BackOffVar.gameObject).SetTarget(MainPanel_BackOffVar.gameObject);
 			EffectButtonEvent.Get(MainPanel_BackOffVar.gameObject).SetPlayTweenFinishCallBackWithObj(Func_BackOffGameListPanel);

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using RenvoVio.BaseCom;
 using RenvoVio.GameHall;
+using GameClient = RenvoVio.GameHall.GameClient;
 using UE = UnityEngine;
 
 /// <summary>
@@ -123,9 +124,9 @@ namespace PelleVex
             {
                 return;
             }
-            if (flp != null)
+            if (function != null)
             {
-                flp(go.name);
+                function(go.name);
             }
         }
 
@@ -155,9 +156,9 @@ namespace PelleVex
         /// <param name="go"></param>
         private void Func_BackOffMainPanel(UE.GameObject go)
         {
-            if (fls != null)
+            if (backoffmainpanelVar != null)
             {
-                fls();
+                backoffmainpanelVar();
             }
 
             // With only one room type there is no room-type panel to return to, so the player goes
@@ -260,8 +261,8 @@ namespace PelleVex
 
         private void Func_ShowRegistrationPanel(UE.GameObject go)
         {
-            if (flt != null)
-                flt(go);
+            if (showregistrationPanelVar != null)
+                showregistrationPanelVar(go);
         }
 
         /// <summary>
@@ -559,7 +560,7 @@ namespace PelleVex
             // invoked without a null check, so it must be assigned before such a game is chosen.
             if (gameidVar == "dwkp" || gameidVar == "hhdz")
             {
-                flr("0", gameidVar,string.Empty);
+                enterroomVar("0", gameidVar,string.Empty);
             }
             else
             {

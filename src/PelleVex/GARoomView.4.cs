@@ -1,5 +1,4 @@
 using RenvoVio.BaseCom;
-using GameHallblMsg;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -115,7 +114,7 @@ namespace PelleVex
                 this.room_typeVar = _roomtypelistVar[0].Find("type").GetComponent<UILabel>().text;
                 this.suite_countVar = _roomtypelistVar[0].Find("site").GetComponent<UILabel>().text;
 
-                this.flq();
+                this.roomtypeselect();
                 //初始房间
                 Func_GetGameRoomList();
                 Main.instance.StartCoroutine(Func_tt());
@@ -153,7 +152,7 @@ namespace PelleVex
             if (_texturename.Contains("挑战场") && num == 1)
             {
                 // The room entered is the first list entry, not the first entry with IsShow set.
-                this.flr(this.gameroomlistVar[0].room_id.ToString(), this.gameroomlistVar[0].gameid, string.Empty);
+                this.enterroomVar(this.gameroomlistVar[0].room_id.ToString(), this.gameroomlistVar[0].gameid, string.Empty);
                 _texturename = GARoomProxy.roomconfiglistVar[suite_countVar + room_typeVar + gamecsvVar].game_ticp;
                 // The background name is game_ticp with every "挑战场" removed and "titel_bk"
                 // appended.
@@ -350,7 +349,7 @@ namespace PelleVex
             {
                 for (int i = 0; i < 6; i++)
                 {
-                    GameObject item = Instantiate(NorItemprefabVar.gameObject) as GameObject;
+                    GameObject item = UnityEngine.Object.Instantiate(NorItemprefabVar.gameObject) as GameObject;
                     item.name = i.ToString();
                     item.transform.parent = SecondPanel_UiTableVar.transform;
                     item.transform.localScale = Vector3.one;
@@ -615,7 +614,7 @@ namespace PelleVex
         {
             for (int i = 0; i < _normalroomlistVar.Count; i++)
             {
-                DestroyObject(_normalroomlistVar[i]);
+                UnityEngine.Object.DestroyObject(_normalroomlistVar[i]);
             }
 
             _normalroomlistVar.Clear();
@@ -625,7 +624,7 @@ namespace PelleVex
         {
             for (int i = 0; i < _wheelroomlistVar.Count; i++)
             {
-                DestroyObject(_wheelroomlistVar[i]);
+                UnityEngine.Object.DestroyObject(_wheelroomlistVar[i]);
             }
 
             _wheelroomlistVar.Clear();

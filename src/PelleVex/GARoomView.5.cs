@@ -3,8 +3,6 @@ using System.Collections;
 using System;
 using RenvoVio.BaseCom;
 using RenvoVio.GameHall;
-using renvovio.zhajinhua;
-using renvovio.ddz;
 using System.Collections.Generic;
 using LitJson;
 
@@ -202,7 +200,7 @@ namespace PelleVex
             {
                 if (trans.Find("roomid").GetComponent<UILabel>().text == roomid)
                 {
-                    if (ticketfunc != null) ticketfunc(trans.gameObject);
+                    if (showregistrationPanelVar != null) showregistrationPanelVar(trans.gameObject);
                 }
             }
         }
@@ -303,11 +301,11 @@ namespace PelleVex
             suite_countVar = suitecount;
             Func_GetGameRoomList();
 
-            if (enterroomtypeVar != null)
+            if (roomtypeselect != null)
             {
                 if (room_typeVar != "3" && suite_countVar != "0" && suite_countVar + room_typeVar != "34" && suite_countVar + room_typeVar != "44")
                 {
-                    enterroomtypeVar();
+                    roomtypeselect();
                 }
             }
             switch (suite_countVar + room_typeVar)

@@ -1,8 +1,5 @@
 namespace PelleVex
 {
-    using NordeRelCard;
-    using NordeRelGameUICommon;
-    using Client3010;
     using RenvoVio;
     using System;
     using System.Collections.Generic;

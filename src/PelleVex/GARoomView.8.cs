@@ -309,7 +309,7 @@ namespace PelleVex
 
             // The shared ClubTip is cloned under each room type's button. The name set next is
             // required, because Func_ClickClubTip looks up "ClubTip/ClubTip".
-            GameObject tipGameObjcet = Instantiate(rootGameObject) as GameObject;
+            GameObject tipGameObjcet = UnityEngine.Object.Instantiate(rootGameObject) as GameObject;
             tipGameObjcet.name = "ClubTip";
             tipGameObjcet.transform.parent = FriendPanelVar.Find("CreatTable/MainBK/Detail/" + x + "/tab_club/Button/ClubTip");
             tipGameObjcet.transform.localPosition = Vector3.zero;
@@ -364,7 +364,7 @@ namespace PelleVex
             GameObject baseGameObject = FriendPanelVar.Find("CreatTable/Panel_MyClubList/ClubList/BaseObject").gameObject;
             for (int i = 0; i < count; i++)
             {
-                GameObject clubGameObject = Instantiate(baseGameObject) as GameObject;
+                GameObject clubGameObject = UnityEngine.Object.Instantiate(baseGameObject) as GameObject;
                 clubGameObject.name = "" + i;
                 clubGameObject.transform.parent = FriendPanelVar.Find("CreatTable/Panel_MyClubList/ClubList/Grid");
                 clubGameObject.transform.localPosition = Vector3.zero;

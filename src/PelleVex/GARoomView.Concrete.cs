@@ -4,6 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using RenvoVio.BaseCom;
 using RenvoVio.GameHall;
+using GameClient = RenvoVio.GameHall.GameClient;
 
 namespace PelleVex
 {
@@ -580,7 +581,7 @@ namespace PelleVex
                 {
                     break;
                 }
-                this.joinfriendtableVar(string.Concat(friendcodeVar.ToArray()));
+                this.joinfriendtableVar(friendcodeVar);
                 yield return null;
                 break;
             }

@@ -1,6 +1,5 @@
 namespace PelleVex
 {
-    using Dp8.Utility;
     using RenvoVio;
     using RenvoVio.BaseCom;
     using System;
@@ -27,8 +26,8 @@ namespace PelleVex
         private Transform GameUpdateCloseBtnVar;
         private Transform GameUpdateDownBtnVar;
         private Transform FriendBtnVar;
-        private Transform MainPanel_SliderVar;
-        private Transform GamePanel_SliderVar;
+        private UISlider MainPanel_SliderVar;
+        private UISlider GamePanel_SliderVar;
         private Transform MainPanel_BackOffVar;
         private Transform SecondPanel_SliderVar;
         private Transform SecondPanel_UiTableVar;

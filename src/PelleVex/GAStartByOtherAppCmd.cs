@@ -1,5 +1,6 @@
 using RenvoVio.BaseCom;
 using RenvoVio.GameHall;
+using GameClient = RenvoVio.GameHall.GameClient;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using UnityEngine;

@@ -34,6 +34,17 @@ namespace PelleVex
 		public void Func_SetMaskAlpha(byte alpha = 200){
 			_textureVar.color = new Color32(255, 255, 255, alpha);
 		}
+		/// <summary>Depths a lock can be asked for by name; Default is the depth of Func_Lock(key).</summary>
+		public enum MaskType
+		{
+			Default = 5
+		}
+
+		public void Func_Lock (string key, MaskType type)
+		{
+			Func_Lock (key, (int)type);
+		}
+
 		public void Func_Lock (string key)
 		{
 			// With no depth given, the default is 5.

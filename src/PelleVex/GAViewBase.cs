@@ -165,5 +165,19 @@ namespace PelleVex{
 		}
 
 		public NguiDownloader DownLoader{get{return _nguiDownloader;}}
+
+		/// <summary>Set while the screen is slid aside (a page of it moves); screens that slide override it.</summary>
+		public virtual bool sliderout { set { _sliderout = value; } }
+		protected bool _sliderout;
+
+		/// <summary>Set while the screen waits for data it asked for; screens that show it override it.</summary>
+		public virtual bool sendingData { set { _sendingData = value; } }
+		protected bool _sendingData;
+
+		/// <summary>A plain button (no breathing effect): callBack runs when its press effect ends.</summary>
+		protected void Func_SetBtnNor(GameObject btn, ButtonEvent.VoidDelegatePressFinish callBack)
+		{
+			EffectButtonEvent.SetButtonCallBack(btn, false, callBack);
+		}
 	}
 }

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using PureMVC.Patterns;
 using RenvoVio.BaseCom;
 using RenvoVio.GameHall;
+using GameClient = RenvoVio.GameHall.GameClient;
 namespace PelleVex
 {
     /// <summary>

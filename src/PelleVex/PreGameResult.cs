@@ -10,7 +10,7 @@ namespace PelleVex
         public string room_name = string.Empty;
         public int site_count;
         public string[] user_name = new string[0];
-        public string[] head_img = new string[0];
+        public int[] head_img = new int[0];
         public int[] win_money = new int[0];
     }
 }

@@ -5,7 +5,6 @@ using Common;
 using RenvoVio.BaseCom;
 
 using UnityEngine;
-using Assets.Scripts.ProtobufEntry;
 
 namespace VelneRel
 {

@@ -1,4 +1,3 @@
-using GAUtilityTools;
 using PelleVex;
 using PureMVC.Interfaces;
 using System.Collections.Generic;

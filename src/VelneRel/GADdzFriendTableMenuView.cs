@@ -1,11 +1,8 @@
 using System;
 using UnityEngine;
 using PelleVex;
-using RenvoVio;
+using BaseCom = RenvoVio.BaseCom;
 using Common;
-using cfg;
-using Common.RecordData;
-using Common.Utils;
 
 namespace VelneRel
 {

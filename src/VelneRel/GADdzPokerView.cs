@@ -1,13 +1,10 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Com.Game.Data;
-using Com.Game.Module;
 using UnityEngine;
 using PelleVex;
 using Object = UnityEngine.Object;
 using Random = UnityEngine.Random;
-using Com.Game.Utils;
 using LitJson;
 
 namespace VelneRel

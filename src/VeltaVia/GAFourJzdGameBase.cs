@@ -3,8 +3,8 @@ using VelneRel;
 using PelleVex;
 using RenvoVio.BaseCom;
 using RenvoVio.GameHall;
+using GameClient = RenvoVio.GameHall.GameClient;
 using UnityEngine;
-using Xioa;
 using XLua;
 
 namespace VeltaVia

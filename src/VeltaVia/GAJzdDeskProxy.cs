@@ -78,17 +78,25 @@ namespace VeltaVia
             Func_Init();
         }
 
-        /// <summary>Seats at the current table: five for Jzd five, four for Jzd four and YsWangSan, else three.</summary>
+        /// <summary>
+        /// Seats at the current table: the room's seat count, else by the game (five for Jzd five,
+        /// four for Jzd four and YsWangSan, three otherwise).
+        /// </summary>
         public int SiteCountVar
         {
             get
             {
+                GameRoom room = GameClient.GetCurGameRoom();
+                if (room != null && room.site_count > 0)
+                {
+                    return room.site_count;
+                }
                 GameId_Type gid = GlobalVar.GetGameIdType(GlobalVar.GAME_ID);
-                if (gid == GameId_Type.JzdFive)
+                if (gid == GameId_Type.JzdFive || gid == GameId_Type.JZDFIVE)
                 {
                     return 5;
                 }
-                if (gid == GameId_Type.JzdFour || gid == GameId_Type.YsWangSan)
+                if (gid == GameId_Type.JzdFour || gid == GameId_Type.JZDFOUR || gid == GameId_Type.YsWangSan || gid == GameId_Type.WangSan)
                 {
                     return 4;
                 }

@@ -3,8 +3,7 @@ namespace VeltaVia
     using System;
     using System.Collections.Generic;
     using UnityEngine;
-    using Integration;
-    using RenvoVio;
+    using BaseCom = RenvoVio.BaseCom;
     using PelleVex;
     using VelneRel;
     using XLua;

@@ -3,7 +3,7 @@ namespace VeltaVia
     using System;
     using UnityEngine;
     using Common;
-    using RenvoVio;
+    using BaseCom = RenvoVio.BaseCom;
     using PelleVex;
     using VelneRel;
     using XLua;

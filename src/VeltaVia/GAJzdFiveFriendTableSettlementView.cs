@@ -2,11 +2,9 @@ using System.Collections.Generic;
 
 using UnityEngine;
 
-using GfxModule;
 using PelleVex;
-using RenvoVioAep.LogicCore;
 using RenvoVio.BaseCom;
-using RenvoVio;
+using BaseCom = RenvoVio.BaseCom;
 
 namespace VeltaVia
 {

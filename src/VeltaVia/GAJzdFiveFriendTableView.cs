@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using GfxModule;
 using PelleVex;
 using RenvoVio.BaseCom;
 

@@ -2,7 +2,6 @@ using VelneRel;
 using PelleVex;
 using RenvoVio.Client_Ddz;
 using RenvoVio.Client_JzdFive;
-using strGamePara;
 using System;
 using System.Collections;
 using UnityEngine;

@@ -4,7 +4,6 @@ using VelneRel;
 using Common;
 using UnityEngine;
 using XLua;
-using Jzdbgsound;
 namespace VeltaVia
 {
     public class GAJzdFiveMenuView : GAJzdMenubaseView

@@ -1,7 +1,6 @@
 using LitJson;
 using VelneRel;
 using PelleVex;
-using PelleVex.UserModel;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

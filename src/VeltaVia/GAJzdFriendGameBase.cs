@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using RenvoVio.BaseCom;
 using RenvoVio.GameHall;
+using GameClient = RenvoVio.GameHall.GameClient;
 using VelneRel;
 using PelleVex;
 using Common;

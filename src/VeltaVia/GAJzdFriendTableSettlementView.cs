@@ -1,5 +1,5 @@
 using PelleVex;
-using RenvoVio;
+using BaseCom = RenvoVio.BaseCom;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

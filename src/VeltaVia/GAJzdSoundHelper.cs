@@ -1,4 +1,3 @@
-using Adapter;
 using VelneRel;
 using PelleVex;
 using RenvoVio.BaseCom;

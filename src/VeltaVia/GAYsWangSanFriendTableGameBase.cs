@@ -1,19 +1,12 @@
 using RenvoVio.BaseCom;
 using RenvoVio.GameHall;
 using LitJson;
-using Message;
 using System;
 using System.Collections;
 using UnityEngine;
 using Common;
-using NordeRelAnimal;
-using NordeRelZxd;
-using EndpointEndProperty;
 using PelleVex;
-using LT.Core.UI;
-using strUtils;
 using XLua;
-using VeltaViat;
 namespace VeltaVia
 {
 	public class GAYsWangSanFriendTableGameBase : GAYsWangSanGameBase

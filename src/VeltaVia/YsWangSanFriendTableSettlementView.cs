@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using PelleVex;
 using RenvoVio;
-using Game;
 namespace VeltaVia
 {
 	/// <summary>

@@ -1,6 +1,5 @@
 using UnityEngine;
 using RenvoVio;
-using NordeRelLYChess;
 namespace VeltaVia
 {
     /// <summary>

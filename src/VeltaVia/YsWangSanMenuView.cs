@@ -1,6 +1,5 @@
 using VelneRel;
 using PelleVex;
-using Assets;
 using System;
 using UnityEngine;
 
@@ -162,14 +161,14 @@ namespace VeltaVia
             this._timeVar.transform.localPosition = new Vector3(-1.34f, 0f, 0f);
             // Each handler is removed before it is added, so calling Func_InitUI again leaves only
             // one subscription and the clock is not updated twice per frame.
-            Main.updateEvent = (Action)Delegate.Remove(Main.updateEvent, new Action(base.Func_UpdateTime));
-            Main.updateEvent = (Action)Delegate.Combine(Main.updateEvent, new Action(base.Func_UpdateTime));
+            Main.updateEvent -= new Action(base.Func_UpdateTime);
+            Main.updateEvent += new Action(base.Func_UpdateTime);
             // Same remove-then-add pattern for the top bar click. Repeated setup cannot stack
             // toggles, because two toggles per click would cancel out.
             UIEventListener.Get(this._anchortopVar.Find("bgtop/background").gameObject).onClick = (UIEventListener.VoidDelegate)Delegate.Remove(UIEventListener.Get(this._anchortopVar.Find("bgtop/background").gameObject).onClick, new UIEventListener.VoidDelegate(this.OnpressYsWangSanTopInfo));
             UIEventListener.Get(this._anchortopVar.Find("bgtop/background").gameObject).onClick = (UIEventListener.VoidDelegate)Delegate.Combine(UIEventListener.Get(this._anchortopVar.Find("bgtop/background").gameObject).onClick, new UIEventListener.VoidDelegate(this.OnpressYsWangSanTopInfo));
-            Main.updateEvent = (Action)Delegate.Remove(Main.updateEvent, new Action(base.Func_RefreshTime));
-            Main.updateEvent = (Action)Delegate.Combine(Main.updateEvent, new Action(base.Func_RefreshTime));
+            Main.updateEvent -= new Action(base.Func_RefreshTime);
+            Main.updateEvent += new Action(base.Func_RefreshTime);
             // The surrender group starts hidden. Func_ShowGiveUpButtons shows only the first step,
             // and OnPressGiceUp moves between the steps.
             this.btnGiveUp = this._chupaiVar.transform.Find("btntouxiang").gameObject;

@@ -1,7 +1,6 @@
 using Common;
 using PelleVex;
 using PureMVC.Interfaces;
-using PelleVex.View;
 using RenvoVio.Client_Animal;
 using RenvoVio.GameHall;
 using System.Collections.Generic;
@@ -175,6 +174,7 @@ namespace ZenvaNo
             // Set before the start notification so a reconnect (Func_Restitution) arriving during
             // the race is ignored; cleared by the exit button and on logout.
             GAAnimalRunProxy.isGameAnimationPlay = true;
+            TableWin.AddGameReco(cmd);
             GameFacade.Instance.SendNotification("AnimalrunMediatorstart", cmd);
 
             RenvoVio.BaseCom.GameClient.GetLuckWheel();

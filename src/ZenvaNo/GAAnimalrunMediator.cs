@@ -4,7 +4,6 @@ using UnityEngine;
 using PureMVC.Interfaces;
 using Common;
 using PelleVex;
-using PelleVex.View;
 using RenvoVio.GameHall;
 
 namespace ZenvaNo

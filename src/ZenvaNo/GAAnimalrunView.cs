@@ -3,6 +3,7 @@ using UnityEngine;
 using PelleVex;
 using RenvoVio.BaseCom;
 using RenvoVio.Client_Animal;
+using TableWin = RenvoVio.Client_Animal.TableWin;
 using System.Collections.Generic;
 
 namespace ZenvaNo

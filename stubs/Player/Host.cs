@@ -304,8 +304,14 @@ namespace Player
             }
         }
 
-        /// <summary>Set by the "quit" command.</summary>
-        public bool Quit { get; private set; }
+        /// <summary>Set by the "quit" command, or when the game called Application.Quit.</summary>
+        public bool Quit
+        {
+            get { return quitCommand || EngineLoop.QuitRequested; }
+            private set { quitCommand = value; }
+        }
+
+        bool quitCommand;
 
         static string Unquote(string s)
         {

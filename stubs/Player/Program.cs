@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.Threading;
+using UnityEngine;
 
 namespace Player
 {
@@ -46,6 +47,10 @@ namespace Player
                 }
                 host.Frames(1);
             }
+            if (EngineLoop.QuitRequested)
+                Console.WriteLine("player: the game quit");
+            // As the player ends, so do the game's own threads (sockets, downloads).
+            Environment.Exit(0);
             return 0;
         }
     }

@@ -2,6 +2,7 @@
 // login/hall server (8587), support server (9200..9209) and table server (8600, handed out by
 // the hall).
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Threading;
 using Server.Hall;
@@ -12,6 +13,16 @@ using Server.Web;
 
 namespace Server
 {
+    /// <summary>
+    /// A further server of the stand-in (chat, ...): every non-abstract class of this program
+    /// that implements it (with a constructor taking no arguments) is made and started by
+    /// Program.Start, and disposed with the others.
+    /// </summary>
+    public interface IExtraServer : IDisposable
+    {
+        void Start(Program.Host host);
+    }
+
     public class Program
     {
         public const int WebPort = 8090;
@@ -29,9 +40,12 @@ namespace Server
             public HallServer Hall;
             public TableServer Tables;
             public SupportServer Support;
+            public List<IExtraServer> Extras = new List<IExtraServer>();
 
             public void Dispose()
             {
+                foreach (IExtraServer x in Extras)
+                    x.Dispose();
                 if (Support != null) Support.Dispose();
                 if (Tables != null) Tables.Dispose();
                 if (Hall != null) Hall.Dispose();
@@ -55,6 +69,14 @@ namespace Server
                 h.Tables = new TableServer(TablePort, h.Accounts, h.Hall);
                 h.Hall.TablePort = h.Tables.Port;
                 h.Support = new SupportServer(SupportPort, SupportPortCount, h.Accounts, h.Hall);
+                foreach (Type t in typeof(Program).Assembly.GetTypes())
+                {
+                    if (t.IsAbstract || t.IsInterface || !typeof(IExtraServer).IsAssignableFrom(t))
+                        continue;
+                    IExtraServer x = (IExtraServer)Activator.CreateInstance(t);
+                    h.Extras.Add(x);
+                    x.Start(h);
+                }
             }
             catch (Exception)
             {

@@ -9,7 +9,8 @@ namespace RenvoVio.BaseCom
     /// play ways), joined by its six-digit number. Making and joining go to the hall ("FCREATE",
     /// "FJOIN"); the hall answers like a room login, then the table server runs the table and
     /// sends the friend state ("FSTATE") and the final account ("FEND") as table messages that
-    /// GameClient stores here.
+    /// GameClient stores here. Its own table actions start with '@' (@E leave, @K kick, @U use a
+    /// prop, @G location), apart from the games' action letters.
     /// </summary>
     public class FriendTable
     {
@@ -118,14 +119,22 @@ namespace RenvoVio.BaseCom
             return GameClient.SendHallRequestOk("FJOIN", room_num) ? 0 : 1;
         }
 
-        /// <summary>The game of room room_num as far as the client knows it ("" when unknown).</summary>
+        /// <summary>The game of room room_num: known from its state, else asked of the hall ("" when none).</summary>
         public static string GetFriendGameId(string room_num)
         {
+            if (string.IsNullOrEmpty(room_num))
+                return string.Empty;
             lock (sync)
             {
                 string g;
-                return room_num != null && knownRooms.TryGetValue(room_num, out g) ? g : string.Empty;
+                if (knownRooms.TryGetValue(room_num, out g))
+                    return g;
             }
+            string game = GameClient.QueryFriendRoomGame(room_num);
+            if (game.Length > 0)
+                lock (sync)
+                    knownRooms[room_num] = game;
+            return game;
         }
 
         /// <summary>
@@ -281,7 +290,7 @@ namespace RenvoVio.BaseCom
         public static int ClickExitFriendRoom(int closeroom)
         {
             int can = CanExitFriendRoom();
-            GameClient.SendTableAction("E" + closeroom);
+            GameClient.SendTableAction("@E" + closeroom);
             return can;
         }
 
@@ -292,7 +301,7 @@ namespace RenvoVio.BaseCom
 
         public static void click_kick_user(int dsite)
         {
-            GameClient.SendTableAction("K" + dsite);
+            GameClient.SendTableAction("@K" + dsite);
         }
 
         /// <summary>Uses count of prop item on display seat dsite: 0 sent, 1 not allowed, 2 not seated.</summary>
@@ -302,14 +311,14 @@ namespace RenvoVio.BaseCom
                 return 1;
             if (GameClient.GetCurGameTable() == null)
                 return 2;
-            GameClient.SendTableAction("U" + dsite + "," + item + "," + count);
+            GameClient.SendTableAction("@U" + dsite + "," + item + "," + count);
             return 0;
         }
 
         public static void SetGpsInfo(string info)
         {
             gpsInfo = info ?? string.Empty;
-            GameClient.SendTableAction("G" + gpsInfo);
+            GameClient.SendTableAction("@G" + gpsInfo);
         }
 
         /// <summary>Leaves the room after the final account: the table link is closed.</summary>

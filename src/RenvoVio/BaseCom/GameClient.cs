@@ -14,19 +14,22 @@ namespace RenvoVio.BaseCom
     ///
     /// Client to hall: LOGIN type,name,psw,machine,os,device,openid,wxnick,wxunion,wximg,sex,
     /// friendroom | ROOMLOGIN gameid,roomid,entertype,code | GETMONEY | FCREATE gameid,parts,difen,
-    /// costway,playways,nodaoju,mobile,gps,club | FJOIN number | ALMS | MATCH... | LOGOUT.
+    /// costway,playways,nodaoju,mobile,gps,club | FJOIN number | FQUERY number | ALMS | MATCH... |
+    /// LOGOUT.
     /// Hall to client: LOGIN_RE err,msg,userid,name,md5psw,sex,head,money,diamond,reddiamond,vip,
     /// lpticket | ROOMS gameid,gamename,rooms (';' between rooms, GameRoom.Parse fields) |
-    /// USERMONEY money,diamond,reddiamond | MSGBOX type,grade,title,text,icon,param |
+    /// USERMONEY money,diamond,reddiamond | MSGBOX type (MessageBoxType),grade,title,text,icon,param |
     /// ROOMLOGIN_RE err,msg,gameid,roomid,host,port,ticket,room (a room the list lacks: a friend
-    /// room) | EVENT hall event text.
+    /// room) | FQUERY_RE number,gameid ("" unknown) | MATCHES championships (';' between them, ChampMatchObj.Parse) | EVENT hall event
+    /// text.
     /// Client to table: TLOGIN userid,ticket,gameid,roomid,entertype,code | SITDOWN site,code |
     /// ACT text | INPUT input,start | LEAVE.
     /// Table to client: TLOGIN_RE err,msg | TABLE tableid,sitecount,mysite,basescore,seat... |
     /// SITE tableid,site,seat | PART paidui,playing,partend,scorepara |
     /// TMSG tableid,table event text | FSTATE friend state (FriendTable.SetState) |
+    /// WHEEL the table's lucky wheel (LuckWheel.Parse; empty: none) |
     /// FEND final account,costway | TCLOSE reason.
-    /// A seat is "state,userid,name,sex,head,money,ip" (userid 0: empty).
+    /// A seat is "state,userid,name,sex,head,money,ip,gps,vip" (userid 0: empty; gps with '|' for ',').
     /// </summary>
     public class GameClient
     {
@@ -137,9 +140,13 @@ namespace RenvoVio.BaseCom
         public void LogoutHall()
         {
             LogoutGameRoom();
-            if (hallLink != null && hallLink.IsOpen)
-                SendHall("LOGOUT");
-            CloseHall();
+            NetLink link = hallLink;
+            hallLink = null;
+            if (link != null)
+            {
+                link.Send("LOGOUT");
+                link.Close();
+            }
         }
 
         private void CloseHall()
@@ -184,6 +191,35 @@ namespace RenvoVio.BaseCom
         {
             if (s_client != null)
                 s_client.SendHall(head, fields);
+        }
+
+        private readonly Dictionary<string, string> friendRoomGames = new Dictionary<string, string>();
+
+        /// <summary>
+        /// Asks the hall which game friend room number plays and waits for the answer (at most 3
+        /// s); "" when the room does not exist or the hall does not answer.
+        /// </summary>
+        internal static string QueryFriendRoomGame(string number)
+        {
+            GameClient c = s_client;
+            if (c == null)
+                return string.Empty;
+            lock (c.friendRoomGames)
+                c.friendRoomGames.Remove(number);
+            if (!c.SendHall("FQUERY", number))
+                return string.Empty;
+            DateTime end = DateTime.Now.AddSeconds(3);
+            lock (c.friendRoomGames)
+            {
+                string g;
+                while (!c.friendRoomGames.TryGetValue(number, out g))
+                {
+                    int left = (int)(end - DateTime.Now).TotalMilliseconds;
+                    if (left <= 0 || !System.Threading.Monitor.Wait(c.friendRoomGames, left))
+                        return string.Empty;
+                }
+                return g;
+            }
         }
 
         internal static bool SendHallRequestOk(string head, params object[] fields)
@@ -302,6 +338,7 @@ namespace RenvoVio.BaseCom
                 tables.Clear();
                 curTableId = -1;
                 curRoom = null;
+                luckWheel = null;
                 onPlaying = false;
                 partEnd = false;
                 paiduiState = 0;
@@ -444,14 +481,17 @@ namespace RenvoVio.BaseCom
                 s_client.SendHall("MATCHGIVEUP");
         }
 
+        private static LuckWheel luckWheel;
+
+        /// <summary>The lucky wheel of the table (table message WHEEL), null while none is on.</summary>
         public static LuckWheel GetLuckWheel()
         {
-            return null;
+            return luckWheel;
         }
 
         public static VipMonthCard GetVipMonthCard()
         {
-            return null;
+            return VipMonthCard.my_card;
         }
 
         private static LpRenWu lpRenWu;
@@ -474,7 +514,7 @@ namespace RenvoVio.BaseCom
         public static void ClickLpRenWu(int act, int select_item)
         {
             if (s_client != null)
-                s_client.SendTable("ACT", "R" + act + "," + select_item);
+                s_client.SendTable("ACT", "@R" + act + "," + select_item);
         }
 
         // ---------------------------------------------------------------- wire
@@ -564,6 +604,27 @@ namespace RenvoVio.BaseCom
                 case "ROOMLOGIN_RE":
                     OnRoomLogin(f);
                     break;
+                case "FQUERY_RE":
+                    lock (friendRoomGames)
+                    {
+                        friendRoomGames[f[1]] = f[2];
+                        System.Threading.Monitor.PulseAll(friendRoomGames);
+                    }
+                    break;
+                case "MATCHES":
+                    {
+                        List<ChampMatchObj> list = new List<ChampMatchObj>();
+                        foreach (string m in f[1].Split(';'))
+                        {
+                            if (m.Length > 0)
+                                list.Add(ChampMatchObj.Parse(m));
+                        }
+                        MatchRoom room = curMatchRoom;
+                        if (room == null)
+                            curMatchRoom = room = new MatchRoom();
+                        room.SetMatches(list);
+                    }
+                    break;
                 case "EVENT":
                     if (m_clientMessage != null)
                         m_clientMessage.On_ClientMsgEvent(f[1]);
@@ -626,6 +687,10 @@ namespace RenvoVio.BaseCom
             m.head_img = int.Parse(s[4]);
             m.money = int.Parse(s[5]);
             m.ip_value = s[6];
+            if (s.Length > 7)
+                m.gps_info = s[7].Replace('|', ',');
+            if (s.Length > 8)
+                int.TryParse(s[8], out m.m_vipLvl);
             return m;
         }
 
@@ -700,6 +765,9 @@ namespace RenvoVio.BaseCom
                             int.TryParse(p[i], out para[i]);
                         score_para = para;
                     }
+                    break;
+                case "WHEEL":
+                    luckWheel = f[1].Length > 0 ? LuckWheel.Parse(f[1]) : null;
                     break;
                 case "FSTATE":
                     FriendTable.SetState(f[1]);

@@ -20,6 +20,8 @@ namespace RenvoVio.BaseCom
         public string gps_info = "0,0";
         /// <summary>"1" when the player's VIP mark shows.</summary>
         public string isVIPShow = "0";
+        /// <summary>The player's VIP grade.</summary>
+        public int m_vipLvl;
 
         public int getCurMoney()
         {

@@ -10,7 +10,7 @@ namespace RenvoVio.BaseCom
         public string gameid;
         public int room_id;
         public string room_name;
-        /// <summary>RoomType value: 0 table room, 1 challenge, 4 championship, 5 friend room.</summary>
+        /// <summary>RoomType value: 1 plain room, 2 wheel match, 4 championship, 5 friend table.</summary>
         public int room_Type;
         public int room_grade;
         public int site_count;
@@ -31,7 +31,7 @@ namespace RenvoVio.BaseCom
 
         public bool IsMatchRoom()
         {
-            return room_Type == (int)RoomType.RT_ChampMatch;
+            return room_Type == (int)RoomType.RT_ChampMatch || room_Type == (int)RoomType.RT_TuoGuan;
         }
 
         /// <summary>

@@ -9,7 +9,7 @@ namespace RenvoVio.BaseCom
     public class GameRoomType
     {
         public const int TuoGuanRoom = (int)RoomType.RT_TuoGuan;
-        public const int FriendRoom = (int)RoomType.RT_Friend;
+        public const int FriendRoom = (int)RoomType.RT_Table;
 
         public int room_type;
         public int site_count;

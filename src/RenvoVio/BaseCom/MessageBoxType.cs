@@ -1,35 +1,37 @@
 namespace RenvoVio.BaseCom
 {
     /// <summary>
-    /// Kinds of the hall's message boxes (ClientMessageEvent.On_MessageBox id type). 100 is kept for the mall prompt.
+    /// Kinds of the hall's message boxes (ClientMessageEvent.On_MessageBox id type): 0 a plain
+    /// text with OK, 1 a forced update, 2 an offered update (GAAssetsManager), 7 a recharge
+    /// prompt (GATopPriceMatchView); 100 is kept for the mall prompt (GAAlertMediator).
     /// </summary>
     public enum MessageBoxType
     {
-        EXCHANGE_DETAIL_STATE = 1,
-        MONTH_CARD = 2,
-        msgtype_bank_transfer_recharge = 3,
-        msgtype_center_lucky_card = 4,
-        msgtype_center_old_user = 5,
-        msgtype_change_headimage = 6,
-        msgtype_crabjjjjzhanghao = 7,
-        msgtype_crabjjjshangxian = 8,
-        msgtype_id_error = 9,
-        msgtype_license = 10,
-        msgtype_login_xieyi2 = 11,
-        msgtype_login_xieyi3 = 12,
-        msgtype_maintenance = 13,
-        msgtype_network_error = 14,
-        msgtype_noon_text = 15,
-        msgtype_novice_packs = 16,
-        msgtype_recharge_favourable_alert = 17,
-        msgtype_setphonenum = 18,
-        msgtype_shangxianqiyong = 19,
-        msgtype_signinalert = 20,
-        msgtype_update_idcard = 21,
-        msgtype_update_name = 22,
-        msgtype_uppateoffline = 23,
-        msgtype_wxcallback = 24,
-        msgyype_check_forcereinstall = 25,
-        msgyype_check_forceupdate = 26,
+        msgtype_noon_text = 0,
+        msgtype_recharge_favourable_alert = 7,
+        msgyype_check_forcereinstall = 2,
+        msgyype_check_forceupdate = 1,
+        EXCHANGE_DETAIL_STATE = 3,
+        MONTH_CARD = 4,
+        msgtype_bank_transfer_recharge = 5,
+        msgtype_center_lucky_card = 6,
+        msgtype_center_old_user = 8,
+        msgtype_change_headimage = 9,
+        msgtype_crabjjjjzhanghao = 10,
+        msgtype_crabjjjshangxian = 11,
+        msgtype_id_error = 12,
+        msgtype_license = 13,
+        msgtype_login_xieyi2 = 14,
+        msgtype_login_xieyi3 = 15,
+        msgtype_maintenance = 16,
+        msgtype_network_error = 17,
+        msgtype_novice_packs = 18,
+        msgtype_setphonenum = 19,
+        msgtype_shangxianqiyong = 20,
+        msgtype_signinalert = 21,
+        msgtype_update_idcard = 22,
+        msgtype_update_name = 23,
+        msgtype_uppateoffline = 24,
+        msgtype_wxcallback = 25,
     }
 }

@@ -4,8 +4,12 @@ namespace RenvoVio.Client_Ddz
     using System.Collections.Generic;
     using System.Linq;
 
+    // The same file is compiled into the server stand-in (stubs/Server/Poker/PokerRules.cs links
+    // to it), so the types are internal: each program has its own copy and the tests, which see
+    // both programs, reach the game's copy (InternalsVisibleTo in PokerRulesAccess.cs).
+
     /// <summary>One play: its type code (as the table messages carry it), its value and card count.</summary>
-    public class PokerPlay
+    internal class PokerPlay
     {
         public int Type;
         public int Value;
@@ -25,7 +29,7 @@ namespace RenvoVio.Client_Ddz
     /// 3 to 13 for 3 to K, then 14 for A, 15 for 2, 16 and 17 for the jokers: the value that the
     /// play messages carry and the sound ids read.
     /// </summary>
-    public abstract class PokerRules
+    internal abstract class PokerRules
     {
         /// <summary>Dou Di Zhu.</summary>
         public static readonly PokerRules Ddz = new DdzRules();
@@ -207,7 +211,7 @@ namespace RenvoVio.Client_Ddz
     /// 12 rocket (both jokers), 13 pass. A rocket beats all, a bomb beats any other type, and
     /// otherwise a play beats one of the same type and card count with a higher value.
     /// </summary>
-    public class DdzRules : PokerRules
+    internal class DdzRules : PokerRules
     {
         public const int Single = 0, Pair = 1, Triple = 2, TripleOne = 3, TriplePair = 4, Straight = 5,
             PairRun = 6, Plane = 7, PlaneWings = 8, FourTwo = 9, FourTwoPairs = 10, Bomb = 11, Rocket = 12, Pass = 13;
@@ -309,7 +313,7 @@ namespace RenvoVio.Client_Ddz
     /// aces, jokers, each beating all below it and every ordinary play; bombs compare by size,
     /// then value; ordinary plays as in Dou Di Zhu.
     /// </summary>
-    public class JzdRules : PokerRules
+    internal class JzdRules : PokerRules
     {
         public const int Single = 0, Pair = 1, Straight = 2, PairRun = 3, Bomb = 4, Hong = 5, Wangzha = 6,
             DuiHong5 = 7, Pass = 8, DuiHong4 = 9;

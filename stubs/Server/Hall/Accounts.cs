@@ -104,6 +104,18 @@ namespace Server.Hall
             }
         }
 
+        public Account FindByPhone(string phone)
+        {
+            return string.IsNullOrEmpty(phone) ? null : Find(a => a.Phone == phone);
+        }
+
+        public void SetPassword(Account a, string psw)
+        {
+            lock (byId)
+                a.Md5Psw = Md5(psw);
+            Save();
+        }
+
         Account Find(Predicate<Account> match)
         {
             lock (byId)

@@ -112,6 +112,14 @@ namespace Server.Hall
                 case "FCREATE":
                     FriendCreate(s, f);
                     break;
+                case "FQUERY":
+                    {
+                        FriendRoom fr;
+                        lock (friendRooms)
+                            friendRooms.TryGetValue(F(f, 1), out fr);
+                        s.Conn.Send("FQUERY_RE", F(f, 1), fr != null && !fr.Over ? fr.GameId : string.Empty);
+                    }
+                    break;
                 case "FJOIN":
                     FriendJoin(s, F(f, 1));
                     break;
@@ -120,12 +128,12 @@ namespace Server.Hall
                     {
                         Accounts.AddMoney(s.Account, 2000);
                         PushMoney(s.Account);
-                        s.Conn.Send("MSGBOX", 1, 0, "救济金", "获得救济金2000", string.Empty, "-");
+                        s.Conn.Send("MSGBOX", 0, 0, "救济金", "获得救济金2000", string.Empty, "-");
                     }
                     break;
                 default:
-                    if (s.Account != null && f[0].StartsWith("MATCH"))
-                        s.Conn.Send("MSGBOX", 1, 0, "比赛", "暂无比赛", string.Empty, "-");
+                    if (s.Account != null)
+                        HallCommands.Run(this, s.Conn, s.Account, f);
                     break;
             }
             return false;
@@ -140,12 +148,16 @@ namespace Server.Hall
             string error = null;
             if (type == 1)
                 a = Accounts.Guest(machine);
-            else if (openid.Length > 0)
+            else if (type != 0 && openid.Length > 0)
             {
+                // 4 WeChat (nick in wx_nickname), 3 QQ (nick in the user name)
                 int sex;
                 int.TryParse(F(f, 11), out sex);
-                a = Accounts.ByOpenId(openid, F(f, 8), F(f, 10), sex);
+                string nick = F(f, 8).Length > 0 ? F(f, 8) : name;
+                a = Accounts.ByOpenId(openid, nick, F(f, 10), sex);
             }
+            else if (type != 0)
+                error = "登录方式错误";
             else if (name.Trim().Length == 0)
                 error = "请输入账号";
             else
@@ -168,7 +180,7 @@ namespace Server.Hall
             s.Account = a;
             // the rooms first, so the lobby opened by the login answer finds them
             foreach (GameInfo g in Rooms.Games)
-                s.Conn.Send("ROOMS", g.Id, g.Name, Rooms.RoomsWire(g, "127.0.0.1", TablePort));
+                s.Conn.Send("ROOMS", g.Id, g.Name, Rooms.RoomsWire(g, s.Conn.Local, TablePort));
             s.Conn.Send("LOGIN_RE", 0, string.Empty, a.Id, a.Name, a.Md5Psw, a.Sex, a.Head, a.Money, a.Diamond, a.RedDiamond, a.Vip, a.LpTicket);
             Log.Write("hall: " + a.Name + " (" + a.Id + ") logged in");
         }
@@ -198,7 +210,7 @@ namespace Server.Hall
                 s.Conn.Send("ROOMLOGIN_RE", 2, "您的金币不足" + room.MinInput + "，不能进入该房间");
                 return;
             }
-            s.Conn.Send("ROOMLOGIN_RE", 0, string.Empty, gameid, room.Id, "127.0.0.1", TablePort, NewTicket(s.Account, room, null), string.Empty);
+            s.Conn.Send("ROOMLOGIN_RE", 0, string.Empty, gameid, room.Id, s.Conn.Local, TablePort, NewTicket(s.Account, room, null), string.Empty);
         }
 
         /// <summary>
@@ -267,8 +279,8 @@ namespace Server.Hall
 
         void SendFriendTicket(Session s, FriendRoom fr, Room room)
         {
-            s.Conn.Send("ROOMLOGIN_RE", 0, string.Empty, room.GameId, room.Id, "127.0.0.1", TablePort,
-                NewTicket(s.Account, room, fr), room.ToWire("127.0.0.1", TablePort));
+            s.Conn.Send("ROOMLOGIN_RE", 0, string.Empty, room.GameId, room.Id, s.Conn.Local, TablePort,
+                NewTicket(s.Account, room, fr), room.ToWire(s.Conn.Local, TablePort));
         }
 
         public void Dispose()

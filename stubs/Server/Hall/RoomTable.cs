@@ -10,7 +10,7 @@ namespace Server.Hall
         public string GameId;
         public int Id;
         public string Name;
-        public int Type;        // 0 table room, 1 challenge, 4 championship, 5 friend room
+        public int Type;        // 1 plain room, 2 wheel match, 4 championship, 5 friend table
         public int Grade;
         public int Sites;
         public int BaseScore;
@@ -50,7 +50,7 @@ namespace Server.Hall
             Game("jzdfive", "五人尖子顶", 5, 6000);
             Game("wangsan", "盐山王三", 4, 7000);
             GameInfo animal = new GameInfo { Id = "dwkp", Name = "动物快跑", Sites = 8 };
-            animal.Rooms.Add(new Room { GameId = "dwkp", Id = 8001, Name = "动物快跑", Type = 0, Sites = 8, BaseScore = 10, MinInput = 100 });
+            animal.Rooms.Add(new Room { GameId = "dwkp", Id = 8001, Name = "动物快跑", Type = 1, Sites = 8, BaseScore = 10, MinInput = 100 });
             Games.Add(animal);
         }
 
@@ -61,10 +61,10 @@ namespace Server.Hall
             int[] bases = { 10, 50, 200, 1000 };
             int[] inputs = { 0, 2000, 10000, 50000 };
             for (int i = 0; i < names.Length; i++)
-                g.Rooms.Add(new Room { GameId = id, Id = firstRoom + 1 + i, Name = names[i], Type = 0, Grade = i, Sites = sites,
+                g.Rooms.Add(new Room { GameId = id, Id = firstRoom + 1 + i, Name = names[i], Type = 1, Grade = i, Sites = sites,
                     BaseScore = bases[i], MinInput = inputs[i], MaxLoseWin = bases[i] * 100 });
             if (sites == 4 && id.EndsWith("mj"))
-                g.Rooms.Add(new Room { GameId = id, Id = firstRoom + 11, Name = "二人场", Type = 0, Grade = 0, Sites = 2,
+                g.Rooms.Add(new Room { GameId = id, Id = firstRoom + 11, Name = "二人场", Type = 1, Grade = 0, Sites = 2,
                     BaseScore = 10, MinInput = 0, MaxLoseWin = 1000 });
             Games.Add(g);
         }

@@ -27,6 +27,16 @@ namespace Server.Net
 
         public bool IsOpen { get { return open; } }
 
+        /// <summary>The address the client reached this server at (what it can reach the others at too).</summary>
+        public string Local
+        {
+            get
+            {
+                try { return ((System.Net.IPEndPoint)tcp.Client.LocalEndPoint).Address.ToString(); }
+                catch (Exception) { return "127.0.0.1"; }
+            }
+        }
+
         public string Remote
         {
             get

@@ -44,6 +44,31 @@ namespace Server.Support
         public readonly Accounts Accounts;
         public readonly HallServer Hall;
         readonly List<Listener> listeners = new List<Listener>();
+        /// <summary>Phone codes sent (user id to code); the stand-in's "SMS" is its log.</summary>
+        public readonly Dictionary<int, string> PhoneCodes = new Dictionary<int, string>();
+        readonly Random rnd = new Random();
+
+        /// <summary>Makes a six-digit code for the account and "sends" it (writes it to the log).</summary>
+        public string SendPhoneCode(Account a)
+        {
+            string code;
+            lock (PhoneCodes)
+            {
+                code = rnd.Next(100000, 1000000).ToString();
+                PhoneCodes[a.Id] = code;
+            }
+            Log.Write("SMS to " + a.Phone + " (" + a.Name + "): code " + code);
+            return code;
+        }
+
+        public bool CheckPhoneCode(int userId, string code)
+        {
+            lock (PhoneCodes)
+            {
+                string c;
+                return PhoneCodes.TryGetValue(userId, out c) && c == code;
+            }
+        }
         static Dictionary<string, MethodInfo> handlers;
 
         /// <summary>Listens on port .. port+count-1 (the client tries them in turn).</summary>

@@ -25,6 +25,8 @@ namespace Server.Tables
         /// <summary>Sum of the hand results at this table (friend rooms show it).</summary>
         public int TotalScore;
         public List<int> HandScores = new List<int>();
+        /// <summary>Location the player's device sent ("state,longitude,latitude").</summary>
+        public string Gps = "0,0";
 
         public bool Taken { get { return Session != null || BotId != 0; } }
         public bool IsBot { get { return Session == null && BotId != 0; } }
@@ -32,13 +34,13 @@ namespace Server.Tables
         public int UserId { get { return Account != null ? Account.Id : BotId; } }
         public string Name { get { return Account != null ? Account.Name : BotName; } }
 
-        /// <summary>"state,userid,name,sex,head,money,ip" as the client reads a seat.</summary>
+        /// <summary>"state,userid,name,sex,head,money,ip,gps,vip" as the client reads a seat (gps with '|' for ',').</summary>
         public string ToWire()
         {
             if (!Taken)
                 return State + ",0,,0,0,0,";
             string name = (Name ?? string.Empty).Replace(",", " ");
-            return State + "," + UserId + "," + name + "," + Sex + ",0," + Money + ",127.0.0.1";
+            return State + "," + UserId + "," + name + "," + Sex + ",0," + Money + ",127.0.0.1," + (Gps ?? "0,0").Replace(',', '|') + "," + (Account != null ? Account.Vip : 0);
         }
     }
 
@@ -260,6 +262,14 @@ namespace Server.Tables
                 s.Session.Conn.Send("TMSG", Id, eventText);
         }
 
+        /// <summary>Sends a wire message (head and fields, e.g. "WHEEL", text) to the human at seat.</summary>
+        public void SendWire(int seat, string head, params object[] fields)
+        {
+            Seat s = Seats[seat];
+            if (s.IsHuman)
+                s.Session.Conn.Send(head, fields);
+        }
+
         /// <summary>Sends game data (the text after On_MessageFromClient's mark, e.g. "F...") to seat.</summary>
         public void SendGame(int seat, string data)
         {
@@ -322,6 +332,16 @@ namespace Server.Tables
                     }
                     return;
                 case 'H':
+                    // "H"+end action: ready for the next hand (3: leave); "HB" (extra time) is not handled
+                    if (msg.Length > 1 && char.IsDigit(msg[1]))
+                    {
+                        if (msg[1] == '3' && s.Session != null)
+                            server.LeaveTable(s.Session, true);
+                        else if (!Playing)
+                            SetReady(s, true);
+                        return;
+                    }
+                    break;
                 case 'D':
                     if (!Playing)
                         SetReady(s, true);
@@ -330,9 +350,8 @@ namespace Server.Tables
                     if (!Playing && s.Session != null)
                         server.ChangeTable(s.Session);
                     return;
-                case 'E':
-                    if (s.Session != null)
-                        server.LeaveTable(s.Session, true);
+                case '@':
+                    OnTableCommand(s, msg);
                     return;
                 case 'T':
                     s.AutoPlay = msg.Length > 1 && msg[1] == '1';
@@ -343,6 +362,54 @@ namespace Server.Tables
             }
             if (Playing && Game != null)
                 Game.OnAction(seat, msg);
+        }
+
+        /// <summary>The client library's own table commands: @E leave, @K kick, @U use a prop, @G location.</summary>
+        void OnTableCommand(Seat s, string msg)
+        {
+            char cmd = msg.Length > 1 ? msg[1] : ' ';
+            string arg = msg.Length > 2 ? msg.Substring(2) : string.Empty;
+            switch (cmd)
+            {
+                case 'E':
+                    if (s.Session != null)
+                        server.LeaveTable(s.Session, true);
+                    break;
+                case 'K':
+                    {
+                        int dsite;
+                        if (Playing || Friend == null || Friend.OwnerSeat != s.Index || !int.TryParse(arg, out dsite))
+                            return;
+                        Seat target = Seats[(s.Index + dsite) % SiteCount];
+                        if (!target.IsHuman || target == s)
+                            return;
+                        TableSession ts = target.Session;
+                        foreach (Seat o in Seats)
+                            if (o.IsHuman && o != target)
+                                SendEvent(o.Index, "On_Kick_User^2^00^" + DSite(target.Index, o.Index) + "^0");
+                        server.LeaveTable(ts, true);
+                    }
+                    break;
+                case 'U':
+                    {
+                        string[] f = arg.Split(',');
+                        int dsite, item, count;
+                        if (f.Length < 3 || !int.TryParse(f[0], out dsite) || !int.TryParse(f[1], out item) || !int.TryParse(f[2], out count))
+                            return;
+                        int to = (s.Index + dsite) % SiteCount;
+                        foreach (Seat o in Seats)
+                            if (o.IsHuman)
+                                SendEvent(o.Index, "On_Use_Daoju^5^00000^" + DSite(s.Index, o.Index) + "^" + DSite(to, o.Index) + "^" + item + "^" + count + "^0");
+                    }
+                    break;
+                case 'G':
+                    s.Gps = arg;
+                    BroadcastSite(s.Index);
+                    foreach (Seat o in Seats)
+                        if (o.IsHuman && o != s)
+                            SendEvent(o.Index, "On_Site_GpsInfo^1^0^" + DSite(s.Index, o.Index));
+                    break;
+            }
         }
 
         void SetReady(Seat s, bool ready)

@@ -70,18 +70,22 @@ public class EventDelegate
 
     public override string ToString() { return mTarget != null ? mTarget.GetType().Name + "/" + mMethodName : mMethodName ?? "[delegate]"; }
 
-    // Runs every delegate of the list in order; one-shot delegates are removed once run.
+    // Runs every delegate of the list in order; one-shot delegates are removed once run. An exception is logged and the
+    // next delegate still runs, as NGUI does.
     public static void Execute(List<EventDelegate> list)
     {
         if (list == null) return;
         for (int i = 0; i < list.Count;)
         {
             EventDelegate del = list[i];
-            if (del == null) { list.RemoveAt(i); continue; }
-            del.Execute();
-            if (i >= list.Count) break;
-            if (list[i] != del) continue;
-            if (del.oneShot) { list.RemoveAt(i); continue; }
+            if (del != null)
+            {
+                try { del.Execute(); }
+                catch (Exception ex) { Debug.LogException(ex is TargetInvocationException && ex.InnerException != null ? ex.InnerException : ex); }
+                if (i >= list.Count) break;
+                if (list[i] != del) continue;
+                if (del.oneShot) { list.RemoveAt(i); continue; }
+            }
             ++i;
         }
     }

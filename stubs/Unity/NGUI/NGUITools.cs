@@ -1,7 +1,4 @@
-// Stand-in for NGUI's NGUITools (no registry serves NGUI): adding children from prefabs, destroying, layers; and, for the
-// host (player, tests), the visible state of a widget as text.
-using System.Collections.Generic;
-using System.Globalization;
+// Stand-in for NGUI's NGUITools (no registry serves NGUI): adding children from prefabs, destroying, layers.
 using UnityEngine;
 
 public static class NGUITools
@@ -103,34 +100,5 @@ public static class NGUITools
     {
         Transform t = go.transform;
         for (int i = 0, imax = t.childCount; i < imax; ++i) t.GetChild(i).gameObject.SetActive(state);
-    }
-
-    // ---- host view ----
-
-    // What a player sees of the object's widgets and controls, e.g. `label "Login"`, `sprite btn_ok`, `input "abc"`,
-    // `toggle on`, `slider 0.50`, `popup "x"`, `texture name`, `alpha 0.30`; null when the object shows none of these.
-    public static string VisibleState(GameObject go)
-    {
-        if (go == null) return null;
-        var parts = new List<string>();
-        UIInput input = Existing<UIInput>(go);
-        if (input != null) parts.Add("input \"" + input.value + "\"" + (input.isSelected ? " (focused)" : ""));
-        UIToggle toggle = Existing<UIToggle>(go);
-        if (toggle != null) parts.Add("toggle " + (toggle.value ? "on" : "off"));
-        UIPopupList popup = Existing<UIPopupList>(go);
-        if (popup != null) parts.Add("popup \"" + popup.value + "\" of [" + string.Join(", ", popup.items) + "]");
-        UIProgressBar bar = Existing<UIProgressBar>(go);
-        if (bar != null) parts.Add((bar is UISlider ? "slider " : "bar ") + bar.value.ToString("0.00", CultureInfo.InvariantCulture));
-        foreach (UIWidget w in go.GetComponents<UIWidget>())
-        {
-            if (!w.enabled) continue;
-            if (w is UILabel l) parts.Add("label \"" + l.text + "\"");
-            else if (w is UISprite s) parts.Add("sprite " + s.spriteName + (s.type == UIBasicSprite.Type.Filled && s.fillAmount < 1f ? " fill " + s.fillAmount.ToString("0.00", CultureInfo.InvariantCulture) : ""));
-            else if (w is UITexture tx) parts.Add("texture " + (tx.mainTexture != null ? tx.mainTexture.name : "-"));
-            if (w.alpha < 1f) parts.Add("alpha " + w.alpha.ToString("0.00", CultureInfo.InvariantCulture));
-        }
-        Collider col = Existing<Collider>(go);
-        if (col != null && !col.enabled) parts.Add("(no input)");
-        return parts.Count > 0 ? string.Join(", ", parts) : null;
     }
 }

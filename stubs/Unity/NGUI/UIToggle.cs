@@ -61,7 +61,7 @@ public class UIToggle : UIWidgetContainer
         if (group != 0 && state)
         {
             foreach (UIToggle tg in list.ToArray())
-                if (tg != this && tg.group == group) tg.Set(false, notify);
+                if (tg != this && tg.group == group) tg.Set(false);
         }
 
         mIsActive = state;

@@ -13,6 +13,8 @@ public abstract class UITweener : MonoBehaviour
 
     public Method method = Method.Linear;
     public Style style = Style.Once;
+    // Kept and copied as set; the engine stand-in's curve holds no keys, so the tween runs by its method (linear by default).
+    public AnimationCurve animationCurve = new AnimationCurve();
     public bool ignoreTimeScale = true;
     public float delay = 0f;
     public float duration = 1f;

@@ -22,8 +22,6 @@ namespace UnityEngine
             s_work = Path.GetFullPath(workFolder);
             foreach (var d in new[] { s_work, persistentDataPath, dataPath, streamingAssetsPath, temporaryCachePath })
                 Directory.CreateDirectory(d);
-            lastOpenedURL = null;
-            isQuitting = false;
         }
 
         static string Under(string sub)
@@ -42,22 +40,16 @@ namespace UnityEngine
         public static bool isEditor { get { return false; } }
         public static bool isMobilePlatform { get { return false; } }
         public static bool isPlaying { get { return true; } }
-        public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
-        public static string version { get; set; } = "1.0";
-        public static string unityVersion { get { return "5.6.0f3"; } }
-        public static string productName { get; set; } = "Game";
-        public static string identifier { get; set; } = "com.game.client";
+        // The servers are on this machine, reached over the local network.
+        public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
         public static int targetFrameRate { get; set; } = 30;
         public static bool runInBackground { get; set; }
-        public static SystemLanguage systemLanguage { get { return SystemLanguage.ChineseSimplified; } }
 
-        // The last address given to OpenURL (no browser is started).
-        public static string lastOpenedURL { get; private set; }
-        public static void OpenURL(string url) { lastOpenedURL = url; Debug.Log("OpenURL " + url); }
+        // No browser is started: the address is kept for the host (EngineLoop.OpenedUrls).
+        public static void OpenURL(string url) { SceneState.Current.openedUrls.Add(url); Debug.Log("OpenURL " + url); }
 
-        // Quit is recorded; the host loop ends when it sees it.
-        public static bool isQuitting { get; private set; }
-        public static void Quit() { isQuitting = true; }
+        // The host's loop ends when it sees EngineLoop.QuitRequested.
+        public static void Quit() { SceneState.Current.quit = true; }
 
         public delegate void LogCallback(string condition, string stackTrace, LogType type);
         public static event LogCallback logMessageReceived;
@@ -68,6 +60,4 @@ namespace UnityEngine
             try { h(condition, stack, type); } catch (Exception) { }
         }
     }
-
-    public enum SystemLanguage { Chinese = 6, English = 10, Unknown = 42, ChineseSimplified = 40, ChineseTraditional = 41 }
 }

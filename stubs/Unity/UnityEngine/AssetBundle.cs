@@ -2,6 +2,7 @@
 // plainest form of its one asset: its file's bytes are the asset itself (text for a TextAsset, PNG/JPEG for a texture);
 // a prefab, model, sound or clip comes out as a blank placeholder named after the asset.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -11,7 +12,53 @@ namespace UnityEngine
     public sealed class AssetBundle : Object
     {
         readonly byte[] m_bytes;
-        AssetBundle(byte[] bytes, string name) { m_bytes = bytes ?? new byte[0]; this.name = name ?? ""; }
+        readonly Dictionary<string, byte[]> m_parts;
+        AssetBundle(byte[] bytes, string name) { m_bytes = bytes ?? new byte[0]; this.name = name ?? ""; m_parts = Parts(m_bytes); }
+
+        // A bundle that holds several text assets (the game's config bundle) is the plain text
+        //   #assets
+        //   #asset <name>
+        //   ...its lines...
+        // with one "#asset" line before each asset; LoadAsset(name) then gives the asset of that name.
+        static Dictionary<string, byte[]> Parts(byte[] bytes)
+        {
+            const string head = "#assets";
+            if (bytes.Length < head.Length || Encoding.UTF8.GetString(bytes, 0, head.Length) != head) return null;
+            var parts = new Dictionary<string, byte[]>();
+            string current = null;
+            var text = new StringBuilder();
+            string[] lines = Encoding.UTF8.GetString(bytes).Split('\n');
+            for (int i = 0; i < lines.Length; i++)
+            {
+                string line = lines[i].TrimEnd('\r');
+                if (i == lines.Length - 1 && line.Length == 0) break; // the file's final newline ends the last line
+                if (line.StartsWith("#asset "))
+                {
+                    if (current != null) parts[current] = Encoding.UTF8.GetBytes(text.ToString());
+                    current = line.Substring(7).Trim();
+                    text.Clear();
+                }
+                else if (current != null) text.Append(line).Append('\n');
+            }
+            if (current != null) parts[current] = Encoding.UTF8.GetBytes(text.ToString());
+            return parts;
+        }
+        byte[] BytesOf(string asset)
+        {
+            byte[] part;
+            if (m_parts != null && asset != null && m_parts.TryGetValue(asset.Substring(asset.LastIndexOf('/') + 1), out part)) return part;
+            return m_bytes;
+        }
+
+        // Each asset is made once; loading it again gives the same object, as from a real bundle.
+        readonly Dictionary<string, Object> m_loaded = new Dictionary<string, Object>();
+        Object Get(string assetName, Type type)
+        {
+            string key = assetName + "|" + type.FullName;
+            Object o;
+            if (!m_loaded.TryGetValue(key, out o) || !o) m_loaded[key] = o = Assets.Make(assetName, type, BytesOf(assetName));
+            return o;
+        }
 
         internal static AssetBundle FromBytes(byte[] bytes, string name) { return new AssetBundle(bytes, name); }
 
@@ -26,20 +73,26 @@ namespace UnityEngine
         }
         public static AssetBundleCreateRequest LoadFromFileAsync(string path) { return new AssetBundleCreateRequest { m_bundle = LoadFromFile(path) }; }
 
-        public Object mainAsset { get { return Assets.Make(name, typeof(Object), m_bytes); } }
-        public bool Contains(string name) { return true; }
-        public string[] GetAllAssetNames() { return new[] { name }; }
+        public Object mainAsset { get { return Get(name, typeof(Object)); } }
+        public bool Contains(string name) { return m_parts == null || m_parts.ContainsKey(name.Substring(name.LastIndexOf('/') + 1)); }
+        public string[] GetAllAssetNames() { return m_parts != null ? m_parts.Keys.ToArray() : new[] { name }; }
 
-        public Object LoadAsset(string name) { return Assets.Make(name, typeof(Object), m_bytes); }
-        public Object LoadAsset(string name, Type type) { return Assets.Make(name, type, m_bytes); }
-        public T LoadAsset<T>(string name) where T : Object { return (T)Assets.Make(name, typeof(T), m_bytes); }
+        public Object LoadAsset(string name) { return Get(name, typeof(Object)); }
+        public Object LoadAsset(string name, Type type) { return Get(name, type); }
+        public T LoadAsset<T>(string name) where T : Object { return (T)Get(name, typeof(T)); }
         public AssetBundleRequest LoadAssetAsync(string name) { return new AssetBundleRequest { m_asset = LoadAsset(name) }; }
         public AssetBundleRequest LoadAssetAsync(string name, Type type) { return new AssetBundleRequest { m_asset = LoadAsset(name, type) }; }
         public AssetBundleRequest LoadAssetAsync<T>(string name) where T : Object { return LoadAssetAsync(name, typeof(T)); }
         public Object[] LoadAllAssets() { return new[] { mainAsset }; }
-        public Object[] LoadAllAssets(Type type) { return new[] { Assets.Make(name, type, m_bytes) }.Where(o => o != null).ToArray(); }
+        public Object[] LoadAllAssets(Type type) { return new[] { Get(name, type) }.Where(o => o != null).ToArray(); }
         public T[] LoadAllAssets<T>() where T : Object { return LoadAllAssets(typeof(T)).Cast<T>().ToArray(); }
-        public void Unload(bool unloadAllLoadedObjects) { m_destroyed = true; }
+        // Unload(true) destroys what was loaded from the bundle too.
+        public void Unload(bool unloadAllLoadedObjects)
+        {
+            if (unloadAllLoadedObjects) foreach (var o in m_loaded.Values) if (o) DestroyImmediate(o, true);
+            m_loaded.Clear();
+            m_destroyed = true;
+        }
     }
 
     public class AssetBundleCreateRequest : AsyncOperation
@@ -68,7 +121,11 @@ namespace UnityEngine
             Type type = systemTypeInstance;
             if (type == typeof(Object) && file != null) type = Assets.TypeOfExtension(Path.GetExtension(file));
             if (type == typeof(Object)) return null;
-            return Assets.Make(path, type, file != null ? File.ReadAllBytes(file) : new byte[0]);
+            string key = path + "|" + type.FullName;
+            var cache = SceneState.Current.resources;
+            Object o;
+            if (!cache.TryGetValue(key, out o) || !o) cache[key] = o = Assets.Make(path, type, file != null ? File.ReadAllBytes(file) : new byte[0]);
+            return o;
         }
         public static ResourceRequest LoadAsync(string path) { return new ResourceRequest { m_asset = Load(path) }; }
         public static ResourceRequest LoadAsync<T>(string path) where T : Object { return new ResourceRequest { m_asset = Load<T>(path) }; }

@@ -109,7 +109,7 @@ namespace UnityEngine
                 result = nl;
                 return true;
             }
-            if (type.IsSerializable && !(v is IEnumerable) && type.GetConstructor(Type.EmptyTypes) != null)
+            if (type.IsSerializable && !(v is IEnumerable) && !(v is Delegate))
             {
                 var nobj = FormatterServices.GetUninitializedObject(type);
                 map[v] = nobj;

@@ -77,16 +77,15 @@ namespace UnityEngine
         {
             var w = m_wait;
             if (w is WaitForEndOfFrame) return endOfFrame;
-            if (endOfFrame) return false;
-            int frame = SceneState.Current.frame;
+            // anything else resumes in a later frame than the one it yielded in
+            if (endOfFrame || SceneState.Current.frame <= m_frame) return false;
             switch (w)
             {
-                case null: return frame > m_frame;
-                case WaitForSeconds _: return Time.time >= m_until && frame > m_frame;
+                case WaitForSeconds _: return Time.time >= m_until;
                 case Coroutine c: return c.done;
                 case CustomYieldInstruction cy: return !cy.keepWaiting;
                 case AsyncOperation op: return op.isDone;
-                default: return frame > m_frame;
+                default: return true;
             }
         }
     }

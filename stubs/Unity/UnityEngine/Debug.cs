@@ -34,6 +34,8 @@ namespace UnityEngine
         public static void Break() { }
 
         static readonly object s_lock = new object();
+        static string s_file;
+        static StreamWriter s_writer;
 
         static void Write(LogType type, object message, string stack = null)
         {
@@ -42,8 +44,13 @@ namespace UnityEngine
             {
                 string line = "[" + DateTime.Now.ToString("HH:mm:ss.fff") + " " + type + "] " + text + (stack != null ? Environment.NewLine + stack : "");
                 string file = Application.LogFile;
-                try { if (file != null) File.AppendAllText(file, line + Environment.NewLine); }
-                catch (IOException) { }
+                if (file != s_file)
+                {
+                    s_writer?.Dispose();
+                    s_file = file;
+                    s_writer = file != null ? new StreamWriter(file, true) { AutoFlush = true } : null;
+                }
+                s_writer?.WriteLine(line);
                 if (file == null || type == LogType.Error || type == LogType.Exception || type == LogType.Assert) Console.Error.WriteLine(line);
             }
             Application.RaiseLog(text, stack ?? "", type);

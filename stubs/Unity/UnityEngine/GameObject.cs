@@ -60,7 +60,6 @@ namespace UnityEngine
                 return true;
             }
         }
-        [Obsolete] public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
 
         public void SetActive(bool value)
         {
@@ -69,7 +68,6 @@ namespace UnityEngine
             m_activeSelf = value;
             if (was != activeInHierarchy) HierarchyActiveChanged();
         }
-        [Obsolete] public void SetActiveRecursively(bool state) { foreach (var t in m_transform.Walk(true)) t.gameObject.SetActive(state); }
 
         // Runs Awake/OnEnable or OnDisable (and stops coroutines) for the subtree whose effective state changed.
         internal void HierarchyActiveChanged()
@@ -210,9 +208,11 @@ namespace UnityEngine
             if (!any && options == SendMessageOptions.RequireReceiver) Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
         }
 
+        // Inactive objects get no messages; disabled behaviours do, as in Unity.
         bool Deliver(string methodName, object value)
         {
             bool any = false;
+            if (!activeInHierarchy) return false;
             foreach (var mb in m_components.OfType<MonoBehaviour>().ToArray())
             {
                 if (mb.m_destroyed) continue;

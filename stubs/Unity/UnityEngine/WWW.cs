@@ -27,13 +27,17 @@ namespace UnityEngine
         public WWW(string url, byte[] postData, Dictionary<string, string> headers)
         {
             m_url = url;
-            ThreadPool.QueueUserWorkItem(_ => Fetch(postData, headers));
+            new Thread(() => Fetch(postData, headers)) { IsBackground = true, Name = "WWW " + url }.Start();
         }
+
+        // Unity's WWW has no per-host limit of two connections.
+        static WWW() { ServicePointManager.DefaultConnectionLimit = 64; }
 
         public string url { get { return m_url; } }
         public bool isDone { get { return m_done; } }
         public override bool keepWaiting { get { return !m_done; } }
-        public float progress { get { return m_done ? 1f : 0f; } }
+        volatile float m_progress;
+        public float progress { get { return m_done ? 1f : m_progress; } }
         public float uploadProgress { get { return m_done ? 1f : 0f; } }
         public int bytesDownloaded { get { return m_done ? m_bytes.Length : 0; } }
         public ThreadPriority threadPriority { get; set; } = ThreadPriority.Normal;
@@ -163,7 +167,14 @@ namespace UnityEngine
             using (var s = resp.GetResponseStream())
             using (var ms = new MemoryStream())
             {
-                s.CopyTo(ms);
+                var buf = new byte[16384];
+                long total = resp.ContentLength;
+                int n;
+                while ((n = s.Read(buf, 0, buf.Length)) > 0)
+                {
+                    ms.Write(buf, 0, n);
+                    if (total > 0) m_progress = Math.Min(0.99f, (float)ms.Length / total);
+                }
                 m_bytes = ms.ToArray();
                 var hs = new Dictionary<string, string>();
                 foreach (string k in resp.Headers.AllKeys) hs[k.ToUpperInvariant()] = resp.Headers[k];

@@ -1,0 +1,520 @@
+// Stand-in for the game's servers: the mahjong rules at a table (YanShan, MengCun, TuiDaoHu),
+// in the message formats the client's CalneLor games parse.
+using System;
+using System.Collections.Generic;
+using System.Text;
+using Server.Tables;
+
+namespace Server.Mahjong
+{
+    /// <summary>
+    /// One hand of mahjong: 136 tiles (ids "11".."19" wan, "21".."29" tiao, "31".."39" tong,
+    /// "41".."47" honours), shuffled; 13 tiles a seat, 14 for the banker. The seat in turn draws
+    /// and discards; other seats may claim a discard (hu before gang and peng before chi, chi only
+    /// in TuiDaoHu and only by the next seat). A hand ends with a win (self-drawn or on a discard)
+    /// or, when the wall runs out, as a drawn game.
+    ///
+    /// To the client (display seats, 0 = the receiver): "HP..." positions, "F..." deal, "J..."
+    /// turn or claim offer, "K..." a play, "G..." a draw, "Z..." a seat's tiles after a claim,
+    /// "V..." the winning hand, "L..." the settlement. From the client: "K" + tile (discard),
+    /// "J" + action number + "," + tiles (8 hu, 1 peng, 2 gang, 9/11 pass, chi 12-14 or in
+    /// TuiDaoHu 4-6).
+    /// </summary>
+    [TableGameFor("ysmj", "mcmj", "tdhmj")]
+    public class MahjongGame : TableGame
+    {
+        enum Kind { Hu, Gang, Peng, Chi }
+
+        class Claim
+        {
+            public int Seat;
+            public bool Hu, Gang, Peng;
+            public List<string[]> Chis = new List<string[]>();   // the two hand tiles of each chi
+        }
+
+        class Meld
+        {
+            public Kind Kind;
+            public List<string> Tiles = new List<string>();
+            public bool Concealed;
+        }
+
+        readonly List<string> wall = new List<string>();
+        List<string>[] hands;
+        List<Meld>[] melds;
+        List<string>[] discards;
+        int banker = -1;
+        int bankerCount;
+        bool claimPhase;
+        string lastTile;
+        int lastSeat = -1;
+        readonly List<Claim> claims = new List<Claim>();
+        int claimIndex;
+        int actionIndex;
+
+        int N { get { return Table.SiteCount; } }
+        bool TuiDaoHu { get { return Table.Room.GameId == "tdhmj"; } }
+
+        // ------------------------------------------------------------------ deal
+
+        public override void Deal()
+        {
+            wall.Clear();
+            for (int suit = 1; suit <= 4; suit++)
+                for (int rank = 1; rank <= (suit == 4 ? 7 : 9); rank++)
+                    for (int k = 0; k < 4; k++)
+                        wall.Add(suit.ToString() + rank);
+            Random rnd = Table.Random;
+            for (int i = wall.Count - 1; i > 0; i--)
+            {
+                int j = rnd.Next(i + 1);
+                string t = wall[i];
+                wall[i] = wall[j];
+                wall[j] = t;
+            }
+            if (N == 2)
+            {
+                // a two people wall keeps 64 tiles
+                wall.RemoveRange(64, wall.Count - 64);
+            }
+            if (banker < 0)
+                banker = 0;
+            hands = new List<string>[N];
+            melds = new List<Meld>[N];
+            discards = new List<string>[N];
+            for (int s = 0; s < N; s++)
+            {
+                hands[s] = new List<string>();
+                melds[s] = new List<Meld>();
+                discards[s] = new List<string>();
+                int count = s == banker ? 14 : 13;
+                for (int i = 0; i < count; i++)
+                    hands[s].Add(Take());
+                hands[s].Sort(string.CompareOrdinal);
+            }
+            claimPhase = false;
+            lastTile = null;
+            lastSeat = -1;
+            int d1 = rnd.Next(1, 7), d2 = rnd.Next(1, 7);
+            for (int v = 0; v < N; v++)
+            {
+                Table.SendGame(v, "HP" + Position(v));
+                StringBuilder sb = new StringBuilder();
+                sb.Append("0;").Append(d1).Append(';').Append(d2).Append(';').Append(string.Join(",", hands[v].ToArray()));
+                for (int d = 1; d < N; d++)
+                    sb.Append(';').Append(hands[(v + d) % N].Count);
+                Table.SendGame(v, "F" + sb);
+            }
+            StartTurn(banker);
+        }
+
+        /// <summary>"0,banker,bankerCount,wind0..wind3,8,8,8,8,16 banker fields,0" as the viewer sees it.</summary>
+        string Position(int viewer)
+        {
+            string[] winds = { "北", "东", "南", "西" };
+            List<string> f = new List<string>();
+            f.Add("0");
+            f.Add(Table.DSite(banker, viewer).ToString());
+            f.Add(bankerCount.ToString());
+            for (int d = 0; d < 4; d++)
+            {
+                int seat = (viewer + d) % Math.Max(N, 1);
+                f.Add(winds[(1 + (seat - banker + N) % N) % 4]);
+            }
+            for (int i = 0; i < 4; i++)
+                f.Add("8");
+            for (int i = 0; i < 16; i++)
+                f.Add("0");
+            f.Add("0");
+            return string.Join(",", f.ToArray());
+        }
+
+        string Take()
+        {
+            string t = wall[wall.Count - 1];
+            wall.RemoveAt(wall.Count - 1);
+            return t;
+        }
+
+        // ------------------------------------------------------------------ turn
+
+        /// <summary>seat must discard (it holds 3n+2 tiles); it may also win on its own draw.</summary>
+        void StartTurn(int seat)
+        {
+            claimPhase = false;
+            Table.SetTurn(seat);
+            actionIndex++;
+            bool hu = MahjongRules.IsHu(hands[seat]);
+            for (int v = 0; v < N; v++)
+            {
+                bool mine = v == seat;
+                string[] f = Flags(Table.DSite(seat, v), "1");
+                if (mine && hu)
+                {
+                    f[9] = "1";
+                    f[10] = "1";
+                }
+                Table.SendGame(v, "J" + string.Join(",", f));
+            }
+        }
+
+        string[] Flags(int site, string canPlay)
+        {
+            return new string[] { site.ToString(), "0", actionIndex.ToString(), canPlay, "0", "0", "0", "0", "0", "0", "0", "0", "0" };
+        }
+
+        public override void OnAction(int seat, string msg)
+        {
+            if (hands == null || string.IsNullOrEmpty(msg))
+                return;
+            if (msg[0] == 'K' && !claimPhase && Table.Turn == seat)
+            {
+                string tile = msg.Substring(1);
+                if (hands[seat].Contains(tile))
+                    Discard(seat, tile);
+                return;
+            }
+            if (msg[0] != 'J')
+                return;
+            string[] parts = msg.Substring(1).Split(',');
+            int act;
+            if (!int.TryParse(parts[0], out act))
+                return;
+            if (!claimPhase)
+            {
+                if (Table.Turn == seat && act == 8 && MahjongRules.IsHu(hands[seat]))
+                    Win(seat, -1);
+                return;
+            }
+            if (claimIndex >= claims.Count || claims[claimIndex].Seat != seat)
+                return;
+            Claim c = claims[claimIndex];
+            if (act == 8 && c.Hu)
+                Win(seat, lastSeat);
+            else if (act == 2 && c.Gang)
+                TakeClaim(c, Kind.Gang, null);
+            else if (act == 1 && c.Peng)
+                TakeClaim(c, Kind.Peng, null);
+            else if (c.Chis.Count > 0 && IsChiAct(act))
+                TakeClaim(c, Kind.Chi, c.Chis[ChiIndex(act, c)]);
+            else
+                NextClaim();
+        }
+
+        bool IsChiAct(int act)
+        {
+            return TuiDaoHu ? act >= 4 && act <= 6 : act >= 12 && act <= 14;
+        }
+
+        /// <summary>Chi left takes the two tiles above the discard, chi right the two below, chi the ones around it.</summary>
+        int ChiIndex(int act, Claim c)
+        {
+            int want = TuiDaoHu ? act - 4 : act == 13 ? 0 : act == 12 ? 1 : 2;
+            int r = lastTile[1] - '0';
+            for (int i = 0; i < c.Chis.Count; i++)
+            {
+                int low = Math.Min(c.Chis[i][0][1] - '0', c.Chis[i][1][1] - '0');
+                int kind = low > r ? 0 : low < r - 1 ? 2 : 1;
+                if (kind == want)
+                    return i;
+            }
+            return 0;
+        }
+
+        public override void BotMove(int seat)
+        {
+            if (hands == null)
+                return;
+            if (!claimPhase)
+            {
+                if (MahjongRules.IsHu(hands[seat]))
+                    Win(seat, -1);
+                else
+                    Discard(seat, MahjongRules.ChooseDiscard(hands[seat]));
+                return;
+            }
+            if (claimIndex >= claims.Count)
+            {
+                NextDraw((lastSeat + 1) % N);
+                return;
+            }
+            Claim c = claims[claimIndex];
+            Seat s = Table.Seats[c.Seat];
+            bool plays = s.IsBot || s.AutoPlay;
+            if (c.Hu && plays)
+                Win(c.Seat, lastSeat);
+            else if (s.IsBot && c.Gang)
+                TakeClaim(c, Kind.Gang, null);
+            else if (s.IsBot && c.Peng)
+                TakeClaim(c, Kind.Peng, null);
+            else if (s.IsBot && c.Chis.Count > 0)
+                TakeClaim(c, Kind.Chi, c.Chis[0]);
+            else
+                NextClaim();
+        }
+
+        // ------------------------------------------------------------------ play
+
+        void Discard(int seat, string tile)
+        {
+            hands[seat].Remove(tile);
+            hands[seat].Sort(string.CompareOrdinal);
+            discards[seat].Add(tile);
+            lastTile = tile;
+            lastSeat = seat;
+            for (int v = 0; v < N; v++)
+                Table.SendGame(v, "K" + Table.DSite(seat, v) + ",0," + tile);
+
+            claims.Clear();
+            List<Claim> hu = new List<Claim>(), pong = new List<Claim>(), chi = new List<Claim>();
+            for (int d = 1; d < N; d++)
+            {
+                int s = (seat + d) % N;
+                Claim c = new Claim { Seat = s };
+                List<string> with = new List<string>(hands[s]);
+                with.Add(tile);
+                c.Hu = MahjongRules.IsHu(with);
+                int same = hands[s].FindAll(t => t == tile).Count;
+                c.Gang = same >= 3 && wall.Count > 0;
+                c.Peng = same >= 2;
+                if (TuiDaoHu && d == 1)
+                    c.Chis = MahjongRules.Chis(hands[s], tile);
+                if (c.Hu)
+                    hu.Add(c);
+                else if (c.Gang || c.Peng)
+                    pong.Add(c);
+                else if (c.Chis.Count > 0)
+                    chi.Add(c);
+            }
+            claims.AddRange(hu);
+            claims.AddRange(pong);
+            claims.AddRange(chi);
+            if (claims.Count == 0)
+            {
+                NextDraw((seat + 1) % N);
+                return;
+            }
+            claimPhase = true;
+            claimIndex = 0;
+            OfferClaim();
+        }
+
+        void OfferClaim()
+        {
+            if (claimIndex >= claims.Count)
+            {
+                claimPhase = false;
+                NextDraw((lastSeat + 1) % N);
+                return;
+            }
+            Claim c = claims[claimIndex];
+            Table.SetTurn(c.Seat);
+            actionIndex++;
+            string[] f = Flags(0, "0");
+            f[4] = c.Peng ? "1" : "0";
+            f[5] = c.Gang ? "1" : "0";
+            foreach (string[] pair in c.Chis)
+            {
+                int low = Math.Min(pair[0][1] - '0', pair[1][1] - '0');
+                int r = lastTile[1] - '0';
+                f[low > r ? 6 : low < r - 1 ? 8 : 7] = "1";
+            }
+            f[9] = c.Hu ? "1" : "0";
+            f[10] = "1";
+            List<string> msg = new List<string>(f);
+            msg.Add(lastTile);
+            List<string> with = new List<string>(hands[c.Seat]);
+            with.Add(lastTile);
+            msg.Add(c.Hu ? MahjongRules.Fan(with).ToString() : "0");
+            Table.SendGame(c.Seat, "J" + string.Join(",", msg.ToArray()));
+        }
+
+        void NextClaim()
+        {
+            claimIndex++;
+            OfferClaim();
+        }
+
+        void TakeClaim(Claim c, Kind kind, string[] chi)
+        {
+            int seat = c.Seat;
+            Meld m = new Meld { Kind = kind };
+            if (kind == Kind.Chi)
+            {
+                hands[seat].Remove(chi[0]);
+                hands[seat].Remove(chi[1]);
+                m.Tiles.Add(chi[0]);
+                m.Tiles.Add(chi[1]);
+                m.Tiles.Add(lastTile);
+                m.Tiles.Sort(string.CompareOrdinal);
+            }
+            else
+            {
+                int n = kind == Kind.Gang ? 3 : 2;
+                for (int i = 0; i < n; i++)
+                    hands[seat].Remove(lastTile);
+                for (int i = 0; i <= n; i++)
+                    m.Tiles.Add(lastTile);
+            }
+            melds[seat].Add(m);
+            discards[lastSeat].RemoveAt(discards[lastSeat].Count - 1);
+            string act = kind == Kind.Peng ? "1" : kind == Kind.Gang ? "2" : ChiAct(chi);
+            for (int v = 0; v < N; v++)
+            {
+                Table.SendGame(v, "K" + Table.DSite(seat, v) + "," + act + "," + lastTile);
+                Table.SendGame(v, "Z" + SeatTiles(seat, v));
+            }
+            claimPhase = false;
+            if (kind == Kind.Gang)
+                NextDraw(seat);
+            else
+                StartTurn(seat);
+        }
+
+        string ChiAct(string[] chi)
+        {
+            int low = Math.Min(chi[0][1] - '0', chi[1][1] - '0');
+            int r = lastTile[1] - '0';
+            int k = low > r ? 0 : low < r - 1 ? 2 : 1;
+            return (4 + k).ToString();
+        }
+
+        /// <summary>"site;hand;meld;meld": the hand's tiles for the seat itself, its count for the others.</summary>
+        string SeatTiles(int seat, int viewer)
+        {
+            StringBuilder sb = new StringBuilder();
+            int site = Table.DSite(seat, viewer);
+            sb.Append(site).Append(';');
+            sb.Append(seat == viewer ? string.Join(",", hands[seat].ToArray()) : hands[seat].Count.ToString());
+            foreach (Meld m in melds[seat])
+                sb.Append(';').Append(MeldText(m, seat, viewer));
+            return sb.ToString();
+        }
+
+        /// <summary>A meld as each variant's client reads it ("type,tile,...").</summary>
+        string MeldText(Meld m, int seat, int viewer)
+        {
+            string game = Table.Room.GameId;
+            int code;
+            if (game == "ysmj")
+                code = m.Kind == Kind.Peng ? 1 : m.Concealed ? 3 : 2;
+            else if (m.Kind == Kind.Chi)
+                code = TuiDaoHu ? 5 : 14;
+            else
+                code = m.Kind == Kind.Peng ? 0 : m.Concealed ? 3 : 2;
+            List<string> f = new List<string>();
+            f.Add(code.ToString());
+            f.AddRange(m.Tiles);
+            if (TuiDaoHu && !(m.Kind == Kind.Gang))
+                f.Add(Table.DSite(lastSeat < 0 ? seat : lastSeat, viewer).ToString());
+            return string.Join(",", f.ToArray());
+        }
+
+        void NextDraw(int seat)
+        {
+            if (wall.Count == 0)
+            {
+                DrawGame();
+                return;
+            }
+            string tile = Take();
+            hands[seat].Add(tile);
+            for (int v = 0; v < N; v++)
+                Table.SendGame(v, "G0," + Table.DSite(seat, v) + "," + wall.Count + "," + (v == seat ? tile : "0"));
+            StartTurn(seat);
+        }
+
+        // ------------------------------------------------------------------ end
+
+        void Win(int winner, int loser)
+        {
+            List<string> hand = new List<string>(hands[winner]);
+            if (loser >= 0)
+                hand.Add(lastTile);
+            int fan = MahjongRules.Fan(hand);
+            int unit = Math.Max(1, Table.Room.BaseScore) * fan;
+            int[] delta = new int[N];
+            if (loser < 0)
+            {
+                for (int s = 0; s < N; s++)
+                    if (s != winner)
+                    {
+                        delta[s] -= unit;
+                        delta[winner] += unit;
+                    }
+            }
+            else
+            {
+                delta[loser] -= unit * (N - 1);
+                delta[winner] += unit * (N - 1);
+            }
+            string winTile = loser >= 0 ? lastTile : hands[winner][hands[winner].Count - 1];
+            string fans = MahjongRules.FanNames(hand);
+            for (int v = 0; v < N; v++)
+            {
+                string dw = Table.DSite(winner, v).ToString();
+                string dl = loser < 0 ? "-1" : Table.DSite(loser, v).ToString();
+                int other = N == 2 ? (v + 1) % 2 : winner;
+                Table.SendGame(v, "V" + dw + ";" + dl + ";" + fan + ";" + string.Join(",", hands[v].ToArray()) + ";" + string.Join(",", (other == winner ? hand : hands[other]).ToArray()));
+                Table.SendGame(v, "L" + Settlement(v, dw, dl, delta, string.Join(string.Empty, hand.ToArray()), winTile, fans));
+            }
+            if (winner == banker)
+                bankerCount++;
+            else
+            {
+                banker = winner;
+                bankerCount = 0;
+            }
+            hands = null;
+            claimPhase = false;
+            Table.FinishHand(delta, string.Empty);
+        }
+
+        void DrawGame()
+        {
+            int[] delta = new int[N];
+            for (int v = 0; v < N; v++)
+                Table.SendGame(v, "L" + Settlement(v, "-1", "-1", delta, string.Empty, string.Empty, string.Empty));
+            hands = null;
+            claimPhase = false;
+            Table.FinishHand(delta, string.Empty);
+        }
+
+        /// <summary>
+        /// Four people: "win;lose;s0;s1;s2;s3;cards;last;g0,g1,g2,g3;MA,MA,MA,MA;fans;b0;b1;b2;b3";
+        /// two people: "win;lose;s0;s1;g0;g1;cards;last;0;fans(name,value,...);MA;MA;b0;b1" (display seats).
+        /// </summary>
+        string Settlement(int viewer, string win, string lose, int[] delta, string cards, string last, string fans)
+        {
+            List<string> f = new List<string>();
+            f.Add(win);
+            f.Add(lose);
+            if (N == 2)
+            {
+                f.Add(delta[viewer].ToString());
+                f.Add(delta[(viewer + 1) % 2].ToString());
+                f.Add("0");
+                f.Add("0");
+                f.Add(cards);
+                f.Add(last);
+                f.Add("0");
+                f.Add(fans.Replace('_', ','));
+                f.Add("00");
+                f.Add("00");
+                f.Add("0");
+                f.Add("0");
+                return string.Join(";", f.ToArray());
+            }
+            for (int d = 0; d < 4; d++)
+                f.Add(d < N ? delta[(viewer + d) % N].ToString() : "0");
+            f.Add(cards);
+            f.Add(last);
+            f.Add("0,0,0,0");
+            f.Add("00,00,00,00");
+            f.Add(fans);
+            for (int d = 0; d < 4; d++)
+                f.Add("0");
+            return string.Join(";", f.ToArray());
+        }
+    }
+}

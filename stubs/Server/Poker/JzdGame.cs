@@ -1,0 +1,56 @@
+// Stand-in for the game's servers: the Jzd tables (four and five seats) and YsWangSan.
+using System.Linq;
+using RenvoVio.Client_Ddz;
+using Server.Tables;
+
+namespace Server.Poker
+{
+    /// <summary>
+    /// Jzd for four or five seats and YsWangSan: the whole deck is dealt round the table, the seat
+    /// holding the spade four leads, and every seat plays for itself. The first seat out wins the
+    /// base score from each other seat: "L&lt;scores&gt;" (four and five seats) or
+    /// "L1&lt;scores&gt;" (YsWangSan, which reads a leading mark).
+    /// </summary>
+    [TableGameFor("jzdfour", "jzdfive", "wangsan")]
+    public class JzdGame : PokerTableGame
+    {
+        const int SpadeFour = 4;
+
+        internal override PokerRules Rules
+        {
+            get { return PokerRules.Jzd; }
+        }
+
+        internal override bool IsBomb(PokerPlay play)
+        {
+            return play.Type == JzdRules.Bomb || play.Type == JzdRules.Wangzha || play.Type == JzdRules.Hong
+                || play.Type == JzdRules.DuiHong4 || play.Type == JzdRules.DuiHong5;
+        }
+
+        /// <summary>The red fours take the play they beat: the fifth field is that seat.</summary>
+        internal override string PlayExtra(PokerPlay play, int beaten, int viewer)
+        {
+            return ";" + (beaten < 0 ? -1 : Table.DSite(beaten, viewer));
+        }
+
+        public override void Deal()
+        {
+            ShuffleAndDeal(54 / Table.SiteCount, true);
+            SendCounts(false);
+            Playing = true;
+            int first = Enumerable.Range(0, Table.SiteCount).First(s => Hands[s].Contains(SpadeFour));
+            GiveTurn(first);
+        }
+
+        protected override void HandOver(int seat)
+        {
+            int n = Table.SiteCount;
+            int[] delta = new int[n];
+            for (int s = 0; s < n; s++)
+                delta[s] = s == seat ? BaseScore * (n - 1) : -BaseScore;
+            string mark = Table.Room.GameId == "wangsan" ? "1" : string.Empty;
+            Table.SendGameAll(v => "L" + mark + ScoresFor(v, delta));
+            Table.FinishHand(delta, null);
+        }
+    }
+}

@@ -1,0 +1,1 @@
+../../../src/RenvoVio/Client_Ddz/PokerRules.cs
