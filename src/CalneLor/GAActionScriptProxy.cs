@@ -102,6 +102,9 @@ namespace CalneLor
             {
                 case GameId_Type.GID_104:            //二人麻将
                 case GameId_Type.GID_101:
+                case GameId_Type.YSMJ:
+                case GameId_Type.MCMJ:
+                case GameId_Type.TDHMJ:
                     dd = GAConfigManager.instance.ParseCur(101000016u); break;
                 case GameId_Type.GID_111:            //安化麻将
                 case GameId_Type.GID_115:

@@ -3,7 +3,6 @@ using Common;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using PelleVex;

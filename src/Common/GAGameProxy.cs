@@ -53,16 +53,79 @@ namespace Common
             get { return GameType == (int)RoomType.RT_Friend; }
         }
 
+        /// <summary>True when the game being played is a mahjong game.</summary>
+        public bool IsCurrengMahjongVar
+        {
+            get
+            {
+                switch (GlobalVar.GetGameIdType(GlobalVar.GAME_ID))
+                {
+                    case GameId_Type.YSMJ:
+                    case GameId_Type.YANSHAN:
+                    case GameId_Type.MCMJ:
+                    case GameId_Type.MENGCUN:
+                    case GameId_Type.TDHMJ:
+                    case GameId_Type.TDH:
+                        return true;
+                    default:
+                        return false;
+                }
+            }
+        }
+
+        /// <summary>Seats of the table being played (those of its room; 4 before a room is chosen).</summary>
+        public int SeatCount
+        {
+            get
+            {
+                GameRoom room = RenvoVio.BaseCom.GameClient.GetCurGameRoom();
+                return room != null && room.site_count > 0 ? room.site_count : 4;
+            }
+        }
+
+        /// <summary>Hands played so far at the friend table.</summary>
+        public int GetGameCount
+        {
+            get { return FriendTable.GetGameCount(); }
+        }
+
         /// <summary>
-        /// Makes the table game for a game id and room kind. The games live in their own
-        /// folders (mahjong, poker, Animal Run); each is made by its class name.
+        /// Table seat of a seat on screen. The table's seats are kept relative to this client
+        /// (GameTable.GetTableSiteByDSite), so the two are the same.
+        /// </summary>
+        public int GetSeat(int site)
+        {
+            return site;
+        }
+
+        /// <summary>The player on a table seat; null when the seat is empty or no table is up.</summary>
+        public GameMember GetGameMember(int seat)
+        {
+            GameTable table = RenvoVio.GameHall.TableMessageEvent.m_gameTable;
+            TableSite tableSite = table == null ? null : table.GetTableSiteByDSite(seat);
+            return tableSite == null ? null : tableSite.m_player;
+        }
+
+        /// <summary>
+        /// Makes the table game for a game id and room kind; a two-seat mahjong room (the room
+        /// chosen in the lobby) gets the two-people game. The games live in their own folders
+        /// (mahjong, poker, Animal Run); each is made by its class name.
         /// </summary>
         public void Func_InitGame(string gameId, int roomType)
         {
             GameType = roomType;
             IsFriendTableEnd = false;
 
-            string className = GetGameClassName(GlobalVar.GetGameIdType(gameId), roomType);
+            bool twoPeople = false;
+            GARoomProxy roomProxy = Facade.RetrieveProxy("RoomProxy") as GARoomProxy;
+            int roomId;
+            if (roomProxy != null && int.TryParse(roomProxy.roomidVar, out roomId))
+            {
+                GameRoom room = GameRoomList.GetRoomById(gameId, roomId);
+                twoPeople = room != null && room.site_count == 2;
+            }
+
+            string className = GetGameClassName(GlobalVar.GetGameIdType(gameId), roomType, twoPeople);
             Type type = className == null ? null : typeof(GAGameProxy).Assembly.GetType(className);
             if (type == null)
             {
@@ -73,7 +136,7 @@ namespace Common
         }
 
         /// <summary>The class of the table game for a game kind and room kind, or null.</summary>
-        public static string GetGameClassName(GameId_Type game, int roomType)
+        public static string GetGameClassName(GameId_Type game, int roomType, bool twoPeople)
         {
             bool friend = roomType == (int)RoomType.RT_Friend;
             bool champ = roomType == (int)RoomType.RT_ChampMatch;
@@ -81,43 +144,53 @@ namespace Common
 
             switch (game)
             {
+                case GameId_Type.YSMJ:
                 case GameId_Type.YANSHAN:
-                case GameId_Type.REN_GAME_YANSHAN_MAHJONG:
-                case GameId_Type.REN_GAME_YANSHAN_MAHJONG4:
+                    if (twoPeople)
+                    {
+                        return friend ? "CalneLor.YanShanTwoPeopleFriendsGame" : "CalneLor.YanShanTwoPeopleGame";
+                    }
                     return friend ? "CalneLor.YanshanFriendsGame"
                         : champ ? "CalneLor.YanShanChampionshipGame"
                         : challenge ? "CalneLor.YanShanZlsGame"
                         : "CalneLor.YanShanFourPeopleGame";
-                case GameId_Type.REN_GAME_YANSHAN_MAHJONG2:
-                    return friend ? "CalneLor.YanShanTwoPeopleFriendsGame" : "CalneLor.YanShanTwoPeopleGame";
+                case GameId_Type.MCMJ:
                 case GameId_Type.MENGCUN:
-                case GameId_Type.REN_GAME_MENGCUN_MAHJONG:
-                case GameId_Type.REN_GAME_MENGCUN_MAHJONG4:
+                    if (twoPeople)
+                    {
+                        return friend ? "CalneLor.MengCunTwoPeopleFriendsGame" : "CalneLor.MengCunTwoPeopleGame";
+                    }
                     return friend ? "CalneLor.MengCunFriendsGame"
                         : champ ? "CalneLor.MengCunChampionshipGame"
                         : challenge ? "CalneLor.MengCunZlsGame"
                         : "CalneLor.MengCunFourPeopleGame";
-                case GameId_Type.REN_GAME_MENGCUN_MAHJONG2:
-                    return friend ? "CalneLor.MengCunTwoPeopleFriendsGame" : "CalneLor.MengCunTwoPeopleGame";
+                case GameId_Type.TDHMJ:
                 case GameId_Type.TDH:
-                    return friend ? "CalneLor.TuiDaoHuFriendsGame" : "TuiDaoHuMajongGameBase";
+                    return friend ? "CalneLor.TuiDaoHuFriendsGame" : "CalneLor.TuiDaoHuMajongGameBase";
                 case GameId_Type.DDZ:
                     return friend ? "VelneRel.GADdzFriendGameBase"
                         : champ ? "VelneRel.GADdzChampionshipsGameBase"
                         : "VelneRel.GADdzbarGamebase";
-                case GameId_Type.JZD:
                 case GameId_Type.JZDFOUR:
+                case GameId_Type.JZD:
                     return friend ? "VeltaVia.GAFourJzdFriendTableGameBase"
                         : champ ? "VeltaVia.GAJzdChampionShipsGameBase"
                         : "VeltaVia.GAFourJzdGameBase";
-                case GameId_Type.JZDF:
                 case GameId_Type.JZDFIVE:
+                case GameId_Type.JZDF:
                     return friend ? "VeltaVia.GAFiveJzdFriendTableGameBase" : "VeltaVia.GAFiveJzdGameBase";
+                case GameId_Type.WangSan:
+                case GameId_Type.YsWangSan:
                 case GameId_Type.GameId_Type_YSWANGSAN:
                     return friend ? "VeltaVia.GAYsWangSanFriendTableGameBase" : "VeltaVia.GAYsWangSanGameBase";
                 case GameId_Type.Animal:
+                case GameId_Type.GameId_dwkp:
                     return "ZenvaNo.AnimalrunGameBase";
                 default:
+                    if (twoPeople)
+                    {
+                        return friend ? "CalneLor.GATwoPeopleFriendsGame" : "CalneLor.GATwoPeopleGame";
+                    }
                     return friend ? "CalneLor.GAFriendsGame"
                         : champ ? "CalneLor.GAMahjongChampionshipGame"
                         : challenge ? "CalneLor.GAZLSGame"

@@ -13,7 +13,7 @@ namespace PelleVex
         public override void Execute(INotification notification)
         {
             GAStoreProxy facadeStoreProxy = Facade.RetrieveProxy("StoreProxy") as GAStoreProxy;
-            String str1 = notification.Body.ToString();
+            String str1 = (notification.Body ?? -10).ToString();
             // The body's last digit is the store type and the rest is the number passed to
             // OPenStore. Example: 251 gives _type 1 and 25. A body shorter than two characters
             // fails to parse.

@@ -13,8 +13,8 @@ namespace PelleVex
 
         public override void Execute(INotification notification)
         {
-            // The caller name is kept and forwarded when the panel opens. A null body throws here.
-            this.fromname = notification.Body.ToString();
+            // The caller name is kept and forwarded when the panel opens; the lobby sends none.
+            this.fromname = (notification.Body ?? string.Empty).ToString();
             SupportConnect.SendToSupportServer(RenvoVio.BaseCom.DataCommand.GetPlayerExceptBagInfo, null, new SupportConnCallBack(this.CallBack));
             GAUIMask.InstanceVar.Func_Lock("UserInfoMediatoropen", 30);
             GAUILoading.InstanceVar.Func_Show("UserInfoMediatoropen");

@@ -3,7 +3,6 @@ using XLua;
 using UnityEngine;
 using RenvoVio.BaseCom;
 using RenvoVio.GameHall;
-using C_BasePart_Dll;
 using RenvoVio.JZGame;
 using PelleVex;
 

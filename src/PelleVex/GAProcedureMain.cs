@@ -3,14 +3,7 @@ using XLua;
 using UnityEngine.SceneManagement;
 using RenvoVio.BaseCom;
 using RenvoVio.GameHall;
-using C_BasePart_Dll;
 using RenvoVio.JZGame;
-using U3DUI;
-using MJGame;
-using DDZGame;
-using AIGame;
-using HHMJGame;
-using RenvoVio.JZGame.ProcedureGame;
 using PelleVex;
 
 

@@ -1,46 +1,84 @@
+using RenvoVio.BaseCom;
+using RenvoVio.GameHall;
+using GameClient = RenvoVio.BaseCom.GameClient;
 
 namespace PelleVex
 {
     /// <summary>
-    /// The signed-in player as the lobby shows it: id, name, money (beans, crabs, diamonds),
-    /// head, level and the account's bindings. The hall login fills it; the account commands
-    /// update single fields from their server replies.
+    /// The signed-in player as the lobby shows it. What the hall keeps (id, name, sex, head,
+    /// money, diamonds, VIP grade, tickets) is read from the hall client's user data
+    /// (GameClient.hall_userinfo) as it stands; the rest (state, bindings, phone, ID card, home
+    /// town) is kept here and set by the account commands from their server replies.
     /// </summary>
     public class Player
     {
         public Player()
         {
-            UserIDVar = "0";
-            NickVar = string.Empty;
             PhoneVar = string.Empty;
             IDCardVar = string.Empty;
-            HeadIDVar = "0";
             HailFromVar = string.Empty;
-            SexVar = GAGender.Male;
             StateVar = GAPlayerState.Normal;
         }
 
-        public string UserIDVar { get; set; }
+        public string UserIDVar
+        {
+            get { return GameClient.hall_userinfo[0].ToString(); }
+        }
 
-        public string NickVar { get; set; }
+        public string NickVar
+        {
+            get
+            {
+                RenvoVio.GameHall.GameClient client = XDataMessage.m_GameClient;
+                return client == null ? string.Empty : (client.GetMyUserName() ?? string.Empty);
+            }
+        }
 
         /// <summary>Beans (the table money).</summary>
-        public int MyBeanVar { get; set; }
+        public int MyBeanVar
+        {
+            get { return GameClient.GetMyCurMoney(); }
+        }
 
-        /// <summary>Crabs (the prize money).</summary>
-        public int PangXieVar { get; set; }
+        /// <summary>Crabs (the prize tickets).</summary>
+        public int PangXieVar
+        {
+            get { return GameClient.GetMyLpTicketA(); }
+        }
 
-        public int DiamonVar { get; set; }
+        public int DiamonVar
+        {
+            get { return GameClient.GetMyDiamond(); }
+        }
 
-        public int MyDiamonDBoxVar { get; set; }
+        /// <summary>Diamonds kept in the box (the red diamonds).</summary>
+        public int MyDiamonDBoxVar
+        {
+            get { return GameClient.GetMyRedDiamond(); }
+        }
 
-        public int CoinVar { get; set; }
+        /// <summary>Coins: the beans as the safe box counts them.</summary>
+        public int CoinVar
+        {
+            get { return GameClient.GetMyCurMoney(); }
+        }
 
-        public int LevelVar { get; set; }
+        /// <summary>The player's grade (the VIP grade).</summary>
+        public int LevelVar
+        {
+            get { return GameClient.GetMyVipGrade(); }
+        }
 
-        public string HeadIDVar { get; set; }
+        public string HeadIDVar
+        {
+            get { return GameClient.hall_userinfo[2].ToString(); }
+        }
 
-        public GAGender SexVar { get; set; }
+        /// <summary>1 male, 2 female, as the hall keeps it.</summary>
+        public GAGender SexVar
+        {
+            get { return GameClient.hall_userinfo[1] == 2 ? GAGender.Female : GAGender.Male; }
+        }
 
         public GAPlayerState StateVar { get; set; }
 

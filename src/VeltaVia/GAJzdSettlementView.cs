@@ -1,6 +1,5 @@
 using RenvoVio.BaseCom;
 using UnityEngine;
-using UnityEngine.UI;
 using XLua;
 
 namespace VeltaVia

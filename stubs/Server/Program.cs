@@ -1,10 +1,11 @@
 // Stand-in for the game's servers on 127.0.0.1: config/resource web server (8090, serves data/),
-// login/hall server (8587), support server (9200..9209) and table server (8600, handed out by
-// the hall).
+// login/hall server (8587), support server (9200..9209), table server (8600, handed out by
+// the hall) and chat server (8610).
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Threading;
+using Server.Chat;
 using Server.Hall;
 using Server.Net;
 using Server.Support;
@@ -30,8 +31,12 @@ namespace Server
         public const int SupportPort = 9200;
         public const int SupportPortCount = 10;
         public const int TablePort = 8600;
+        public const int ChatPort = 8610;
 
-        /// <summary>All servers running; Dispose stops them.</summary>
+        /// <summary>
+        /// All servers running. One set runs in a process: a Start while it runs gives the same
+        /// host again, and the servers stop when every Start has been matched by a Dispose.
+        /// </summary>
         public class Host : IDisposable
         {
             public Accounts Accounts;
@@ -40,12 +45,23 @@ namespace Server
             public HallServer Hall;
             public TableServer Tables;
             public SupportServer Support;
+            public ChatServer Chat;
             public List<IExtraServer> Extras = new List<IExtraServer>();
 
             public void Dispose()
             {
+                lock (typeof(Program))
+                {
+                    if (running == this)
+                    {
+                        if (--users > 0)
+                            return;
+                        running = null;
+                    }
+                }
                 foreach (IExtraServer x in Extras)
                     x.Dispose();
+                if (Chat != null) Chat.Dispose();
                 if (Support != null) Support.Dispose();
                 if (Tables != null) Tables.Dispose();
                 if (Hall != null) Hall.Dispose();
@@ -53,11 +69,30 @@ namespace Server
             }
         }
 
+        static Host running;
+        static int users;
+
         /// <summary>
-        /// Starts every server. dataDir is served over HTTP; accountsFile (may be null) keeps the
-        /// accounts between runs.
+        /// Starts every server (or gives the running ones). dataDir is served over HTTP;
+        /// accountsFile (may be null) keeps the accounts between runs.
         /// </summary>
         public static Host Start(string dataDir, string accountsFile)
+        {
+            lock (typeof(Program))
+            {
+                if (running != null)
+                {
+                    users++;
+                    return running;
+                }
+                Host started = StartNew(dataDir, accountsFile);
+                running = started;
+                users = 1;
+                return started;
+            }
+        }
+
+        static Host StartNew(string dataDir, string accountsFile)
         {
             Host h = new Host();
             try
@@ -69,6 +104,7 @@ namespace Server
                 h.Tables = new TableServer(TablePort, h.Accounts, h.Hall);
                 h.Hall.TablePort = h.Tables.Port;
                 h.Support = new SupportServer(SupportPort, SupportPortCount, h.Accounts, h.Hall);
+                h.Chat = new ChatServer(ChatPort);
                 foreach (Type t in typeof(Program).Assembly.GetTypes())
                 {
                     if (t.IsAbstract || t.IsInterface || !typeof(IExtraServer).IsAssignableFrom(t))
@@ -114,7 +150,7 @@ namespace Server
             using (Start(data, accounts))
             {
                 Log.Write("servers up: web " + WebPort + " (" + Path.GetFullPath(data) + "), hall " + HallPort +
-                    ", support " + SupportPort + ", tables " + TablePort);
+                    ", support " + SupportPort + ", tables " + TablePort + ", chat " + ChatPort);
                 Thread.Sleep(Timeout.Infinite);
             }
             return 0;

@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
+using CalneLor;
+using RenvoVio.BaseCom;
 using RenvoVio.BaseCom.Mahjong;
 using Xunit;
 
@@ -107,6 +109,26 @@ namespace Game.Tests
             {
                 TingPromptList.HandSource = null;
                 TingPromptList.SeenSource = null;
+            }
+        }
+
+        [Fact]
+        public void ActionNumbersFollowTheGame()
+        {
+            string saved = GlobalVar.GAME_ID;
+            try
+            {
+                GlobalVar.GAME_ID = "tdhmj";
+                Assert.Equal(4, SendPlayActionTypeConvert.ToInt(GASendPlayActionType.ChiLeft));
+                Assert.Equal(8, SendPlayActionTypeConvert.ToInt(GASendPlayActionType.Hu));
+                GlobalVar.GAME_ID = "ysmj";
+                Assert.Equal(7, SendPlayActionTypeConvert.ToInt(GASendPlayActionType.MoFu));
+                GlobalVar.GAME_ID = "mcmj";
+                Assert.Equal(12, SendPlayActionTypeConvert.ToInt(GASendPlayActionType.Chi));
+            }
+            finally
+            {
+                GlobalVar.GAME_ID = saved;
             }
         }
     }

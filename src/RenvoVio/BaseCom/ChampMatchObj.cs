@@ -32,5 +32,69 @@ namespace RenvoVio.BaseCom
             m.match_start_time = f.Length > 6 ? f[6] : string.Empty;
             return m;
         }
+        // Added by helper "screens" (issue 8, the match screens): the match's and the player's
+        // state, the standing, the sign-up window and what the top price match list shows.
+        public ChampMatch_State match_state;
+        public UserChMatch_State user_mstate;
+        public ChampMatch_Ranking champmatch_Ranking = new ChampMatch_Ranking();
+        /// <summary>Per stage (0..3) its rules; [i][0] == 0 shows the player's rank after it, else the table's.</summary>
+        public int[][] rule_set = new int[][] { new int[] { 0 }, new int[] { 0 }, new int[] { 0 }, new int[] { 0 } };
+        /// <summary>0: not signed up, 1: signed up.</summary>
+        public int bm_state;
+        public int bm_user_count;
+        public string bm_notify = string.Empty;
+        /// <summary>The match's banner setting ("_" separated), empty for none.</summary>
+        public string adbann_setting = string.Empty;
+        public int set_to_top;
+        public string award_desc = string.Empty;
+        public System.Collections.Generic.List<Match_Award_Item> awarditemList = new System.Collections.Generic.List<Match_Award_Item>();
+        /// <summary>How long the match lasts, minutes.</summary>
+        public int match_time_long;
+        public string signup_start_time = string.Empty;
+        public string signup_end_time = string.Empty;
+        /// <summary>When the next stage starts (empty: not known).</summary>
+        public string part_start_time = string.Empty;
+
+        private static int SecondsUntil(string time)
+        {
+            DateTime t;
+            if (string.IsNullOrEmpty(time) || !DateTime.TryParse(time, out t))
+                return -1;
+            return (int)Math.Ceiling((t - DateTime.Now).TotalSeconds);
+        }
+
+        /// <summary>Seconds until the match starts; negative once it has started (or no start is known).</summary>
+        public int GetStartLeaveTime()
+        {
+            return SecondsUntil(match_start_time);
+        }
+
+        /// <summary>Seconds until the next stage starts; negative when none is coming.</summary>
+        public int GetGamePartStartTime()
+        {
+            return SecondsUntil(part_start_time);
+        }
+
+        /// <summary>0 while sign-up is open, the seconds until it opens when not yet, -1 once it closed.</summary>
+        public int GetSignUpLeaveTime()
+        {
+            int open = SecondsUntil(signup_start_time);
+            if (open > 0)
+                return open;
+            int close = string.IsNullOrEmpty(signup_end_time) ? GetStartLeaveTime() : SecondsUntil(signup_end_time);
+            return close > 0 ? 0 : -1;
+        }
+
+        /// <summary>Minutes until sign-up opens (0 when open).</summary>
+        public int GetStartSignUpTime()
+        {
+            int open = SecondsUntil(signup_start_time);
+            return open > 0 ? (open + 59) / 60 : 0;
+        }
+
+        public int GetMatchTimeLong()
+        {
+            return match_time_long;
+        }
     }
 }

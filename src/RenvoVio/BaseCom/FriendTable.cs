@@ -276,22 +276,24 @@ namespace RenvoVio.BaseCom
         }
 
         /// <summary>
-        /// 0 the player may leave at once (not started); 1 the owner may close the room; 2 a game
-        /// is under way and leaving needs the others' consent.
+        /// 0 the player may leave at once (no game played yet); 1 games were played, so leaving
+        /// goes through the table (ClickExitFriendRoom).
         /// </summary>
         public static int CanExitFriendRoom()
         {
-            if (gameCount == 0 && !GameClient.IsOnPlaying())
-                return MyIsRoomOwner() ? 1 : 0;
-            return 2;
+            return gameCount == 0 && !GameClient.IsOnPlaying() ? 0 : 1;
         }
 
-        /// <summary>Leaves the room (closeroom 1: the owner closes it). Returns CanExitFriendRoom's value.</summary>
-        public static int ClickExitFriendRoom(int closeroom)
+        /// <summary>
+        /// Asks the table to let the player leave (closeroom: the owner closes the room for all).
+        /// 0 asked, 1 not at a table.
+        /// </summary>
+        public static int ClickExitFriendRoom(bool closeroom)
         {
-            int can = CanExitFriendRoom();
-            GameClient.SendTableAction("@E" + closeroom);
-            return can;
+            if (GameClient.GetCurGameTable() == null)
+                return 1;
+            GameClient.SendTableAction("@E" + (closeroom ? 1 : 0));
+            return 0;
         }
 
         public static void ClickReadyOk(bool isup)

@@ -27,7 +27,8 @@ namespace RenvoVio.BaseCom
     /// Table to client: TLOGIN_RE err,msg | TABLE tableid,sitecount,mysite,basescore,seat... |
     /// SITE tableid,site,seat | PART paidui,playing,partend,scorepara |
     /// TMSG tableid,table event text | FSTATE friend state (FriendTable.SetState) |
-    /// WHEEL the table's lucky wheel (LuckWheel.Parse; empty: none) |
+    /// WHEEL the table's lucky wheel (LuckWheel.Parse; empty: none) | MATCHINFO a wheel match's
+    /// state: games,base score,ended(0/1),rank,last win,award |
     /// FEND final account,costway | TCLOSE reason.
     /// A seat is "state,userid,name,sex,head,money,ip,gps,vip" (userid 0: empty; gps with '|' for ',').
     /// </summary>
@@ -459,9 +460,22 @@ namespace RenvoVio.BaseCom
             SiteDown(-1, string.Empty);
         }
 
+        /// <summary>
+        /// Signs up again: in a wheel room (the player is already at its table) a new match starts
+        /// at the table ("@M"); otherwise the hall is asked.
+        /// </summary>
         public void ClickMatchSignUp(int sign)
         {
-            SendHall("MATCHSIGNUP", curRoom != null ? curRoom.gameid : GlobalVar.GAME_ID, curRoom != null ? curRoom.room_id : 0, sign);
+            GameRoom room = curRoom;
+            if (room != null && room.room_Type == (int)RoomType.RT_TuoGuan)
+            {
+                if (curMatchRoom == null)
+                    curMatchRoom = new MatchRoom();
+                curMatchRoom.cur_match_info = new MatchInfo { cur_game_room = room };
+                SendTable("ACT", "@M" + sign);
+                return;
+            }
+            SendHall("MATCHSIGNUP", room != null ? room.gameid : GlobalVar.GAME_ID, room != null ? room.room_id : 0, sign);
         }
 
         public void CloseChampMatchRoom()
@@ -657,6 +671,14 @@ namespace RenvoVio.BaseCom
             {
                 curRoom = room;
                 tableTicket = f[7];
+                if (room != null && room.IsMatchRoom())
+                {
+                    if (curMatchRoom == null)
+                        curMatchRoom = new MatchRoom();
+                    MatchInfo mi = curMatchRoom.cur_match_info;
+                    if (mi == null || mi.cur_game_room == null || mi.cur_game_room.room_id != room.room_id)
+                        curMatchRoom.cur_match_info = new MatchInfo { cur_game_room = room };
+                }
             }
             tableLink = link;
             SendTable("TLOGIN", myUserId, tableTicket, f[3], f[4], 0, string.Empty);
@@ -764,6 +786,22 @@ namespace RenvoVio.BaseCom
                         for (int i = 0; i < p.Length; i++)
                             int.TryParse(p[i], out para[i]);
                         score_para = para;
+                    }
+                    break;
+                case "MATCHINFO":
+                    {
+                        MatchRoom mr = curMatchRoom;
+                        MatchInfo mi = mr != null ? mr.cur_match_info : null;
+                        if (mi == null)
+                            break;
+                        string[] m = f[1].Split(',');
+                        mi.cur_gamecount = int.Parse(m[0]);
+                        mi.cur_difen = int.Parse(m[1]);
+                        mi.IsEnd = m[2] == "1";
+                        mi.last_paiming = new int[] { int.Parse(m[3]) };
+                        mi.last_win_money = new int[] { int.Parse(m[4]) };
+                        mi.last_win_pxie = new int[] { 0 };
+                        mi.award_value = int.Parse(m[5]);
                     }
                     break;
                 case "WHEEL":

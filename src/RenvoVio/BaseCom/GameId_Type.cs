@@ -79,7 +79,8 @@ namespace RenvoVio.BaseCom
         HYMJ = 72,
         HZMJ = 73,
         HZMJ2 = 74,
-        JIANG_ZUIDIZHU_FIVE = 75,
+        /// <summary>Animal Run under the name GAAssetsManager loads its configs (108...) by.</summary>
+        JIANG_ZUIDIZHU_FIVE = GameId_dwkp,
         JIANG_ZUIDIZHU_FOUR = 76,
         JZD = 77,
         JZDF = 78,

@@ -11,24 +11,39 @@ namespace RenvoVio.BaseCom
     {
         public static string GAME_ID = string.Empty;
 
-        /// <summary>The member named like gameid (case ignored); GAMEID_NONE for an unknown id.</summary>
+        /// <summary>
+        /// The member named like gameid (case ignored), else the one named "GameId_" + gameid
+        /// (Animal Run "dwkp" is GameId_dwkp); GAMEID_NONE for an unknown id.
+        /// </summary>
         public static GameId_Type GetGameIdType(string gameid)
         {
             if (!string.IsNullOrEmpty(gameid))
             {
-                try
+                foreach (string name in new[] { gameid, "GameId_" + gameid })
                 {
-                    return (GameId_Type)Enum.Parse(typeof(GameId_Type), gameid, true);
-                }
-                catch (ArgumentException)
-                {
+                    try
+                    {
+                        return (GameId_Type)Enum.Parse(typeof(GameId_Type), name, true);
+                    }
+                    catch (ArgumentException)
+                    {
+                    }
                 }
             }
             return GameId_Type.GAMEID_NONE;
         }
 
+        /// <summary>
+        /// The game id of a kind: its member name in lower case, but "x" for a kind with a member
+        /// named GameId_x (Animal Run: GameId_dwkp is "dwkp").
+        /// </summary>
         public static string GetGameID(GameId_Type type)
         {
+            foreach (string name in Enum.GetNames(typeof(GameId_Type)))
+            {
+                if (name.StartsWith("GameId_") && name.IndexOf('_', 7) < 0 && (GameId_Type)Enum.Parse(typeof(GameId_Type), name) == type)
+                    return name.Substring(7).ToLowerInvariant();
+            }
             return type.ToString().ToLowerInvariant();
         }
 

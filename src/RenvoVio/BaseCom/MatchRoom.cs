@@ -56,7 +56,7 @@ namespace RenvoVio.BaseCom
             GameClient.SendHallRequest("MATCHVIEW", matchid);
         }
 
-        public void ClickMatchSignUp(int matchid, int tickets)
+        public void ClickMatchSignUp(int matchid, string tickets)
         {
             curMatchId = matchid;
             ChampMatchObj m = GetMatchObj(matchid);

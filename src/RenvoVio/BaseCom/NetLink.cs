@@ -106,7 +106,10 @@ namespace RenvoVio.BaseCom
                 return;
             try { tcp.Close(); } catch (Exception) { }
             if (onClose != null)
-                onClose();
+            {
+                try { onClose(); }
+                catch (Exception) { }
+            }
         }
 
         private void ReadLoop()
@@ -124,7 +127,15 @@ namespace RenvoVio.BaseCom
                     byte[] body = new byte[len];
                     if (!ReadFull(body, len))
                         break;
-                    onMessage(Encoding.UTF8.GetString(body));
+                    try
+                    {
+                        onMessage(Encoding.UTF8.GetString(body));
+                    }
+                    catch (Exception ex)
+                    {
+                        // a message the client cannot read is dropped; the link stays up
+                        System.Diagnostics.Debug.WriteLine("NetLink: " + ex);
+                    }
                 }
             }
             catch (Exception)

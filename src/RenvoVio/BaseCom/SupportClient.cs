@@ -128,21 +128,21 @@ namespace RenvoVio.BaseCom
                 reply = Ask(ip, port + i, sb.ToString());
             if (string.IsNullOrEmpty(reply))
                 reply = "0" + GameClient.NotifyText("130007");
+            SupportData.OnReply(cmd, reply);
             GameClient.PostClientEvent("On_SupportServerData", callbackId, (int)cmd, reply);
         }
 
         private static string Ask(string ip, int port, string request)
         {
             string reply = null;
-            using (ManualResetEvent done = new ManualResetEvent(false))
-            {
-                NetLink link = new NetLink(text => { reply = text; done.Set(); }, () => done.Set());
-                if (!link.Connect(ip, port, 3000))
-                    return null;
-                if (link.Send(request))
-                    done.WaitOne(15000);
-                link.Close();
-            }
+            // not disposed: the link's reader may still signal it after the answer came
+            ManualResetEvent done = new ManualResetEvent(false);
+            NetLink link = new NetLink(text => { reply = text; done.Set(); }, () => done.Set());
+            if (!link.Connect(ip, port, 3000))
+                return null;
+            if (link.Send(request))
+                done.WaitOne(15000);
+            link.Close();
             return reply;
         }
     }

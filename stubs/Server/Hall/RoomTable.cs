@@ -64,8 +64,13 @@ namespace Server.Hall
                 g.Rooms.Add(new Room { GameId = id, Id = firstRoom + 1 + i, Name = names[i], Type = 1, Grade = i, Sites = sites,
                     BaseScore = bases[i], MinInput = inputs[i], MaxLoseWin = bases[i] * 100 });
             if (sites == 4 && id.EndsWith("mj"))
+            {
                 g.Rooms.Add(new Room { GameId = id, Id = firstRoom + 11, Name = "二人场", Type = 1, Grade = 0, Sites = 2,
                     BaseScore = 10, MinInput = 0, MaxLoseWin = 1000 });
+                // a wheel match: Table.MatchParts hands, ranked by their sum
+                g.Rooms.Add(new Room { GameId = id, Id = firstRoom + 21, Name = "转轮赛", Type = 2, Grade = 0, Sites = 4,
+                    BaseScore = 10, MinInput = 0, MaxLoseWin = 1000 });
+            }
             Games.Add(g);
         }
 

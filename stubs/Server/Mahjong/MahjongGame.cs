@@ -16,7 +16,8 @@ namespace Server.Mahjong
     ///
     /// To the client (display seats, 0 = the receiver): "HP..." positions, "F..." deal, "J..."
     /// turn or claim offer, "K..." a play, "G..." a draw, "Z..." a seat's tiles after a claim,
-    /// "V..." the winning hand, "L..." the settlement. From the client: "K" + tile (discard),
+    /// "V..." the winning hand, "L..." the settlement. A seat's hand in "Z" is without the tile
+    /// just drawn, which "G" gives apart. From the client: "K" + tile (discard),
     /// "J" + action number + "," + tiles (8 hu, 1 peng, 2 gang, 9/11 pass, chi 12-14 or in
     /// TuiDaoHu 4-6).
     /// </summary>
@@ -263,7 +264,10 @@ namespace Server.Mahjong
             lastTile = tile;
             lastSeat = seat;
             for (int v = 0; v < N; v++)
+            {
                 Table.SendGame(v, "K" + Table.DSite(seat, v) + ",0," + tile);
+                Table.SendGame(v, "Z" + SeatTiles(seat, v));
+            }
 
             claims.Clear();
             List<Claim> hu = new List<Claim>(), pong = new List<Claim>(), chi = new List<Claim>();
@@ -450,13 +454,14 @@ namespace Server.Mahjong
             }
             string winTile = loser >= 0 ? lastTile : hands[winner][hands[winner].Count - 1];
             string fans = MahjongRules.FanNames(hand);
+            string cards = WinningCards(winner, hand);
             for (int v = 0; v < N; v++)
             {
                 string dw = Table.DSite(winner, v).ToString();
                 string dl = loser < 0 ? "-1" : Table.DSite(loser, v).ToString();
                 int other = N == 2 ? (v + 1) % 2 : winner;
-                Table.SendGame(v, "V" + dw + ";" + dl + ";" + fan + ";" + string.Join(",", hands[v].ToArray()) + ";" + string.Join(",", (other == winner ? hand : hands[other]).ToArray()));
-                Table.SendGame(v, "L" + Settlement(v, dw, dl, delta, string.Join(string.Empty, hand.ToArray()), winTile, fans));
+                Table.SendGame(v, "V" + dw + ";" + dl + ";" + winTile + ";" + string.Join(",", hands[v].ToArray()) + ";" + string.Join(",", (other == winner ? hand : hands[other]).ToArray()));
+                Table.SendGame(v, "L" + Settlement(v, dw, dl, delta, cards, winTile, fans));
             }
             if (winner == banker)
                 bankerCount++;
@@ -468,6 +473,31 @@ namespace Server.Mahjong
             hands = null;
             claimPhase = false;
             Table.FinishHand(delta, string.Empty);
+        }
+
+        /// <summary>
+        /// The winner's tiles for the settlement: each group "type,tiles" and last the concealed
+        /// tiles with the winning one, joined by '_' (YanShan writes a group's tiles together).
+        /// </summary>
+        string WinningCards(int winner, List<string> hand)
+        {
+            List<string> parts = new List<string>();
+            foreach (Meld m in melds[winner])
+            {
+                string text = MeldText(m, winner, winner);
+                if (Table.Room.GameId == "ysmj")
+                {
+                    string[] f = text.Split(',');
+                    text = f[0] + "," + string.Join(string.Empty, f, 1, f.Length - 1);
+                }
+                else if (TuiDaoHu && m.Kind != Kind.Gang)
+                {
+                    text = text.Substring(0, text.LastIndexOf(','));
+                }
+                parts.Add(text);
+            }
+            parts.Add(string.Join(",", hand.ToArray()));
+            return string.Join("_", parts.ToArray());
         }
 
         void DrawGame()

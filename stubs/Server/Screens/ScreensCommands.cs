@@ -106,8 +106,8 @@ namespace Server.Screens
 
         /// <summary>
         /// The recharge lists (RechargeItemList.OnRechargeList): flags (no real-name check, diamonds
-        /// on, not iOS, next VIP grade at 100 yuan), then bean and diamond offers; the first bean
-        /// offer is the one recommended in the lobby and the beginner rooms.
+        /// on, not iOS, next VIP grade at 100 yuan), then bean and diamond offers, none of them
+        /// recommended (the store keys a recommended offer at 0 twice).
         /// </summary>
         static string RechargeLists()
         {
@@ -115,7 +115,7 @@ namespace Server.Screens
             for (int i = 0; i < Prices.Length; i++)
             {
                 int p = Prices[i];
-                sb.Append(string.Join(",", new string[] { "0", p.ToString(), (p * BeansPerYuan).ToString(), (p * BeansPerYuan / 10).ToString(), "0", "0", "10", "0", "0", "0", "0", "", i == 0 ? "0" : "-1" }));
+                sb.Append(string.Join(",", new string[] { "0", p.ToString(), (p * BeansPerYuan).ToString(), (p * BeansPerYuan / 10).ToString(), "0", "0", "10", "0", "0", "0", "0", "", "-1" }));
                 sb.Append(i + 1 < Prices.Length ? ";" : "|");
             }
             for (int i = 0; i < Prices.Length; i++)
@@ -269,6 +269,29 @@ namespace Server.Screens
             }
             r.Server.Accounts.AddMoney(a, TaskRewards[id - 1]);
             return "1领取成功，获得" + TaskRewards[id - 1] + "快乐豆";
+        }
+
+        static readonly string[] NameFirst = new string[] { "快乐", "幸运", "开心", "逍遥", "无敌" };
+        static readonly string[] NameSecond = new string[] { "雀神", "牌王", "小白", "高手", "玩家" };
+        static readonly Random NameRandom = new Random();
+
+        /// <summary>Suggested names for the change name page: three free ones, comma separated.</summary>
+        [Support("GETRODOMNAME")]
+        static string RandomNames(SupportRequest r)
+        {
+            if (r.Account == null)
+                return "0请重新登录";
+            List<string> names = new List<string>();
+            lock (NameRandom)
+            {
+                while (names.Count < 3)
+                {
+                    string name = NameFirst[NameRandom.Next(NameFirst.Length)] + NameSecond[NameRandom.Next(NameSecond.Length)] + NameRandom.Next(10, 100);
+                    if (!names.Contains(name) && r.Server.Accounts.FindByName(name) == null)
+                        names.Add(name);
+                }
+            }
+            return "1" + string.Join(",", names.ToArray());
         }
 
         /// <summary>

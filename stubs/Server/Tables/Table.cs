@@ -25,6 +25,9 @@ namespace Server.Tables
         /// <summary>Sum of the hand results at this table (friend rooms show it).</summary>
         public int TotalScore;
         public List<int> HandScores = new List<int>();
+        /// <summary>Hands and their sum in the current wheel match (wheel rooms).</summary>
+        public int MatchGames;
+        public int MatchScore;
         /// <summary>Location the player's device sent ("state,longitude,latitude").</summary>
         public string Gps = "0,0";
 
@@ -90,6 +93,8 @@ namespace Server.Tables
         public static double BotDelay = 0.4;
         /// <summary>Seconds after a human sits before server-side players take the empty seats.</summary>
         public static double FillDelay = 1.0;
+        /// <summary>Hands of a wheel match (rooms of type 2).</summary>
+        public static int MatchParts = 3;
 
         public Table(TableServer server, Room room, FriendRoom friend)
         {
@@ -364,7 +369,7 @@ namespace Server.Tables
                 Game.OnAction(seat, msg);
         }
 
-        /// <summary>The client library's own table commands: @E leave, @K kick, @U use a prop, @G location.</summary>
+        /// <summary>The client library's own table commands: @E leave, @K kick, @U use a prop, @G location, @M a new wheel match.</summary>
         void OnTableCommand(Seat s, string msg)
         {
             char cmd = msg.Length > 1 ? msg[1] : ' ';
@@ -372,6 +377,14 @@ namespace Server.Tables
             switch (cmd)
             {
                 case 'E':
+                    // "@E1" by the owner of a friend room closes it for everybody
+                    if (arg == "1" && Friend != null && Friend.OwnerSeat == s.Index && !Friend.Over)
+                    {
+                        Friend.Over = true;
+                        foreach (Seat o in Seats)
+                            if (o.IsHuman && o != s)
+                                server.LeaveTable(o.Session, true);
+                    }
                     if (s.Session != null)
                         server.LeaveTable(s.Session, true);
                     break;
@@ -401,6 +414,11 @@ namespace Server.Tables
                             if (o.IsHuman)
                                 SendEvent(o.Index, "On_Use_Daoju^5^00000^" + DSite(s.Index, o.Index) + "^" + DSite(to, o.Index) + "^" + item + "^" + count + "^0");
                     }
+                    break;
+                case 'M':
+                    // signs up for a new wheel match
+                    s.MatchGames = 0;
+                    s.MatchScore = 0;
                     break;
                 case 'G':
                     s.Gps = arg;
@@ -498,6 +516,8 @@ namespace Server.Tables
                 SendPart(s, scorePara);
             }
             SendTableAll();
+            if (Room.Type == 2)
+                UpdateMatch(delta);
             if (Friend != null)
             {
                 Friend.PartsDone++;
@@ -510,6 +530,42 @@ namespace Server.Tables
             foreach (Seat s in Seats)
                 if (s.IsHuman && s.EndAction == 3)
                     server.LeaveTable(s.Session, true);
+        }
+
+        /// <summary>
+        /// Wheel rooms: counts the hand into each seat's match and sends the humans their state
+        /// (MATCHINFO games,base,ended,rank,last win,award); a finished match starts again at 0.
+        /// </summary>
+        void UpdateMatch(int[] delta)
+        {
+            foreach (Seat s in Seats)
+            {
+                s.MatchGames++;
+                s.MatchScore += s.Index < delta.Length ? delta[s.Index] : 0;
+            }
+            foreach (Seat s in Seats)
+            {
+                int rank = 1;
+                foreach (Seat o in Seats)
+                    if (o.MatchScore > s.MatchScore)
+                        rank++;
+                bool end = s.MatchGames >= MatchParts;
+                int award = end && rank == 1 ? Room.BaseScore * 10 : 0;
+                if (award > 0 && s.Account != null)
+                {
+                    server.Accounts.AddMoney(s.Account, award);
+                    server.Hall.PushMoney(s.Account);
+                }
+                if (s.IsHuman)
+                    s.Session.Conn.Send("MATCHINFO", s.MatchGames + "," + Room.BaseScore + "," + (end ? 1 : 0) + "," + rank + ","
+                        + (s.Index < delta.Length ? delta[s.Index] : 0) + "," + award);
+            }
+            foreach (Seat s in Seats)
+                if (s.MatchGames >= MatchParts)
+                {
+                    s.MatchGames = 0;
+                    s.MatchScore = 0;
+                }
         }
 
         void EndFriendRoom()

@@ -98,6 +98,14 @@ namespace Server.Tables
                         int.TryParse(f.Length > 1 ? f[1] : "-1", out site);
                         SitDown(s, site, null);
                     }
+                    else if (s.Table != null)
+                    {
+                        // sitting down again at one's own table after a hand: ready for the next
+                        Table t = s.Table;
+                        lock (t.Sync)
+                            if (s.Table == t && s.Seat >= 0)
+                                t.OnAction(s.Seat, "D0");
+                    }
                     break;
                 case "ACT":
                     {

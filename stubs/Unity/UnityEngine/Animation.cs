@@ -143,6 +143,7 @@ namespace UnityEngine
             return new AnimatorStateInfo { m_length = 0f, m_normalizedTime = Time.time - m_stateStart > 0f ? 1f : 0f, m_hash = m_state.GetHashCode() };
         }
         public void Play(string stateName) { Play(stateName, -1, 0f); }
+        public void Play(int stateNameHash) { Play(stateNameHash.ToString(), -1, 0f); }
         public void Play(string stateName, int layer) { Play(stateName, layer, 0f); }
         public void Play(string stateName, int layer, float normalizedTime) { m_state = stateName ?? ""; m_stateStart = Time.time; }
         public void SetTrigger(string name) { m_params[name] = true; }

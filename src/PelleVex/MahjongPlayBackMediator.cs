@@ -1,0 +1,128 @@
+using System.Collections.Generic;
+using PureMVC.Interfaces;
+using RenvoVio.BaseCom;
+using UnityEngine;
+
+namespace PelleVex
+{
+    /// <summary>
+    /// Plays back a recorded mahjong hand: "MahjongPlayBackMediatorload" opens the playback
+    /// screen of the record's game (PlayBackProxy.iRecordID) on the hand of PlayBackProxy.video_code,
+    /// whose video FrdGameRecList must hold. The screen's buttons play, stop, step and close it.
+    /// </summary>
+    public class MahjongPlayBackMediator : GAMediatorBase
+    {
+        public new const string NAME = "MahjongPlayBackMediator";
+        public const string LOAD = NAME + "load";
+        public const string DESTROY = NAME + "destroy";
+        public const string STOP_AUTO_PLAY = NAME + "stop auto play back";
+
+        public MahjongPlayBackMediator() : base(NAME)
+        {
+        }
+
+        public new MahjongPlayBackView ViewComponent
+        {
+            get { return (MahjongPlayBackView)m_viewComponent; }
+            set { m_viewComponent = value; }
+        }
+
+        public override IList<string> ListNotificationInterests()
+        {
+            return new List<string> { LOAD, DESTROY, STOP_AUTO_PLAY };
+        }
+
+        public override void Func_Init()
+        {
+            PlayBackProxy proxy = Facade.RetrieveProxy(PlayBackProxy.NAME) as PlayBackProxy;
+            FrdGameRecObj rec = FrdGameRecList.GetFrdGameRecObj(proxy.iRecordID);
+            UIAsset asset = GAAssetsManager.Instance.GetUIAsset(GAUILib.mahjongplayback);
+            string gameid = rec != null ? rec.gameid : string.Empty;
+            if (gameid == "tdhmj")
+                ViewComponent = new TDH_MahjongPlayBackView(asset);
+            else if (gameid == "ysmj")
+                ViewComponent = new YS_MahjongPlayBackView(asset);
+            else
+                ViewComponent = new MahjongPlayBackView(asset);
+            ViewComponent.loadFinish += Func_LoadFinish;
+            ViewComponent.function = OnButton;
+            base.Func_Init();
+        }
+
+        protected override void Func_LoadFinish()
+        {
+            PlayBackProxy proxy = Facade.RetrieveProxy(PlayBackProxy.NAME) as PlayBackProxy;
+            FrdGameRecObj rec = FrdGameRecList.GetFrdGameRecObj(proxy.iRecordID);
+            FrdGameRecPartItem part = FrdGameRecList.GetFrdGamePartItem(proxy.video_code);
+            if (rec != null && part != null && part.part_video != null)
+            {
+                ViewComponent.InitPBPlayerManager();
+                ViewComponent.InitPBSettlement(rec);
+                ViewComponent.InitRoomInfo(rec, part);
+                ViewComponent.InitPlayerInfo(rec, part);
+                ViewComponent.ShowGuide();
+                ViewComponent.Func_Show(true);
+            }
+            base.Func_LoadFinish();
+        }
+
+        public override void HandleNotification(INotification notification)
+        {
+            if (notification.Name == DESTROY)
+            {
+                Func_Close();
+                return;
+            }
+            if (waiting)
+            {
+                if (notification.Name == LOAD)
+                {
+                    Func_Init();
+                    Func_Enqueue(notification);
+                }
+                return;
+            }
+            switch (notification.Name)
+            {
+                case LOAD:
+                    ViewComponent.Func_Show(true);
+                    break;
+                case STOP_AUTO_PLAY:
+                    ViewComponent.StopAutoPlay();
+                    break;
+            }
+        }
+
+        private void OnButton(GameObject go)
+        {
+            switch (go.name)
+            {
+                case "btnExit":
+                    Func_Close();
+                    break;
+                case "btnPlay":
+                    ViewComponent.Play(go);
+                    break;
+                case "btnStop":
+                    ViewComponent.Stop(go);
+                    break;
+                case "btnPre":
+                    ViewComponent.Pre(go);
+                    break;
+                case "btnNext":
+                    ViewComponent.Next(go);
+                    break;
+            }
+        }
+
+        private void Func_Close()
+        {
+            if (m_viewComponent == null)
+                return;
+            ViewComponent.StopAutoPlay();
+            ViewComponent.CancleUpdate();
+            ViewComponent.Func_Destroy();
+            ViewComponent = null;
+        }
+    }
+}
