@@ -76,8 +76,9 @@ namespace PelleVex
             var playerProxy = GameFacade.Instance.RetrieveProxy(PlayerProxy.NAME) as PlayerProxy;
             string headID = playerProxy.MyInfo.HeadIDVar;
             // The eighth character of the head ID picks the frame: '0' gives the male frame and
-            // any other digit the female one. The ID must be at least 8 characters long.
-            int sex = headID[7] - '0';
+            // any other digit the female one. A player with no head picture yet ("0") gets the
+            // frame of the player's sex.
+            int sex = headID.Length > 7 ? headID[7] - '0' : (playerProxy.MyInfo.SexVar == GAGender.Female ? 1 : 0);
             if (sex == 0)
             {
                 headBox.spriteName = "男框";

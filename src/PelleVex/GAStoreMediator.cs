@@ -229,11 +229,12 @@ namespace PelleVex
         }
 
         /// <summary>
-        /// A recharge item was picked: its pay channels are shown.
+        /// A recharge item's buy button was pressed: the item (the button's parent, named by its
+        /// key) is chosen and its pay channels are shown.
         /// </summary>
         private void Func_ClickCzCardMoney(GameObject go)
         {
-            ViewComponent.Func_PopPayView(go);
+            ViewComponent.Func_PopPayView(go.transform.parent.gameObject);
         }
 
         /// <summary>

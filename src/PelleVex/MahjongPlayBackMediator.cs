@@ -46,6 +46,8 @@ namespace PelleVex
                 ViewComponent = new MahjongPlayBackView(asset);
             ViewComponent.loadFinish += Func_LoadFinish;
             ViewComponent.function = OnButton;
+            // Showing starts the view's download; it stays hidden until the record is laid out.
+            ViewComponent.Func_Show(false);
             base.Func_Init();
         }
 
@@ -54,14 +56,14 @@ namespace PelleVex
             PlayBackProxy proxy = Facade.RetrieveProxy(PlayBackProxy.NAME) as PlayBackProxy;
             FrdGameRecObj rec = FrdGameRecList.GetFrdGameRecObj(proxy.iRecordID);
             FrdGameRecPartItem part = FrdGameRecList.GetFrdGamePartItem(proxy.video_code);
-            if (rec != null && part != null && part.part_video != null)
+            // Laid out once, when the view has just loaded; a later show raises this again.
+            if (isLoading && rec != null && part != null && part.part_video != null)
             {
                 ViewComponent.InitPBPlayerManager();
                 ViewComponent.InitPBSettlement(rec);
                 ViewComponent.InitRoomInfo(rec, part);
                 ViewComponent.InitPlayerInfo(rec, part);
                 ViewComponent.ShowGuide();
-                ViewComponent.Func_Show(true);
             }
             base.Func_LoadFinish();
         }

@@ -53,6 +53,8 @@ namespace PelleVex
             }
             ViewComponent.loadFinish += Func_LoadFinish;
             ViewComponent.function = OnButton;
+            // Showing starts the view's download; it stays hidden until the record is laid out.
+            ViewComponent.Func_Show(false);
             base.Func_Init();
         }
 
@@ -60,7 +62,8 @@ namespace PelleVex
         {
             PlayBackProxy proxy = Facade.RetrieveProxy(PlayBackProxy.NAME) as PlayBackProxy;
             FrdGameRecPartItem part = FrdGameRecList.GetFrdGamePartItem(proxy.video_code);
-            if (FrdGameRecList.GetFrdGameRecObj(proxy.iRecordID) != null && part != null && part.part_video != null)
+            // Laid out once, when the view has just loaded.
+            if (isLoading && FrdGameRecList.GetFrdGameRecObj(proxy.iRecordID) != null && part != null && part.part_video != null)
             {
                 ViewComponent.InitTableInfo();
                 ViewComponent.InitUserInfo();

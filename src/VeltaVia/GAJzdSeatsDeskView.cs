@@ -163,6 +163,15 @@ namespace VeltaVia
             }
         }
 
+        /// <summary>Card counts by label (seat minus one); a number for a seat without a label is dropped.</summary>
+        public override void Func_SetPokerNum(GADeskInfo dinfo)
+        {
+            if (dinfo.NsiteVar >= 0 && dinfo.NsiteVar < _pokernumVar.Length)
+            {
+                base.Func_SetPokerNum(dinfo);
+            }
+        }
+
         public override void Func_SetManActive(GADeskInfo dinfo)
         {
             if (IsSeat(dinfo.NsiteVar))

@@ -25,6 +25,10 @@ namespace VeltaVia {
             _settlementVar = baseParentVar.transform.Find("settlement").gameObject;
             settlementfTableVar = baseParentVar.transform.Find("settlemen_fTable").gameObject;
             settlementParentVar = _settlementVar;
+            _anchorcenterVar = _settlementVar.transform.Find("anchorcenter");
+            _anchorrbVar = _settlementVar.transform.Find("anchorrb");
+            _anchorrtVar = _settlementVar.transform.Find("anchorrt");
+            _anchorltVar = _settlementVar.transform.Find("anchorlt");
             _failInfoVar[0] = _anchorcenterVar.Find("scorefail").gameObject;
             _failInfoVar[1] = _anchorrbVar.Find("scorefail").gameObject;
             _failInfoVar[2] = _anchorrtVar.Find("scorefail").gameObject;

@@ -33,6 +33,10 @@ namespace VeltaVia
             _settlementVar = baseParentVar.transform.Find("settlement").gameObject;
             settlementfTableVar = baseParentVar.transform.Find("settlemen_fTable").gameObject;
             settlementParentVar = _settlementVar;
+            _anchorcenterVar = _settlementVar.transform.Find("anchorcenter");
+            _anchorrbVar = _settlementVar.transform.Find("anchorrb");
+            _anchorrtVar = _settlementVar.transform.Find("anchorrt");
+            _anchorltVar = _settlementVar.transform.Find("anchorlt");
             //Y0:Anchor/center/score/scorefail
             _failInfoVar[0] = _anchorcenterVar.Find("scorefail").gameObject;
             _failInfoVar[1] = _anchorrbVar.Find("scorefail").gameObject;

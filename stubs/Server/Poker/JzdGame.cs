@@ -33,6 +33,20 @@ namespace Server.Poker
             return ";" + (beaten < 0 ? -1 : Table.DSite(beaten, viewer));
         }
 
+        /// <summary>
+        /// The four- and five-seat tables count the others' cards up on the deal: the counts of
+        /// the next four seats in turn order (YsWangSan reads only the dealt cards and the hand).
+        /// </summary>
+        protected override string DealExtra(int seat)
+        {
+            if (Table.Room.GameId == "wangsan")
+                return string.Empty;
+            string extra = string.Empty;
+            for (int d = 1; d <= 4; d++)
+                extra += ";" + Hands[(seat + d) % Table.SiteCount].Count;
+            return extra;
+        }
+
         public override void Deal()
         {
             ShuffleAndDeal(54 / Table.SiteCount, true);

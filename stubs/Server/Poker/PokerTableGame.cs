@@ -64,9 +64,15 @@ namespace Server.Poker
             {
                 int seat = s;
                 string dealt = string.Join(",", Hands[seat].Select(c => c.ToString()).ToArray());
-                Table.SendGame(seat, "F" + dealt + ";" + HandText(seat));
+                Table.SendGame(seat, "F" + dealt + ";" + HandText(seat) + DealExtra(seat));
             }
             return rest;
+        }
+
+        /// <summary>More fields of the deal message for seat (after the hand).</summary>
+        protected virtual string DealExtra(int seat)
+        {
+            return string.Empty;
         }
 
         /// <summary>The seat's hand from low to high value (the client shows it high to low).</summary>

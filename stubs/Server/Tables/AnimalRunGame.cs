@@ -159,8 +159,9 @@ namespace Server.Tables
                 delta[b.Key] = b.Value[winner] * Odds[winner] - total;
                 bigWin = Math.Max(bigWin, delta[b.Key]);
             }
-            Table.SendGameAll(seat => "V" + Table.Id + "," + winner + "," + bigWin + "," + delta[seat]);
+            // Paid first, so that the seats' new money is there when the race is shown.
             Table.FinishHand(delta, string.Empty);
+            Table.SendGameAll(seat => "V" + Table.Id + "," + winner + "," + bigWin + "," + delta[seat]);
             // Animal Run goes on by itself: the seated players stay in for the next round.
             shown = true;
             foreach (Seat s in Table.Seats)

@@ -8,15 +8,11 @@ using System.Linq;
 namespace UnityEngine
 {
     public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
-    public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
     public enum AnimatorUpdateMode { Normal = 0, AnimatePhysics = 1, UnscaledTime = 2 }
 
     public sealed class AnimationClip : Object
     {
         public float length { get; set; }
-        public float frameRate { get; set; } = 30f;
-        public WrapMode wrapMode { get; set; }
-        public bool legacy { get; set; } = true;
     }
 
     public sealed class AnimationState
@@ -28,7 +24,6 @@ namespace UnityEngine
         public AnimationClip clip { get; internal set; }
         public string name { get; set; }
         public float speed { get; set; } = 1f;
-        public float weight { get; set; } = 1f;
         public bool enabled { get; set; }
         public WrapMode wrapMode { get; set; }
         public float length { get { return clip != null ? clip.length : 0f; } }
@@ -62,9 +57,17 @@ namespace UnityEngine
         readonly List<AnimationState> m_states = new List<AnimationState>();
         AnimationClip m_clip;
 
-        public AnimationClip clip { get { return m_clip ?? (gameObject.m_placeholder ? (m_clip = new AnimationClip { name = name }) : null); } set { m_clip = value; if (value != null) AddClip(value, value.name); } }
+        // The default clip; a placeholder's is a blank clip named after the object.
+        public AnimationClip clip
+        {
+            get
+            {
+                if (m_clip == null && gameObject.m_placeholder) m_clip = State(name).clip;
+                return m_clip;
+            }
+            set { m_clip = value; }
+        }
         public WrapMode wrapMode { get; set; }
-        public bool playAutomatically { get; set; } = true;
         public bool isPlaying { get { return m_states.Any(s => s.Playing); } }
 
         public AnimationState this[string name] { get { return State(name); } }
@@ -72,46 +75,30 @@ namespace UnityEngine
         AnimationState State(string name)
         {
             var s = m_states.FirstOrDefault(x => x.name == name);
-            if (s == null && gameObject.m_placeholder) s = AddState(new AnimationClip { name = name }, name);
-            return s;
-        }
-        AnimationState AddState(AnimationClip c, string name)
-        {
-            var s = new AnimationState { m_owner = this, clip = c, name = name };
-            m_states.Add(s);
+            if (s == null && gameObject.m_placeholder)
+            {
+                s = new AnimationState { m_owner = this, clip = new AnimationClip { name = name }, name = name };
+                m_states.Add(s);
+            }
             return s;
         }
 
-        public void AddClip(AnimationClip c, string newName)
-        {
-            m_states.RemoveAll(s => s.name == newName);
-            AddState(c, newName);
-        }
-        public void RemoveClip(string clipName) { m_states.RemoveAll(s => s.name == clipName); }
         public AnimationClip GetClip(string name) { return State(name)?.clip; }
-        public int GetClipCount() { return m_states.Count; }
 
         public bool Play() { var c = clip; return c != null && Play(c.name); }
-        public bool Play(PlayMode mode) { return Play(); }
-        public bool Play(string animation) { return Play(animation, PlayMode.StopSameLayer); }
-        public bool Play(string animation, PlayMode mode)
+        public bool Play(string animation)
         {
             var s = State(animation);
             if (s == null) { Debug.LogWarning("The animation state " + animation + " could not be played because it couldn't be found!"); return false; }
             foreach (var o in m_states) o.m_playing = false;
             s.m_playing = true;
-            s.enabled = true;
             s.m_startTime = Time.time;
             s.m_startFrame = Time.frameCount;
             return true;
         }
-        public AnimationState PlayQueued(string animation) { Play(animation); return State(animation); }
-        public void CrossFade(string animation) { Play(animation); }
-        public void CrossFade(string animation, float fadeLength) { Play(animation); }
         public bool IsPlaying(string name) { var s = m_states.FirstOrDefault(x => x.name == name); return s != null && s.Playing; }
-        public void Stop() { foreach (var s in m_states) { s.m_playing = false; s.enabled = false; } }
-        public void Stop(string name) { var s = m_states.FirstOrDefault(x => x.name == name); if (s != null) { s.m_playing = false; s.enabled = false; } }
-        public void Rewind() { foreach (var s in m_states) s.time = 0f; }
+        public void Stop() { foreach (var s in m_states) s.m_playing = false; }
+        public void Stop(string name) { var s = m_states.FirstOrDefault(x => x.name == name); if (s != null) s.m_playing = false; }
         public void Sample() { }
 
         public IEnumerator GetEnumerator() { return m_states.ToArray().GetEnumerator(); }
@@ -119,41 +106,16 @@ namespace UnityEngine
 
     public struct AnimatorStateInfo
     {
-        internal float m_length, m_normalizedTime;
-        internal int m_hash;
+        internal float m_length;
         public float length { get { return m_length; } }
-        public float normalizedTime { get { return m_normalizedTime; } }
-        public int fullPathHash { get { return m_hash; } }
-        public bool IsName(string name) { return name != null && name.GetHashCode() == m_hash; }
     }
 
-    // Animator controllers are art; the state read back is the parameters set and a state of length 0.
+    // Animator controllers are art: the state read back has length 0.
     public class Animator : Behaviour
     {
-        readonly Dictionary<string, object> m_params = new Dictionary<string, object>();
-        string m_state = "";
-        float m_stateStart;
-
         public float speed { get; set; } = 1f;
         public AnimatorUpdateMode updateMode { get; set; }
-        public bool applyRootMotion { get; set; }
-
-        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
-        {
-            return new AnimatorStateInfo { m_length = 0f, m_normalizedTime = Time.time - m_stateStart > 0f ? 1f : 0f, m_hash = m_state.GetHashCode() };
-        }
-        public void Play(string stateName) { Play(stateName, -1, 0f); }
-        public void Play(int stateNameHash) { Play(stateNameHash.ToString(), -1, 0f); }
-        public void Play(string stateName, int layer) { Play(stateName, layer, 0f); }
-        public void Play(string stateName, int layer, float normalizedTime) { m_state = stateName ?? ""; m_stateStart = Time.time; }
-        public void SetTrigger(string name) { m_params[name] = true; }
-        public void ResetTrigger(string name) { m_params.Remove(name); }
-        public void SetBool(string name, bool value) { m_params[name] = value; }
-        public bool GetBool(string name) { object v; return m_params.TryGetValue(name, out v) && v is bool b && b; }
-        public void SetInteger(string name, int value) { m_params[name] = value; }
-        public int GetInteger(string name) { object v; return m_params.TryGetValue(name, out v) && v is int i ? i : 0; }
-        public void SetFloat(string name, float value) { m_params[name] = value; }
-        public float GetFloat(string name) { object v; return m_params.TryGetValue(name, out v) && v is float f ? f : 0f; }
-        public void Rebind() { m_params.Clear(); m_state = ""; }
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(); }
+        public void Play(int stateNameHash) { }
     }
 }

@@ -1,15 +1,11 @@
 // Stand-in for Unity's engine API (UnityEngine.Application): paths under the work folder set by EngineLoop.Boot,
-// a desktop platform, the log callback, OpenURL and Quit recorded.
+// a desktop platform; OpenURL goes to the log and Quit is recorded for the host.
 using System;
 using System.IO;
 
 namespace UnityEngine
 {
-    public enum RuntimePlatform
-    {
-        OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, XBOX360 = 10, PS3 = 9,
-        Android = 11, LinuxPlayer = 13, WP8Player = 15, LinuxEditor = 16, WebGLPlayer = 17, PS4 = 25, XboxOne = 27
-    }
+    public enum RuntimePlatform { WindowsPlayer = 2, IPhonePlayer = 8, PS3 = 9, XBOX360 = 10, Android = 11, WP8Player = 15 }
 
     public enum NetworkReachability { NotReachable = 0, ReachableViaCarrierDataNetwork = 1, ReachableViaLocalAreaNetwork = 2 }
 
@@ -37,27 +33,13 @@ namespace UnityEngine
         public static string temporaryCachePath { get { return Under("cache"); } }
 
         public static RuntimePlatform platform { get { return RuntimePlatform.WindowsPlayer; } }
-        public static bool isEditor { get { return false; } }
-        public static bool isMobilePlatform { get { return false; } }
-        public static bool isPlaying { get { return true; } }
         // The servers are on this machine, reached over the local network.
         public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
-        public static int targetFrameRate { get; set; } = 30;
-        public static bool runInBackground { get; set; }
 
-        // No browser is started: the address is kept for the host (EngineLoop.OpenedUrls).
-        public static void OpenURL(string url) { SceneState.Current.openedUrls.Add(url); Debug.Log("OpenURL " + url); }
+        // No browser is started here: the address goes to the log.
+        public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
 
         // The host's loop ends when it sees EngineLoop.QuitRequested.
         public static void Quit() { SceneState.Current.quit = true; }
-
-        public delegate void LogCallback(string condition, string stackTrace, LogType type);
-        public static event LogCallback logMessageReceived;
-        internal static void RaiseLog(string condition, string stack, LogType type)
-        {
-            var h = logMessageReceived;
-            if (h == null) return;
-            try { h(condition, stack, type); } catch (Exception) { }
-        }
     }
 }

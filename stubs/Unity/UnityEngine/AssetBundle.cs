@@ -63,29 +63,21 @@ namespace UnityEngine
         internal static AssetBundle FromBytes(byte[] bytes, string name) { return new AssetBundle(bytes, name); }
 
         public static AssetBundle LoadFromMemory(byte[] binary) { return new AssetBundle(binary, ""); }
-        public static AssetBundle LoadFromMemory(byte[] binary, uint crc) { return LoadFromMemory(binary); }
         public static AssetBundleCreateRequest LoadFromMemoryAsync(byte[] binary) { return new AssetBundleCreateRequest { m_bundle = LoadFromMemory(binary) }; }
-        public static AssetBundleCreateRequest LoadFromMemoryAsync(byte[] binary, uint crc) { return LoadFromMemoryAsync(binary); }
         public static AssetBundle LoadFromFile(string path)
         {
             if (!File.Exists(path)) { Debug.LogError("Unable to open archive file: " + path); return null; }
             return new AssetBundle(File.ReadAllBytes(path), Path.GetFileNameWithoutExtension(path));
         }
-        public static AssetBundleCreateRequest LoadFromFileAsync(string path) { return new AssetBundleCreateRequest { m_bundle = LoadFromFile(path) }; }
 
         public Object mainAsset { get { return Get(name, typeof(Object)); } }
-        public bool Contains(string name) { return m_parts == null || m_parts.ContainsKey(name.Substring(name.LastIndexOf('/') + 1)); }
-        public string[] GetAllAssetNames() { return m_parts != null ? m_parts.Keys.ToArray() : new[] { name }; }
-
         public Object LoadAsset(string name) { return Get(name, typeof(Object)); }
         public Object LoadAsset(string name, Type type) { return Get(name, type); }
         public T LoadAsset<T>(string name) where T : Object { return (T)Get(name, typeof(T)); }
         public AssetBundleRequest LoadAssetAsync(string name) { return new AssetBundleRequest { m_asset = LoadAsset(name) }; }
         public AssetBundleRequest LoadAssetAsync(string name, Type type) { return new AssetBundleRequest { m_asset = LoadAsset(name, type) }; }
-        public AssetBundleRequest LoadAssetAsync<T>(string name) where T : Object { return LoadAssetAsync(name, typeof(T)); }
         public Object[] LoadAllAssets() { return new[] { mainAsset }; }
         public Object[] LoadAllAssets(Type type) { return new[] { Get(name, type) }.Where(o => o != null).ToArray(); }
-        public T[] LoadAllAssets<T>() where T : Object { return LoadAllAssets(typeof(T)).Cast<T>().ToArray(); }
         // Unload(true) destroys what was loaded from the bundle too.
         public void Unload(bool unloadAllLoadedObjects)
         {
@@ -105,7 +97,6 @@ namespace UnityEngine
     {
         internal Object m_asset;
         public Object asset { get { return m_asset; } }
-        public Object[] allAssets { get { return m_asset != null ? new[] { m_asset } : new Object[0]; } }
     }
 
     // Assets of the build's Resources folder: a file <dataPath>/Resources/<path>.<ext> gives the asset its type when the
@@ -127,11 +118,7 @@ namespace UnityEngine
             if (!cache.TryGetValue(key, out o) || !o) cache[key] = o = Assets.Make(path, type, file != null ? File.ReadAllBytes(file) : new byte[0]);
             return o;
         }
-        public static ResourceRequest LoadAsync(string path) { return new ResourceRequest { m_asset = Load(path) }; }
-        public static ResourceRequest LoadAsync<T>(string path) where T : Object { return new ResourceRequest { m_asset = Load<T>(path) }; }
-        public static T[] LoadAll<T>(string path) where T : Object { var o = Load<T>(path); return o != null ? new[] { o } : new T[0]; }
         public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(); }
-        public static void UnloadAsset(Object assetToUnload) { }
     }
 
     internal static class Assets

@@ -49,10 +49,7 @@ namespace UnityEngine
 
         public AudioClip clip { get; set; }
         public float volume { get; set; } = 1f;
-        public float pitch { get; set; } = 1f;
         public bool loop { get; set; }
-        public bool mute { get; set; }
-        public bool playOnAwake { get; set; } = true;
         public float time { get { return m_playing ? Time.time - m_start : 0f; } set { m_start = Time.time - value; } }
         public bool isPlaying
         {
@@ -66,12 +63,8 @@ namespace UnityEngine
             }
         }
         public void Play() { if (clip == null) return; m_playing = true; m_pausedAt = -1f; m_start = Time.time; }
-        public void Play(ulong delay) { Play(); }
-        public void PlayOneShot(AudioClip c) { }
-        public void PlayOneShot(AudioClip c, float volumeScale) { }
         public void Stop() { m_playing = false; m_pausedAt = -1f; }
         public void Pause() { if (m_playing && m_pausedAt < 0f) m_pausedAt = Time.time; }
-        public void UnPause() { if (m_pausedAt >= 0f) { m_start += Time.time - m_pausedAt; m_pausedAt = -1f; } }
     }
 
     public static class Microphone

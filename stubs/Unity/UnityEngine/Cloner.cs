@@ -77,7 +77,7 @@ namespace UnityEngine
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     if (f.IsNotSerialized || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
-                    if (!stub && !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
+                    if (!stub && !f.IsPublic) continue;
                     object v = f.GetValue(src), nv;
                     if (TryCopy(v, map, out nv)) f.SetValue(dst, nv);
                 }

@@ -1,37 +1,24 @@
-// Stand-in for Unity's engine API (UnityEngine.Debug): log lines go to the work folder's log file (errors also to stderr)
-// and to Application.logMessageReceived.
+// Stand-in for Unity's engine API (UnityEngine.Debug): log lines go to the work folder's log file (errors also to stderr).
 using System;
 using System.IO;
 
 namespace UnityEngine
 {
-    public enum LogType { Error = 0, Assert = 1, Warning = 2, Log = 3, Exception = 4 }
+    enum LogType { Error = 0, Warning = 2, Log = 3, Exception = 4 }
 
     public static class Debug
     {
-        public static bool isDebugBuild { get { return true; } }
-        public static bool developerConsoleVisible { get; set; }
-
         public static void Log(object message) { Write(LogType.Log, message); }
         public static void Log(object message, Object context) { Write(LogType.Log, message); }
-        public static void LogFormat(string format, params object[] args) { Write(LogType.Log, string.Format(format, args)); }
         public static void LogWarning(object message) { Write(LogType.Warning, message); }
         public static void LogWarning(object message, Object context) { Write(LogType.Warning, message); }
-        public static void LogWarningFormat(string format, params object[] args) { Write(LogType.Warning, string.Format(format, args)); }
         public static void LogError(object message) { Write(LogType.Error, message); }
         public static void LogError(object message, Object context) { Write(LogType.Error, message); }
-        public static void LogErrorFormat(string format, params object[] args) { Write(LogType.Error, string.Format(format, args)); }
         public static void LogException(Exception exception) { LogException(exception, null); }
         public static void LogException(Exception exception, Object context)
         {
-            Write(LogType.Exception, exception.GetType().FullName + ": " + exception.Message, exception.StackTrace);
+            Write(LogType.Exception, exception.ToString());
         }
-        public static void Assert(bool condition) { if (!condition) Write(LogType.Assert, "Assertion failed"); }
-        public static void Assert(bool condition, object message) { if (!condition) Write(LogType.Assert, message); }
-        public static void DrawLine(Vector3 start, Vector3 end) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
-        public static void Break() { }
 
         static readonly object s_lock = new object();
         static string s_file;
@@ -51,9 +38,8 @@ namespace UnityEngine
                     s_writer = file != null ? new StreamWriter(file, true) { AutoFlush = true } : null;
                 }
                 s_writer?.WriteLine(line);
-                if (file == null || type == LogType.Error || type == LogType.Exception || type == LogType.Assert) Console.Error.WriteLine(line);
+                if (file == null || type == LogType.Error || type == LogType.Exception) Console.Error.WriteLine(line);
             }
-            Application.RaiseLog(text, stack ?? "", type);
         }
     }
 }

@@ -19,7 +19,7 @@ namespace UnityEngine
             Application.SetWorkFolder(workFolder);
             PlayerPrefs.Load();
             Input.Reset();
-            Screen.SetResolution(1280, 720, false);
+            Screen.Reset();
             GUIUtility.systemCopyBuffer = "";
         }
 
@@ -59,8 +59,7 @@ namespace UnityEngine
         // The key (or mouse button, KeyCode.Mouse0..2) is down in the next frame and up in the one after.
         public static void PressKey(KeyCode key) { Input.Press(key); }
 
-        // Addresses the game gave to Application.OpenURL, and whether it called Application.Quit.
-        public static IList<string> OpenedUrls { get { return SceneState.Current.openedUrls; } }
+        // Whether the game called Application.Quit.
         public static bool QuitRequested { get { return SceneState.Current.quit; } }
 
         public static IEnumerable<GameObject> Roots { get { return SceneState.Current.roots.Where(g => !g.m_destroyed).ToArray(); } }
@@ -115,9 +114,8 @@ namespace UnityEngine
         internal readonly List<KeyValuePair<float, Object>> delayedDestroys = new List<KeyValuePair<float, Object>>();
         internal readonly Stopwatch clock = Stopwatch.StartNew();
         internal readonly Dictionary<string, Object> resources = new Dictionary<string, Object>();
-        internal readonly List<string> openedUrls = new List<string>();
         internal bool quit;
         internal int frame;
-        internal float time, unscaledTime, levelLoadTime, timeScale = 1f;
+        internal float time, unscaledTime, timeScale = 1f;
     }
 }

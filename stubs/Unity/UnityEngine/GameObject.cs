@@ -17,10 +17,6 @@ namespace UnityEngine
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, true) { }
-        public GameObject(string name, params Type[] components) : this(name, true)
-        {
-            foreach (var t in components) AddComponent(t);
-        }
         internal GameObject(string name, bool register)
         {
             this.name = name;
@@ -46,8 +42,6 @@ namespace UnityEngine
         public GameObject gameObject { get { return this; } }
         public int layer { get; set; }
         public string tag { get; set; } = "Untagged";
-        public bool isStatic { get; set; }
-        public bool CompareTag(string t) { return tag == t; }
 
         // ---- active state ----
         public bool activeSelf { get { return m_activeSelf; } }
@@ -98,8 +92,7 @@ namespace UnityEngine
             if (!typeof(Component).IsAssignableFrom(type) || type.IsAbstract || type.IsInterface)
                 throw new ArgumentException("AddComponent: " + type + " is not a component type");
             foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (var req in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
-                    if (req != null && GetComponentNoAdd(req) == null && !req.IsAbstract) AddComponent(req, wake);
+                if (GetComponentNoAdd(rc.m_Type0) == null && !rc.m_Type0.IsAbstract) AddComponent(rc.m_Type0, wake);
             var c = (Component)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(type);
             c.m_gameObject = this;
             m_components.Add(c);
@@ -132,15 +125,7 @@ namespace UnityEngine
 
         public T GetComponent<T>() { return (T)(object)GetOrMake(typeof(T)); }
         public Component GetComponent(Type type) { return GetOrMake(type); }
-        public Component GetComponent(string type)
-        {
-            foreach (var c in m_components)
-                for (Type t = c.GetType(); t != null; t = t.BaseType)
-                    if (!c.m_destroyed && (t.Name == type || t.FullName == type)) return c;
-            return null;
-        }
         public T[] GetComponents<T>() { return GetComponents(typeof(T)).Cast<T>().ToArray(); }
-        public void GetComponents<T>(List<T> results) { results.Clear(); results.AddRange(GetComponents<T>()); }
         public Component[] GetComponents(Type type) { return m_components.Where(c => !c.m_destroyed && type.IsInstanceOfType(c)).ToArray(); }
 
         public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
@@ -157,32 +142,10 @@ namespace UnityEngine
         }
         public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return GetComponentsInChildren(typeof(T), includeInactive).Cast<T>().ToArray(); }
-        public void GetComponentsInChildren<T>(bool includeInactive, List<T> result) { result.Clear(); result.AddRange(GetComponentsInChildren<T>(includeInactive)); }
-        public void GetComponentsInChildren<T>(List<T> result) { GetComponentsInChildren(false, result); }
         public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
         {
             return m_transform.Walk(!includeInactive).SelectMany(t => t.gameObject.GetComponents(type)).ToArray();
         }
-        public T GetComponentInParent<T>() { return (T)(object)GetComponentInParent(typeof(T)); }
-        public Component GetComponentInParent(Type type)
-        {
-            for (var t = m_transform; t != null; t = t.m_parent)
-            {
-                if (!t.gameObject.activeInHierarchy) continue;
-                var c = t.gameObject.GetComponentNoAdd(type);
-                if (c != null) return c;
-            }
-            return null;
-        }
-        public T[] GetComponentsInParent<T>() { return GetComponentsInParent<T>(false); }
-        public T[] GetComponentsInParent<T>(bool includeInactive)
-        {
-            var list = new List<T>();
-            for (var t = m_transform; t != null; t = t.m_parent)
-                if (includeInactive || t.gameObject.activeInHierarchy) list.AddRange(t.gameObject.GetComponents<T>());
-            return list.ToArray();
-        }
-
         // ---- messages ----
         public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
         public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
@@ -192,22 +155,6 @@ namespace UnityEngine
             if (!Deliver(methodName, value) && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
-        public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            bool any = false;
-            for (var t = m_transform; t != null; t = t.m_parent) any |= t.gameObject.Deliver(methodName, value);
-            if (!any && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + methodName + " has no receiver!");
-        }
-        public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-        public void BroadcastMessage(string methodName, object parameter) { BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver); }
-        public void BroadcastMessage(string methodName, SendMessageOptions options) { BroadcastMessage(methodName, null, options); }
-        public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
-        {
-            bool any = false;
-            foreach (var t in m_transform.Walk(true).ToList()) any |= t.gameObject.Deliver(methodName, parameter);
-            if (!any && options == SendMessageOptions.RequireReceiver) Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
-        }
-
         // Inactive objects get no messages; disabled behaviours do, as in Unity.
         bool Deliver(string methodName, object value)
         {
@@ -245,13 +192,6 @@ namespace UnityEngine
             }
             return null;
         }
-        public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-        public static GameObject FindGameObjectWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            return SceneState.Current.roots.ToArray().Where(r => !r.m_destroyed).SelectMany(r => r.transform.Walk(true)).Select(t => t.gameObject).Where(g => g.tag == tag).ToArray();
-        }
-
         // ---- destruction ----
         internal override void DestroyNow()
         {

@@ -22,13 +22,9 @@ namespace UnityEngine
         }
 
         public static bool GetKeyDown(KeyCode key) { return s_down.Contains(key); }
-        public static bool GetKey(KeyCode key) { return s_down.Contains(key); }
         public static bool GetKeyUp(KeyCode key) { return s_up.Contains(key); }
         public static bool GetMouseButtonDown(int button) { return s_down.Contains(KeyCode.Mouse0 + button); }
         public static bool GetMouseButton(int button) { return s_down.Contains(KeyCode.Mouse0 + button); }
-        public static bool GetMouseButtonUp(int button) { return s_up.Contains(KeyCode.Mouse0 + button); }
-        public static bool anyKeyDown { get { return s_down.Count > 0; } }
-        public static bool anyKey { get { return s_down.Count > 0; } }
         public static Vector3 mousePosition { get; set; }
         public static int touchCount { get { return 0; } }
         public static bool multiTouchEnabled { get; set; } = true;

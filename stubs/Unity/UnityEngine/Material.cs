@@ -17,7 +17,6 @@ namespace UnityEngine
             if (!s_shaders.TryGetValue(name, out s) || !s) s_shaders[name] = s = new Shader(name);
             return s;
         }
-        public static int PropertyToID(string name) { return name.GetHashCode(); }
     }
 
     public class Material : Object
@@ -40,22 +39,15 @@ namespace UnityEngine
         public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
         public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
 
-        public bool HasProperty(string name) { return m_props.ContainsKey(name); }
         public void SetColor(string name, Color value) { m_props[name] = value; }
         public Color GetColor(string name) { object v; return m_props.TryGetValue(name, out v) ? (Color)v : Color.white; }
         public void SetFloat(string name, float value) { m_props[name] = value; }
-        public float GetFloat(string name) { object v; return m_props.TryGetValue(name, out v) ? (float)v : 0f; }
         public void SetInt(string name, int value) { m_props[name] = (float)value; }
         public void SetTexture(string name, Texture value) { m_props[name] = value; }
         public Texture GetTexture(string name) { object v; return m_props.TryGetValue(name, out v) ? (Texture)v : null; }
     }
 
-    public sealed class Font : Object
-    {
-        public Font() { }
-        public Font(string name) { this.name = name; }
-        public bool dynamic { get { return true; } }
-    }
+    public sealed class Font : Object { }
 
     public class TextAsset : Object
     {

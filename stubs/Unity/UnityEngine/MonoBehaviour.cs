@@ -11,10 +11,6 @@ namespace UnityEngine
         internal bool m_awoken, m_started, m_enableCalled;
         internal readonly List<Coroutine> m_coroutines = new List<Coroutine>();
 
-        public bool useGUILayout { get; set; } = true;
-
-        public static void print(object message) { Debug.Log(message); }
-
         // ---- lifecycle ----
         internal void DoAwake()
         {
@@ -75,7 +71,6 @@ namespace UnityEngine
             if (c != null) c.methodName = methodName;
             return c;
         }
-        public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
 
         public void StopCoroutine(IEnumerator routine)
         {
@@ -93,8 +88,6 @@ namespace UnityEngine
         public void InvokeRepeating(string methodName, float time, float repeatRate) { SceneState.Current.invokes.Add(new InvokeEntry(this, methodName, Time.time + Math.Max(0f, time), repeatRate)); }
         public void CancelInvoke() { SceneState.Current.invokes.RemoveAll(i => i.owner == this); }
         public void CancelInvoke(string methodName) { SceneState.Current.invokes.RemoveAll(i => i.owner == this && i.method == methodName); }
-        public bool IsInvoking() { return SceneState.Current.invokes.Any(i => i.owner == this); }
-        public bool IsInvoking(string methodName) { return SceneState.Current.invokes.Any(i => i.owner == this && i.method == methodName); }
     }
 
     internal sealed class InvokeEntry

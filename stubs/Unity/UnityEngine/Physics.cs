@@ -6,7 +6,6 @@ namespace UnityEngine
     public class Collider : Component
     {
         public bool enabled { get; set; } = true;
-        public bool isTrigger { get; set; }
 
         // Distance along the ray to this collider, or -1 when it misses.
         internal virtual float Hit(Ray ray, float maxDistance) { return -1f; }

@@ -1,4 +1,4 @@
-// Stand-in for Unity's engine API: Ray and RaycastHit.
+// Stand-in for Unity's engine API: Ray.
 namespace UnityEngine
 {
     public struct Ray

@@ -12,8 +12,6 @@ namespace UnityEngine
         public bool enabled { get; set; } = true;
         public bool receiveShadows { get; set; } = true;
         public bool castShadows { get; set; } = true;
-        public int sortingOrder { get; set; }
-        public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
 
         public Material sharedMaterial
         {
@@ -49,32 +47,16 @@ namespace UnityEngine
     {
         public Vector3[] vertices { get; set; } = new Vector3[0];
         public int[] triangles { get; set; } = new int[0];
-        public Vector2[] uv { get; set; } = new Vector2[0];
-        public Color[] colors { get; set; } = new Color[0];
-        public int vertexCount { get { return vertices.Length; } }
-        public void Clear() { vertices = new Vector3[0]; triangles = new int[0]; uv = new Vector2[0]; colors = new Color[0]; }
-        public void RecalculateNormals() { }
-        public void RecalculateBounds() { }
     }
 
     public sealed class MeshFilter : Component
     {
         Mesh m_mesh;
-        public Mesh sharedMesh { get { return m_mesh; } set { m_mesh = value; } }
         public Mesh mesh { get { return m_mesh ?? (m_mesh = new Mesh()); } set { m_mesh = value; } }
     }
 
     public sealed class ParticleSystem : Component
     {
-        bool m_playing = true;
-        public bool isPlaying { get { return m_playing && gameObject.activeInHierarchy; } }
-        public void Play() { m_playing = true; }
-        public void Play(bool withChildren) { m_playing = true; }
-        public void Stop() { m_playing = false; }
-        public void Stop(bool withChildren) { m_playing = false; }
-        public void Pause() { m_playing = false; }
         public void Clear() { }
-        public void Clear(bool withChildren) { }
-        public void Simulate(float t) { }
     }
 }

@@ -13,7 +13,6 @@ namespace UnityEngine.SceneManagement
         public string name { get { return m_name; } }
         public bool isLoaded { get { return m_name != null && SceneManager.Loaded.ContainsKey(m_name); } }
         public bool IsValid() { return isLoaded; }
-        public int buildIndex { get { return -1; } }
     }
 
     public static class SceneManager
@@ -31,9 +30,7 @@ namespace UnityEngine.SceneManagement
             }
         }
 
-        public static Scene GetActiveScene() { var _ = Loaded; return new Scene { m_name = s_active }; }
         public static Scene GetSceneByName(string name) { return Loaded.ContainsKey(name) ? new Scene { m_name = name } : new Scene(); }
-        public static int sceneCount { get { return Loaded.Count + 1; } }
 
         public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
         public static void LoadScene(string sceneName, LoadSceneMode mode)
@@ -45,7 +42,6 @@ namespace UnityEngine.SceneManagement
                     if (!root.m_dontDestroy) Object.Destroy(root);
                 loaded.Clear();
                 s_active = sceneName;
-                SceneState.Current.levelLoadTime = SceneState.Current.time;
             }
             loaded[sceneName] = GameObject.Placeholder(sceneName, false);
         }
@@ -60,6 +56,5 @@ namespace UnityEngine.SceneManagement
             Object.Destroy(root);
             return true;
         }
-        public static AsyncOperation UnloadSceneAsync(string sceneName) { UnloadScene(sceneName); return new AsyncOperation(); }
     }
 }

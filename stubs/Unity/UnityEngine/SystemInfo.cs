@@ -20,11 +20,7 @@ namespace UnityEngine
                 }
             }
         }
-        public static string deviceModel { get { return "PC"; } }
-        public static string deviceName { get { return Environment.MachineName; } }
-        public static string operatingSystem { get { return Environment.OSVersion.ToString(); } }
         public static int processorCount { get { return Environment.ProcessorCount; } }
-        public static int systemMemorySize { get { return (int)(Environment.WorkingSet / (1024 * 1024)); } }
         // A desktop has no battery level to report: Unity gives -1.
         public static float batteryLevel { get { return -1f; } }
     }
@@ -32,35 +28,21 @@ namespace UnityEngine
     public static class Random
     {
         static System.Random s_rng = new System.Random();
-        public static void InitState(int seed) { s_rng = new System.Random(seed); }
-        public static int seed { set { InitState(value); } }
-        public static float value { get { return (float)s_rng.NextDouble(); } }
         public static int Range(int min, int max) { return max <= min ? min : s_rng.Next(min, max); }
         public static float Range(float min, float max) { return min + (float)s_rng.NextDouble() * (max - min); }
-        public static Vector2 insideUnitCircle
-        {
-            get { float a = Range(0f, Mathf.PI * 2f), r = Mathf.Sqrt(value); return new Vector2(Mathf.Cos(a) * r, Mathf.Sin(a) * r); }
-        }
     }
 
     // Socket policy files are a web player matter; a standalone player needs none.
     public sealed class Security
     {
         public static bool PrefetchSocketPolicy(string ip, int atPort) { return true; }
-        public static bool PrefetchSocketPolicy(string ip, int atPort, int timeout) { return true; }
     }
 
-    public class AndroidJavaObject : IDisposable
+    public class AndroidJavaObject
     {
-        public AndroidJavaObject(string className, params object[] args) { throw new PlatformNotSupportedException("AndroidJavaObject is only supported on Android"); }
         internal AndroidJavaObject() { throw new PlatformNotSupportedException("AndroidJavaObject is only supported on Android"); }
         public T GetStatic<T>(string fieldName) { throw new PlatformNotSupportedException(); }
-        public T Get<T>(string fieldName) { throw new PlatformNotSupportedException(); }
         public void Call(string methodName, params object[] args) { throw new PlatformNotSupportedException(); }
-        public T Call<T>(string methodName, params object[] args) { throw new PlatformNotSupportedException(); }
-        public void CallStatic(string methodName, params object[] args) { throw new PlatformNotSupportedException(); }
-        public T CallStatic<T>(string methodName, params object[] args) { throw new PlatformNotSupportedException(); }
-        public void Dispose() { }
     }
 
     public class AndroidJavaClass : AndroidJavaObject

@@ -6,8 +6,8 @@ using System.IO;
 
 namespace UnityEngine
 {
-    public enum TextureFormat { Alpha8 = 1, ARGB4444 = 2, RGB24 = 3, RGBA32 = 4, ARGB32 = 5, RGB565 = 7, DXT1 = 10, DXT5 = 12, RGBA4444 = 13, BGRA32 = 14, ETC_RGB4 = 34, ETC2_RGBA8 = 47 }
-    public enum FilterMode { Point = 0, Bilinear = 1, Trilinear = 2 }
+    public enum TextureFormat { RGB24 = 3, RGBA32 = 4 }
+    public enum FilterMode { Point = 0, Bilinear = 1 }
     public enum TextureWrapMode { Repeat = 0, Clamp = 1 }
 
     public class Texture : Object
@@ -16,7 +16,6 @@ namespace UnityEngine
         public virtual int height { get; set; }
         public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
         public TextureWrapMode wrapMode { get; set; }
-        public int anisoLevel { get; set; } = 1;
     }
 
     public class Texture2D : Texture
@@ -58,17 +57,6 @@ namespace UnityEngine
         public Color GetPixel(int x, int y) { return m_pixels[Index(x, y)]; }
         public void SetPixel(int x, int y, Color color) { m_pixels[Index(x, y)] = color; }
         int Index(int x, int y) { return Mathf.Clamp(y, 0, m_height - 1) * m_width + Mathf.Clamp(x, 0, m_width - 1); }
-        // Bilinear sample at normalized coordinates, clamped at the edges.
-        public Color GetPixelBilinear(float u, float v)
-        {
-            if (m_width == 0 || m_height == 0) return Color.clear;
-            float x = u * m_width - 0.5f, y = v * m_height - 0.5f;
-            int x0 = Mathf.FloorToInt(x), y0 = Mathf.FloorToInt(y);
-            float fx = x - x0, fy = y - y0;
-            Color a = Color.Lerp(GetPixel(x0, y0), GetPixel(x0 + 1, y0), fx);
-            Color b = Color.Lerp(GetPixel(x0, y0 + 1), GetPixel(x0 + 1, y0 + 1), fx);
-            return Color.Lerp(a, b, fy);
-        }
         public Color[] GetPixels() { return Array.ConvertAll(m_pixels, c => (Color)c); }
         public Color[] GetPixels(int x, int y, int blockWidth, int blockHeight)
         {
@@ -83,7 +71,7 @@ namespace UnityEngine
             for (int j = 0; j < blockHeight; j++)
                 for (int i = 0; i < blockWidth; i++) SetPixel(x + i, y + j, colors[j * blockWidth + i]);
         }
-        public Color32[] GetPixels32() { return (Color32[])m_pixels.Clone(); }
+
         public void SetPixels32(Color32[] colors) { Array.Copy(colors, m_pixels, Math.Min(colors.Length, m_pixels.Length)); }
 
         // Copies from the active render target; nothing is drawn here, so the block is read back blank (opaque black).
@@ -152,10 +140,5 @@ namespace UnityEngine
         public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; this.depth = depth; }
         public int depth { get; set; }
         public static RenderTexture active { get; set; }
-        public bool Create() { return true; }
-        public void Release() { }
-        public static RenderTexture GetTemporary(int width, int height, int depthBuffer) { return new RenderTexture(width, height, depthBuffer); }
-        public static RenderTexture GetTemporary(int width, int height) { return new RenderTexture(width, height, 0); }
-        public static void ReleaseTemporary(RenderTexture temp) { }
     }
 }

@@ -7,12 +7,8 @@ namespace UnityEngine
     {
         public static float time { get { return SceneState.Current.time; } }
         public static float unscaledTime { get { return SceneState.Current.unscaledTime; } }
-        public static float timeSinceLevelLoad { get { return SceneState.Current.time - SceneState.Current.levelLoadTime; } }
         public static float deltaTime { get { return SceneState.FrameSeconds * timeScale; } }
         public static float unscaledDeltaTime { get { return SceneState.FrameSeconds; } }
-        public static float smoothDeltaTime { get { return deltaTime; } }
-        public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float fixedTime { get { return time; } }
         public static float timeScale { get { return SceneState.Current.timeScale; } set { SceneState.Current.timeScale = Math.Max(0f, value); } }
         public static int frameCount { get { return SceneState.Current.frame; } }
         public static float realtimeSinceStartup { get { return (float)SceneState.Current.clock.Elapsed.TotalSeconds; } }

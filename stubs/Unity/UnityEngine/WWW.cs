@@ -38,11 +38,8 @@ namespace UnityEngine
         public override bool keepWaiting { get { return !m_done; } }
         volatile float m_progress;
         public float progress { get { return m_done ? 1f : m_progress; } }
-        public float uploadProgress { get { return m_done ? 1f : 0f; } }
-        public int bytesDownloaded { get { return m_done ? m_bytes.Length : 0; } }
         public ThreadPriority threadPriority { get; set; } = ThreadPriority.Normal;
         public string error { get { return m_done ? m_error : null; } }
-        public Dictionary<string, string> responseHeaders { get { return m_done ? m_headers : new Dictionary<string, string>(); } }
         public byte[] bytes { get { return m_done ? m_bytes : new byte[0]; } }
         public string text
         {
@@ -63,7 +60,6 @@ namespace UnityEngine
                 return t;
             }
         }
-        public Texture2D textureNonReadable { get { return texture; } }
         public void LoadImageIntoTexture(Texture2D tex)
         {
             if (!m_done || !tex.LoadImage(m_bytes))
@@ -81,9 +77,6 @@ namespace UnityEngine
                 return m_bundle;
             }
         }
-        public AudioClip audioClip { get { return GetAudioClip(false, false, AudioType.UNKNOWN); } }
-        public AudioClip GetAudioClip(bool threeD) { return GetAudioClip(threeD, false, AudioType.UNKNOWN); }
-        public AudioClip GetAudioClip(bool threeD, bool stream) { return GetAudioClip(threeD, stream, AudioType.UNKNOWN); }
         public AudioClip GetAudioClip(bool threeD, bool stream, AudioType audioType)
         {
             return AudioClip.Create(Path.GetFileNameWithoutExtension(m_url), 0, 1, 44100, stream);
@@ -190,7 +183,6 @@ namespace UnityEngine
 
         public void AddField(string fieldName, string value) { m_fields.Add(new KeyValuePair<string, byte[]>(fieldName, Encoding.UTF8.GetBytes(value ?? ""))); }
         public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
-        public void AddBinaryData(string fieldName, byte[] contents) { m_fields.Add(new KeyValuePair<string, byte[]>(fieldName, contents)); }
 
         public Dictionary<string, string> headers
         {

@@ -1,0 +1,261 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using PelleVex;
+using PureMVC.Patterns;
+using RenvoVio.BaseCom;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>Helpers of the extras' tests (Animal Run, pictures, version check).</summary>
+    static class Extras
+    {
+        /// <summary>The checkout: above this test assembly, else above the current folder.</summary>
+        public static string RepoDir()
+        {
+            foreach (string start in new[] { Path.GetDirectoryName(typeof(Extras).Assembly.Location), Directory.GetCurrentDirectory() })
+            {
+                string dir = start;
+                while (dir != null && !File.Exists(Path.Combine(dir, "Game.sln")))
+                    dir = Path.GetDirectoryName(dir);
+                if (dir != null)
+                    return dir;
+            }
+            throw new DirectoryNotFoundException("Game.sln not found");
+        }
+
+        public static bool Shown(Player.Host host, string path)
+        {
+            UnityEngine.GameObject go = host.Find(path);
+            return go != null && go.activeInHierarchy;
+        }
+
+        public static Player.Host NewHost()
+        {
+            Player.Host host = new Player.Host(Path.Combine(Path.GetTempPath(), "extras-tests-" + Guid.NewGuid().ToString("N")));
+            Assert.True(host.Start());
+            return host;
+        }
+    }
+
+    /// <summary>Saving a picture to the desktop folder (job 15), through the game's own command.</summary>
+    public class ExtrasPictureTests
+    {
+        static byte[] Png(int width, int height)
+        {
+            using (Bitmap bmp = new Bitmap(width, height))
+            using (MemoryStream ms = new MemoryStream())
+            {
+                using (Graphics g = Graphics.FromImage(bmp))
+                    g.Clear(Color.SeaGreen);
+                bmp.Save(ms, ImageFormat.Png);
+                return ms.ToArray();
+            }
+        }
+
+        [Fact]
+        public void SavePictureToDesktopWritesThePictureAsPng()
+        {
+            string folder = GASavePicture.DesktopFolder;
+            Directory.CreateDirectory(folder);
+            string[] before = Directory.GetFiles(folder);
+            bool? saved = null;
+
+            new GASavePictureToDesktopCmd().Execute(new Notification("save picture to desktop",
+                new PictureInfo(state => saved = state, Png(12, 7))));
+
+            Assert.True(saved);
+            string file = Directory.GetFiles(folder).Except(before).Single();
+            try
+            {
+                Assert.Equal(".png", Path.GetExtension(file));
+                using (Bitmap back = new Bitmap(file))
+                {
+                    Assert.Equal(ImageFormat.Png, back.RawFormat);
+                    Assert.Equal(new Size(12, 7), back.Size);
+                }
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void BrokenPictureIsReportedNotSaved()
+        {
+            bool? saved = null;
+            new GASavePictureToDesktopCmd().Execute(new Notification("save picture to desktop",
+                new PictureInfo(state => saved = state, new byte[] { 1, 2, 3 })));
+            Assert.False(saved);
+        }
+    }
+
+    /// <summary>
+    /// The version check (job 16) from the player's start: the config list names a client one
+    /// small version ahead (1.0.2 against 1.0.1), and the check offers that update without
+    /// forcing it.
+    /// </summary>
+    public class ExtrasVersionCheckTests
+    {
+        [Fact]
+        public void VersionCheckOffersTheUpdateTheConfigListNames()
+        {
+            string data = Path.Combine(Path.GetTempPath(), "extras-data-" + Guid.NewGuid().ToString("N"));
+            CopyFolder(Path.Combine(Extras.RepoDir(), "data"), data);
+            string list = Path.Combine(data, "config", "configlist");
+            File.WriteAllLines(list, File.ReadAllLines(list).Select(line =>
+                line.StartsWith("100100000,") ? "100100000,1.0.2,-,1" : line).ToArray());
+
+            Server.Net.Log.Quiet = true;
+            using (Server.Program.Start(data))
+            {
+                Player.Host host = Extras.NewHost();
+                Assert.True(host.Until(() => GAAssetsManager.Instance.SvrConfig.ContainsKey(100100020), 600), "config list");
+                Assert.True(host.Until(() => GAAssetsManager.Instance.notifyUpdate, 300), "update offered");
+                Assert.False(GAAssetsManager.Instance.forceUpdate);
+                Assert.True(GAAssetsManager.Instance.CheckVersionUpdate(string.Empty, 0));
+            }
+        }
+
+        static void CopyFolder(string from, string to)
+        {
+            Directory.CreateDirectory(to);
+            foreach (string f in Directory.GetFiles(from))
+                File.Copy(f, Path.Combine(to, Path.GetFileName(f)));
+            foreach (string d in Directory.GetDirectories(from))
+                CopyFolder(d, Path.Combine(to, Path.GetFileName(d)));
+        }
+    }
+
+    /// <summary>
+    /// Animal Run (job 8) from the player's start: the game is chosen as the lobby's room screen
+    /// chooses one (its configs, then the room); a stake on two animals is sent with "start
+    /// now", the server runs the race and pays the account the winner's stake times its odds.
+    /// </summary>
+    public class ExtrasAnimalRunTests
+    {
+        [Fact]
+        public void AnimalRunOpensAndPlaysARound()
+        {
+            Server.Net.Log.Quiet = true;
+            using (Server.Program.Host server = Server.Program.Start(Path.Combine(Extras.RepoDir(), "data")))
+            {
+                string error;
+                server.Accounts.Register("runner01", "secret12", "测试", "-", "-", "pc", out error);
+                Assert.Null(error);
+                Player.Host host = Extras.NewHost();
+                Assert.True(host.Until(() => Extras.Shown(host, "Main/Login/Panel_win/btn_login"), 900), "login screen");
+                host.Type("Main/Login/Panel_win/input_name", "runner01");
+                host.Type("Main/Login/Panel_win/input_pwd", "secret12");
+                host.Click("Main/Login/Panel_win/btn_login");
+                Assert.True(host.Until(() => Extras.Shown(host, "Main/Lobby"), 900), "lobby");
+
+                RenvoVio.GameHall.XDataMessage.InitGameID("dwkp");
+                bool configs = false;
+                GAAssetsManager.Instance.CheckUpdateList((update, size) => configs = true);
+                Assert.True(host.Until(() => configs, 300), "Animal Run's configs");
+                GARoomProxy room = GameFacade.Instance.RetrieveProxy("RoomProxy") as GARoomProxy;
+                room.gameidVar = "dwkp";
+                room.roomidVar = "8001";
+                room.codeVar = string.Empty;
+                room.match_signupVar = string.Empty;
+                GameFacade.Instance.SendNotification("select game");
+
+                const string ui = "Main/Animalrun/UIPart/";
+                // The round's bets open when the table's deal arrives.
+                Assert.True(host.Until(() => ZenvaNo.GAAnimalRunProxy.isGameAnimationPlay, 900), "bets open");
+                Assert.True(host.Until(() => host.Text(ui + "Bottom/Button/AnimalGroup/Animal0/Panel/Label") == "x2", 300), "odds");
+                Assert.Equal("x12", host.Text(ui + "Bottom/Button/AnimalGroup/Animal5/Panel/Label"));
+                int rounds = RenvoVio.Client_Animal.TableWin.GetGameReco().Count;
+
+                host.Click(ui + "Bottom/Button/AnimalGroup/Animal0");
+                host.Click(ui + "Bottom/Button/AnimalGroup/Animal3");
+                Assert.Equal("10", host.Text(ui + "Bottom/Number/Number0/Label"));
+                Assert.Equal((Server.Hall.Accounts.StartMoney - 20).ToString(), host.Text(ui + "Top/Gold/Label"));
+                Assert.True(Extras.Shown(host, ui + "Center/BeforeStart/StartNow"));
+                host.Click(ui + "Center/BeforeStart/StartNow");
+
+                Assert.True(host.Until(() => RenvoVio.Client_Animal.TableWin.GetGameReco().Count > rounds, 600), "race");
+                // 10 on animal 0 (x2) and 10 on animal 3 (x6): the winner's stake comes back times its odds.
+                int winner = RenvoVio.Client_Animal.TableWin.GetGameReco().Last();
+                int payout = winner == 0 ? 20 : winner == 3 ? 60 : 0;
+                Assert.Equal(Server.Hall.Accounts.StartMoney - 20 + payout, server.Accounts.FindByName("runner01").Money);
+            }
+        }
+    }
+
+    /// <summary>
+    /// Playback of a mahjong record (job 14): the record and its hand's video are handed to the
+    /// record store as the friend hall gives them (the server stand-in keeps no records), then
+    /// the playback screen opens on it and steps through the discards.
+    /// </summary>
+    public class ExtrasPlaybackTests
+    {
+        static List<string> Tiles(string s)
+        {
+            List<string> l = new List<string>();
+            for (int i = 0; i + 1 < s.Length; i += 2)
+                l.Add(s.Substring(i, 2));
+            return l;
+        }
+
+        [Fact]
+        public void MahjongRecordIsPlayedBackStepByStep()
+        {
+            Server.Net.Log.Quiet = true;
+            using (Server.Program.Start(Path.Combine(Extras.RepoDir(), "data")))
+            {
+                Player.Host host = Extras.NewHost();
+                Assert.True(host.Until(() => Extras.Shown(host, "Main/Login/Panel_win/btn_login"), 900), "login screen");
+
+                // Four seats deal 13 tiles each; seats 0, 1 and 2 each discard their first tile; a drawn hand.
+                string[] dealt = { "11121314151617181921222324", "31323334353637383941414243", "25262728292526272829444445", "11121314151617181921222324" };
+                FrdGamePartVideo video = new FrdGamePartVideo
+                {
+                    game_time = "2026-12-14 10:00:00",
+                    game_init_data = new[] { 0, 0, 0, 1, 0, 0, 0, 0, 0, 0, 0, 0 },
+                    site_cards = dealt,
+                    game_end_data = new[] { -1, -1 },
+                };
+                for (int seat = 0; seat < 3; seat++)
+                {
+                    FrdGamePartVideoStep step = new FrdGamePartVideoStep { cur_play_site = seat, cur_action = 7, cur_card = dealt[seat].Substring(0, 2),
+                        hand_cards = new List<string>[4], showhand_cards = new List<MjVideoShowHand>[4] };
+                    for (int k = 0; k < 4; k++)
+                    {
+                        step.hand_cards[k] = Tiles(k == seat ? dealt[k].Substring(2) : dealt[k]);
+                        step.showhand_cards[k] = new List<MjVideoShowHand>();
+                    }
+                    video.step_list.Add(step);
+                }
+                FrdGameRecObj rec = new FrdGameRecObj { rec_id = 7, gameid = "mcmj", gamename = "蒙村麻将", roomnum = "654321", site_count = 4,
+                    view_player_uname = new[] { "东家", "南家", "西家", "北家" }, view_play_userid = new[] { "1", "2", "3", "4" }, view_player_image = new[] { "-", "-", "-", "-" } };
+                rec.part_list.Add(new FrdGameRecPartItem { rec_id = 7, video_code = "123456", view_part_score = new int[4], part_video = video });
+                FrdGameRecList.AddGameRec(rec);
+
+                PlayBackProxy playback = GameFacade.Instance.RetrieveProxy(PlayBackProxy.NAME) as PlayBackProxy;
+                playback.iRecordID = 7;
+                playback.video_code = "123456";
+                GameFacade.Instance.SendNotification("MahjongPlayBackMediatorload");
+
+                const string ui = "Main/mahjongplayback/";
+                Assert.True(host.Until(() => Extras.Shown(host, ui + "bottom/root/btnNext"), 300), "playback screen");
+                Assert.Contains("654321", host.Text(ui + "roominfo/title/description/Label"));
+                Assert.Equal("南家", host.Text(ui + "desk/seats/1/info/name"));
+
+                host.Click(ui + "bottom/root/btnNext");
+                Assert.True(host.Until(() => host.Text(ui + "center/step/Label") == "第1步", 90), "step 1");
+                host.Frames(30);
+                host.Click(ui + "bottom/root/btnNext");
+                Assert.True(host.Until(() => host.Text(ui + "center/step/Label") == "第2步", 90), "step 2");
+                // Seat 1 has put out its 31: its hand now starts at 32.
+                Assert.Equal("m32", host.Find(ui + "desk/seats/1/hand/0").GetComponent<UISprite>().spriteName);
+            }
+        }
+    }
+}
