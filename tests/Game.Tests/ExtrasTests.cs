@@ -11,7 +11,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Helpers of the extras' tests (Animal Run, pictures, version check).</summary>
+    /// <summary>Helpers of the extras' tests (Animal Run, pictures, version check, playback).</summary>
     static class Extras
     {
         /// <summary>The checkout: above this test assembly, else above the current folder.</summary>

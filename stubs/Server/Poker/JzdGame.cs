@@ -9,7 +9,7 @@ namespace Server.Poker
     /// Jzd for four or five seats and YsWangSan: the whole deck is dealt round the table, the seat
     /// holding the spade four leads, and every seat plays for itself. The first seat out wins the
     /// base score from each other seat: "L&lt;scores&gt;" (four and five seats) or
-    /// "L1&lt;scores&gt;" (YsWangSan, which reads a leading mark).
+    /// "L &lt;scores&gt;" (YsWangSan, which reads a leading mark).
     /// </summary>
     [TableGameFor("jzdfour", "jzdfive", "wangsan")]
     public class JzdGame : PokerTableGame
@@ -62,7 +62,9 @@ namespace Server.Poker
             int[] delta = new int[n];
             for (int s = 0; s < n; s++)
                 delta[s] = s == seat ? BaseScore * (n - 1) : -BaseScore;
-            string mark = Table.Room.GameId == "wangsan" ? "1" : string.Empty;
+            // YsWangSan reads the scores both with and without their first character: a blank
+            // there parses either way.
+            string mark = Table.Room.GameId == "wangsan" ? " " : string.Empty;
             Table.SendGameAll(v => "L" + mark + ScoresFor(v, delta));
             Table.FinishHand(delta, null);
         }

@@ -17,7 +17,13 @@ namespace UnityEngine
         public Transform parent { get { return m_parent; } set { SetParent(value, true); } }
         public Transform root { get { var t = this; while (t.m_parent != null) t = t.m_parent; return t; } }
         public int childCount { get { return m_children.Count; } }
-        public Transform GetChild(int index) { return m_children[index]; }
+        // Under a placeholder a missing child looked up by index is made blank too.
+        public Transform GetChild(int index)
+        {
+            while (gameObject.m_placeholder && index >= m_children.Count)
+                new GameObject(m_children.Count.ToString()) { m_placeholder = true }.transform.SetParent(this, false);
+            return m_children[index];
+        }
         public void SetSiblingIndex(int index)
         {
             if (m_parent == null) return;

@@ -1,1 +1,0 @@
-../../../src/RenvoVio/Client_Ddz/PokerRules.cs

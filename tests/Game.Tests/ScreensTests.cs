@@ -1,0 +1,146 @@
+using System;
+using System.IO;
+using PelleVex;
+using RenvoVio.GameHall;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The lobby screens through the player's host, against the server stand-in in this process:
+    /// after logging in, a task's reward is taken (and refused the second time), a store purchase
+    /// is refused as unpaid by the billing stand-in, and the player's name is changed (a one
+    /// character name is refused). The game keeps its state in statics, so the jobs run in one
+    /// game, one after the other.
+    /// </summary>
+    public class ScreensTests : IDisposable
+    {
+        readonly Server.Program.Host server;
+        readonly Player.Host host;
+
+        public ScreensTests()
+        {
+            string dir = RepoDir(Path.GetDirectoryName(typeof(ScreensTests).Assembly.Location)) ?? RepoDir(Directory.GetCurrentDirectory());
+            Server.Net.Log.Quiet = true;
+            server = Server.Program.Start(Path.Combine(dir, "data"));
+            host = new Player.Host(Path.Combine(Path.GetTempPath(), "screens-tests-" + Guid.NewGuid().ToString("N")));
+        }
+
+        static string RepoDir(string dir)
+        {
+            while (dir != null && !File.Exists(Path.Combine(dir, "Game.sln")))
+                dir = Path.GetDirectoryName(dir);
+            return dir;
+        }
+
+        public void Dispose()
+        {
+            server.Dispose();
+        }
+
+        bool Shown(string path)
+        {
+            GameObject go = host.Find(path);
+            return go != null && go.activeInHierarchy;
+        }
+
+        string AlertText()
+        {
+            return Shown("Main/Alert/base") ? host.Text("Main/Alert/base/Label_msg") : null;
+        }
+
+        /// <summary>Waits until the object at path is shown and takes clicks, then clicks it.</summary>
+        void ClickWhenReady(string path)
+        {
+            Assert.True(host.Until(() => Shown(path), 300), path);
+            for (int i = 0; ; i++)
+            {
+                try
+                {
+                    host.Click(path);
+                    return;
+                }
+                catch (InvalidOperationException)
+                {
+                    if (i >= 300)
+                        throw;
+                    host.Frames(1);
+                }
+            }
+        }
+
+        void CloseAlert()
+        {
+            ClickWhenReady("Main/Alert/base/btn_center");
+            host.Frames(30);
+        }
+
+        void Lobby(string name)
+        {
+            Assert.True(host.Start(), "PelleVex.Main is missing from the Game assembly");
+            Assert.True(host.Until(() => Shown("Main/Login/Panel_win/btn_login"), 1500), "login screen");
+            string error;
+            server.Accounts.Register(name, "secret12", "测试", "-", "-", "pc", out error);
+            Assert.Null(error);
+            host.Type("Main/Login/Panel_win/input_name", name);
+            host.Type("Main/Login/Panel_win/input_pwd", "secret12");
+            host.Click("Main/Login/Panel_win/btn_login");
+            Assert.True(host.Until(() => Shown("Main/Lobby"), 900), "lobby");
+            // The lobby takes the hall's answers again once its room list has loaded.
+            Assert.True(host.Until(() => ClientMessageEvent.InitComplete, 300), "hall answers held after the lobby opened");
+        }
+
+        [Fact]
+        public void TaskRewardTakenOnce_StorePurchaseRefusedUnpaid_NameChanged()
+        {
+            Lobby("screens01");
+            Server.Hall.Account account = server.Accounts.FindByName("screens01");
+
+            // Tasks: the finished one gives its beans; taking it again is refused.
+            const string row = "Main/Task/TaskPanel/Panel/SelectTaskScroll/Table/00";
+            GameFacade.Instance.SendNotification("open task");
+            Assert.True(host.Until(() => Shown(row + "/Submit"), 300), "task list");
+            Assert.Equal("每日登录", host.Text(row + "/TaskName"));
+            int money = account.Money;
+            ClickWhenReady(row + "/Submit");
+            Assert.True(host.Until(() => AlertText() == "领取成功，获得2000快乐豆", 300), "reward taken");
+            Assert.Equal(money + 2000, account.Money);
+            CloseAlert();
+            Assert.True(host.Until(() => Shown(row + "/Submit"), 300), "task list again");
+            ClickWhenReady(row + "/Submit");
+            Assert.True(host.Until(() => AlertText() == "奖励已领取", 300), "second take refused");
+            Assert.Equal(money + 2000, account.Money);
+            CloseAlert();
+            GameFacade.Instance.SendNotification(GATaskMediator.DESTROY);
+
+            // Store: the 6 yuan offer is bought with the WeChat QR code; its order is made, but
+            // the billing answers unpaid, so nothing is added.
+            GameFacade.Instance.SendNotification("open store", -10);
+            ClickWhenReady("Main/Store/cz_netpage/panel/gird/0/btn_cz");
+            Assert.Equal("￥6", host.Text("Main/Store/cz_netpage/panel/gird/0/btn_cz/pricelable"));
+            money = account.Money;
+            ClickWhenReady("Main/Store/cznetPanel/PayTypeview/table/0");
+            ClickWhenReady("Main/Store/smzf/wechatpay/btnok");
+            Assert.True(host.Until(() => Shown("Main/Alert/base"), 300), "unpaid order alert");
+            Assert.Equal(money, account.Money);
+            CloseAlert();
+            ClickWhenReady("Main/Store/btnExit");
+            host.Frames(30);
+
+            // Change name: one character is refused by the server, a new name is taken.
+            GameFacade.Instance.SendNotification("open change name");
+            Assert.True(host.Until(() => Shown("Main/ChangeName/btn_ok"), 300), "change name page");
+            host.Type("Main/ChangeName/input_name", "好");
+            ClickWhenReady("Main/ChangeName/btn_ok");
+            Assert.True(host.Until(() => AlertText() == "昵称须为2到12个字符", 300), "short name refused");
+            CloseAlert();
+            Assert.Equal("screens01", account.Name);
+            // The refusal's alert opens the change name page again.
+            Assert.True(host.Until(() => Shown("Main/ChangeName/input_name"), 300), "change name page again");
+            host.Type("Main/ChangeName/input_name", "新名字");
+            ClickWhenReady("Main/ChangeName/btn_ok");
+            Assert.True(host.Until(() => account.Name == "新名字", 300), "name changed");
+        }
+    }
+}
