@@ -1,5 +1,4 @@
 using UnityEngine;
-using ProtoBuf;
 using XLua;
 
 namespace CalneLor

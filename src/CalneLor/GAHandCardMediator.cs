@@ -4,7 +4,6 @@ using PureMVC.Interfaces;
 using UnityEngine;
 using PelleVex;
 using RenvoVio.GameHall;
-using ProtoBuf;
 using XLua;
 
 namespace CalneLor

@@ -7,7 +7,6 @@ using PelleVex;
 using RenvoVio.BaseCom;
 using RenvoVio.GameHall;
 using GameClient = RenvoVio.GameHall.GameClient;
-using Ionic.Zlib;
 
 using UnityEngine;
 using Common;

@@ -140,7 +140,7 @@ namespace Common
         {
             bool friend = roomType == (int)RoomType.RT_Friend;
             bool champ = roomType == (int)RoomType.RT_ChampMatch;
-            bool challenge = roomType == (int)RoomType.RT_FullIdea;
+            bool challenge = roomType == (int)RoomType.RT_TuoGuan;
 
             switch (game)
             {

@@ -1,6 +1,5 @@
 using System;
 using PelleVex;
-using Ionic.Zlib;
 using UnityEngine;
 
 namespace PelleVex

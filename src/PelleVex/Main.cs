@@ -90,6 +90,12 @@ namespace PelleVex
                 GameObject record = new GameObject("audioRecord");
                 record.transform.parent = audio.transform;
                 record.AddComponent<AudioSource>();
+                for (int i = 0; i < 5; i++)
+                {
+                    GameObject play = new GameObject("audioPlay" + i);
+                    play.transform.parent = audio.transform;
+                    play.AddComponent<AudioSource>();
+                }
             }
 
             // The scene's sound root: background music plays on its source, effects on children.

@@ -1,5 +1,5 @@
 // Stand-in for Unity's engine API: AudioClip (sample data kept), AudioSource (no sound is made; a clip "plays" for its
-// length in game time), AudioType, and Microphone (this host has no recording device).
+// length in game time), and AudioType (Microphone: Microphone.cs).
 using System;
 
 namespace UnityEngine
@@ -65,15 +65,5 @@ namespace UnityEngine
         public void Play() { if (clip == null) return; m_playing = true; m_pausedAt = -1f; m_start = Time.time; }
         public void Stop() { m_playing = false; m_pausedAt = -1f; }
         public void Pause() { if (m_playing && m_pausedAt < 0f) m_pausedAt = Time.time; }
-    }
-
-    public static class Microphone
-    {
-        public static string[] devices { get { return new string[0]; } }
-        public static bool IsRecording(string deviceName) { return false; }
-        public static void GetDeviceCaps(string deviceName, out int minFreq, out int maxFreq) { minFreq = 0; maxFreq = 0; }
-        public static AudioClip Start(string deviceName, bool loop, int lengthSec, int frequency) { return null; }
-        public static void End(string deviceName) { }
-        public static int GetPosition(string deviceName) { return 0; }
     }
 }
