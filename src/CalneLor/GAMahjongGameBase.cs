@@ -122,6 +122,7 @@ namespace CalneLor
 
         protected void LoadFinish(GAMediatorBase mediator)
         {
+            mediator.loadFinishWithMediator -= LoadFinish;
             _loadList.Remove(mediator.MediatorName);
             Func_LoadComplete();
         }

@@ -177,11 +177,8 @@ namespace Common
                         : champ ? "VeltaVia.GAJzdChampionShipsGameBase"
                         : "VeltaVia.GAFourJzdGameBase";
                 case GameId_Type.JZDFIVE:
-                case GameId_Type.JZDF:
                     return friend ? "VeltaVia.GAFiveJzdFriendTableGameBase" : "VeltaVia.GAFiveJzdGameBase";
                 case GameId_Type.WangSan:
-                case GameId_Type.YsWangSan:
-                case GameId_Type.GameId_Type_YSWANGSAN:
                     return friend ? "VeltaVia.GAYsWangSanFriendTableGameBase" : "VeltaVia.GAYsWangSanGameBase";
                 case GameId_Type.Animal:
                 case GameId_Type.GameId_dwkp:

@@ -26,10 +26,7 @@ namespace PelleVex
         /// <summary>Set to end the sliding notice on screen at once.</summary>
         public bool isStopTweenAlertVar;
 
-        /// <summary>
-        /// False while the lobby is not up (during login, at a table): message boxes are then
-        /// only queued, and shown once it is set again.
-        /// </summary>
+        /// <summary>Set once the lobby is up (and again after a table or a friend hall).</summary>
         public bool bCanPushToMessageQueneVar;
 
         /// <summary>Set when the hall connection has been logged out; requests then stop.</summary>
@@ -74,13 +71,13 @@ namespace PelleVex
         }
 
         /// <summary>
-        /// Shows the head of the message box queue unless one is on screen or the lobby is not
-        /// up. The alert mediator reports the end of each box through its dealFinish callback,
-        /// which moves on to the next.
+        /// Shows the head of the message box queue unless one is on screen (a box that arrives
+        /// meanwhile waits its turn). The alert mediator reports the end of each box through its
+        /// dealFinish callback, which moves on to the next.
         /// </summary>
         public void DealNextEvent()
         {
-            if (_showing || !bCanPushToMessageQueneVar || qeventInfo.Count == 0)
+            if (_showing || qeventInfo.Count == 0)
             {
                 return;
             }

@@ -906,6 +906,13 @@ namespace PelleVex
             }
 
 
+            // The three mahjong games share one resource set (the 1010000xx keys).
+            if (GlobalVar.GetGameIdType(GlobalVar.GAME_ID) == GameId_Type.MCMJ ||
+                   GlobalVar.GetGameIdType(GlobalVar.GAME_ID) == GameId_Type.TDHMJ)
+            {
+                _curGameName = GameId_Type.YSMJ.ToString();
+            }
+
             if (GlobalVar.GetGameIdType(GlobalVar.GAME_ID) == GameId_Type.BRNN)
             {
                 _curGameName = GameId_Type.BRNN.ToString();
@@ -969,6 +976,9 @@ namespace PelleVex
                 case GameId_Type.WAN_RENNIU_NIU:
                 case GameId_Type.QIONGHU_POKER_ERQUNIU:
                 case GameId_Type.QIONGHU_POKER_QZNN:
+                case GameId_Type.YSMJ:
+                case GameId_Type.MCMJ:
+                case GameId_Type.TDHMJ:
                     {
                         list = GAAudioClipManager.Instance.InitCur(101000004);
                         totalUpdateFileSize += GetUpdateResSize(list);
@@ -1060,6 +1070,7 @@ namespace PelleVex
                         _updateList.AddRange(list);
                         break;
                     }
+                case GameId_Type.DDZ:
                 case GameId_Type.HUNAN_MJ:
                     {
                         list = GAAudioClipManager.Instance.InitCur(103000004);
@@ -1072,6 +1083,7 @@ namespace PelleVex
                         _updateList.AddRange(list);
                         break;
                     }
+                case GameId_Type.JZD:
                 case GameId_Type.YUN_SHAN_JIAN_HUHUNAN_MJ:
                     {
                         list = GAAudioClipManager.Instance.InitCur(105000004);
@@ -1084,6 +1096,7 @@ namespace PelleVex
                         _updateList.AddRange(list);
                         break;
                     }
+                case GameId_Type.JZDFIVE:
                 case GameId_Type.TIANDIHU_POKER_MJ:
                     {
                         list = GAAudioClipManager.Instance.InitCur(110000004);
@@ -1096,6 +1109,7 @@ namespace PelleVex
                         _updateList.AddRange(list);
                         break;
                     }
+                case GameId_Type.JZDFOUR:
                 case GameId_Type.MCQPMJ_MJ:
                     {
                         list = GAAudioClipManager.Instance.InitCur(113000004);
@@ -1108,6 +1122,7 @@ namespace PelleVex
                         _updateList.AddRange(list);
                         break;
                     }
+                case GameId_Type.WangSan:
                 case GameId_Type.BAODING_MJ:
                 {
                     list = GAAudioClipManager.Instance.InitCur(115000004);

@@ -16,7 +16,6 @@ namespace PelleVex
         private GameObject _uiCameraVar;
         private GameObject _sceneCameraVar;
         private Vector3 _scenePositionVar;
-        private int _lockCount;
 
         public static GAGameCamera InstanceVar
         {
@@ -61,23 +60,15 @@ namespace PelleVex
             _scenePositionVar = _sceneCameraVar.transform.localPosition;
         }
 
-        /// <summary>Stops clicks on the UI; locks nest, each needs its unlock.</summary>
+        /// <summary>Stops clicks on the UI until the next unlock.</summary>
         public void Func_LockUICamera()
         {
-            _lockCount++;
             _uiCameraVar.GetComponent<UICamera>().enabled = false;
         }
 
         public void Func_UnLockUICamera()
         {
-            if (_lockCount > 0)
-            {
-                _lockCount--;
-            }
-            if (_lockCount == 0)
-            {
-                _uiCameraVar.GetComponent<UICamera>().enabled = true;
-            }
+            _uiCameraVar.GetComponent<UICamera>().enabled = true;
         }
 
         /// <summary>Stops clicks on the UI for the given seconds.</summary>

@@ -10,6 +10,7 @@ namespace PelleVex
     {
         public override void Execute(INotification notification)
         {
+            SendNotification(GASetAddressMediator.SHOW);
         }
     }
 }

@@ -65,7 +65,7 @@ namespace PelleVex
 
         public void InitSendData()
         {
-
+            Main.instance.ReStartLocation();
         }
 
         /// <summary>
@@ -145,6 +145,8 @@ namespace PelleVex
             if (!String.IsNullOrEmpty(msgLocations))
             {
                 string[] parts = msgLocations.Split(new[] { ',' });
+                _locations = new Locations { LatitudeVar = Convert.ToDouble(parts[0], System.Globalization.CultureInfo.InvariantCulture), LongitudeVar = Convert.ToDouble(parts[1], System.Globalization.CultureInfo.InvariantCulture) };
+                Check_send_info();
             }
         }
 

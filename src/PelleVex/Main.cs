@@ -334,9 +334,25 @@ namespace PelleVex
             }
         }
 
-        /// <summary>Location is not available here; nothing to restart.</summary>
+        /// <summary>Starts the location service; its first fix goes to GPSManager as "latitude,longitude".</summary>
         public void ReStartLocation()
         {
+            StartCoroutine(WaitLocation());
+        }
+
+        private IEnumerator WaitLocation()
+        {
+            Input.location.Start();
+            while (Input.location.status == LocationServiceStatus.Initializing)
+            {
+                yield return null;
+            }
+            if (Input.location.status == LocationServiceStatus.Running)
+            {
+                LocationInfo fix = Input.location.lastData;
+                GPSManager.Instance.GetGpsLocation(fix.latitude.ToString(System.Globalization.CultureInfo.InvariantCulture) + ","
+                    + fix.longitude.ToString(System.Globalization.CultureInfo.InvariantCulture));
+            }
         }
 
         #endregion

@@ -84,11 +84,19 @@ namespace PelleVex
 
         public string PhoneVar { get; set; }
 
-        public bool IsBindingPhoneVar { get; set; }
+        /// <summary>A phone is bound when the server's reply names one ("-" or empty: none).</summary>
+        public bool IsBindingPhoneVar
+        {
+            get { return !string.IsNullOrEmpty(PhoneVar) && PhoneVar != "-"; }
+        }
 
         public string IDCardVar { get; set; }
 
-        public bool IsBindingIDCardVar { get; set; }
+        /// <summary>The ID card is verified when the server's reply names one ("-" or empty: none).</summary>
+        public bool IsBindingIDCardVar
+        {
+            get { return !string.IsNullOrEmpty(IDCardVar) && IDCardVar != "-"; }
+        }
 
         public bool IsChangeNameVar { get; set; }
 

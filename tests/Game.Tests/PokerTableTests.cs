@@ -43,7 +43,7 @@ namespace Game.Tests
         // GASceneManager calls back when a game has no scene list, the table's local views
         // (GameObject.Find of DdzDesk, DdzPoker, Ddzmenu, DdzSettlement, Handpoker) find blank
         // objects in the loaded scene, and the lucky box and audio loads report back.
-        [Fact(Skip = "waits on the table's load path from the lobby (see the comment above)")]
+        [Fact]
         public void DdzTableDealsPlaysAndSettles()
         {
             Assert.True(host.Start());
@@ -55,7 +55,15 @@ namespace Game.Tests
             host.Click("Main/Login/Panel_win/btn_login");
             Assert.True(host.Until(() => Shown("Main/Lobby"), 900), "lobby");
 
-            // the lobby's choice of game and room, then its select command
+            // the lobby's choice of game: its resources' update check and download, then the room and the select command
+            RenvoVio.GameHall.XDataMessage.InitGameID("ddz");
+            bool updated = false;
+            GAAssetsManager.Instance.CheckUpdateList((update, size) =>
+            {
+                if (update) GAAssetsManager.Instance.StartUpdate(() => updated = true);
+                else updated = true;
+            });
+            Assert.True(host.Until(() => updated, 900), "game resources");
             GARoomProxy rooms = GameFacade.Instance.RetrieveProxy("RoomProxy") as GARoomProxy;
             rooms.gameidVar = "ddz";
             rooms.roomidVar = "4001";

@@ -15,7 +15,13 @@ namespace RenvoVio.BaseCom
         public int bm_value;
         public string match_start_time = string.Empty;
 
-        /// <summary>Reads "match_id,gameid,room_id,match_name,bm_type,bm_value,match_start_time".</summary>
+        /// <summary>
+        /// Reads "match_id,gameid,room_id,match_name,bm_type,bm_value,match_start_time" and, when the
+        /// hall sends them, ",bm_state,bm_user_count,match_state,user_mstate,award_desc,
+        /// match_time_long,signup_start_time,signup_end_time,part_start_time,awards,ranking,bm_notify"
+        /// (awards: "mc_start|mc_end|aw_type|aw_value|aw_desc" joined by '/'; ranking:
+        /// "my_ranking|my_score|live_count|cur_difen|rise_ranking|rise_score").
+        /// </summary>
         public static ChampMatchObj Parse(string text)
         {
             string[] f = text.Split(',');
@@ -30,6 +36,45 @@ namespace RenvoVio.BaseCom
             if (f.Length > 5)
                 int.TryParse(f[5], out m.bm_value);
             m.match_start_time = f.Length > 6 ? f[6] : string.Empty;
+            if (f.Length > 18)
+            {
+                int.TryParse(f[7], out m.bm_state);
+                int.TryParse(f[8], out m.bm_user_count);
+                int v;
+                int.TryParse(f[9], out v);
+                m.match_state = (ChampMatch_State)v;
+                int.TryParse(f[10], out v);
+                m.user_mstate = (UserChMatch_State)v;
+                m.award_desc = f[11];
+                int.TryParse(f[12], out m.match_time_long);
+                m.signup_start_time = f[13];
+                m.signup_end_time = f[14];
+                m.part_start_time = f[15];
+                foreach (string a in f[16].Split('/'))
+                {
+                    string[] p = a.Split('|');
+                    if (p.Length < 5)
+                        continue;
+                    Match_Award_Item item = new Match_Award_Item();
+                    int.TryParse(p[0], out item.mc_start);
+                    int.TryParse(p[1], out item.mc_end);
+                    int.TryParse(p[2], out item.aw_type);
+                    int.TryParse(p[3], out item.aw_value);
+                    item.aw_desc = p[4];
+                    m.awarditemList.Add(item);
+                }
+                string[] r = f[17].Split('|');
+                if (r.Length >= 6)
+                {
+                    int.TryParse(r[0], out m.champmatch_Ranking.my_ranking);
+                    int.TryParse(r[1], out m.champmatch_Ranking.my_score);
+                    int.TryParse(r[2], out m.champmatch_Ranking.live_count);
+                    int.TryParse(r[3], out m.champmatch_Ranking.cur_difen);
+                    int.TryParse(r[4], out m.champmatch_Ranking.rise_ranking);
+                    int.TryParse(r[5], out m.champmatch_Ranking.rise_score);
+                }
+                m.bm_notify = f[18];
+            }
             return m;
         }
         // Added by helper "screens" (issue 8, the match screens): the match's and the player's

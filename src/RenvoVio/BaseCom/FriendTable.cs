@@ -257,15 +257,21 @@ namespace RenvoVio.BaseCom
             return t != null ? t.GetTableSiteByDSite(dsite) : null;
         }
 
+        /// <summary>
+        /// The name the player shows to friends (its WeChat nickname: a WeChat account's hall
+        /// name is its nickname); empty while not logged in, which asks for WeChat authorisation.
+        /// </summary>
         public static string GetWxUserName()
         {
-            TableSite s = GetTableSiteByDSite(0);
-            return s != null && s.m_player != null ? s.m_player.username : string.Empty;
+            GameClient c = RenvoVio.GameHall.XDataMessage.m_GameClient;
+            return c != null && GameClient.IsConnectionOk() ? c.GetMyUserName() : string.Empty;
         }
 
+        /// <summary>The player's WeChat head image, known once seated (its own seat's player).</summary>
         public static string GetWxUserImage()
         {
-            TableSite s = GetTableSiteByDSite(0);
+            GameTable t = GameClient.GetCurGameTable();
+            TableSite s = t != null ? t.GetTableSiteByDSite(0) : null;
             return s != null && s.m_player != null ? s.m_player.wx_userimg : string.Empty;
         }
 

@@ -824,6 +824,9 @@ namespace RenvoVio.BaseCom
                         PostClient("On_ExitGameRoom", f.Length > 1 ? f[1] : string.Empty);
                     }
                     break;
+                default:
+                    FrdGameRecMessages.OnHallData(f);
+                    break;
             }
         }
     }

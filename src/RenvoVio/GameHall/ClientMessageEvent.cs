@@ -15,7 +15,7 @@ namespace RenvoVio.GameHall
     /// network thread and handled here on the main thread while InitComplete is true (it is
     /// false while a game loads), each becoming the game's notification.
     /// </summary>
-    public class ClientMessageEvent
+    public partial class ClientMessageEvent
     {
         public static bool InitComplete = false;
         public static GameClient g_client = null;
@@ -199,12 +199,6 @@ namespace RenvoVio.GameHall
             SupportConnect.On_SupportServerData(callbackId, datacommand, msg);
         }
 
-        /// <summary>A championship the player signed up for starts: the player logs in to its room.</summary>
-        public void On_ChampMatchStart(int matchid, int start)
-        {
-            MatchRoom room = g_client.curMatchRoom;
-            if (room != null && start == 1)
-                room.LoginMatch(matchid);
-        }
+        // the championships' events are in ClientMessageEvent.Matches.cs
     }
 }

@@ -185,7 +185,7 @@ namespace Server.Hall
             Log.Write("hall: " + a.Name + " (" + a.Id + ") logged in");
         }
 
-        string NewTicket(Account a, Room room, FriendRoom friend)
+        internal string NewTicket(Account a, Room room, FriendRoom friend)
         {
             string key = Guid.NewGuid().ToString("N");
             lock (tickets)
@@ -208,6 +208,12 @@ namespace Server.Hall
             if (s.Account.Money < room.MinInput)
             {
                 s.Conn.Send("ROOMLOGIN_RE", 2, "您的金币不足" + room.MinInput + "，不能进入该房间");
+                return;
+            }
+            if (room.Type == 4)
+            {
+                // a championship room: its matches and their sign-up (stubs/Server/Matches)
+                HallCommands.Run(this, s.Conn, s.Account, new string[] { "MATCHROOM", gameid, roomid });
                 return;
             }
             s.Conn.Send("ROOMLOGIN_RE", 0, string.Empty, gameid, room.Id, s.Conn.Local, TablePort, NewTicket(s.Account, room, null), string.Empty);

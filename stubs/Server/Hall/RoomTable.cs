@@ -70,6 +70,9 @@ namespace Server.Hall
                 // a wheel match: Table.MatchParts hands, ranked by their sum
                 g.Rooms.Add(new Room { GameId = id, Id = firstRoom + 21, Name = "转轮赛", Type = 2, Grade = 0, Sites = 4,
                     BaseScore = 10, MinInput = 0, MaxLoseWin = 1000 });
+                // the championship room: its matches are the hall's (stubs/Server/Matches)
+                g.Rooms.Add(new Room { GameId = id, Id = firstRoom + 31, Name = "锦标赛", Type = 4, Grade = 0, Sites = 4,
+                    BaseScore = 10, MinInput = 0, MaxLoseWin = 1000 });
             }
             Games.Add(g);
         }

@@ -38,7 +38,7 @@ namespace Server.Support
             Account a = r.Account;
             if (a == null)
                 return "0请重新登录";
-            return "1" + string.Join(",", new string[] { a.Id.ToString(), "1", "0", a.Name, "-", a.Phone, a.RealName, a.IdCard,
+            return "1" + string.Join(",", new string[] { a.Id.ToString(), "1", "0", a.Name, Server.AccountScreens.PhoneBinding.TownOf(a), a.Phone, a.RealName, a.IdCard,
                 "0", "0", "0", "0", "0", a.IdCard.Length > 0 ? "1" : "0" });
         }
     }

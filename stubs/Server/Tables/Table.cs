@@ -278,6 +278,7 @@ namespace Server.Tables
         /// <summary>Sends game data (the text after On_MessageFromClient's mark, e.g. "F...") to seat.</summary>
         public void SendGame(int seat, string data)
         {
+            Records.HandRecords.OnGame(this, seat, data);
             SendEvent(seat, GameMark + data);
         }
 
@@ -377,7 +378,17 @@ namespace Server.Tables
             switch (cmd)
             {
                 case 'E':
-                    // "@E1" by the owner of a friend room closes it for everybody
+                    // "@E1" by the owner of a friend room closes it for everybody; once hands were
+                    // played, between two hands, it ends with the final account (the clients
+                    // stay to show it: "@D00" brings their game back to the friend state)
+                    if (arg == "1" && Friend != null && Friend.OwnerSeat == s.Index && !Friend.Over && Friend.PartsDone > 0 && !Playing)
+                    {
+                        EndFriendRoom();
+                        foreach (Seat o in Seats)
+                            if (o.IsHuman)
+                                SendGame(o.Index, "@D00");
+                        return;
+                    }
                     if (arg == "1" && Friend != null && Friend.OwnerSeat == s.Index && !Friend.Over)
                     {
                         Friend.Over = true;
@@ -516,6 +527,7 @@ namespace Server.Tables
                 SendPart(s, scorePara);
             }
             SendTableAll();
+            Records.HandRecords.OnHandEnd(this, delta);
             if (Room.Type == 2)
                 UpdateMatch(delta);
             if (Friend != null)

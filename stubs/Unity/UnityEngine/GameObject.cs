@@ -190,6 +190,11 @@ namespace UnityEngine
                     if (found != null && found.gameObject.activeInHierarchy) return found.gameObject;
                 }
             }
+            // A loaded scene is a placeholder: an object the code looks up that nothing holds is made blank in it.
+            if (!absolute)
+                foreach (var scene in SceneManagement.SceneManager.Loaded.Values.Reverse())
+                    if (!scene.m_destroyed && scene.activeInHierarchy)
+                        return scene.transform.Find(path).gameObject;
             return null;
         }
         // ---- destruction ----

@@ -27,6 +27,7 @@ namespace UnityEngine
         public static bool GetMouseButton(int button) { return s_down.Contains(KeyCode.Mouse0 + button); }
         public static Vector3 mousePosition { get; set; }
         public static int touchCount { get { return 0; } }
+        public static LocationService location { get; } = new LocationService();
         public static bool multiTouchEnabled { get; set; } = true;
     }
 
