@@ -40,6 +40,7 @@ namespace CalneLor
         public void Func_Init()
         {
             Func_InitViewComponent();
+            ViewComponent.InitFinish += Func_InitSlots;
             ViewComponent.InitFinish += Func_InitFinish;
             ViewComponent.loadFinish += Func_LoadFinish;
             Func_InitExtend();
@@ -51,6 +52,20 @@ namespace CalneLor
         {
             base.Func_InitViewComponent();
             ViewComponent = new GADeskView(GAAssetsManager.Instance.GetUIAsset(GAUILib.Desk));
+        }
+
+        /// <summary>
+        /// The tile slots of the hand and of the settlement ("1" up to Constant.MAXCOUNT, a sprite
+        /// in each), looked up by name so that the desk holds them before the views under it
+        /// (of every variant's desk) list them.
+        /// </summary>
+        private void Func_InitSlots(Transform t)
+        {
+            for (int n = 1; n <= Constant.MAXCOUNT; n++)
+            {
+                t.Find("handcard/Panel/card/" + n + "/Sprite");
+                t.Find("settlement/Panel_card/card/" + n + "/Sprite");
+            }
         }
 
         /// <summary>The desk root is there: the mediators of the table load under it.</summary>
@@ -68,6 +83,7 @@ namespace CalneLor
         {
             if (ViewComponent != null)
             {
+                ViewComponent.InitFinish -= Func_InitSlots;
                 ViewComponent.InitFinish -= Func_InitFinish;
                 ViewComponent.loadFinish -= Func_LoadFinish;
             }

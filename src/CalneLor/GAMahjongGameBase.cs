@@ -114,6 +114,12 @@ namespace CalneLor
         /// <summary>Takes the loaded scene as the game scene; variants load their own desk here.</summary>
         public virtual void Func_UpDatePatchReouse()
         {
+            // The table scene's root is deskMain (UpdateView covers it too).
+            GameObject deskMain = GameObject.Find("deskMain");
+            if (Main.instance != null && Main.instance.scene == null && deskMain != null)
+            {
+                Main.instance.scene = deskMain.transform;
+            }
             if (_gproxy != null && Main.instance != null && Main.instance.scene != null)
             {
                 _gproxy.GameScene = Main.instance.scene.transform;
@@ -143,6 +149,10 @@ namespace CalneLor
         {
             if (_loadList.Count == 0)
             {
+                // the hall's events (money, a match's state) are handled again once the table is up
+                RenvoVio.GameHall.ClientMessageEvent.InitComplete = true;
+                // the table's events are handled once the scene is up, as the poker games do
+                RenvoVio.GameHall.TableMessageEvent.InitSceneComplete = true;
                 Func_Init();
             }
         }
@@ -292,9 +302,9 @@ namespace CalneLor
             _gproxy.Func_InitPosition(msg);
         }
 
+        /// <summary>The variants hand the choices to GABankerProxy, which tells the seat views once they are kept.</summary>
         public virtual void InitBanker(string cmd)
         {
-            SendNotification("DeskPlayerInfoMediatorupdate banker info");
         }
 
         /// <summary>

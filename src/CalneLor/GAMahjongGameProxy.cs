@@ -132,6 +132,13 @@ namespace CalneLor
             {
                 return;
             }
+            // The hand model's tile slots, one a tile up to Constant.MAXCOUNT (the last one is the
+            // drawn tile), looked up by name so that the model holds them before it is copied.
+            GameObject hand = GAModelManager.Instance.Func_GetMahjong("mahjong");
+            for (int n = 1; hand != null && n <= Constant.MAXCOUNT; n++)
+            {
+                hand.transform.Find(n.ToString());
+            }
             for (int i = 0; i < 4; i++)
             {
                 Transform root = GameScene.Find(i.ToString());

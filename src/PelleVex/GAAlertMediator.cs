@@ -940,10 +940,12 @@ namespace PelleVex
 			case MessageBoxType.msgyype_check_forceupdate:
 				GAUIMask.InstanceVar.Func_UnLock("AlertMediator");
 				this.Func_Callback(true);
+				this.Func_NewVersionUpdate(gAAlertEventInfo);
 				break;
 			case MessageBoxType.msgyype_check_forcereinstall:
 				GAUIMask.InstanceVar.Func_UnLock("AlertMediator");
 				this.Func_Callback(true);
+				this.Func_NewversionNotify(gAAlertEventInfo);
 				break;
 			case MessageBoxType.msgtype_network_error:
 				this.ViewComponent.Func_ShowBaseMsg(new AlertInfo(stitleVar, stextVar, GATextManager.Instance.GetByID("130006"), new Action(this.Func_ExitGameCallback), false));

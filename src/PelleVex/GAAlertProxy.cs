@@ -180,9 +180,26 @@ namespace PelleVex
             SendNotification("login");
         }
 
-        /// <summary>Opens the download page of the new version.</summary>
+        /// <summary>
+        /// Takes the new version: an update file (a ".patch" to merge into the installed client,
+        /// or a whole ".apk"; a path names a file on the config server) is downloaded, checked and
+        /// installed in place ("incrementally update"); any other address is a download page and
+        /// is opened.
+        /// </summary>
         public void UpDateGame()
         {
+            string url = NewVersionUrl ?? string.Empty;
+            if (url.StartsWith("/"))
+            {
+                url = GAEntry.getConfigServer + url;
+            }
+            if (url.Contains(".patch") || url.Contains(".apk"))
+            {
+                Common.GAIncrementallyUpdateProxy update = Facade.RetrieveProxy(Common.GAIncrementallyUpdateProxy.NAME) as Common.GAIncrementallyUpdateProxy;
+                update.InitUpdateFile(url, url.Contains(".patch") ? -1 : 0);
+                SendNotification(Commands.INCREMENTALLY_UPDATE);
+                return;
+            }
             Main.instance.OpenPageUrl(NewVersionUrl);
         }
 

@@ -73,6 +73,13 @@ namespace PelleVex
         /// </summary>
         public bool Check_inRoom_and_RS(bool bRS = true)
         {
+            if (_locations != null)
+            {
+                Send_info(Get_Send_info());
+                return true;
+            }
+            // No fix yet: the location service starts and its fix is sent when it comes.
+            Main.instance.ReStartLocation();
             Send_info("0,0,0");
             return true;
         }

@@ -850,7 +850,7 @@ namespace VelneRel
                     continue;
                 }
                 TableSite site = gameTable.GetTableSiteByDSite(i);
-                if (site != null)
+                if (site != null && site.m_player != null)
                 {
                     base.SendNotification("DdzDeskMediatorshow persion", new GADeskInfo(i, true));
                     base.SendNotification("DdzDeskMediatorshow other person name", new GADeskInfo(i, site.m_player.username));

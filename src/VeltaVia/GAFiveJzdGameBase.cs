@@ -42,7 +42,7 @@ namespace  VeltaVia
       {
         if (i == 0) continue;
         var tableSiteByDSite = gameTable.GetTableSiteByDSite(i);
-        if (tableSiteByDSite != null)
+        if (tableSiteByDSite != null && tableSiteByDSite.m_player != null)
         {
           var gadeskInfoClass = new GADeskInfo(i, true);
           SendNotification("JzdDeskMediatorshow persion", gadeskInfoClass);

@@ -286,7 +286,7 @@ namespace VeltaVia
                 if (i == 0)
                 { continue; }
                 TableSite ts = table.GetTableSiteByDSite(i);
-                if (ts != null)
+                if (ts != null && ts.m_player != null)
                 {
                     SendNotification("JzdDeskMediatorshow persion", new GADeskInfo(i, true));
                     SendNotification("JzdDeskMediatorshow other person name", new GADeskInfo(i, ts.m_player.username));

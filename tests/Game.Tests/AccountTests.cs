@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using PelleVex;
 using RenvoVio.GameHall;
 using UnityEngine;
@@ -7,6 +8,13 @@ using Xunit;
 
 namespace Game.Tests
 {
+    /// <summary>
+    /// The account screens (job 10) from the lobby, against the server stand-in in this process:
+    /// user info, phone binding (the code is read from the server's state: no SMS is sent),
+    /// change password (then a login with the new one), ID verification, head portrait, home town
+    /// and unbinding; each with a mistake the game's code or the server refuses. The game keeps
+    /// its state in statics, so the screens run in one game, one after the other.
+    /// </summary>
     public class AccountTests : IDisposable
     {
         readonly Server.Program.Host server;
@@ -20,7 +28,7 @@ namespace Game.Tests
             host = new Player.Host(Path.Combine(Path.GetTempPath(), "account-tests-" + Guid.NewGuid().ToString("N")));
         }
 
-        static string RepoDir(string dir)
+        internal static string RepoDir(string dir)
         {
             while (dir != null && !File.Exists(Path.Combine(dir, "Game.sln")))
                 dir = Path.GetDirectoryName(dir);
@@ -77,6 +85,16 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>
+        /// Picks a list item: the prefab's items are toggles, which report their activation; the
+        /// placeholder holds none, so this sends the message the toggle sends.
+        /// </summary>
+        void Activate(string path)
+        {
+            Assert.True(host.Until(() => Shown(path) && UICamera.IsClickable(host.Find(path)), 300), path);
+            UICamera.Notify(host.Find(path), "OnActivate", true);
+        }
+
         /// <summary>Closes the alert and waits until it is gone and the UI takes clicks again.</summary>
         void CloseAlert()
         {
@@ -121,11 +139,11 @@ namespace Game.Tests
             TypeWhenReady("Main/BindingNum/Binding/Input", "1381234567");
             ClickWhenReady("Main/BindingNum/Binding/ButtonNext");
             Assert.True(host.Until(() => Shown("Main/BindingNum/Binding/Error"), 300), "short number refused");
-            Assert.Null(Server.AccountScreens.PhoneBinding.Sent(account.Id));
+            Assert.Null(Server.AccountScreens.AccountState.Sent(account.Id));
             TypeWhenReady("Main/BindingNum/Binding/Input", "13812345678");
             ClickWhenReady("Main/BindingNum/Binding/ButtonNext");
-            Assert.True(host.Until(() => Server.AccountScreens.PhoneBinding.Sent(account.Id) != null, 300), "code sent");
-            string code = Server.AccountScreens.PhoneBinding.Sent(account.Id).Code;
+            Assert.True(host.Until(() => Server.AccountScreens.AccountState.Sent(account.Id) != null, 300), "code sent");
+            string code = Server.AccountScreens.AccountState.Sent(account.Id).Code;
             TypeWhenReady("Main/BindingNum/VerificationCode/Input", code == "1234" ? "4321" : "1234");
             ClickWhenReady("Main/BindingNum/VerificationCode/ButtonNext");
             Assert.True(host.Until(() => AlertText() == "验证码错误", 300), "wrong code refused");
@@ -176,7 +194,6 @@ namespace Game.Tests
             CloseAlert();
             Assert.True(host.Until(() => host.Text("Main/UserInfo/Label_idcard") == "**************002X", 300), "user info shows the ID");
             Assert.False(Shown("Main/UserInfo/btn_binding_idcard"));
-            File.WriteAllText("/tmp/ac/id.txt", host.Show());
 
             // Head portrait: the second head of the config list is chosen.
             ClickWhenReady("Main/UserInfo/btn_changeHead");
@@ -192,8 +209,118 @@ namespace Game.Tests
             // Home town: province, city and county picked in turn (the items are toggles, which
             // report their activation), then saved.
             GameFacade.Instance.SendNotification(Commands.OPEN_SET_ADDRESS);
-            host.Frames(60);
-            File.WriteAllText("/tmp/ac/city.txt", host.Show());
+            Activate("Main/SetAddress/province/Grid/13");
+            ClickWhenReady("Main/SetAddress/btn_province");
+            Activate("Main/SetAddress/city/Grid/1309");
+            ClickWhenReady("Main/SetAddress/btn_city");
+            Activate("Main/SetAddress/area/Grid/130925");
+            ClickWhenReady("Main/SetAddress/btn_finish");
+            Assert.True(host.Until(() => AlertText() == "修改所在地成功", 300), "home town saved");
+            Assert.Equal("河北沧州市盐山县", Server.AccountScreens.AccountState.TownOf(account));
+            CloseAlert();
+
+            // Unbind the phone with a code sent to it.
+            ClickWhenReady("Main/Lobby/bottomleft/bg_photo");
+            ClickWhenReady("Main/UserInfo/btn_unbundling_phone");
+            ClickWhenReady("Main/BindingNum/UnbundlingHelp/ButtonNext");
+            ClickWhenReady("Main/BindingNum/VerificationCode/ButtonSendVCodeT");
+            Assert.True(host.Until(() => Server.AccountScreens.AccountState.Sent(account.Id) != null, 300), "unbinding code sent");
+            TypeWhenReady("Main/BindingNum/VerificationCode/Input", Server.AccountScreens.AccountState.Sent(account.Id).Code);
+            ClickWhenReady("Main/BindingNum/VerificationCode/ButtonNext");
+            Assert.True(host.Until(() => account.Phone == "", 300), "phone unbound");
+            CloseAlert();
+            Assert.True(host.Until(() => Shown("Main/UserInfo/btn_bindling_phone"), 300), "user info offers binding again");
+        }
+    }
+
+    /// <summary>
+    /// The update (job 16) from the player's start: the config list names a client one small
+    /// version ahead and the update file (a patch on the config server, with its md5 in row
+    /// 100100033); accepting the offer downloads it, checks it and hands it to the install.
+    /// </summary>
+    public class AccountUpdateTests
+    {
+        [Fact]
+        public void AcceptedUpdateIsDownloadedCheckedAndInstalled()
+        {
+            string data = UpdateData(false);
+            using (Server.Program.Start(data))
+            {
+                Player.Host host = AcceptUpdate();
+                Common.GAIncrementallyUpdateProxy update = (Common.GAIncrementallyUpdateProxy)GameFacade.Instance.RetrieveProxy(Common.GAIncrementallyUpdateProxy.NAME);
+                Assert.True(host.Until(() => update.installing, 600), "update downloaded, checked and installed");
+                Assert.Equal(-1, update.updateVersion);
+                Assert.Equal(GAEntry.getConfigServer + "/update/game_1.patch", update.updateFile.url);
+                string patch = Path.Combine(data, "update", "game_1.patch");
+                Assert.Equal(File.ReadAllBytes(patch), File.ReadAllBytes(update.updateFile.filePath));
+                Assert.Equal(FileHelper.GetMD5HashFromFile(patch), FileHelper.GetMD5HashFromFile(update.curInstallPath));
+            }
+        }
+
+        /// <summary>
+        /// A copy of data/ whose config list names a client one small version ahead; broken: the
+        /// update file on the server no longer matches the md5 the list gives for it.
+        /// </summary>
+        internal static string UpdateData(bool broken)
+        {
+            string data = Path.Combine(Path.GetTempPath(), "account-data-" + Guid.NewGuid().ToString("N"));
+            CopyFolder(Path.Combine(AccountTests.RepoDir(Directory.GetCurrentDirectory()) ?? AccountTests.RepoDir(Path.GetDirectoryName(typeof(AccountUpdateTests).Assembly.Location)), "data"), data);
+            string list = Path.Combine(data, "config", "configlist");
+            File.WriteAllLines(list, File.ReadAllLines(list).Select(line => line.StartsWith("100100000,") ? "100100000,1.0.2,-,1" : line).ToArray());
+            if (broken)
+                File.AppendAllText(Path.Combine(data, "update", "game_1.patch"), "broken");
+            Server.Net.Log.Quiet = true;
+            return data;
+        }
+
+        /// <summary>Starts the player and takes the update the version check offers.</summary>
+        internal static Player.Host AcceptUpdate()
+        {
+            Player.Host host = new Player.Host(Path.Combine(Path.GetTempPath(), "account-tests-" + Guid.NewGuid().ToString("N")));
+            Assert.True(host.Start());
+            Assert.True(host.Until(() => GAAssetsManager.Instance.notifyUpdate, 600), "update offered");
+            Assert.False(GAAssetsManager.Instance.forceUpdate);
+            // The offer: close (go on with the old client) or update.
+            Assert.True(host.Until(() => OfferShown(host), 300), "update box");
+            host.Click("Main/Alert/type0/btn_right");
+            Assert.True(host.Until(() => !host.Find("Main/Alert/type0").activeInHierarchy, 300), "update box closed");
+            return host;
+        }
+
+        internal static bool OfferShown(Player.Host host)
+        {
+            GameObject go = host.Find("Main/Alert/type0/btn_right");
+            return go != null && go.activeInHierarchy && UICamera.IsClickable(go);
+        }
+
+        static void CopyFolder(string from, string to)
+        {
+            Directory.CreateDirectory(to);
+            foreach (string f in Directory.GetFiles(from))
+                File.Copy(f, Path.Combine(to, Path.GetFileName(f)));
+            foreach (string d in Directory.GetDirectories(from))
+                CopyFolder(d, Path.Combine(to, Path.GetFileName(d)));
+        }
+    }
+
+    /// <summary>
+    /// An update file that does not match its md5 in the config list is refused by the merge's
+    /// check: it is thrown away, nothing is installed and the update is offered again.
+    /// </summary>
+    public class AccountBrokenUpdateTests
+    {
+        [Fact]
+        public void BrokenUpdateIsThrownAwayAndOfferedAgain()
+        {
+            using (Server.Program.Start(AccountUpdateTests.UpdateData(true)))
+            {
+                Player.Host host = AccountUpdateTests.AcceptUpdate();
+                Common.GAIncrementallyUpdateProxy update = (Common.GAIncrementallyUpdateProxy)GameFacade.Instance.RetrieveProxy(Common.GAIncrementallyUpdateProxy.NAME);
+                Assert.True(host.Until(() => PlayerPrefs.GetInt("Incrementally Update Merge Time", 0) == 1, 600), "merge tried");
+                Assert.True(host.Until(() => AccountUpdateTests.OfferShown(host), 300), "update offered again");
+                Assert.False(update.installing);
+                Assert.False(File.Exists(update.updateFile.filePath));
+            }
         }
     }
 }

@@ -4,23 +4,25 @@ using PelleVex;
 using RenvoVio.BaseCom;
 using UnityEngine;
 using VelneRel;
+using VeltaVia;
 using Xunit;
 
 namespace Game.Tests
 {
     /// <summary>
     /// The poker table job through the player's host against the server stand-in: from the lobby
-    /// a Dou Di Zhu table deals, the server plays for the player (auto play) and the server's
-    /// players, and the hand ends in the settlement.
+    /// the game's resources (sounds, table scene) are checked and loaded, a table deals, the server
+    /// plays for the player (auto play) and for its own players, and the hand ends in the settlement.
+    /// Each class is one table (each test class runs in its own process).
     /// </summary>
-    public class PokerTableTests : IDisposable
+    public abstract class PokerTableJob : IDisposable
     {
-        readonly Server.Program.Host server;
-        readonly Player.Host host;
+        protected readonly Server.Program.Host server;
+        protected readonly Player.Host host;
 
-        public PokerTableTests()
+        protected PokerTableJob()
         {
-            string dir = Path.GetDirectoryName(typeof(PokerTableTests).Assembly.Location);
+            string dir = Path.GetDirectoryName(typeof(PokerTableJob).Assembly.Location);
             while (dir != null && !File.Exists(Path.Combine(dir, "Game.sln")))
                 dir = Path.GetDirectoryName(dir);
             Server.Net.Log.Quiet = true;
@@ -33,30 +35,25 @@ namespace Game.Tests
             server.Dispose();
         }
 
-        bool Shown(string path)
+        protected bool Shown(GameObject go)
         {
-            GameObject go = host.Find(path);
             return go != null && go.activeInHierarchy;
         }
 
-        // Passes once the table loads from the lobby: the room login's answer sends "quick start",
-        // GASceneManager calls back when a game has no scene list, the table's local views
-        // (GameObject.Find of DdzDesk, DdzPoker, Ddzmenu, DdzSettlement, Handpoker) find blank
-        // objects in the loaded scene, and the lucky box and audio loads report back.
-        [Fact]
-        public void DdzTableDealsPlaysAndSettles()
+        /// <summary>Logs in, and from the lobby loads the game's resources and sits down in a room of it.</summary>
+        protected void EnterTable(string gameid, string roomid)
         {
             Assert.True(host.Start());
-            Assert.True(host.Until(() => Shown("Main/Login/Panel_win/btn_login"), 1500), "login screen");
+            Assert.True(host.Until(() => Shown(host.Find("Main/Login/Panel_win/btn_login")), 1500), "login screen");
             string error;
             server.Accounts.Register("poker01", "secret12", "牌手", "-", "-", "pc", out error);
             host.Type("Main/Login/Panel_win/input_name", "poker01");
             host.Type("Main/Login/Panel_win/input_pwd", "secret12");
             host.Click("Main/Login/Panel_win/btn_login");
-            Assert.True(host.Until(() => Shown("Main/Lobby"), 900), "lobby");
+            Assert.True(host.Until(() => Shown(host.Find("Main/Lobby")), 900), "lobby");
 
             // the lobby's choice of game: its resources' update check and download, then the room and the select command
-            RenvoVio.GameHall.XDataMessage.InitGameID("ddz");
+            RenvoVio.GameHall.XDataMessage.InitGameID(gameid);
             bool updated = false;
             GAAssetsManager.Instance.CheckUpdateList((update, size) =>
             {
@@ -65,18 +62,63 @@ namespace Game.Tests
             });
             Assert.True(host.Until(() => updated, 900), "game resources");
             GARoomProxy rooms = GameFacade.Instance.RetrieveProxy("RoomProxy") as GARoomProxy;
-            rooms.gameidVar = "ddz";
-            rooms.roomidVar = "4001";
+            rooms.gameidVar = gameid;
+            rooms.roomidVar = roomid;
             GameFacade.Instance.SendNotification("select game");
+        }
 
+        /// <summary>Jzd and YsWangSan: the hand is dealt, the server plays it out and the settlement shows.</summary>
+        protected void PlayJzdTable(string gameid, string roomid, int cards)
+        {
+            EnterTable(gameid, roomid);
+            GAPokerManager pm = GAPokerManager.instance;
+            Assert.True(host.Until(() => pm.lMyPokerVar.Count >= cards, 1800), "deal");
+            RenvoVio.GameHall.GameClient.sendPlayAction("T1");
+            GAJzdSettlementMediator settlement = GameFacade.Instance.RetrieveMediator(GAJzdSettlementMediator.NAME) as GAJzdSettlementMediator;
+            Assert.True(host.Until(() => settlement.ViewComponent != null && Shown(settlement.ViewComponent.settlementParentVar), 6000), "settlement");
+        }
+    }
+
+    public class PokerTableTests : PokerTableJob
+    {
+        [Fact]
+        public void DdzTableDealsPlaysAndSettles()
+        {
+            EnterTable("ddz", "4001");
             GAPokerManager pm = GAPokerManager.instance;
             Assert.True(host.Until(() => pm.lMyPokerVar.Count >= 17 && pm.isSendOverVar, 1800), "deal");
             GADdzDeskProxy desk = GameFacade.Instance.RetrieveProxy("DdzDeskProxy") as GADdzDeskProxy;
             RenvoVio.GameHall.GameClient.sendPlayAction("T1");
             Assert.True(host.Until(() => desk.NDizhuSite >= 0, 1800), "landlord");
             GADdzSettlementMediator settlement = GameFacade.Instance.RetrieveMediator(GADdzSettlementMediator.NAME) as GADdzSettlementMediator;
-            Assert.True(host.Until(() => settlement.ViewComponent != null && settlement.ViewComponent.settlementParentVar != null
-                && settlement.ViewComponent.settlementParentVar.activeInHierarchy, 6000), "settlement");
+            Assert.True(host.Until(() => settlement.ViewComponent != null && Shown(settlement.ViewComponent.settlementParentVar), 6000), "settlement");
+        }
+    }
+
+    public class JzdFourTableTests : PokerTableJob
+    {
+        [Fact]
+        public void JzdFourTableDealsPlaysAndSettles()
+        {
+            PlayJzdTable("jzdfour", "5001", 13);
+        }
+    }
+
+    public class JzdFiveTableTests : PokerTableJob
+    {
+        [Fact]
+        public void JzdFiveTableDealsPlaysAndSettles()
+        {
+            PlayJzdTable("jzdfive", "6001", 10);
+        }
+    }
+
+    public class YsWangSanTableTests : PokerTableJob
+    {
+        [Fact]
+        public void YsWangSanTableDealsPlaysAndSettles()
+        {
+            PlayJzdTable("wangsan", "7001", 13);
         }
     }
 }

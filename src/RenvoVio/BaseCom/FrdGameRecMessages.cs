@@ -8,7 +8,7 @@ namespace RenvoVio.BaseCom
     /// seat order (real seat s is shown at (s - view_site) mod site_count).
     /// FRECLIST_RE record... (each "rec_id;gameid;gamename;roomnum;time;site_count;owner_site;
     /// view_site;names;userids;totals") | FRECPART_RE rec_id,part... ("index;video_code;scores") |
-    /// FRECVIDEO_RE video_code,rec_id,time,banker/0/0/base score,dealt tiles,winner,loser,step...
+    /// FRECVIDEO_RE video_code,rec_id,time,banker/0/0/base score,dealt tiles,winner,loser,winning tile,fans,step...
     /// ("seat;action;tile;hands;melds": '|' between seats, ',' between tiles, '/' between melds).
     /// </summary>
     public static class FrdGameRecMessages
@@ -94,8 +94,12 @@ namespace RenvoVio.BaseCom
                 game_init_data = init,
                 site_cards = ToView(f[5].Split(','), rec),
                 game_end_data = new[] { ViewSite(int.Parse(f[6]), rec), ViewSite(int.Parse(f[7]), rec) },
+                game_end_exdata = new[] { f[8], f[9] },
+                kou_cards = new string[n],
             };
-            for (int i = 8; i < f.Length; i++)
+            for (int seat = 0; seat < n; seat++)
+                video.kou_cards[seat] = string.Empty;
+            for (int i = 10; i < f.Length; i++)
             {
                 string[] s = f[i].Split(';');
                 string[] hands = s[3].Split('|');
@@ -107,10 +111,12 @@ namespace RenvoVio.BaseCom
                     cur_card = s[2],
                     hand_cards = new List<string>[n],
                     showhand_cards = new List<MjVideoShowHand>[n],
+                    koupai_cards = new string[n],
                 };
                 for (int seat = 0; seat < n; seat++)
                 {
                     int v = ViewSite(seat, rec);
+                    step.koupai_cards[v] = string.Empty;
                     step.hand_cards[v] = new List<string>(hands[seat].Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries));
                     step.showhand_cards[v] = new List<MjVideoShowHand>();
                     foreach (string m in melds[seat].Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries))

@@ -169,7 +169,8 @@ namespace RenvoVio.BaseCom
 
         /// <summary>
         /// Stores the final account: seats separated by ';', each "name,image,score,ranking,
-        /// diamond,scores(|)".
+        /// diamond,counts(|)" (the five counts the settlement shows: hands won, lost,
+        /// drawn, the best and the worst hand).
         /// </summary>
         internal static void SetEndScore(string text, int costway)
         {
@@ -267,11 +268,9 @@ namespace RenvoVio.BaseCom
             return c != null && GameClient.IsConnectionOk() ? c.GetMyUserName() : string.Empty;
         }
 
-        /// <summary>The player's WeChat head image, known once seated (its own seat's player).</summary>
         public static string GetWxUserImage()
         {
-            GameTable t = GameClient.GetCurGameTable();
-            TableSite s = t != null ? t.GetTableSiteByDSite(0) : null;
+            TableSite s = GetTableSiteByDSite(0);
             return s != null && s.m_player != null ? s.m_player.wx_userimg : string.Empty;
         }
 

@@ -643,6 +643,9 @@ namespace RenvoVio.BaseCom
                     if (m_clientMessage != null)
                         m_clientMessage.On_ClientMsgEvent(f[1]);
                     break;
+                default:
+                    FrdGameRecMessages.OnHallData(f);
+                    break;
             }
         }
 
@@ -823,9 +826,6 @@ namespace RenvoVio.BaseCom
                         LogoutGameRoom();
                         PostClient("On_ExitGameRoom", f.Length > 1 ? f[1] : string.Empty);
                     }
-                    break;
-                default:
-                    FrdGameRecMessages.OnHallData(f);
                     break;
             }
         }

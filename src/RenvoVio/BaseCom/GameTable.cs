@@ -39,13 +39,12 @@ namespace RenvoVio.BaseCom
             return (dsite + my_site) % site_count;
         }
 
-        /// <summary>The seat at display seat dsite, or null when dsite is out of range or nobody sits there.</summary>
+        /// <summary>The seat at display seat dsite, or null when dsite is out of range.</summary>
         public TableSite GetTableSiteByDSite(int dsite)
         {
             if (dsite < 0 || dsite >= site_count)
                 return null;
-            TableSite site = sites[GetSiteByDSite(dsite)];
-            return site.m_player != null ? site : null;
+            return sites[GetSiteByDSite(dsite)];
         }
 
         /// <summary>The display seat of the user with id uid, or -1 when nobody there has it.</summary>

@@ -62,7 +62,8 @@ namespace RenvoVio.GameHall
         public void On_ChampMatchGiveUp(int matchid)
         {
             GameFacade.Instance.SendNotification("top price match giveup mask", false);
-            if (Main.instance.scene != null)
+            Common.GAGameProxy game = GameFacade.Instance.RetrieveProxy("GameProxy") as Common.GAGameProxy;
+            if (game != null && game.CurGame != null)
                 GameFacade.Instance.SendNotification("back lobby");
             else
                 GameFacade.Instance.SendNotification(GATopPriceMatchMediator.GIVEUPMATCHMESSAGE, matchid);

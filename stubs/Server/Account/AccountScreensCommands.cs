@@ -1,6 +1,6 @@
 // Stand-in for the game's servers: the support server's commands of the account screens (bind and
 // unbind a phone with a code, the code to change the password, ID verification, head portrait,
-// home town). Written by helper "account". No SMS is sent: the codes stay in PhoneBinding.
+// home town). Written by helper "account". No SMS is sent: the codes stay in AccountState.
 using System;
 using System.Collections.Generic;
 using Server.Hall;
@@ -10,7 +10,7 @@ using Server.Support;
 namespace Server.AccountScreens
 {
     /// <summary>The binding codes sent and the home towns set, per account, while the server runs.</summary>
-    public static class PhoneBinding
+    public static class AccountState
     {
         /// <summary>A code sent to a phone for an account (to bind it or to unbind it).</summary>
         public class SentCode
@@ -118,7 +118,7 @@ namespace Server.AccountScreens
                 return "10该手机号已绑定账号" + other.Name + "，继续将解除原账号的绑定";
             if (step == "1")
                 return "11绑定后原账号将无法使用此手机号找回密码";
-            PhoneBinding.Send(a, phone);
+            AccountState.Send(a, phone);
             return "12" + phone;
         }
 
@@ -130,8 +130,7 @@ namespace Server.AccountScreens
             if (a == null)
                 return "0请重新登录";
             string phone = r.Param(1).Trim();
-            System.IO.File.AppendAllText("/tmp/ac/debug.log", "BIND " + string.Join("|", r.Params.ToArray()) + "\n");
-            if (!PhoneBinding.Take(a, phone, r.Param(2).Trim()))
+            if (!AccountState.Take(a, phone, r.Param(2).Trim()))
                 return "0验证码错误";
             Account other = r.Server.Accounts.FindByPhone(phone);
             if (other != null && other != a)
@@ -150,7 +149,7 @@ namespace Server.AccountScreens
                 return "0请重新登录";
             if (!HasPhone(a) || a.Phone != r.Param(1).Trim())
                 return "0您还未绑定此手机";
-            PhoneBinding.Send(a, a.Phone);
+            AccountState.Send(a, a.Phone);
             return "1" + a.Phone;
         }
 
@@ -161,7 +160,7 @@ namespace Server.AccountScreens
             Account a = r.Account;
             if (a == null)
                 return "0请重新登录";
-            if (!HasPhone(a) || !PhoneBinding.Take(a, a.Phone, r.Param(2).Trim()) || a.Phone != r.Param(1).Trim())
+            if (!HasPhone(a) || !AccountState.Take(a, a.Phone, r.Param(2).Trim()) || a.Phone != r.Param(1).Trim())
                 return "0验证码错误";
             a.Phone = string.Empty;
             r.Server.Accounts.Save();
@@ -246,7 +245,7 @@ namespace Server.AccountScreens
             string name = r.Param(3).Trim();
             if (!int.TryParse(r.Param(0), out province) || province <= 0 || name.Length == 0 || name.Contains(","))
                 return "0请选择所在地";
-            PhoneBinding.SetTown(a, name);
+            AccountState.SetTown(a, name);
             return "1" + name;
         }
     }

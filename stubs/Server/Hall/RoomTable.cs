@@ -74,6 +74,10 @@ namespace Server.Hall
                 g.Rooms.Add(new Room { GameId = id, Id = firstRoom + 31, Name = "锦标赛", Type = 4, Grade = 0, Sites = 4,
                     BaseScore = 10, MinInput = 0, MaxLoseWin = 1000 });
             }
+            if (id == "ddz")
+                // the Dou Di Zhu championship room (stubs/Server/Matches)
+                g.Rooms.Add(new Room { GameId = id, Id = firstRoom + 31, Name = "锦标赛", Type = 4, Grade = 0, Sites = 3,
+                    BaseScore = 10, MinInput = 0, MaxLoseWin = 1000 });
             Games.Add(g);
         }
 

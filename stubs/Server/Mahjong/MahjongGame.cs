@@ -100,6 +100,8 @@ namespace Server.Mahjong
             for (int v = 0; v < N; v++)
             {
                 Table.SendGame(v, "HP" + Position(v));
+                // the seats' banker add-ons (zuo, pao, ti, la): none at a room's table
+                Table.SendGame(v, "IB" + string.Join(",", Array.ConvertAll(new string[4 * N], x => "0")));
                 StringBuilder sb = new StringBuilder();
                 sb.Append("0;").Append(d1).Append(';').Append(d2).Append(';').Append(string.Join(",", hands[v].ToArray()));
                 for (int d = 1; d < N; d++)

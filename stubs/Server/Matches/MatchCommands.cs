@@ -322,6 +322,18 @@ namespace Server.Matches
                 r.Hall.NewTicket(r.Account, room, null), string.Empty);
         }
 
+        /// <summary>TOPMATCHINFO matchid: the match's rules text, "1id,text" ("0..." for no such match).</summary>
+        [Server.Support.Support("TOPMATCHINFO")]
+        static string Description(Server.Support.SupportRequest r)
+        {
+            Championship m = Find(r.Server.Hall, r.Param(0));
+            if (m == null)
+                return "0比赛不存在";
+            string cost = m.BmType == 0 ? "免费报名" : m.BmType == 1 ? "凭门票码报名" : "报名费" + m.BmValue + (m.BmType == 2 ? "金币" : "钻石");
+            return "1" + m.Id + "," + m.Name + "：" + cost + "；" + m.Start.ToString("MM-dd HH:mm") + "开赛，比赛时长" + m.MinutesLong
+                + "分钟；" + m.AwardDesc;
+        }
+
         /// <summary>Once a second: a match whose start has come is pushed to its players.</summary>
         static void Tick(object state)
         {

@@ -34,6 +34,15 @@ namespace Server.Poker
         }
 
         /// <summary>
+        /// YsWangSan's deal starts with the round's mark ("0": a new hand), then the dealt cards
+        /// and the hand, and shows the hand only so (its two-field form adds three or four cards).
+        /// </summary>
+        protected override string DealLead()
+        {
+            return Table.Room.GameId == "wangsan" ? "0;" : string.Empty;
+        }
+
+        /// <summary>
         /// The four- and five-seat tables count the others' cards up on the deal: the counts of
         /// the next four seats in turn order (YsWangSan reads only the dealt cards and the hand).
         /// </summary>

@@ -64,9 +64,15 @@ namespace Server.Poker
             {
                 int seat = s;
                 string dealt = string.Join(",", Hands[seat].Select(c => c.ToString()).ToArray());
-                Table.SendGame(seat, "F" + dealt + ";" + HandText(seat) + DealExtra(seat));
+                Table.SendGame(seat, "F" + DealLead() + dealt + ";" + HandText(seat) + DealExtra(seat));
             }
             return rest;
+        }
+
+        /// <summary>Fields of the deal message before the dealt cards.</summary>
+        protected virtual string DealLead()
+        {
+            return string.Empty;
         }
 
         /// <summary>More fields of the deal message for seat (after the hand).</summary>

@@ -60,6 +60,8 @@ namespace Server.Records
         public string[] Dealt;
         public readonly List<VideoStep> Steps = new List<VideoStep>();
         public int Winner = -1, Loser = -1;
+        /// <summary>The winning tile and the fans ("name,count,...") of the settlement.</summary>
+        public string WinTile = string.Empty, Fans = string.Empty;
     }
 
     public static class HandRecords
@@ -164,6 +166,13 @@ namespace Server.Records
                             {
                                 int.TryParse(f[0], out v.Winner);
                                 int.TryParse(f[1], out v.Loser);
+                            }
+                            // four people: win;lose;s0..s3;cards;last;g;MA;fans; two people: win;lose;s0;s1;g0;g1;cards;last;0;fans
+                            int last = 7, fans = table.SiteCount == 2 ? 9 : 10;
+                            if (f.Length > fans)
+                            {
+                                v.WinTile = f[last];
+                                v.Fans = f[fans];
                             }
                         }
                         break;
@@ -298,7 +307,7 @@ namespace Server.Records
 
         /// <summary>
         /// FRECVIDEO video_code: FRECVIDEO_RE video_code,rec_id,time,init data (banker,0,0,base score),dealt tiles
-        /// (',' between seats),winner,loser, then one field a step: "seat;action;tile;hands;melds" where hands
+        /// (',' between seats),winner,loser,winning tile,fans, then one field a step: "seat;action;tile;hands;melds" where hands
         /// are the seats' tiles ('|' between seats, ',' between tiles) and melds each seat's melds ('|' between
         /// seats, '/' between melds, "type,tiles"). An unknown code gives an empty rec_id.
         /// </summary>
@@ -331,6 +340,8 @@ namespace Server.Records
                 fields.Add(string.Join(",", v.Dealt));
                 fields.Add(v.Winner);
                 fields.Add(v.Loser);
+                fields.Add(v.WinTile);
+                fields.Add(v.Fans);
                 foreach (VideoStep s in v.Steps)
                 {
                     List<string> hands = new List<string>(), melds = new List<string>();

@@ -30,7 +30,7 @@ namespace Server.Support
 
         /// <summary>
         /// GetPlayerExceptBagInfo: "1" + comma fields: 0 id, 1 may change name, 2 safe box
-        /// password set, 3 nick, 4 city, 5 phone, 6 real name, 7 ID card, 8-12 unused, 13 ID state.
+        /// password set, 3 nick, 4 city, 5 phone, 6 real name, 7 ID card, 8-12 unused, 13 WeChat binding (0 none, 1 bound).
         /// </summary>
         [Support("GetPlayerExceptBagInfo")]
         static string PlayerInfo(SupportRequest r)
@@ -38,8 +38,8 @@ namespace Server.Support
             Account a = r.Account;
             if (a == null)
                 return "0请重新登录";
-            return "1" + string.Join(",", new string[] { a.Id.ToString(), "1", "0", a.Name, Server.AccountScreens.PhoneBinding.TownOf(a), a.Phone, a.RealName, a.IdCard,
-                "0", "0", "0", "0", "0", a.IdCard.Length > 0 ? "1" : "0" });
+            return "1" + string.Join(",", new string[] { a.Id.ToString(), "1", "0", a.Name, Server.AccountScreens.AccountState.TownOf(a), a.Phone, a.RealName, a.IdCard,
+                "0", "0", "0", "0", "0", a.OpenId.Length > 0 ? "1" : "0" });
         }
     }
 }

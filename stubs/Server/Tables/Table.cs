@@ -580,6 +580,22 @@ namespace Server.Tables
                 }
         }
 
+        /// <summary>
+        /// The five counts of a seat's friend-room hands that the final account shows (texts
+        /// 280027-280031): hands won, lost, drawn, the best and the worst hand ('|' between).
+        /// </summary>
+        static string HandCounts(Seat s)
+        {
+            int won = s.HandScores.FindAll(x => x > 0).Count, lost = s.HandScores.FindAll(x => x < 0).Count;
+            int best = s.HandScores.Count > 0 ? int.MinValue : 0, worst = s.HandScores.Count > 0 ? int.MaxValue : 0;
+            foreach (int x in s.HandScores)
+            {
+                best = Math.Max(best, x);
+                worst = Math.Min(worst, x);
+            }
+            return won + "|" + lost + "|" + (s.HandScores.Count - won - lost) + "|" + best + "|" + worst;
+        }
+
         void EndFriendRoom()
         {
             Friend.Over = true;
@@ -596,7 +612,7 @@ namespace Server.Tables
                     sb.Append(';');
                 sb.Append((s.Name ?? string.Empty).Replace(",", " ").Replace(";", " ")).Append(",,").Append(s.TotalScore).Append(',')
                   .Append(order.IndexOf(i) + 1).Append(',').Append(i == Friend.OwnerSeat ? Friend.Cost : 0).Append(',')
-                  .Append(string.Join("|", s.HandScores.ConvertAll(x => x.ToString()).ToArray()));
+                  .Append(HandCounts(s));
             }
             foreach (Seat s in Seats)
                 if (s.IsHuman)

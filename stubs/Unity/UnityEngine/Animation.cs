@@ -15,6 +15,8 @@ namespace UnityEngine
         public float length { get; set; }
     }
 
+    // Serializable so that a cloned Animation gets copies of its states (the clone owns them).
+    [System.Serializable]
     public sealed class AnimationState
     {
         internal Animation m_owner;

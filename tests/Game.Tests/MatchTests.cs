@@ -1,0 +1,282 @@
+using System;
+using System.IO;
+using System.Linq;
+using PelleVex;
+using RenvoVio.BaseCom;
+using RenvoVio.GameHall;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The matches job through the player's host against the server stand-in: the lobby's
+    /// championship room opens the top price match list; the client's own sign-up checks refuse
+    /// a short ticket code and a sign-up before its window, the hall's money check shows as the
+    /// game's alert; a match is signed up for, withdrawn from and signed up for again, it starts,
+    /// the player is let into its room, the ranking shows, and the player leaves the match at its
+    /// table. The game keeps its state in statics, so all of it runs in one game.
+    /// </summary>
+    public class MatchTests : IDisposable
+    {
+        const string Top = "Main/TopPriceMatchSignUp";
+        readonly Server.Program.Host server;
+        readonly Player.Host host;
+
+        public MatchTests()
+        {
+            string dir = RepoDir(Path.GetDirectoryName(typeof(MatchTests).Assembly.Location)) ?? RepoDir(Directory.GetCurrentDirectory());
+            Server.Net.Log.Quiet = true;
+            server = Server.Program.Start(Path.Combine(dir, "data"));
+            host = new Player.Host(Path.Combine(Path.GetTempPath(), "match-tests-" + Guid.NewGuid().ToString("N")));
+        }
+
+        static string RepoDir(string dir)
+        {
+            while (dir != null && !File.Exists(Path.Combine(dir, "Game.sln")))
+                dir = Path.GetDirectoryName(dir);
+            return dir;
+        }
+
+        public void Dispose()
+        {
+            server.Dispose();
+        }
+
+        bool Shown(string path)
+        {
+            GameObject go = host.Find(path);
+            return go != null && go.activeInHierarchy;
+        }
+
+        string AlertText()
+        {
+            return Shown("Main/Alert/base") ? host.Text("Main/Alert/base/Label_msg") : null;
+        }
+
+        void Click(string path)
+        {
+            Assert.True(host.Until(() => Shown(path), 300), path + "\n" + host.Show());
+            for (int i = 0; ; i++)
+            {
+                try
+                {
+                    host.Click(path);
+                    return;
+                }
+                catch (InvalidOperationException)
+                {
+                    if (i >= 300)
+                        throw;
+                    host.Frames(1);
+                }
+            }
+        }
+
+        /// <summary>Logs in and opens the championship room of YanShan mahjong as the lobby's room kind 4 does.</summary>
+        void OpenMatchList(string name)
+        {
+            Assert.True(host.Start());
+            Assert.True(host.Until(() => Shown("Main/Login/Panel_win/btn_login"), 1500), "login screen");
+            string error;
+            server.Accounts.Register(name, "secret12", "赛手", "-", "-", "pc", out error);
+            host.Type("Main/Login/Panel_win/input_name", name);
+            host.Type("Main/Login/Panel_win/input_pwd", "secret12");
+            host.Click("Main/Login/Panel_win/btn_login");
+            Assert.True(host.Until(() => Shown("Main/Lobby") && ClientMessageEvent.InitComplete, 900), "lobby");
+            // the game chosen in the lobby (as the room view's game selection does)
+            XDataMessage.InitGameID("ysmj");
+            GameRoomList.InitRoomList(string.Empty, "ysmj");
+            GARoomMediator rooms = GameFacade.Instance.RetrieveMediator("RoomMediator") as GARoomMediator;
+            rooms.ViewComponent.Func_EnterRoom("4", "4");
+            bool list = host.Until(() => Row("盐山麻将免费赛") != null, 900);
+            Assert.True(list, "match list\n" + host.Show());
+        }
+
+        /// <summary>The list row whose title is title (its path), or null.</summary>
+        string Row(string title)
+        {
+            return Player.Host.ActiveObjects().Select(Player.Host.PathOf)
+                .Where(p => p.StartsWith(Top + "/signUpList/") && p.EndsWith("/lb_title") && host.Text(p) == title)
+                .Select(p => p.Substring(0, p.Length - "/lb_title".Length)).FirstOrDefault();
+        }
+
+        void OpenSignUp(string title)
+        {
+            Click(Row(title) + "/BtnDetails");
+            Assert.True(host.Until(() => Shown(Top + "/signUp/right/BtnSignUp"), 300), "sign-up page\n" + host.Show());
+            Assert.Equal(title, host.Text(Top + "/signUp/background_head/title"));
+        }
+
+        void BackToList()
+        {
+            host.Frames(20);
+            Click(Top + "/signUp/background_head/leftTop/Btnback");
+            Assert.True(host.Until(() => Shown(Top + "/signUpList") && Row("盐山麻将免费赛") != null, 300), "back to the list\n" + host.Show());
+        }
+
+        [Fact]
+        public void ChampionshipSignUpWithdrawStartRankingAndExit()
+        {
+            OpenMatchList("match01");
+            TicketCodeOfWrongLengthIsRefused();
+            BackToList();
+            SignUpBeforeItsWindowOpensIsRefused();
+            Click("Main/Alert/base/btn_center");
+            BackToList();
+            SignUpShortOfMoneyShowsTheShortfall();
+            Click("Main/Alert/base/btn_center");
+            BackToList();
+
+            // the free match starts within the countdown's threshold: its row counts down
+            string row = Row("盐山麻将免费赛");
+            Assert.Matches(@"\d", host.Text(row + "/time"));
+
+            OpenSignUp("盐山麻将免费赛");
+            Assert.Equal("报名", host.Text(Top + "/signUp/right/BtnSignUp/Label"));
+            // its rules from the support server
+            Click(Top + "/signUp/background_head/leftTop/BtnDescription");
+            Assert.True(host.Until(() => Shown(Top + "/Details/Lb_message"), 300), "description\n" + host.Show());
+            Assert.StartsWith("盐山麻将免费赛：免费报名", host.Text(Top + "/Details/Lb_message"));
+            Click(Top + "/Details/BtnClose");
+            host.Frames(20);
+            Click(Top + "/signUp/right/BtnSignUp");
+            Assert.True(host.Until(() => (AlertText() ?? string.Empty).StartsWith("报名成功"), 300), "signed up\n" + host.Show());
+            Assert.Equal("退赛", host.Text(Top + "/signUp/right/BtnSignUp/Label"));
+            MatchRoom room = XDataMessage.m_GameClient.curMatchRoom;
+            Assert.Equal(1, room.GetCurChampMatchObj().bm_state);
+
+            // withdraw (the confirm alert's right button), then sign up again
+            Click("Main/Alert/base/btn_center");
+            host.Frames(20);
+            Click(Top + "/signUp/right/BtnSignUp");
+            Click("Main/Alert/type0/btn_right");
+            Assert.True(host.Until(() => host.Text(Top + "/signUp/right/BtnSignUp/Label") == "报名", 300), "withdrawn\n" + host.Show());
+            Assert.Equal(0, room.GetMatchObj(1).bm_state);
+            Click("Main/Alert/base/btn_center");
+            host.Frames(20);
+            Click(Top + "/signUp/right/BtnSignUp");
+            Assert.True(host.Until(() => room.GetMatchObj(1).bm_state == 1, 300), "signed up again");
+
+            // the match starts: the player is let into its room, and the ranking shows the stage
+            Server.Matches.MatchCommands.StartIn(server.Hall, 1, 1);
+            Common.GAGameProxy game = GameFacade.Instance.RetrieveProxy("GameProxy") as Common.GAGameProxy;
+            Assert.True(host.Until(() => game.MatchID == 1, 600), "match login\n" + host.Show());
+            Assert.Equal(ChampMatch_State.Complete_Game1, room.GetMatchObj(1).match_state);
+            GameFacade.Instance.SendNotification("ChampinShipRankingMediatorload");
+            host.Frames(30);
+            GameFacade.Instance.SendNotification("ChampinShipRankingMediatorshowchampinshipranking");
+            Assert.True(host.Until(() => Player.Host.ActiveObjects().Any(g => Player.Host.PathOf(g).EndsWith("MyRanking/myScore/scoreinfo/number")), 300), "ranking\n" + host.Show());
+            string rank = Player.Host.ActiveObjects().Select(Player.Host.PathOf).First(p => p.EndsWith("MyRanking/myScore/scoreinfo/number"));
+            Assert.Equal("1", host.Text(rank));
+
+            // withdraw from the match at its table (what its 退赛 button sends): back to the
+            // lobby, out of the match
+            GameFacade.Instance.SendNotification("ChampinShipRankingMediatorcloseranking");
+            GameFacade.Instance.SendNotification("exit match wait");
+            // the table's back-to-lobby has begun (the match cleared); the hall took the player out
+            Assert.True(host.Until(() => game.MatchID == -1, 900), "back to the lobby\n" + host.Show());
+            host.Frames(30);
+            XDataMessage.m_GameClient.curMatchRoom.UpdateChampMatchList();
+            Assert.True(host.Until(() => XDataMessage.m_GameClient.curMatchRoom.GetMatchObj(1).bm_user_count == 0, 300), "out of the match");
+        }
+
+        /// <summary>The game's own check: a ticket code is six characters; a shorter one never reaches the hall.</summary>
+        void TicketCodeOfWrongLengthIsRefused()
+        {
+            OpenSignUp("盐山麻将门票赛");
+            Click(Top + "/signUp/right/BtnSignUp");
+            Assert.True(host.Until(() => Shown(Top + "/InputMatchTickets/Input"), 300), "ticket input");
+            host.Type(Top + "/InputMatchTickets/Input", "12345");
+            Click(Top + "/InputMatchTickets/BtnSubmit");
+            Assert.True(host.Until(() => Shown(Top + "/InputMatchTickets/lb_errorTip"), 300), "code refused\n" + host.Show(Top + "/InputMatchTickets"));
+            Assert.Equal("请输入6位门票码", host.Text(Top + "/InputMatchTickets/lb_errorTip"));
+            Assert.Equal(0, XDataMessage.m_GameClient.curMatchRoom.GetMatchObj(3).bm_user_count);
+            Click(Top + "/InputMatchTickets/BtnClose");
+        }
+
+        /// <summary>The game's own check: before the sign-up window opens it tells when it does.</summary>
+        void SignUpBeforeItsWindowOpensIsRefused()
+        {
+            OpenSignUp("盐山麻将晚间赛");
+            Click(Top + "/signUp/right/BtnSignUp");
+            Assert.True(host.Until(() => (AlertText() ?? string.Empty).StartsWith("报名尚未开始"), 300), "not open yet\n" + host.Show());
+        }
+
+        /// <summary>The hall's refusal of a sign-up short of money shows as the game's shortfall alert.</summary>
+        void SignUpShortOfMoneyShowsTheShortfall()
+        {
+            OpenSignUp("盐山麻将金币赛");
+            Click(Top + "/signUp/right/BtnSignUp");
+            Assert.True(host.Until(() => AlertText() == "金币不足，无法报名", 300), "money short\n" + host.Show());
+            Assert.Equal("报名", host.Text(Top + "/signUp/right/BtnSignUp/Label"));
+        }
+    }
+
+    /// <summary>
+    /// The wheel match (ZLS) through the player's host: the lobby enters a wheel room, the
+    /// wheel sign-up dialog shows and its sign-up starts a wheel match at the table.
+    /// </summary>
+    public class WheelMatchTests : IDisposable
+    {
+        readonly Server.Program.Host server;
+        readonly Player.Host host;
+
+        public WheelMatchTests()
+        {
+            string dir = MatchDirs.Repo(Path.GetDirectoryName(typeof(WheelMatchTests).Assembly.Location)) ?? MatchDirs.Repo(Directory.GetCurrentDirectory());
+            Server.Net.Log.Quiet = true;
+            server = Server.Program.Start(Path.Combine(dir, "data"));
+            host = new Player.Host(Path.Combine(Path.GetTempPath(), "wheel-tests-" + Guid.NewGuid().ToString("N")));
+        }
+
+        public void Dispose()
+        {
+            server.Dispose();
+        }
+
+        bool Shown(string path)
+        {
+            GameObject go = host.Find(path);
+            return go != null && go.activeInHierarchy;
+        }
+
+        [Fact]
+        public void WheelSignUpStartsTheMatch()
+        {
+            Assert.True(host.Start());
+            Assert.True(host.Until(() => Shown("Main/Login/Panel_win/btn_login"), 1500), "login screen");
+            string error;
+            server.Accounts.Register("wheel01", "secret12", "赛手", "-", "-", "pc", out error);
+            host.Type("Main/Login/Panel_win/input_name", "wheel01");
+            host.Type("Main/Login/Panel_win/input_pwd", "secret12");
+            host.Click("Main/Login/Panel_win/btn_login");
+            Assert.True(host.Until(() => Shown("Main/Lobby") && ClientMessageEvent.InitComplete, 900), "lobby");
+            GARoomProxy rooms = GameFacade.Instance.RetrieveProxy("RoomProxy") as GARoomProxy;
+            rooms.gameidVar = "ysmj";
+            rooms.roomidVar = "1021";
+            GameFacade.Instance.SendNotification("select game");
+            Common.GAGameProxy game = GameFacade.Instance.RetrieveProxy("GameProxy") as Common.GAGameProxy;
+            Assert.True(host.Until(() => game.CurGame is CalneLor.YanShanZlsGame, 900), "wheel game");
+            string enter = null;
+            bool dialog = host.Until(() => (enter = Player.Host.ActiveObjects().Select(Player.Host.PathOf).FirstOrDefault(p => p.StartsWith("Main/WheelToSignUp") && p.EndsWith("/roomid"))) != null, 900);
+            Assert.True(dialog, "wheel sign-up\n" + host.Show());
+            Assert.Equal("1021", host.Text(enter));
+            host.Click(enter.Substring(0, enter.Length - "/roomid".Length));
+            Assert.True(host.Until(() => !Shown("Main/WheelToSignUp/WheelToSignUpPanel"), 300), "signed up\n" + host.Show());
+            MatchInfo match = RenvoVio.BaseCom.GameClient.GetCurMatchInfo();
+            Assert.NotNull(match);
+            Assert.Equal(1021, match.cur_game_room.room_id);
+        }
+    }
+
+    static class MatchDirs
+    {
+        public static string Repo(string dir)
+        {
+            while (dir != null && !File.Exists(Path.Combine(dir, "Game.sln")))
+                dir = Path.GetDirectoryName(dir);
+            return dir;
+        }
+    }
+}
