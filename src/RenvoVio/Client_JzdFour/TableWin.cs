@@ -1,19 +1,12 @@
 namespace RenvoVio.Client_JzdFour
 {
-    using RenvoVio.Client_Ddz;
-    using VelneRel;
-
-    /// <summary>The table rules the Client_JzdFour views ask for a hint.</summary>
+    /// <summary>The table rules the Client_JzdFour views ask for a hint: the same as Jzd's.</summary>
     public static class TableWin
     {
-        /// <summary>
-        /// The smallest play out of the hand (comma-separated ids) that holds the card cardId and
-        /// beats the play on the table (or leads), as comma-separated ids; empty when none does.
-        /// </summary>
+        /// <summary>See <see cref="Client_Jzd.TableWin.GetNotifyCards"/>.</summary>
         public static string GetNotifyCards(int cardId, string handPokers)
         {
-            int[] play = PokerRules.Jzd.FindPlay(PokerRules.ToIds(handPokers), cardId, GAPokerManager.instance.Func_GetCardsToBeat());
-            return play == null ? string.Empty : string.Join(",", System.Array.ConvertAll(play, c => c.ToString()));
+            return Client_Jzd.TableWin.GetNotifyCards(cardId, handPokers);
         }
     }
 }
