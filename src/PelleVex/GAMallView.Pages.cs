@@ -262,12 +262,17 @@ namespace PelleVex
         }
 
         /// <summary>
-        /// The item page: name, price, stock, note and id of the prize, with the count set back to 1.
+        /// The item page: name, price, stock, note and id of the prize, with the count set back to 1;
+        /// the page's submit exchanges one of this prize.
         /// </summary>
         public void Func_InitSencondUI(Detail detail)
         {
             _currdetailVar = detail;
             FlickingNumVar = 1;
+            GAMallProxy.goodsexchange.id = detail.PrizeID;
+            GAMallProxy.goodsexchange.style = detail.PrizeVirtual;
+            GAMallProxy.goodsexchange.prizevalue = detail.PrizeValue;
+            GAMallProxy.goodsexchange.num = "1";
             Func_SetPanelShow("SecondPanel");
             Func_SetLabel(Second_NameVar, detail.PrizeName);
             Func_SetLabel(Second_PriceVar, Func_FN(detail.PrizeValue));

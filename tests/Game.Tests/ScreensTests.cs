@@ -16,8 +16,8 @@ namespace Game.Tests
     /// </summary>
     public class ScreensTests : IDisposable
     {
-        readonly Server.Program.Host server;
-        readonly Player.Host host;
+        internal readonly Server.Program.Host server;
+        internal readonly Player.Host host;
 
         public ScreensTests()
         {
@@ -39,19 +39,19 @@ namespace Game.Tests
             server.Dispose();
         }
 
-        bool Shown(string path)
+        internal bool Shown(string path)
         {
             GameObject go = host.Find(path);
             return go != null && go.activeInHierarchy;
         }
 
-        string AlertText()
+        internal string AlertText()
         {
             return Shown("Main/Alert/base") ? host.Text("Main/Alert/base/Label_msg") : null;
         }
 
         /// <summary>Waits until the object at path is shown and takes clicks, then clicks it.</summary>
-        void ClickWhenReady(string path)
+        internal void ClickWhenReady(string path)
         {
             Assert.True(host.Until(() => Shown(path), 300), path);
             for (int i = 0; ; i++)
@@ -70,13 +70,13 @@ namespace Game.Tests
             }
         }
 
-        void CloseAlert()
+        internal void CloseAlert()
         {
             ClickWhenReady("Main/Alert/base/btn_center");
             host.Frames(30);
         }
 
-        void Lobby(string name)
+        internal void Lobby(string name)
         {
             Assert.True(host.Start(), "PelleVex.Main is missing from the Game assembly");
             Assert.True(host.Until(() => Shown("Main/Login/Panel_win/btn_login"), 1500), "login screen");

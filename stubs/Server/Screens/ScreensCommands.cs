@@ -1,6 +1,6 @@
 // Stand-in for the game's servers: the support server's commands of the lobby screens (store and
-// recharge through the billing stand-in, month card, awards, tasks, change name, the mall's goods
-// list and receiving addresses). Written by helper "screens" (issue 8).
+// recharge through the billing stand-in, month card, awards, tasks, change name). Written by
+// helper "screens" (issue 8); the mall's commands are in MallCommands.cs.
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -61,7 +61,7 @@ namespace Server.Screens
     }
 
     /// <summary>What the screens keep for each account while the server runs.</summary>
-    class ScreensState
+    public class ScreensState
     {
         public int[] TaskState = new int[] { 3, 0 };
         public int MonthCardDays;
@@ -314,91 +314,6 @@ namespace Server.Screens
             a.Name = name;
             r.Server.Accounts.Save();
             return "1" + name;
-        }
-
-        /// <summary>
-        /// The mall's goods list (category, sorting, page): "x;x;pages;page;goods;goods" with a
-        /// goods as id,name,price,type,icon,praise.
-        /// </summary>
-        [Support("CMD_MALL_LIST")]
-        static string MallList(SupportRequest r)
-        {
-            if (r.Account == null)
-                return "0请重新登录";
-            return "1" + r.Param(0) + ";" + r.Param(1) + ";1;1;1,话费10元,1000,2,1,98;2,房卡1张,200,3,2,95";
-        }
-
-        [Support("CMD_MALL_ADDRESS_LIST")]
-        static string AddressList(SupportRequest r)
-        {
-            if (r.Account == null)
-                return "0请重新登录";
-            ScreensState s = ScreensState.Of(r.Account);
-            lock (s)
-            {
-                if (s.Addresses.Count == 0)
-                    return "1-";
-                List<string> rows = new List<string>();
-                foreach (string[] addr in s.Addresses)
-                    rows.Add(string.Join(",", addr));
-                return "1" + string.Join(";", rows.ToArray());
-            }
-        }
-
-        /// <summary>
-        /// Saves an address (id "0": a new one, answered with its id): name, an 11 digit phone,
-        /// province, city, area and street are needed; at most 6 addresses.
-        /// </summary>
-        [Support("CMD_MALL_ADDRSET_MODIFY")]
-        static string SaveAddress(SupportRequest r)
-        {
-            if (r.Account == null)
-                return "0请重新登录";
-            string[] addr = new string[7];
-            for (int i = 0; i < 7; i++)
-                addr[i] = r.Param(i).Replace(",", " ").Replace(";", " ").Trim();
-            if (addr[5].Length == 0 || addr[4].Length == 0 || addr[1].Length == 0 || addr[2].Length == 0 || addr[3].Length == 0)
-                return "0收货信息不完整";
-            if (addr[6].Length != 11 || !IsDigits(addr[6]))
-                return "0手机号码格式错误";
-            ScreensState s = ScreensState.Of(r.Account);
-            lock (s)
-            {
-                if (addr[0] == "0")
-                {
-                    if (s.Addresses.Count >= 6)
-                        return "0最多保存6个收货地址";
-                    addr[0] = (s.NextAddressId++).ToString();
-                    s.Addresses.Insert(0, addr);
-                    return "1" + addr[0];
-                }
-                int index = s.Addresses.FindIndex(x => x[0] == addr[0]);
-                if (index < 0)
-                    return "0地址不存在";
-                s.Addresses[index] = addr;
-                return "1" + addr[0];
-            }
-        }
-
-        [Support("CMD_MALL_ADDRSET_DELETE")]
-        static string DeleteAddress(SupportRequest r)
-        {
-            if (r.Account == null)
-                return "0请重新登录";
-            ScreensState s = ScreensState.Of(r.Account);
-            lock (s)
-            {
-                int removed = s.Addresses.RemoveAll(x => x[0] == r.Param(0));
-                return removed > 0 ? "1" + r.Param(0) : "0地址不存在";
-            }
-        }
-
-        static bool IsDigits(string text)
-        {
-            foreach (char c in text)
-                if (c < '0' || c > '9')
-                    return false;
-            return true;
         }
     }
 }

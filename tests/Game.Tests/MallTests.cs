@@ -1,0 +1,83 @@
+using System;
+using PelleVex;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The mall and the money screens through the player's host, against the server stand-in in
+    /// this process (the lobby and its helpers are ScreensTests'): one game, one job after the
+    /// other.
+    /// </summary>
+    public class MallTests : IDisposable
+    {
+        readonly ScreensTests s = new ScreensTests();
+
+        public void Dispose()
+        {
+            s.Dispose();
+        }
+
+        const string Mall = "Main/Mall/ItemMallPanel/";
+        const string Tween = "Main/Alert/TweenBox/anchor/tween/Sprite/text";
+
+        void Type(string path, string text)
+        {
+            Assert.True(s.host.Until(() => s.Shown(path) && UICamera.IsClickable(s.host.Find(path)), 300), path);
+            s.host.Type(path, text);
+        }
+
+        [Fact]
+        public void AddressSaved_ExchangeOrderMadeAndListed()
+        {
+            s.Lobby("mall01");
+            Server.Hall.Account account = s.server.Accounts.FindByName("mall01");
+
+            // The mall lists its goods; the first one's page shows its price and stock.
+            GameFacade.Instance.SendNotification("open gift");
+            s.ClickWhenReady(Mall + "MainPage/ItemScrollViewAnchor/ItemScrollView/UITable/0000");
+            Assert.True(s.host.Until(() => s.Shown(Mall + "SecondPage/TopBorder/Name"), 300), "goods page");
+            Assert.Equal("保温杯", s.host.Text(Mall + "SecondPage/TopBorder/Name"));
+            Assert.Equal("20", s.host.Text(Mall + "SecondPage/TopBorder/exchange/Inventory"));
+
+            // Exchanging needs a bound phone: the mall offers binding first.
+            s.ClickWhenReady(Mall + "SecondPage/TopBorder/exchange/Normal/Submit");
+            s.ClickWhenReady("Main/Alert/base/btn_right");
+            Type("Main/BindingNum/Binding/Input", "13812345678");
+            s.ClickWhenReady("Main/BindingNum/Binding/ButtonNext");
+            Assert.True(s.host.Until(() => Server.AccountScreens.AccountState.Sent(account.Id) != null, 300), "code sent");
+            Type("Main/BindingNum/VerificationCode/Input", Server.AccountScreens.AccountState.Sent(account.Id).Code);
+            s.ClickWhenReady("Main/BindingNum/VerificationCode/ButtonNext");
+            Assert.True(s.host.Until(() => account.Phone == "13812345678", 300), "phone bound");
+            s.CloseAlert();
+
+            // The exchange is allowed; with no address yet the mall asks for one.
+            s.ClickWhenReady(Mall + "SecondPage/TopBorder/exchange/Normal/Submit");
+            const string Address = Mall + "NewAddressPage/Information/";
+            Type(Address + "NameInput", "张三");
+            s.host.Type(Address + "ProvincesList", "河北");
+            s.host.Type(Address + "CityList", "沧州市");
+            s.host.Type(Address + "AreaList", "盐山县");
+            s.host.Type(Address + "AddressInput", "幸福路1号");
+            // An address without a phone number is refused by the page.
+            s.ClickWhenReady(Mall + "NewAddressPage/Submit");
+            Assert.True(s.host.Until(() => s.Shown(Tween) && s.host.Text(Tween) == "请输入11位手机号码", 300), "no phone refused");
+            Assert.Empty(Server.Screens.ScreensState.Of(account).Addresses);
+            Type(Address + "PhoneInput", "13912345678");
+            s.ClickWhenReady(Mall + "NewAddressPage/Submit");
+            Assert.True(s.host.Until(() => s.Shown(Mall + "OrderPage/Information/ConsigneeInfo/name"), 300), "order page");
+            Assert.Equal("13912345678", Server.Screens.ScreensState.Of(account).Addresses[0][6]);
+            Assert.Equal("河北沧州市盐山县幸福路1号", s.host.Text(Mall + "OrderPage/Information/ConsigneeInfo/address"));
+
+            // The order takes the beans and one from stock; it heads the player's order list.
+            int money = account.Money;
+            s.ClickWhenReady(Mall + "OrderPage/Information/SettlementInfo/Submit");
+            Assert.True(s.host.Until(() => s.Shown(Mall + "GenerateOrdersPage/Orders/ordernumber/text"), 300), "order made");
+            Assert.Equal(money - 5000, account.Money);
+            s.ClickWhenReady(Mall + "GenerateOrdersPage/TopBorder/BackOff");
+            Assert.True(s.host.Until(() => s.Shown(Mall + "OrderListPage/ItemScrollView/UITable/00/name"), 300), "order list");
+            Assert.Equal("保温杯", s.host.Text(Mall + "OrderListPage/ItemScrollView/UITable/00/name"));
+        }
+    }
+}
