@@ -90,7 +90,21 @@ namespace PelleVex
             base.Func_LoadFinish();
             if (ViewComponent != null)
             {
-                ViewComponent.Func_showCz_netList(showTypeVar);
+                Func_ShowNetList(showTypeVar);
+            }
+        }
+
+        /// <summary>
+        /// The recharge list of the type; a month card being bought (GAStoreProxy.OpenStoreWithMonthCard)
+        /// goes straight on to its pay channels.
+        /// </summary>
+        private void Func_ShowNetList(int type)
+        {
+            ViewComponent.Func_showCz_netList(type);
+            GAStoreProxy proxy = Facade.RetrieveProxy("StoreProxy") as GAStoreProxy;
+            if (proxy.isBuyVipMonthCardVar)
+            {
+                ViewComponent.Func_showPayType();
             }
         }
 
@@ -136,7 +150,7 @@ namespace PelleVex
                 case SHOW:
                 case CZ_NETLIST:
                     ViewComponent.ShowUI();
-                    ViewComponent.Func_showCz_netList(Func_Type(notification.Body));
+                    Func_ShowNetList(Func_Type(notification.Body));
                     break;
                 case DESTROY:
                     Func_DestroyUI(false);

@@ -80,4 +80,62 @@ namespace Game.Tests
             Assert.Equal("保温杯", s.host.Text(Mall + "OrderListPage/ItemScrollView/UITable/00/name"));
         }
     }
+
+    /// <summary>
+    /// The backpack, the month card and the VIP page in a game of their own, as MallTests runs.
+    /// </summary>
+    public class MoneyTests : IDisposable
+    {
+        readonly ScreensTests s = new ScreensTests();
+
+        public void Dispose()
+        {
+            s.Dispose();
+        }
+
+        [Fact]
+        public void BackpackBoxOpened_MonthCardRefusedUnpaid_VipRechargesInStore()
+        {
+            s.Lobby("mall02");
+            Server.Hall.Account account = s.server.Accounts.FindByName("mall02");
+
+            // The backpack lists the two treasure boxes a new player holds; one is opened for beans.
+            GameFacade.Instance.SendNotification("open bag");
+            Assert.True(s.host.Until(() => s.Shown("Main/BackPack/BackPackPanel/BK3/num1/text"), 300), "backpack");
+            Assert.Equal("宝箱", s.host.Text("Main/BackPack/BackPackPanel/BK3/name/text"));
+            Assert.Equal("2", s.host.Text("Main/BackPack/BackPackPanel/BK3/num1/text"));
+            int money = account.Money;
+            s.ClickWhenReady("Main/BackPack/BackPackPanel/BK3/Use");
+            s.ClickWhenReady("Main/BackPack/UseBoxPanel/group/0/button");
+            s.ClickWhenReady("Main/Alert/base/btn_right");
+            Assert.True(s.host.Until(() => s.AlertText() == "使用成功，获得5000快乐豆", 300), "box opened");
+            Assert.Equal(money + 5000, account.Money);
+            s.CloseAlert();
+            // Opened again, the backpack holds one box.
+            s.ClickWhenReady("Main/BackPack/BackPackPanel/CloseBtn");
+            Assert.True(s.host.Until(() => !s.Shown("Main/BackPack"), 300), "backpack closed");
+            GameFacade.Instance.SendNotification("open bag");
+            Assert.True(s.host.Until(() => s.Shown("Main/BackPack/BackPackPanel/BK3/num1/text") && s.host.Text("Main/BackPack/BackPackPanel/BK3/num1/text") == "1", 300), "one box left");
+            s.ClickWhenReady("Main/BackPack/BackPackPanel/CloseBtn");
+
+            // The month card is on offer; buying it goes to the store's pay channels, and the
+            // billing leaves the order unpaid: no card.
+            GameFacade.Instance.SendNotification("openmonthcard");
+            s.ClickWhenReady("Main/MonthCard/MonthcardCz/btnCz");
+            s.ClickWhenReady("Main/Store/cznetPanel/PayTypeview/table/0");
+            money = account.Money;
+            s.ClickWhenReady("Main/Store/smzf/wechatpay/btnok");
+            Assert.True(s.host.Until(() => s.AlertText() == "订单尚未支付，请支付后再查询", 300), "unpaid order alert");
+            Assert.Equal(money, account.Money);
+            Assert.Equal(0, Server.Screens.ScreensState.Of(account).MonthCardDays);
+            // Its button asks the billing again; the alert's exit leaves the order unpaid.
+            s.ClickWhenReady("Main/Alert/base/btn_exit");
+            s.ClickWhenReady("Main/Store/btnExit");
+
+            // The VIP page's recharge leads to the store's offers.
+            s.ClickWhenReady("Main/Lobby/bottomright/VIP");
+            s.ClickWhenReady("Main/RANK/btn_chongzhi");
+            Assert.True(s.host.Until(() => s.Shown("Main/Store/cz_netpage/panel/gird/0/btn_cz"), 300), "store from the VIP page");
+        }
+    }
 }

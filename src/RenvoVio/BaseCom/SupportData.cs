@@ -21,6 +21,7 @@ namespace RenvoVio.BaseCom
             { DataCommand.任务中心_请求任务列表, TaskList.OnTaskList },
             { DataCommand.QUERY_VIP_MONTH_CARD, OnMonthCard },
             { DataCommand.SUPPORT_REFRESH, UserBox.OnUserBox },
+            { DataCommand.GETUsItemList, UserBox.OnUserBox },
         };
 
         /// <summary>

@@ -148,6 +148,13 @@ namespace Server.Screens
             return "1" + "1,6,首充礼包,1,0,5#" + RechargeLists();
         }
 
+        /// <summary>The VIP page asks for the pay link first; the recharge goes through the store.</summary>
+        [Support("C_GET_PAY_LINK")]
+        static string PayLink(SupportRequest r)
+        {
+            return r.Account == null ? "0请重新登录" : "1-";
+        }
+
         /// <summary>
         /// Recharges (channel, action, game id, order or price ...): action 8 makes a QR code
         /// order ("x,x,x,order,qr text"); action 0 checks an order: unpaid gives '9', paid gives
