@@ -24,8 +24,25 @@ namespace Game.Tests
 
         void Type(string path, string text)
         {
+            Type(s, path, text);
+        }
+
+        internal static void Type(ScreensTests s, string path, string text)
+        {
             Assert.True(s.host.Until(() => s.Shown(path) && UICamera.IsClickable(s.host.Find(path)), 300), path);
             s.host.Type(path, text);
+        }
+
+        /// <summary>Binds a phone on the binding page that a screen has opened.</summary>
+        internal static void BindPhone(ScreensTests s, Server.Hall.Account account)
+        {
+            Type(s, "Main/BindingNum/Binding/Input", "13812345678");
+            s.ClickWhenReady("Main/BindingNum/Binding/ButtonNext");
+            Assert.True(s.host.Until(() => Server.AccountScreens.AccountState.Sent(account.Id) != null, 300), "code sent");
+            Type(s, "Main/BindingNum/VerificationCode/Input", Server.AccountScreens.AccountState.Sent(account.Id).Code);
+            s.ClickWhenReady("Main/BindingNum/VerificationCode/ButtonNext");
+            Assert.True(s.host.Until(() => account.Phone == "13812345678", 300), "phone bound");
+            s.CloseAlert();
         }
 
         [Fact]
@@ -44,13 +61,7 @@ namespace Game.Tests
             // Exchanging needs a bound phone: the mall offers binding first.
             s.ClickWhenReady(Mall + "SecondPage/TopBorder/exchange/Normal/Submit");
             s.ClickWhenReady("Main/Alert/base/btn_right");
-            Type("Main/BindingNum/Binding/Input", "13812345678");
-            s.ClickWhenReady("Main/BindingNum/Binding/ButtonNext");
-            Assert.True(s.host.Until(() => Server.AccountScreens.AccountState.Sent(account.Id) != null, 300), "code sent");
-            Type("Main/BindingNum/VerificationCode/Input", Server.AccountScreens.AccountState.Sent(account.Id).Code);
-            s.ClickWhenReady("Main/BindingNum/VerificationCode/ButtonNext");
-            Assert.True(s.host.Until(() => account.Phone == "13812345678", 300), "phone bound");
-            s.CloseAlert();
+            BindPhone(s, account);
 
             // The exchange is allowed; with no address yet the mall asks for one.
             s.ClickWhenReady(Mall + "SecondPage/TopBorder/exchange/Normal/Submit");
@@ -82,9 +93,9 @@ namespace Game.Tests
     }
 
     /// <summary>
-    /// The backpack, the month card and the VIP page in a game of their own, as MallTests runs.
+    /// The backpack and the safe box it opens, in a game of their own, as MallTests runs.
     /// </summary>
-    public class MoneyTests : IDisposable
+    public class BackPackTests : IDisposable
     {
         readonly ScreensTests s = new ScreensTests();
 
@@ -94,7 +105,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void BackpackBoxOpened_MonthCardRefusedUnpaid_VipRechargesInStore()
+        public void BoxOpened_SafeBoxPasswordSet_BeansDepositedAndTakenOut()
         {
             s.Lobby("mall02");
             Server.Hall.Account account = s.server.Accounts.FindByName("mall02");
@@ -116,14 +127,68 @@ namespace Game.Tests
             Assert.True(s.host.Until(() => !s.Shown("Main/BackPack"), 300), "backpack closed");
             GameFacade.Instance.SendNotification("open bag");
             Assert.True(s.host.Until(() => s.Shown("Main/BackPack/BackPackPanel/BK3/num1/text") && s.host.Text("Main/BackPack/BackPackPanel/BK3/num1/text") == "1", 300), "one box left");
+
+            // The safe box keeps beans in lots of 100000 (the player has won some). It needs a
+            // bound phone, then a password: an empty one is refused by the page.
+            s.server.Accounts.AddMoney(account, 200000);
+            s.ClickWhenReady("Main/BackPack/BackPackPanel/BK3/SafeBoxBtn");
+            s.ClickWhenReady("Main/SafeBox/SafeBoxPanel/BindingPenl/BindingBtn");
+            MallTests.BindPhone(s, account);
+            s.ClickWhenReady("Main/BackPack/BackPackPanel/BK3/SafeBoxBtn");
+            s.ClickWhenReady("Main/SafeBox/SafeBoxPanel/SelectPenl/S_DouBtn");
+            const string Password = "Main/SafeBox/SafeBoxPanel/SetSecurityPanel/";
+            s.ClickWhenReady(Password + "Determinebtn");
+            Assert.True(s.host.Until(() => s.Shown(Password + "Error") && s.host.Text(Password + "Error/text") == "密码须为6到12位", 300), "empty password refused");
+            MallTests.Type(s, Password + "SetSecurityPanelInput", "123456");
+            s.ClickWhenReady(Password + "Determinebtn");
+            s.ClickWhenReady("Main/SafeBox/SafeBoxPanel/SelectPenl/S_DouBtn");
+
+            // One lot is put in, then taken out with the password.
+            const string Box = "Main/SafeBox/SafeBoxPanel/ExtractStoragePenl/";
+            s.ClickWhenReady(Box + "DepositPage/Addbtn");
+            money = account.Money;
+            s.ClickWhenReady(Box + "DepositPage/Depositbtn");
+            Assert.True(s.host.Until(() => s.AlertText() == "成功存入100000快乐豆", 300), "deposited");
+            Assert.Equal(money - 100000, account.Money);
+            s.CloseAlert();
+            s.ClickWhenReady("Main/BackPack/BackPackPanel/BK3/SafeBoxBtn");
+            s.ClickWhenReady("Main/SafeBox/SafeBoxPanel/SelectPenl/S_DouBtn");
+            s.ClickWhenReady(Box + "Table/Take");
+            s.ClickWhenReady(Box + "TakePage/Addbtn");
+            s.ClickWhenReady(Box + "TakePage/Takebtn");
+            MallTests.Type(s, "Main/SafeBox/SafeBoxPanel/InputSecurityPanel/InputSecurityInput", "123456");
+            s.ClickWhenReady("Main/SafeBox/SafeBoxPanel/InputSecurityPanel/Determinebtn");
+            Assert.True(s.host.Until(() => s.AlertText() == "成功取出100000快乐豆", 300), "taken out");
+            Assert.Equal(money, account.Money);
+            s.CloseAlert();
             s.ClickWhenReady("Main/BackPack/BackPackPanel/CloseBtn");
+        }
+    }
+
+    /// <summary>
+    /// The month card, the VIP page, ... in a game of their own, as MallTests runs.
+    /// </summary>
+    public class MoneyTests : IDisposable
+    {
+        readonly ScreensTests s = new ScreensTests();
+
+        public void Dispose()
+        {
+            s.Dispose();
+        }
+
+        [Fact]
+        public void MonthCardRefusedUnpaid_VipRechargesInStore()
+        {
+            s.Lobby("mall03");
+            Server.Hall.Account account = s.server.Accounts.FindByName("mall03");
 
             // The month card is on offer; buying it goes to the store's pay channels, and the
             // billing leaves the order unpaid: no card.
             GameFacade.Instance.SendNotification("openmonthcard");
             s.ClickWhenReady("Main/MonthCard/MonthcardCz/btnCz");
             s.ClickWhenReady("Main/Store/cznetPanel/PayTypeview/table/0");
-            money = account.Money;
+            int money = account.Money;
             s.ClickWhenReady("Main/Store/smzf/wechatpay/btnok");
             Assert.True(s.host.Until(() => s.AlertText() == "订单尚未支付，请支付后再查询", 300), "unpaid order alert");
             Assert.Equal(money, account.Money);
