@@ -128,7 +128,7 @@ namespace RenvoVio.BaseCom
                 reply = Ask(ip, port + i, sb.ToString());
             if (string.IsNullOrEmpty(reply))
                 reply = "0" + GameClient.NotifyText("130007");
-            SupportData.OnReply(cmd, reply);
+            SupportData.OnReply(cmd, param.Count > 0 ? param[0] : string.Empty, reply);
             GameClient.PostClientEvent("On_SupportServerData", callbackId, (int)cmd, reply);
         }
 

@@ -24,6 +24,30 @@ namespace RenvoVio.BaseCom
         };
 
         /// <summary>
+        /// Readers of commands whose answer depends on the request's first parameter (its action):
+        /// keyed by the command and that parameter ("" when there is none).
+        /// </summary>
+        private static readonly Dictionary<string, Action<string>> actionReaders = new Dictionary<string, Action<string>>
+        {
+            { DataCommand.move_adAwCi + ":0", UserReCall.OnUserReCall },
+            { (DataCommand)77 + ":", FriendYhCode.OnYhCode },
+        };
+
+        /// <summary>
+        /// Reads a done answer of a request whose first parameter was action (null: none).
+        /// </summary>
+        public static void OnReply(DataCommand command, string action, string reply)
+        {
+            Action<string> reader;
+            if (!string.IsNullOrEmpty(reply) && reply[0] == '1' && actionReaders.TryGetValue(command + ":" + action, out reader))
+            {
+                reader(reply.Substring(1));
+                return;
+            }
+            OnReply(command, reply);
+        }
+
+        /// <summary>
         /// Reads a done answer ("1" then the message) of a command that carries screen data.
         /// </summary>
         public static void OnReply(DataCommand command, string reply)

@@ -183,6 +183,8 @@ namespace Server.Hall
                 s.Conn.Send("ROOMS", g.Id, g.Name, Rooms.RoomsWire(g, s.Conn.Local, TablePort));
             s.Conn.Send("LOGIN_RE", 0, string.Empty, a.Id, a.Name, a.Md5Psw, a.Sex, a.Head, a.Money, a.Diamond, a.RedDiamond, a.Vip, a.LpTicket);
             Log.Write("hall: " + a.Name + " (" + a.Id + ") logged in");
+            // what the hall tells a player at login (stubs/Server/Screens/EventsCommands.cs)
+            HallCommands.Run(this, s.Conn, a, new string[] { "LOGGEDIN" });
         }
 
         internal string NewTicket(Account a, Room room, FriendRoom friend)

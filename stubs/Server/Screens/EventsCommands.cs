@@ -1,0 +1,199 @@
+// Stand-in for the game's servers: the support server's commands of the tasks-and-events screens
+// (agent code, user recall), with what each account keeps for them while the server runs.
+// Written by helper "social" (issue 8).
+using System;
+using System.Collections.Generic;
+using Server.Hall;
+using Server.Support;
+
+namespace Server.Screens
+{
+    /// <summary>What the events screens keep for each account while the server runs.</summary>
+    public class EventsState
+    {
+        /// <summary>The agent code this account gives out (null: not an agent).</summary>
+        public string AgentCode;
+        /// <summary>The agent code this account bound (null: none); bound once.</summary>
+        public string BoundCode;
+        /// <summary>Set for a player who has been away: at login he is asked who recalled him.</summary>
+        public bool Away;
+        /// <summary>The account that recalled this one (0: none).</summary>
+        public int RecalledBy;
+        /// <summary>The players this account recalled: name and time.</summary>
+        public readonly List<string[]> Recalled = new List<string[]>();
+        /// <summary>The recall award steps taken.</summary>
+        public readonly HashSet<int> RecallTaken = new HashSet<int>();
+
+        static readonly Dictionary<int, EventsState> states = new Dictionary<int, EventsState>();
+
+        public static EventsState Of(Account a)
+        {
+            lock (states)
+            {
+                EventsState s;
+                if (!states.TryGetValue(a.Id, out s))
+                {
+                    s = new EventsState();
+                    states[a.Id] = s;
+                }
+                return s;
+            }
+        }
+
+        /// <summary>The account whose agent code is code, or null.</summary>
+        public static Account AgentOf(Accounts accounts, string code)
+        {
+            lock (states)
+                foreach (KeyValuePair<int, EventsState> kv in states)
+                    if (kv.Value.AgentCode == code)
+                        return accounts.Get(kv.Key);
+            return null;
+        }
+
+        /// <summary>Makes the account an agent with a new four-digit code; its code.</summary>
+        public static string MakeAgent(Accounts accounts, Account a)
+        {
+            EventsState s = Of(a);
+            lock (states)
+            {
+                if (s.AgentCode == null)
+                {
+                    int n = 1000 + states.Count;
+                    while (AgentOf(accounts, n.ToString()) != null)
+                        n++;
+                    s.AgentCode = n.ToString();
+                }
+                return s.AgentCode;
+            }
+        }
+    }
+
+    static class EventsCommands
+    {
+        /// <summary>Beans given for binding an agent code.</summary>
+        const int BindAward = 2000;
+
+        /// <summary>
+        /// The agent code (command 77). No action: the state (FriendYhCode.OnYhCode); "1" code:
+        /// looks the agent up; "2" code: binds it, once, for BindAward beans; "3": unbinding is
+        /// not allowed in the first days.
+        /// </summary>
+        [Support("77")]
+        static string AgentCode(SupportRequest r)
+        {
+            Account a = r.Account;
+            if (a == null)
+                return "0请重新登录";
+            EventsState s = EventsState.Of(a);
+            string action = r.Param(0), code = r.Param(1).Trim();
+            if (action == string.Empty)
+                return "1" + string.Join(",", new string[] { s.BoundCode ?? "-", s.AgentCode ?? "-", s.AgentCode != null ? "1" : "0", "1", "-", "5",
+                    a.Phone, a.RealName.Length > 0 ? "1" : "0", "0", s.BoundCode != null ? "7" : "0", "0" });
+            if (action == "3")
+                return s.BoundCode == null ? "0您还没有绑定邀请码" : "0绑定7天内不能解绑";
+            if (action != "1" && action != "2")
+                return "0暂不支持此功能";
+            if (code.Length != 4)
+                return "0请输入4位邀请码";
+            Account agent = EventsState.AgentOf(r.Server.Accounts, code);
+            if (agent == null)
+                return "0邀请码不存在";
+            if (agent == a)
+                return "0不能绑定自己的邀请码";
+            if (action == "1")
+                return "1" + string.Join(",", new string[] { agent.Name, "1", "1", "-", "1", "-", code });
+            lock (s)
+            {
+                if (s.BoundCode != null)
+                    return "0您已绑定邀请码" + s.BoundCode;
+                s.BoundCode = code;
+            }
+            r.Server.Accounts.AddMoney(a, BindAward);
+            return "1" + code + "," + agent.Name + "," + BindAward;
+        }
+
+        static readonly int[] RecallCounts = new int[] { 1, 3, 5, 10 };
+        static readonly int[] RecallAwards = new int[] { 2000, 5000, 10000, 20000 };
+
+        /// <summary>
+        /// The user recall (move_adAwCi). "0": the page (UserReCall.OnUserReCall, beans);
+        /// "5": the players recalled ("name，time;..." or "-"); "1".."4": takes that award step
+        /// once, when enough players were recalled; "6" name: a player who has been away names
+        /// who recalled him, once, and both count it.
+        /// </summary>
+        [Support("move_adAwCi")]
+        static string Recall(SupportRequest r)
+        {
+            Account a = r.Account;
+            if (a == null)
+                return "0请重新登录";
+            EventsState s = EventsState.Of(a);
+            string action = r.Param(0);
+            int step;
+            lock (s)
+            {
+                if (action == "0")
+                {
+                    List<string> steps = new List<string>();
+                    for (int i = 0; i < RecallCounts.Length; i++)
+                        steps.Add(RecallCounts[i] + ":" + RecallAwards[i] + ":" + (s.RecallTaken.Contains(i) ? "1" : "0"));
+                    return "11," + s.Recalled.Count + "|" + string.Join(";", steps.ToArray());
+                }
+                if (action == "5")
+                {
+                    if (s.Recalled.Count == 0)
+                        return "1-";
+                    List<string> rows = new List<string>();
+                    foreach (string[] x in s.Recalled)
+                        rows.Add(x[0] + "，" + x[1]);
+                    return "1" + string.Join(";", rows.ToArray());
+                }
+                if (int.TryParse(action, out step) && step >= 1 && step <= RecallCounts.Length)
+                {
+                    if (s.RecallTaken.Contains(step - 1))
+                        return "0奖励已领取";
+                    if (s.Recalled.Count < RecallCounts[step - 1])
+                        return "0召回人数不足";
+                    s.RecallTaken.Add(step - 1);
+                }
+                else if (action != "6")
+                    return "0暂不支持此功能";
+            }
+            if (action != "6")
+            {
+                r.Server.Accounts.AddMoney(a, RecallAwards[step - 1]);
+                return "11," + RecallAwards[step - 1];
+            }
+            Account by = r.Server.Accounts.FindByName(r.Param(1).Trim());
+            if (by == null)
+                return "0该用户不存在";
+            if (by == a)
+                return "0不能填写自己";
+            lock (s)
+            {
+                if (!s.Away)
+                    return "0您不是回归玩家";
+                if (s.RecalledBy != 0)
+                    return "0您已填写过召回人";
+                s.RecalledBy = by.Id;
+            }
+            EventsState b = EventsState.Of(by);
+            lock (b)
+                b.Recalled.Add(new string[] { a.Name, DateTime.Now.ToString("yyyy-MM-dd") });
+            r.Server.Accounts.AddMoney(a, RecallAwards[0]);
+            return "11," + RecallAwards[0];
+        }
+
+        /// <summary>
+        /// At login a player who has been away and named no one yet is asked who recalled him
+        /// (MSGBOX msgtype_center_old_user, "1,0": bind the one who invited him, beans).
+        /// </summary>
+        [HallCommand("LOGGEDIN")]
+        static void LoggedIn(HallRequest r)
+        {
+            EventsState s = EventsState.Of(r.Account);
+            if (s.Away && s.RecalledBy == 0)
+                r.Conn.Send("MSGBOX", 8, 0, "老玩家回归", string.Empty, string.Empty, "1,0");
+        }
+    }
+}

@@ -1,0 +1,131 @@
+using System;
+using System.IO;
+using PelleVex;
+using RenvoVio.GameHall;
+using Server.Screens;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The tasks-and-events screens (job 11) through the player's host, against the server
+    /// stand-in in this process. The game keeps its state in statics, so each job is a class of
+    /// its own (one process each).
+    /// </summary>
+    public abstract class EventsTestsBase : IDisposable
+    {
+        protected readonly Server.Program.Host server;
+        protected readonly Player.Host host;
+
+        protected EventsTestsBase()
+        {
+            Server.Net.Log.Quiet = true;
+            server = Server.Program.Start(Path.Combine(Extras.RepoDir(), "data"));
+            host = new Player.Host(Path.Combine(Path.GetTempPath(), "events-tests-" + Guid.NewGuid().ToString("N")));
+        }
+
+        public void Dispose()
+        {
+            server.Dispose();
+        }
+
+        protected bool Shown(string path)
+        {
+            return Extras.Shown(host, path);
+        }
+
+        protected string AlertText()
+        {
+            return Shown("Main/Alert/base") ? host.Text("Main/Alert/base/Label_msg") : null;
+        }
+
+        /// <summary>Waits until the object at path is shown and takes clicks, then clicks it.</summary>
+        protected void ClickWhenReady(string path)
+        {
+            Assert.True(host.Until(() => Shown(path), 300), path);
+            for (int i = 0; ; i++)
+            {
+                try
+                {
+                    host.Click(path);
+                    return;
+                }
+                catch (InvalidOperationException)
+                {
+                    if (i >= 300)
+                        throw;
+                    host.Frames(1);
+                }
+            }
+        }
+
+        /// <summary>Waits for the alert saying text, then closes it with its button (center, left or right).</summary>
+        protected void CloseAlert(string text, string button)
+        {
+            Assert.True(host.Until(() => AlertText() == text, 300), "alert: " + text + " (shown: " + AlertText() + ")");
+            ClickWhenReady("Main/Alert/base/btn_" + button);
+            host.Frames(30);
+        }
+
+        protected Server.Hall.Account Register(string name)
+        {
+            string error;
+            Server.Hall.Account a = server.Accounts.Register(name, "secret12", "测试", "-", "-", "pc", out error);
+            Assert.Null(error);
+            return a;
+        }
+
+        /// <summary>Logs the account in from the player's start and waits for the lobby.</summary>
+        protected void Lobby(Server.Hall.Account account)
+        {
+            Assert.True(host.Start(), "PelleVex.Main is missing from the Game assembly");
+            Assert.True(host.Until(() => Shown("Main/Login/Panel_win/btn_login"), 1500), "login screen");
+            host.Type("Main/Login/Panel_win/input_name", account.Name);
+            host.Type("Main/Login/Panel_win/input_pwd", "secret12");
+            host.Click("Main/Login/Panel_win/btn_login");
+            Assert.True(host.Until(() => Shown("Main/Lobby"), 900), "lobby");
+            Assert.True(host.Until(() => ClientMessageEvent.InitComplete, 300), "hall answers held after the lobby opened");
+        }
+    }
+
+    /// <summary>
+    /// The agent code page: a code of the wrong length is refused by the page, an unknown code by
+    /// the server; an agent's code is bound once and gives its beans.
+    /// </summary>
+    public class EventsAgentCodeTests : EventsTestsBase
+    {
+        [Fact]
+        public void AgentCodeBoundOnce_WrongCodesRefused()
+        {
+            Server.Hall.Account agent = Register("agent01");
+            string code = EventsState.MakeAgent(server.Accounts, agent);
+            Server.Hall.Account player = Register("player01");
+            Lobby(player);
+
+            const string page = "Main/AgentCode/BindCode/";
+            GameFacade.Instance.SendNotification(GAAgentCodeMediator.SHOW);
+            GameFacade.Instance.SendNotification(GAAgentCodeMediator.SHOW_CODE);
+            Assert.True(host.Until(() => Shown(page + "Binding_Code/Btn_Bind"), 300), "agent code page");
+            UILabel input = host.Find(page + "Binding_Code/Input/Label").GetComponent<UILabel>();
+
+            input.text = "12";
+            ClickWhenReady(page + "Binding_Code/Btn_Bind");
+            Assert.True(host.Until(() => host.Text(page + "Binding_Code/tip") == "请输入正确的4位邀请码", 100), "short code refused");
+
+            input.text = "9999";
+            ClickWhenReady(page + "Binding_Code/Btn_Bind");
+            CloseAlert("确定绑定邀请码9999吗？", "right");
+            CloseAlert("邀请码不存在", "center");
+            Assert.Null(EventsState.Of(player).BoundCode);
+
+            int money = player.Money;
+            input.text = code;
+            ClickWhenReady(page + "Binding_Code/Btn_Bind");
+            CloseAlert("确定绑定邀请码" + code + "吗？", "right");
+            CloseAlert("绑定成功，获得2000快乐豆", "center");
+            Assert.Equal(code, EventsState.Of(player).BoundCode);
+            Assert.Equal(money + 2000, player.Money);
+        }
+    }
+}
