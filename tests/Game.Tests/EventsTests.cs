@@ -43,17 +43,28 @@ namespace Game.Tests
         /// <summary>Waits until the object at path is shown and takes clicks, then clicks it.</summary>
         protected void ClickWhenReady(string path)
         {
+            WhenReady(path, () => host.Click(path));
+        }
+
+        /// <summary>Waits until the input at path is shown and takes input, then types text into it.</summary>
+        protected void TypeWhenReady(string path, string text)
+        {
+            WhenReady(path, () => host.Type(path, text));
+        }
+
+        void WhenReady(string path, Action act)
+        {
             Assert.True(host.Until(() => Shown(path), 300), path);
             for (int i = 0; ; i++)
             {
                 try
                 {
-                    host.Click(path);
+                    act();
                     return;
                 }
-                catch (InvalidOperationException)
+                catch (Exception e)
                 {
-                    if (i >= 300)
+                    if (i >= 300 || !(e is InvalidOperationException || e is ArgumentException))
                         throw;
                     host.Frames(1);
                 }
@@ -126,6 +137,45 @@ namespace Game.Tests
             CloseAlert("绑定成功，获得2000快乐豆", "center");
             Assert.Equal(code, EventsState.Of(player).BoundCode);
             Assert.Equal(money + 2000, player.Money);
+        }
+    }
+
+    /// <summary>
+    /// User recall: a player back after a while is asked at login who recalled him; an unknown
+    /// name is refused, the recaller's name binds both and gives the beans; then his own recall
+    /// page shows his recall link.
+    /// </summary>
+    public class EventsRecallTests : EventsTestsBase
+    {
+        [Fact]
+        public void ReturningPlayerNamesRecaller_UnknownNameRefused_RecallPageOpens()
+        {
+            Server.Hall.Account recaller = Register("recaller01");
+            Server.Hall.Account player = Register("oldfriend01");
+            EventsState.Of(player).Away = true;
+            Lobby(player);
+
+            const string panel = "Main/Alert/OldUserBack/";
+            Assert.True(host.Until(() => Shown(panel + "Button_submit"), 600), "returning player asked who recalled him");
+            TypeWhenReady(panel + "Input", "nobody01");
+            ClickWhenReady(panel + "Button_submit");
+            CloseAlert("确定nobody01是您的召回人吗？", "right");
+            CloseAlert("该用户不存在", "center");
+            Assert.Equal(0, EventsState.Of(player).RecalledBy);
+
+            int money = player.Money;
+            TypeWhenReady(panel + "Input", recaller.Name);
+            ClickWhenReady(panel + "Button_submit");
+            CloseAlert("确定recaller01是您的召回人吗？", "right");
+            Assert.True(host.Until(() => player.Money == money + 2000, 300), "recall award");
+            Assert.Equal(recaller.Id, EventsState.Of(player).RecalledBy);
+            Assert.Equal("oldfriend01", EventsState.Of(recaller).Recalled[0][0]);
+            Assert.True(host.Until(() => !Shown(panel + "Button_submit"), 300), "panel closed");
+
+            GameFacade.Instance.SendNotification("userrecall");
+            const string link = "Main/UserRecall/Award_windows/RecallMethod/left/Input/Label";
+            Assert.True(host.Until(() => Shown(link), 300), "recall page");
+            Assert.Contains("userid=" + player.Id, host.Text(link));
         }
     }
 }
