@@ -178,4 +178,39 @@ namespace Game.Tests
             Assert.Contains("userid=" + player.Id, host.Text(link));
         }
     }
+
+    /// <summary>
+    /// Friend clubs: the page lists the club of the agent whose code the player bound; leaving it
+    /// (after saying so) empties the list, which the page shows as none.
+    /// </summary>
+    public class EventsFriendClubTests : EventsTestsBase
+    {
+        [Fact]
+        public void ClubListed_LeftAfterConfirm_EmptyListShown()
+        {
+            Server.Hall.Account agent = Register("clubagent01");
+            string code = EventsState.MakeAgent(server.Accounts, agent);
+            Server.Hall.Account player = Register("clubmember01");
+            EventsState.Of(player).Clubs.Add(code);
+            Lobby(player);
+
+            const string page = "Main/FriendClub/root/";
+            GameFacade.Instance.SendNotification("openfriendclub");
+            string row = page + "view/Scroll View/grid/" + code;
+            Assert.True(host.Until(() => Shown(row + "/buttons/btnExitClub"), 300), "club listed");
+            Assert.Equal("clubagent01", host.Text(row + "/agent/name"));
+            Assert.Equal("clubagent01的圈子", host.Text(row + "/clubinfo/Label"));
+            Assert.False(Shown(page + "view/nodataTips"));
+
+            // Saying no keeps the club; saying yes leaves it.
+            ClickWhenReady(row + "/buttons/btnExitClub");
+            CloseAlert("确定退出圈子" + code + "吗？", "left");
+            Assert.Single(EventsState.Of(player).Clubs);
+            ClickWhenReady(row + "/buttons/btnExitClub");
+            CloseAlert("确定退出圈子" + code + "吗？", "right");
+            Assert.True(host.Until(() => Shown(page + "view/nodataTips"), 300), "no clubs shown");
+            Assert.Equal("您还没有加入圈子", host.Text(page + "view/nodataTips"));
+            Assert.Empty(EventsState.Of(player).Clubs);
+        }
+    }
 }

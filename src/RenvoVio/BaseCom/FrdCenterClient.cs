@@ -1,5 +1,5 @@
 // Written by helper "screens" (issue 8: lobby screens, friend rooms). The hall's answers
-// FROOMS, FROOMINFO and FADBAN are handed to OnFriendRooms, OnFriendRoomInfo and OnPupAdBanner.
+// FROOMS, FROOMINFO, FADBAN and FCLUBS are read by OnHallData.
 using System;
 using System.Collections.Generic;
 
@@ -55,6 +55,33 @@ namespace RenvoVio.BaseCom
         public static void ClearPupAdBanner()
         {
             pupAdBanner = null;
+        }
+
+        /// <summary>
+        /// Takes the friend hall's answers: FROOMS rooms (the friend hall is logged in), FROOMINFO
+        /// room,type,seats, FADBAN banner, FCLUBS type,clubs (FrdClub.OnClubList); false for any other.
+        /// </summary>
+        internal static bool OnHallData(string[] f)
+        {
+            switch (f[0])
+            {
+                case "FROOMS":
+                    OnFriendRooms(f[1], GameClient.hall_userinfo[0]);
+                    GameClient.PostClientEvent("On_LoginFriendHall_Re", 0);
+                    return true;
+                case "FROOMINFO":
+                    OnFriendRoomInfo(f[1], int.Parse(f[2]), f[3]);
+                    GameClient.PostClientEvent("On_FriendRoomInfo", f[1], int.Parse(f[2]));
+                    return true;
+                case "FADBAN":
+                    OnPupAdBanner(f[1]);
+                    return true;
+                case "FCLUBS":
+                    FrdClub.OnClubList(f[2]);
+                    GameClient.PostClientEvent("On_FrdClubList", int.Parse(f[1]));
+                    return true;
+            }
+            return false;
         }
 
         /// <summary>

@@ -5,22 +5,12 @@ using System.Collections.Generic;
 namespace RenvoVio.BaseCom
 {
     /// <summary>
-    /// The player's friend clubs. The list and a club exit go through the friend room hall: a
-    /// request is queued here and sent when the hall is (re)logged in, whose answer fills the list.
+    /// The player's friend clubs. The list and a club exit are asked of the friend room hall
+    /// (FCLUBS type, FCLUBEXIT club); its answer FCLUBS type,clubs fills the list.
     /// </summary>
     public class FrdClub
     {
         private static List<FrdClubObj> club_list;
-
-        /// <summary>
-        /// Kind of club list asked for at the next friend hall login; -1 when none is pending.
-        /// </summary>
-        public static int pending_list_type = -1;
-
-        /// <summary>
-        /// Club to leave at the next friend hall login; -1 when none is pending.
-        /// </summary>
-        public static int pending_exit_club = -1;
 
         /// <summary>
         /// The clubs, or null while the list was never received.
@@ -31,17 +21,17 @@ namespace RenvoVio.BaseCom
         }
 
         /// <summary>
-        /// Queues a list request; returns 1 when the friend hall must be logged in to send it.
+        /// Asks for the list (type 0 for the club page, 1 for the friend table page); returns 1
+        /// when the friend hall must be logged in again to send it.
         /// </summary>
         public static int StartGetClubList(int type)
         {
-            pending_list_type = type;
-            return 1;
+            return GameClient.SendHallRequestOk("FCLUBS", type) ? 0 : 1;
         }
 
         /// <summary>
-        /// Queues leaving a club the player is in; returns 1 when the friend hall must be logged in
-        /// to send it, 0 when the player is not in that club.
+        /// Leaves a club the player is in; returns 1 when the friend hall must be logged in again
+        /// to send it, 0 when sent or when the player is not in that club.
         /// </summary>
         public static int ClickExitClub(int club_id)
         {
@@ -49,13 +39,11 @@ namespace RenvoVio.BaseCom
             {
                 return 0;
             }
-            pending_exit_club = club_id;
-            return 1;
+            return GameClient.SendHallRequestOk("FCLUBEXIT", club_id) ? 0 : 1;
         }
 
         /// <summary>
-        /// Reads the friend hall's club list "id,name,owner_name,owner_image;..." and drops the
-        /// requests it answers.
+        /// Reads the friend hall's club list "id,name,owner_name,owner_image;...".
         /// </summary>
         public static void OnClubList(string msg)
         {
@@ -70,8 +58,6 @@ namespace RenvoVio.BaseCom
                 club.owner_image = f.Length > 3 ? f[3] : string.Empty;
                 club_list.Add(club);
             }
-            pending_list_type = -1;
-            pending_exit_club = -1;
         }
     }
 }

@@ -644,7 +644,8 @@ namespace RenvoVio.BaseCom
                         m_clientMessage.On_ClientMsgEvent(f[1]);
                     break;
                 default:
-                    FrdGameRecMessages.OnHallData(f);
+                    if (!FrdGameRecMessages.OnHallData(f))
+                        FrdCenterClient.OnHallData(f);
                     break;
             }
         }

@@ -56,6 +56,13 @@ namespace Server.Hall
             }
         }
 
+        /// <summary>The friend rooms not over that the account made.</summary>
+        public List<FriendRoom> FriendRoomsOf(Account a)
+        {
+            lock (friendRooms)
+                return new List<FriendRoom>(friendRooms.Values).FindAll(fr => fr.OwnerId == a.Id && !fr.Over);
+        }
+
         /// <summary>Sends the account's money to its hall link (after a hand, a purchase ...).</summary>
         public void PushMoney(Account a)
         {

@@ -1,10 +1,11 @@
 // Stand-in for the game's servers: the support server's commands of the tasks-and-events screens
-// (agent code, user recall), with what each account keeps for them while the server runs.
+// (agent code, user recall) and the friend room hall's (friend rooms, clubs), with what each account keeps for them while the server runs.
 // Written by helper "social" (issue 8).
 using System;
 using System.Collections.Generic;
 using Server.Hall;
 using Server.Support;
+using Server.Tables;
 
 namespace Server.Screens
 {
@@ -15,6 +16,8 @@ namespace Server.Screens
         public string AgentCode;
         /// <summary>The agent code this account bound (null: none); bound once.</summary>
         public string BoundCode;
+        /// <summary>The clubs (their agents' codes) the account is in: binding a code joins its agent's club.</summary>
+        public readonly List<string> Clubs = new List<string>();
         /// <summary>Set for a player who has been away: at login he is asked who recalled him.</summary>
         public bool Away;
         /// <summary>The account that recalled this one (0: none).</summary>
@@ -107,6 +110,7 @@ namespace Server.Screens
                 if (s.BoundCode != null)
                     return "0您已绑定邀请码" + s.BoundCode;
                 s.BoundCode = code;
+                s.Clubs.Add(code);
             }
             r.Server.Accounts.AddMoney(a, BindAward);
             return "1" + code + "," + agent.Name + "," + BindAward;
@@ -194,6 +198,66 @@ namespace Server.Screens
             EventsState s = EventsState.Of(r.Account);
             if (s.Away && s.RecalledBy == 0)
                 r.Conn.Send("MSGBOX", 8, 0, "老玩家回归", string.Empty, string.Empty, "1,0");
+        }
+    }
+}
+
+namespace Server.Hall
+{
+    /// <summary>
+    /// The friend room hall's requests of the events screens: the player's friend rooms, the
+    /// banner, and his friend clubs (an agent's club, joined by binding the agent's code).
+    /// </summary>
+    static class FriendHallCommands
+    {
+        /// <summary>FROOMS: the friend rooms the player made (FriendRoomObj.Parse, '|' between), no banner.</summary>
+        [HallCommand("FROOMS")]
+        static void FriendRooms(HallRequest r)
+        {
+            List<string> rooms = new List<string>();
+            foreach (FriendRoom fr in r.Hall.FriendRoomsOf(r.Account))
+            {
+                GameInfo g = r.Hall.Rooms.GetGame(fr.GameId);
+                rooms.Add(string.Join(",", new string[] { fr.Number, fr.GameId, g != null ? g.Name : fr.GameId, "0", fr.PartsDone.ToString(),
+                    fr.MaxParts.ToString(), "0", (g != null ? g.Sites : 4).ToString(), fr.Difen.ToString(), fr.CostWay.ToString(), fr.Cost.ToString(),
+                    fr.NoDaoju ? "1" : "0", fr.ReqMobile ? "1" : "0", fr.Club.ToString(), fr.PlayWays.Replace(',', ':'), fr.OwnerId.ToString(), r.Account.Name, "", "", "" }));
+            }
+            r.Conn.Send("FADBAN", "-");
+            r.Conn.Send("FROOMS", string.Join("|", rooms.ToArray()));
+        }
+
+        /// <summary>FCLUBS type: the clubs the player is in ("id,name,owner,image;...").</summary>
+        [HallCommand("FCLUBS")]
+        static void Clubs(HallRequest r)
+        {
+            SendClubs(r, r.Field(1));
+        }
+
+        /// <summary>FCLUBEXIT club: leaves the club, then the list again (type 2).</summary>
+        [HallCommand("FCLUBEXIT")]
+        static void ExitClub(HallRequest r)
+        {
+            Screens.EventsState s = Screens.EventsState.Of(r.Account);
+            lock (s)
+                if (!s.Clubs.Remove(r.Field(1)))
+                {
+                    r.Conn.Send("MSGBOX", 0, 0, "提示", "您不在该圈子中", string.Empty, "-");
+                    return;
+                }
+            SendClubs(r, "2");
+        }
+
+        static void SendClubs(HallRequest r, string type)
+        {
+            Screens.EventsState s = Screens.EventsState.Of(r.Account);
+            List<string> clubs = new List<string>();
+            lock (s)
+                foreach (string code in s.Clubs)
+                {
+                    Account agent = Screens.EventsState.AgentOf(r.Hall.Accounts, code);
+                    clubs.Add(code + "," + agent.Name + "的圈子," + agent.Name + ",-");
+                }
+            r.Conn.Send("FCLUBS", type, string.Join(";", clubs.ToArray()));
         }
     }
 }
