@@ -235,22 +235,36 @@ namespace PelleVex
             everyDayShareInfo = null;
         }
 
-        /// <summary>Asks for the award of a share (the share panel's button).</summary>
+        /// <summary>Asks for the share gift (ShareGift); its panel shows with the answer.</summary>
         public void RequestShareGetAward()
         {
             IsShareGiftRefresh = true;
+            RenvoVio.GameHall.SupportConnect.SendToSupportServer(DataCommand.CMD_SHARE_GIFT, new List<string> { "0" }, (result, msg) =>
+            {
+                if (result == '0')
+                    SendNotification(NotificationConstant.AlertMediatorShow_Message_Public, new AlertInfo(GATextManager.Instance.GetByID("260008"), msg));
+                else
+                    SendNotification(GAAlertMediator.SHOWSHAREGETAWARD);
+            });
         }
 
         /// <summary>Asks for the award of a share of the given kind.</summary>
         public void RequestAward(int kind)
         {
-            IsShareGiftRefresh = true;
+            RequestWXGetAward();
         }
 
-        /// <summary>Asks for the award of a WeChat share.</summary>
+        /// <summary>Asks for the share gift's award: "kind,amount" plays its effect, a refusal is shown.</summary>
         public void RequestWXGetAward()
         {
             IsShareGiftRefresh = true;
+            RenvoVio.GameHall.SupportConnect.SendToSupportServer(DataCommand.CMD_SHARE_GIFT, new List<string> { "1" }, (result, msg) =>
+            {
+                if (result == '0')
+                    SendNotification(NotificationConstant.AlertMediatorShow_Message_Public, new AlertInfo(GATextManager.Instance.GetByID("260008"), msg));
+                else
+                    SendNotification("AlertMediatorshow share award", msg);
+            });
         }
     }
 }

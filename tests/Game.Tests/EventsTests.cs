@@ -213,4 +213,43 @@ namespace Game.Tests
             Assert.Empty(EventsState.Of(player).Clubs);
         }
     }
+
+    /// <summary>
+    /// The share gift: its award is refused until friends opened the shared link often enough
+    /// (each opening counted by the server), then given once.
+    /// </summary>
+    public class EventsShareTests : EventsTestsBase
+    {
+        [Fact]
+        public void ShareAwardRefusedUntilLinkOpened_ThenGiven()
+        {
+            Server.Hall.Account player = Register("sharer01");
+            Lobby(player);
+
+            // What the friend page's share gift button does (the game keeps that button hidden).
+            const string panel = "Main/Alert/ShareGetAward/";
+            GAAlertProxy._isShareGiftInitVar = true;
+            GameFacade.Instance.SendNotification("show share get award");
+            Assert.True(host.Until(() => Shown(panel + "BtnGetAward"), 300), "share gift panel");
+            Assert.Equal("0/3", host.Text(panel + "Lab_Completion"));
+            Assert.Equal("5000快乐豆", host.Text(panel + "Lab_price"));
+            int money = player.Money;
+            ClickWhenReady(panel + "BtnGetAward");
+            CloseAlert("还需3位好友打开您分享的链接", "center");
+            Assert.Equal(money, player.Money);
+
+            // Three friends open the link the share gives out.
+            string link = RenvoVio.BaseCom.ShareGift.wxshare_url + player.Id + "&sid=" + RenvoVio.BaseCom.ShareGift.cur_share_id + "&comefrom_type=1";
+            using (System.Net.WebClient web = new System.Net.WebClient())
+                for (int i = 0; i < 3; i++)
+                    web.DownloadString(link);
+
+            GAAlertProxy._isShareGiftInitVar = true;
+            GameFacade.Instance.SendNotification("show share get award");
+            Assert.True(host.Until(() => Shown(panel + "BtnGetAward") && host.Text(panel + "Lab_Completion") == "3/3", 300), "three views");
+            ClickWhenReady(panel + "BtnGetAward");
+            Assert.True(host.Until(() => player.Money == money + 5000, 300), "share award");
+            Assert.True(EventsState.Of(player).ShareTaken);
+        }
+    }
 }

@@ -71,5 +71,6 @@ namespace RenvoVio.BaseCom
         move_adAwCi = 64,
         任务中心_请求任务列表 = 65,
         任务中心_请求领取任务 = 66,
+        CMD_SHARE_GIFT = 67,
     }
 }

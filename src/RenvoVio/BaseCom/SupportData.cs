@@ -31,6 +31,7 @@ namespace RenvoVio.BaseCom
         {
             { DataCommand.move_adAwCi + ":0", UserReCall.OnUserReCall },
             { (DataCommand)77 + ":", FriendYhCode.OnYhCode },
+            { DataCommand.CMD_SHARE_GIFT + ":0", ShareGift.OnShareGift },
         };
 
         /// <summary>

@@ -26,6 +26,9 @@ namespace Server.Screens
         public readonly List<string[]> Recalled = new List<string[]>();
         /// <summary>The recall award steps taken.</summary>
         public readonly HashSet<int> RecallTaken = new HashSet<int>();
+        /// <summary>How often friends opened the player's shared link; whether its award was taken.</summary>
+        public int ShareViews;
+        public bool ShareTaken;
 
         static readonly Dictionary<int, EventsState> states = new Dictionary<int, EventsState>();
 
@@ -40,6 +43,16 @@ namespace Server.Screens
                     states[a.Id] = s;
                 }
                 return s;
+            }
+        }
+
+        /// <summary>The state of account id when it has one (it opened an events screen), else null.</summary>
+        public static EventsState Known(int id)
+        {
+            lock (states)
+            {
+                EventsState s;
+                return states.TryGetValue(id, out s) ? s : null;
             }
         }
 
@@ -71,7 +84,7 @@ namespace Server.Screens
         }
     }
 
-    static class EventsCommands
+    public static class EventsCommands
     {
         /// <summary>Beans given for binding an agent code.</summary>
         const int BindAward = 2000;
@@ -186,6 +199,52 @@ namespace Server.Screens
                 b.Recalled.Add(new string[] { a.Name, DateTime.Now.ToString("yyyy-MM-dd") });
             r.Server.Accounts.AddMoney(a, RecallAwards[0]);
             return "11," + RecallAwards[0];
+        }
+
+        const int ShareId = 1;
+        const int ShareViewsNeeded = 3;
+        const int ShareAward = 5000;
+
+        /// <summary>
+        /// The share gift (CMD_SHARE_GIFT): "0" the gift (ShareGift.OnShareGift: the link to share,
+        /// views so far and needed, minutes left today, beans); "1" takes the beans once, when
+        /// the link was opened often enough.
+        /// </summary>
+        [Support("CMD_SHARE_GIFT")]
+        static string ShareGift(SupportRequest r)
+        {
+            Account a = r.Account;
+            if (a == null)
+                return "0请重新登录";
+            EventsState s = EventsState.Of(a);
+            lock (s)
+            {
+                if (r.Param(0) == "0")
+                    return "1" + string.Join(",", new string[] { "http://127.0.0.1:" + Program.WebPort + "/share?uid=", ShareId.ToString(), "1",
+                        s.ShareTaken ? "2" : s.ShareViews >= ShareViewsNeeded ? "1" : "0", Math.Min(s.ShareViews, ShareViewsNeeded).ToString(),
+                        ShareViewsNeeded.ToString(), ((int)(DateTime.Today.AddDays(1) - DateTime.Now).TotalMinutes).ToString(), "0", ShareAward.ToString() });
+                if (r.Param(0) != "1")
+                    return "0暂不支持此功能";
+                if (s.ShareTaken)
+                    return "0奖励已领取";
+                if (s.ShareViews < ShareViewsNeeded)
+                    return "0还需" + (ShareViewsNeeded - s.ShareViews) + "位好友打开您分享的链接";
+                s.ShareTaken = true;
+            }
+            r.Server.Accounts.AddMoney(a, ShareAward);
+            return "10," + ShareAward;
+        }
+
+        /// <summary>A friend opened the link that player uid shared (share sid); false for a link never given out.</summary>
+        public static bool ShareViewed(string uid, string sid)
+        {
+            int id;
+            EventsState s = int.TryParse(uid, out id) && sid == ShareId.ToString() ? EventsState.Known(id) : null;
+            if (s == null)
+                return false;
+            lock (s)
+                s.ShareViews++;
+            return true;
         }
 
         /// <summary>

@@ -1,5 +1,5 @@
 // Stand-in for the game's config/resource web server: serves the repo's data/ folder over HTTP
-// (URL path = file path under data/; 404 otherwise).
+// (URL path = file path under data/; 404 otherwise), and the links players share (/share).
 using System;
 using System.IO;
 using System.Net;
@@ -50,7 +50,10 @@ namespace Server.Web
             try
             {
                 string file = Resolve(ctx.Request.Url.AbsolutePath);
-                if (file == null)
+                if (ctx.Request.Url.AbsolutePath == "/share")
+                    // a friend opens a shared link (stubs/Server/Screens/EventsCommands.cs)
+                    ctx.Response.StatusCode = Screens.EventsCommands.ShareViewed(ctx.Request.QueryString["uid"], ctx.Request.QueryString["sid"]) ? 200 : 404;
+                else if (file == null)
                 {
                     ctx.Response.StatusCode = 404;
                     Log.Write("http 404 " + ctx.Request.Url.AbsolutePath);
