@@ -252,4 +252,28 @@ namespace Game.Tests
             Assert.True(EventsState.Of(player).ShareTaken);
         }
     }
+
+    /// <summary>
+    /// The lucky card: a waiting draw is offered once, at login; its page shows the prize the
+    /// server drew and gave.
+    /// </summary>
+    public class EventsLuckyCardTests : EventsTestsBase
+    {
+        [Fact]
+        public void LuckyCardOfferedOnceWithTheDrawnPrize()
+        {
+            Server.Hall.Account player = Register("lucky01");
+            EventsState.Of(player).LuckCardWaiting = true;
+            int money = player.Money;
+            Lobby(player);
+
+            const string view = "Main/LuckyCard/";
+            Assert.True(host.Until(() => Shown(view + "cardRoot/card9/card9"), 300), "lucky card page");
+            Assert.Equal(-1, RenvoVio.BaseCom.LuckCard.cur_card_id);
+            Assert.False(EventsState.Of(player).LuckCardWaiting);
+            int prize = player.Money - money;
+            Assert.Contains(prize, new[] { 0, 500, 800, 1000, 2000, 3000, 5000, 10000, 20000 });
+            Assert.Equal(prize + "快乐豆", host.Text(view + "alertResultRoot/jiangpin/iconbk/item/kuailedou/Label"));
+        }
+    }
 }

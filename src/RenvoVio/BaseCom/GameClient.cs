@@ -20,7 +20,7 @@ namespace RenvoVio.BaseCom
     /// lpticket | ROOMS gameid,gamename,rooms (';' between rooms, GameRoom.Parse fields) |
     /// USERMONEY money,diamond,reddiamond | MSGBOX type (MessageBoxType),grade,title,text,icon,param |
     /// ROOMLOGIN_RE err,msg,gameid,roomid,host,port,ticket,room (a room the list lacks: a friend
-    /// room) | FQUERY_RE number,gameid ("" unknown) | MATCHES championships (';' between them, ChampMatchObj.Parse) | EVENT hall event
+    /// room) | LUCKCARD lucky card draw (LuckCard.OnLuckCard, before its MSGBOX) | FQUERY_RE number,gameid ("" unknown) | MATCHES championships (';' between them, ChampMatchObj.Parse) | EVENT hall event
     /// text.
     /// Client to table: TLOGIN userid,ticket,gameid,roomid,entertype,code | SITDOWN site,code |
     /// ACT text | INPUT input,start | LEAVE.
@@ -638,6 +638,9 @@ namespace RenvoVio.BaseCom
                             curMatchRoom = room = new MatchRoom();
                         room.SetMatches(list);
                     }
+                    break;
+                case "LUCKCARD":
+                    LuckCard.OnLuckCard(f[1]);
                     break;
                 case "EVENT":
                     if (m_clientMessage != null)

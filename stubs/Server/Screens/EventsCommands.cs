@@ -29,6 +29,8 @@ namespace Server.Screens
         /// <summary>How often friends opened the player's shared link; whether its award was taken.</summary>
         public int ShareViews;
         public bool ShareTaken;
+        /// <summary>A lucky card draw waits for the player: offered at his next login.</summary>
+        public bool LuckCardWaiting;
 
         static readonly Dictionary<int, EventsState> states = new Dictionary<int, EventsState>();
 
@@ -257,6 +259,45 @@ namespace Server.Screens
             EventsState s = EventsState.Of(r.Account);
             if (s.Away && s.RecalledBy == 0)
                 r.Conn.Send("MSGBOX", 8, 0, "老玩家回归", string.Empty, string.Empty, "1,0");
+            bool draw;
+            lock (s)
+            {
+                draw = s.LuckCardWaiting;
+                s.LuckCardWaiting = false;
+            }
+            if (draw)
+                LuckCard(r);
+        }
+
+        /// <summary>The ten faces of the lucky card draw: kind (1 beans, 3 nothing) and amount.</summary>
+        static readonly int[][] LuckCards = new int[][] { new[] { 1, 500 }, new[] { 1, 1000 }, new[] { 1, 2000 }, new[] { 1, 5000 },
+            new[] { 1, 10000 }, new[] { 1, 20000 }, new[] { 3, 0 }, new[] { 3, 0 }, new[] { 1, 800 }, new[] { 1, 3000 } };
+        static readonly Random LuckRandom = new Random();
+
+        /// <summary>
+        /// A lucky card draw: one of the faces is drawn and given, then the faces in a new order
+        /// (LUCKCARD "won id|id,kind,amount;...") and the draw's message box (msgtype_center_lucky_card, won id).
+        /// </summary>
+        static void LuckCard(HallRequest r)
+        {
+            int won;
+            List<string> faces = new List<string>();
+            lock (LuckRandom)
+            {
+                won = LuckRandom.Next(LuckCards.Length);
+                List<int> order = new List<int>();
+                for (int i = 0; i < LuckCards.Length; i++)
+                    order.Insert(LuckRandom.Next(order.Count + 1), i);
+                foreach (int i in order)
+                    faces.Add(i + "," + LuckCards[i][0] + "," + LuckCards[i][1]);
+            }
+            if (LuckCards[won][0] == 1)
+            {
+                r.Hall.Accounts.AddMoney(r.Account, LuckCards[won][1]);
+                r.Hall.PushMoney(r.Account);
+            }
+            r.Conn.Send("LUCKCARD", won + "|" + string.Join(";", faces.ToArray()));
+            r.Conn.Send("MSGBOX", 6, 0, "幸运翻牌", won.ToString(), string.Empty, "-");
         }
     }
 }
