@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using PelleVex;
 using RenvoVio.GameHall;
+using CalneLor;
 using Server.Screens;
 using UnityEngine;
 using Xunit;
@@ -274,6 +275,66 @@ namespace Game.Tests
             int prize = player.Money - money;
             Assert.Contains(prize, new[] { 0, 500, 800, 1000, 2000, 3000, 5000, 10000, 20000 });
             Assert.Equal(prize + "快乐豆", host.Text(view + "alertResultRoot/jiangpin/iconbk/item/kuailedou/Label"));
+        }
+    }
+
+    /// <summary>
+    /// Challenge tasks at a YanShan table: after a hand one is offered; a level whose beans the
+    /// player lacks is refused, a level he can pay starts for its beans.
+    /// </summary>
+    public class EventsChallengeTaskTests : EventsTestsBase
+    {
+        [Fact]
+        public void ChallengeOfferedAfterHand_TooDearRefused_StartedForItsBeans()
+        {
+            Server.Hall.Account player = Register("challenger01");
+            Lobby(player);
+            RenvoVio.GameHall.XDataMessage.InitGameID("ysmj");
+            bool configs = false;
+            GAAssetsManager.Instance.CheckUpdateList((update, size) => configs = true);
+            Assert.True(host.Until(() => configs, 300), "YanShan's configs");
+            GARoomProxy rooms = GameFacade.Instance.RetrieveProxy("RoomProxy") as GARoomProxy;
+            rooms.gameidVar = "ysmj";
+            rooms.roomidVar = "1001";
+            rooms.codeVar = string.Empty;
+            rooms.match_signupVar = string.Empty;
+            GameFacade.Instance.SendNotification("select game");
+
+            // the player discards his last tile at each turn until the hand ends
+            GAMahjongGameProxy mj = null;
+            Assert.True(host.Until(() => (mj = GameFacade.Instance.RetrieveProxy(GAMahjongGameProxy.NAME) as GAMahjongGameProxy) != null
+                && mj.GetHandCardCount >= 13, 1800), "deal");
+            while (!mj.IsGameFinish)
+            {
+                Assert.True(host.Until(() => mj.IsGameFinish || (mj.IsMyTurn && mj.IsCanPlayCard && mj.GetHandCardCount % 3 == 2), 1800), "turn");
+                if (!mj.IsGameFinish)
+                {
+                    System.Collections.Generic.List<string> tiles = mj.MyConcealedTiles();
+                    mj.Func_SendPlayCard(tiles[tiles.Count - 1]);
+                    host.Frames(5);
+                }
+            }
+
+            const string begin = "Main/ChallengeTask/Challengebegin/";
+            Assert.True(host.Until(() => Shown(begin + "buttons/btnStart"), 600), "challenge offered");
+            Assert.Equal("挑战任务：连赢3局", host.Text(begin + "Task/Task"));
+            ChallengeTasks.Task task = ChallengeTasks.Of(player);
+            Assert.Equal(0, task.State);
+
+            // the dearest level costs more beans than the player has above the room's minimum (0 here)
+            ClickWhenReady(begin + "TaskInfo/Task3/Toggle");
+            ClickWhenReady(begin + "buttons/btnStart");
+            Assert.True(host.Until(() => AlertText() == "挑战需要5万快乐豆", 300), "too dear");
+            ClickWhenReady("Main/Alert/base/btn_exit");
+            Assert.Equal(0, task.State);
+
+            int money = player.Money;
+            ClickWhenReady(begin + "TaskInfo/Task1/Toggle");
+            ClickWhenReady(begin + "buttons/btnStart");
+            Assert.True(host.Until(() => task.State == 1, 300), "task started");
+            Assert.Equal(0, task.Selected);
+            Assert.Equal(money - 1000, player.Money);
+            Assert.True(host.Until(() => !Shown(begin + "buttons/btnStart"), 300), "offer closed");
         }
     }
 }

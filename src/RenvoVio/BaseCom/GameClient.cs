@@ -27,7 +27,8 @@ namespace RenvoVio.BaseCom
     /// Table to client: TLOGIN_RE err,msg | TABLE tableid,sitecount,mysite,basescore,seat... |
     /// SITE tableid,site,seat | PART paidui,playing,partend,scorepara |
     /// TMSG tableid,table event text | FSTATE friend state (FriendTable.SetState) |
-    /// WHEEL the table's lucky wheel (LuckWheel.Parse; empty: none) | MATCHINFO a wheel match's
+    /// WHEEL the table's lucky wheel (LuckWheel.Parse; empty: none) | RENWU act,err,challenge task
+    /// (LpRenWu.Parse; empty: none): act 0 offered, 1 the answer to a start, 4 a hand counted | MATCHINFO a wheel match's
     /// state: games,base score,ended(0/1),rank,last win,award |
     /// FEND final account,costway | TCLOSE reason.
     /// A seat is "state,userid,name,sex,head,money,ip,gps,vip" (userid 0: empty; gps with '|' for ',').
@@ -525,6 +526,7 @@ namespace RenvoVio.BaseCom
             return lpRenWu != null && lpRenWu.rw_state > 0;
         }
 
+        /// <summary>Asks the table for the challenge task: act 1 starts task select_item, 2 and 3 ask for another.</summary>
         public static void ClickLpRenWu(int act, int select_item)
         {
             if (s_client != null)
@@ -810,6 +812,10 @@ namespace RenvoVio.BaseCom
                         mi.last_win_pxie = new int[] { 0 };
                         mi.award_value = int.Parse(m[5]);
                     }
+                    break;
+                case "RENWU":
+                    lpRenWu = f[3].Length > 0 ? LpRenWu.Parse(f[3]) : null;
+                    PostClient("On_LpRenWu", int.Parse(f[1]), int.Parse(f[2]));
                     break;
                 case "WHEEL":
                     luckWheel = f[1].Length > 0 ? LuckWheel.Parse(f[1]) : null;

@@ -81,6 +81,8 @@ namespace Server.Tables
         public readonly FriendRoom Friend;
         public readonly object Sync = new object();
         readonly TableServer server;
+
+        public TableServer Server { get { return server; } }
         readonly Random rnd = new Random();
 
         public bool Playing;
@@ -370,7 +372,7 @@ namespace Server.Tables
                 Game.OnAction(seat, msg);
         }
 
-        /// <summary>The client library's own table commands: @E leave, @K kick, @U use a prop, @G location, @M a new wheel match.</summary>
+        /// <summary>The client library's own table commands: @E leave, @K kick, @U use a prop, @G location, @M a new wheel match, @R a challenge task.</summary>
         void OnTableCommand(Seat s, string msg)
         {
             char cmd = msg.Length > 1 ? msg[1] : ' ';
@@ -430,6 +432,9 @@ namespace Server.Tables
                     // signs up for a new wheel match
                     s.MatchGames = 0;
                     s.MatchScore = 0;
+                    break;
+                case 'R':
+                    Screens.ChallengeTasks.OnAction(this, s, arg);
                     break;
                 case 'G':
                     s.Gps = arg;
@@ -528,6 +533,7 @@ namespace Server.Tables
             }
             SendTableAll();
             Records.HandRecords.OnHandEnd(this, delta);
+            Screens.ChallengeTasks.OnHandEnd(this, delta);
             if (Room.Type == 2)
                 UpdateMatch(delta);
             if (Friend != null)
