@@ -1,0 +1,340 @@
+using System;
+using System.IO;
+using PelleVex;
+using RenvoVio.GameHall;
+using CalneLor;
+using Server.Screens;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The tasks-and-events screens (job 11) through the player's host, against the server
+    /// stand-in in this process. The game keeps its state in statics, so each job is a class of
+    /// its own (one process each).
+    /// </summary>
+    public abstract class EventsTestsBase : IDisposable
+    {
+        protected readonly Server.Program.Host server;
+        protected readonly Player.Host host;
+
+        protected EventsTestsBase()
+        {
+            Server.Net.Log.Quiet = true;
+            server = Server.Program.Start(Path.Combine(Extras.RepoDir(), "data"));
+            host = new Player.Host(Path.Combine(Path.GetTempPath(), "events-tests-" + Guid.NewGuid().ToString("N")));
+        }
+
+        public void Dispose()
+        {
+            server.Dispose();
+        }
+
+        protected bool Shown(string path)
+        {
+            return Extras.Shown(host, path);
+        }
+
+        protected string AlertText()
+        {
+            return Shown("Main/Alert/base") ? host.Text("Main/Alert/base/Label_msg") : null;
+        }
+
+        /// <summary>Waits until the object at path is shown and takes clicks, then clicks it.</summary>
+        protected void ClickWhenReady(string path)
+        {
+            WhenReady(path, () => host.Click(path));
+        }
+
+        /// <summary>Waits until the input at path is shown and takes input, then types text into it.</summary>
+        protected void TypeWhenReady(string path, string text)
+        {
+            WhenReady(path, () => host.Type(path, text));
+        }
+
+        void WhenReady(string path, Action act)
+        {
+            Assert.True(host.Until(() => Shown(path), 300), path);
+            for (int i = 0; ; i++)
+            {
+                try
+                {
+                    act();
+                    return;
+                }
+                catch (Exception e)
+                {
+                    if (i >= 300 || !(e is InvalidOperationException || e is ArgumentException))
+                        throw;
+                    host.Frames(1);
+                }
+            }
+        }
+
+        /// <summary>Waits for the alert saying text, then closes it with its button (center, left or right).</summary>
+        protected void CloseAlert(string text, string button)
+        {
+            Assert.True(host.Until(() => AlertText() == text, 300), "alert: " + text + " (shown: " + AlertText() + ")");
+            ClickWhenReady("Main/Alert/base/btn_" + button);
+            host.Frames(30);
+        }
+
+        protected Server.Hall.Account Register(string name)
+        {
+            string error;
+            Server.Hall.Account a = server.Accounts.Register(name, "secret12", "测试", "-", "-", "pc", out error);
+            Assert.Null(error);
+            return a;
+        }
+
+        /// <summary>Logs the account in from the player's start and waits for the lobby.</summary>
+        protected void Lobby(Server.Hall.Account account)
+        {
+            Assert.True(host.Start(), "PelleVex.Main is missing from the Game assembly");
+            Assert.True(host.Until(() => Shown("Main/Login/Panel_win/btn_login"), 1500), "login screen");
+            host.Type("Main/Login/Panel_win/input_name", account.Name);
+            host.Type("Main/Login/Panel_win/input_pwd", "secret12");
+            host.Click("Main/Login/Panel_win/btn_login");
+            Assert.True(host.Until(() => Shown("Main/Lobby"), 900), "lobby");
+            Assert.True(host.Until(() => ClientMessageEvent.InitComplete, 300), "hall answers held after the lobby opened");
+        }
+    }
+
+    /// <summary>
+    /// The agent code page: a code of the wrong length is refused by the page, an unknown code by
+    /// the server; an agent's code is bound once and gives its beans.
+    /// </summary>
+    public class EventsAgentCodeTests : EventsTestsBase
+    {
+        [Fact]
+        public void AgentCodeBoundOnce_WrongCodesRefused()
+        {
+            Server.Hall.Account agent = Register("agent01");
+            string code = EventsState.MakeAgent(server.Accounts, agent);
+            Server.Hall.Account player = Register("player01");
+            Lobby(player);
+
+            const string page = "Main/AgentCode/BindCode/";
+            GameFacade.Instance.SendNotification(GAAgentCodeMediator.SHOW);
+            GameFacade.Instance.SendNotification(GAAgentCodeMediator.SHOW_CODE);
+            Assert.True(host.Until(() => Shown(page + "Binding_Code/Btn_Bind"), 300), "agent code page");
+            UILabel input = host.Find(page + "Binding_Code/Input/Label").GetComponent<UILabel>();
+
+            input.text = "12";
+            ClickWhenReady(page + "Binding_Code/Btn_Bind");
+            Assert.True(host.Until(() => host.Text(page + "Binding_Code/tip") == "请输入正确的4位邀请码", 100), "short code refused");
+
+            input.text = "9999";
+            ClickWhenReady(page + "Binding_Code/Btn_Bind");
+            CloseAlert("确定绑定邀请码9999吗？", "right");
+            CloseAlert("邀请码不存在", "center");
+            Assert.Null(EventsState.Of(player).BoundCode);
+
+            int money = player.Money;
+            input.text = code;
+            ClickWhenReady(page + "Binding_Code/Btn_Bind");
+            CloseAlert("确定绑定邀请码" + code + "吗？", "right");
+            CloseAlert("绑定成功，获得2000快乐豆", "center");
+            Assert.Equal(code, EventsState.Of(player).BoundCode);
+            Assert.Equal(money + 2000, player.Money);
+        }
+    }
+
+    /// <summary>
+    /// User recall: a player back after a while is asked at login who recalled him; an unknown
+    /// name is refused, the recaller's name binds both and gives the beans; then his own recall
+    /// page shows his recall link.
+    /// </summary>
+    public class EventsRecallTests : EventsTestsBase
+    {
+        [Fact]
+        public void ReturningPlayerNamesRecaller_UnknownNameRefused_RecallPageOpens()
+        {
+            Server.Hall.Account recaller = Register("recaller01");
+            Server.Hall.Account player = Register("oldfriend01");
+            EventsState.Of(player).Away = true;
+            Lobby(player);
+
+            const string panel = "Main/Alert/OldUserBack/";
+            Assert.True(host.Until(() => Shown(panel + "Button_submit"), 600), "returning player asked who recalled him");
+            TypeWhenReady(panel + "Input", "nobody01");
+            ClickWhenReady(panel + "Button_submit");
+            CloseAlert("确定nobody01是您的召回人吗？", "right");
+            CloseAlert("该用户不存在", "center");
+            Assert.Equal(0, EventsState.Of(player).RecalledBy);
+
+            int money = player.Money;
+            TypeWhenReady(panel + "Input", recaller.Name);
+            ClickWhenReady(panel + "Button_submit");
+            CloseAlert("确定recaller01是您的召回人吗？", "right");
+            Assert.True(host.Until(() => player.Money == money + 2000, 300), "recall award");
+            Assert.Equal(recaller.Id, EventsState.Of(player).RecalledBy);
+            Assert.Equal("oldfriend01", EventsState.Of(recaller).Recalled[0][0]);
+            Assert.True(host.Until(() => !Shown(panel + "Button_submit"), 300), "panel closed");
+
+            GameFacade.Instance.SendNotification("userrecall");
+            const string link = "Main/UserRecall/Award_windows/RecallMethod/left/Input/Label";
+            Assert.True(host.Until(() => Shown(link), 300), "recall page");
+            Assert.Contains("userid=" + player.Id, host.Text(link));
+        }
+    }
+
+    /// <summary>
+    /// Friend clubs: the page lists the club of the agent whose code the player bound; leaving it
+    /// (after saying so) empties the list, which the page shows as none.
+    /// </summary>
+    public class EventsFriendClubTests : EventsTestsBase
+    {
+        [Fact]
+        public void ClubListed_LeftAfterConfirm_EmptyListShown()
+        {
+            Server.Hall.Account agent = Register("clubagent01");
+            string code = EventsState.MakeAgent(server.Accounts, agent);
+            Server.Hall.Account player = Register("clubmember01");
+            EventsState.Of(player).Clubs.Add(code);
+            Lobby(player);
+
+            const string page = "Main/FriendClub/root/";
+            GameFacade.Instance.SendNotification("openfriendclub");
+            string row = page + "view/Scroll View/grid/" + code;
+            Assert.True(host.Until(() => Shown(row + "/buttons/btnExitClub"), 300), "club listed");
+            Assert.Equal("clubagent01", host.Text(row + "/agent/name"));
+            Assert.Equal("clubagent01的圈子", host.Text(row + "/clubinfo/Label"));
+            Assert.False(Shown(page + "view/nodataTips"));
+
+            // Saying no keeps the club; saying yes leaves it.
+            ClickWhenReady(row + "/buttons/btnExitClub");
+            CloseAlert("确定退出圈子" + code + "吗？", "left");
+            Assert.Single(EventsState.Of(player).Clubs);
+            ClickWhenReady(row + "/buttons/btnExitClub");
+            CloseAlert("确定退出圈子" + code + "吗？", "right");
+            Assert.True(host.Until(() => Shown(page + "view/nodataTips"), 300), "no clubs shown");
+            Assert.Equal("您还没有加入圈子", host.Text(page + "view/nodataTips"));
+            Assert.Empty(EventsState.Of(player).Clubs);
+        }
+    }
+
+    /// <summary>
+    /// The share gift: its award is refused until friends opened the shared link often enough
+    /// (each opening counted by the server), then given once.
+    /// </summary>
+    public class EventsShareTests : EventsTestsBase
+    {
+        [Fact]
+        public void ShareAwardRefusedUntilLinkOpened_ThenGiven()
+        {
+            Server.Hall.Account player = Register("sharer01");
+            Lobby(player);
+
+            // What the friend page's share gift button does (the game keeps that button hidden).
+            const string panel = "Main/Alert/ShareGetAward/";
+            GAAlertProxy._isShareGiftInitVar = true;
+            GameFacade.Instance.SendNotification("show share get award");
+            Assert.True(host.Until(() => Shown(panel + "BtnGetAward"), 300), "share gift panel");
+            Assert.Equal("0/3", host.Text(panel + "Lab_Completion"));
+            Assert.Equal("5000快乐豆", host.Text(panel + "Lab_price"));
+            int money = player.Money;
+            ClickWhenReady(panel + "BtnGetAward");
+            CloseAlert("还需3位好友打开您分享的链接", "center");
+            Assert.Equal(money, player.Money);
+
+            // Three friends open the link the share gives out.
+            string link = RenvoVio.BaseCom.ShareGift.wxshare_url + player.Id + "&sid=" + RenvoVio.BaseCom.ShareGift.cur_share_id + "&comefrom_type=1";
+            using (System.Net.WebClient web = new System.Net.WebClient())
+                for (int i = 0; i < 3; i++)
+                    web.DownloadString(link);
+
+            GAAlertProxy._isShareGiftInitVar = true;
+            GameFacade.Instance.SendNotification("show share get award");
+            Assert.True(host.Until(() => Shown(panel + "BtnGetAward") && host.Text(panel + "Lab_Completion") == "3/3", 300), "three views");
+            ClickWhenReady(panel + "BtnGetAward");
+            Assert.True(host.Until(() => player.Money == money + 5000, 300), "share award");
+            Assert.True(EventsState.Of(player).ShareTaken);
+        }
+    }
+
+    /// <summary>
+    /// The lucky card: a waiting draw is offered once, at login; its page shows the prize the
+    /// server drew and gave.
+    /// </summary>
+    public class EventsLuckyCardTests : EventsTestsBase
+    {
+        [Fact]
+        public void LuckyCardOfferedOnceWithTheDrawnPrize()
+        {
+            Server.Hall.Account player = Register("lucky01");
+            EventsState.Of(player).LuckCardWaiting = true;
+            int money = player.Money;
+            Lobby(player);
+
+            const string view = "Main/LuckyCard/";
+            Assert.True(host.Until(() => Shown(view + "cardRoot/card9/card9"), 300), "lucky card page");
+            Assert.Equal(-1, RenvoVio.BaseCom.LuckCard.cur_card_id);
+            Assert.False(EventsState.Of(player).LuckCardWaiting);
+            int prize = player.Money - money;
+            Assert.Contains(prize, new[] { 0, 500, 800, 1000, 2000, 3000, 5000, 10000, 20000 });
+            Assert.Equal(prize + "快乐豆", host.Text(view + "alertResultRoot/jiangpin/iconbk/item/kuailedou/Label"));
+        }
+    }
+
+    /// <summary>
+    /// Challenge tasks at a YanShan table: after a hand one is offered; a level whose beans the
+    /// player lacks is refused, a level he can pay starts for its beans.
+    /// </summary>
+    public class EventsChallengeTaskTests : EventsTestsBase
+    {
+        [Fact]
+        public void ChallengeOfferedAfterHand_TooDearRefused_StartedForItsBeans()
+        {
+            Server.Hall.Account player = Register("challenger01");
+            Lobby(player);
+            RenvoVio.GameHall.XDataMessage.InitGameID("ysmj");
+            bool configs = false;
+            GAAssetsManager.Instance.CheckUpdateList((update, size) => configs = true);
+            Assert.True(host.Until(() => configs, 300), "YanShan's configs");
+            GARoomProxy rooms = GameFacade.Instance.RetrieveProxy("RoomProxy") as GARoomProxy;
+            rooms.gameidVar = "ysmj";
+            rooms.roomidVar = "1001";
+            rooms.codeVar = string.Empty;
+            rooms.match_signupVar = string.Empty;
+            GameFacade.Instance.SendNotification("select game");
+
+            // the player discards his last tile at each turn until the hand ends
+            GAMahjongGameProxy mj = null;
+            Assert.True(host.Until(() => (mj = GameFacade.Instance.RetrieveProxy(GAMahjongGameProxy.NAME) as GAMahjongGameProxy) != null
+                && mj.GetHandCardCount >= 13, 1800), "deal");
+            while (!mj.IsGameFinish)
+            {
+                Assert.True(host.Until(() => mj.IsGameFinish || (mj.IsMyTurn && mj.IsCanPlayCard && mj.GetHandCardCount % 3 == 2), 1800), "turn");
+                if (!mj.IsGameFinish)
+                {
+                    System.Collections.Generic.List<string> tiles = mj.MyConcealedTiles();
+                    mj.Func_SendPlayCard(tiles[tiles.Count - 1]);
+                    host.Frames(5);
+                }
+            }
+
+            const string begin = "Main/ChallengeTask/Challengebegin/";
+            Assert.True(host.Until(() => Shown(begin + "buttons/btnStart"), 600), "challenge offered");
+            Assert.Equal("挑战任务：连赢3局", host.Text(begin + "Task/Task"));
+            ChallengeTasks.Task task = ChallengeTasks.Of(player);
+            Assert.Equal(0, task.State);
+
+            // the dearest level costs more beans than the player has above the room's minimum (0 here)
+            ClickWhenReady(begin + "TaskInfo/Task3/Toggle");
+            ClickWhenReady(begin + "buttons/btnStart");
+            Assert.True(host.Until(() => AlertText() == "挑战需要5万快乐豆", 300), "too dear");
+            ClickWhenReady("Main/Alert/base/btn_exit");
+            Assert.Equal(0, task.State);
+
+            int money = player.Money;
+            ClickWhenReady(begin + "TaskInfo/Task1/Toggle");
+            ClickWhenReady(begin + "buttons/btnStart");
+            Assert.True(host.Until(() => task.State == 1, 300), "task started");
+            Assert.Equal(0, task.Selected);
+            Assert.Equal(money - 1000, player.Money);
+            Assert.True(host.Until(() => !Shown(begin + "buttons/btnStart"), 300), "offer closed");
+        }
+    }
+}
