@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using CalneLor;
 using Common;
 using PelleVex;
@@ -11,20 +12,22 @@ namespace Game.Tests
 {
     /// <summary>
     /// The mahjong table job through the player's host against the server stand-in: from the
-    /// lobby a YanShan table of four loads, deals, takes the player's discards, goes round with
-    /// the server's players and ends in the settlement screen.
+    /// lobby a table (YanShan, MengCun; four or two people; wheel match) loads, deals, takes the
+    /// player's discards and claims, goes round with the server's players, ends in the settlement
+    /// screen and deals the next hand on continue. One class a table (each runs in its own process).
     /// </summary>
-    public class MahjongTableTests : IDisposable
+    public abstract class MahjongTable : IDisposable
     {
         readonly Server.Program.Host server;
-        readonly Player.Host host;
+        protected readonly Player.Host host;
 
-        public MahjongTableTests()
+        protected MahjongTable()
         {
-            string dir = Path.GetDirectoryName(typeof(MahjongTableTests).Assembly.Location);
+            string dir = Path.GetDirectoryName(typeof(MahjongTable).Assembly.Location);
             while (dir != null && !File.Exists(Path.Combine(dir, "Game.sln")))
                 dir = Path.GetDirectoryName(dir);
             Server.Net.Log.Quiet = true;
+            Server.Tables.Table.BotDelay = 0.05;
             server = Server.Program.Start(Path.Combine(dir, "data"));
             host = new Player.Host(Path.Combine(Path.GetTempPath(), "mahjong-table-tests-" + Guid.NewGuid().ToString("N")));
         }
@@ -40,65 +43,179 @@ namespace Game.Tests
             return go != null && go.activeInHierarchy;
         }
 
-        [Fact]
-        public void YanShanTableDealsTakesDiscardsAndSettles()
+        /// <summary>Logs in, checks the game's configs and sends "select game" for the room; the table's proxy once dealt.</summary>
+        protected GAMahjongGameProxy EnterTable(string account, string gameId, string roomId)
         {
             Assert.True(host.Start());
             Assert.True(host.Until(() => Shown("Main/Login/Panel_win/btn_login"), 1500), "login screen");
             string error;
-            server.Accounts.Register("mahjong01", "secret12", "雀友", "-", "-", "pc", out error);
-            host.Type("Main/Login/Panel_win/input_name", "mahjong01");
+            server.Accounts.Register(account, "secret12", "雀友", "-", "-", "pc", out error);
+            host.Type("Main/Login/Panel_win/input_name", account);
             host.Type("Main/Login/Panel_win/input_pwd", "secret12");
             host.Click("Main/Login/Panel_win/btn_login");
             Assert.True(host.Until(() => Shown("Main/Lobby"), 900), "lobby");
 
             // the room view's update check of the game's configs, then its enter-room call
-            RenvoVio.GameHall.XDataMessage.InitGameID("ysmj");
+            RenvoVio.GameHall.XDataMessage.InitGameID(gameId);
             bool configs = false;
             GAAssetsManager.Instance.CheckUpdateList((update, size) => configs = true);
-            Assert.True(host.Until(() => configs, 300), "YanShan's configs");
+            Assert.True(host.Until(() => configs, 300), "configs");
             GARoomProxy rooms = GameFacade.Instance.RetrieveProxy("RoomProxy") as GARoomProxy;
-            rooms.gameidVar = "ysmj";
-            rooms.roomidVar = "1001";
+            rooms.gameidVar = gameId;
+            rooms.roomidVar = roomId;
             rooms.codeVar = string.Empty;
             rooms.match_signupVar = string.Empty;
             GameFacade.Instance.SendNotification("select game");
 
-            GAGameProxy game = GameFacade.Instance.RetrieveProxy("GameProxy") as GAGameProxy;
-            Assert.IsType<YanShanFourPeopleGame>(game.CurGame);
             GAMahjongGameProxy mj = null;
             Assert.True(host.Until(() => (mj = GameFacade.Instance.RetrieveProxy(GAMahjongGameProxy.NAME) as GAMahjongGameProxy) != null
                 && mj.GetHandCardCount >= 13, 1800), "deal");
-            Assert.Equal("四人新手场", host.Text("Main/Desk/0/gamemenu/topleft/bg_changci/Label"));
-            Assert.Equal("mahjong01", host.Text("Main/Desk/0/gameinfo/Panel_playerinfo/0/Label_name"));
+            return mj;
+        }
 
-            // at each turn the player discards his last tile (what a click on it sends) until the hand ends
+        /// <summary>The hand is over: its settlement came (MengCun keeps only SettlementPlaying).</summary>
+        protected static bool Over(GAMahjongGameProxy mj)
+        {
+            return mj.IsGameFinish || mj.SettlementPlaying;
+        }
+
+        /// <summary>The claim button of the action (its clone is named "action_tile") once it takes clicks, or null.</summary>
+        static string ClaimButton(int action)
+        {
+            GameObject button = Player.Host.ActiveObjects().FirstOrDefault(g => g.name.StartsWith(action + "_", StringComparison.Ordinal)
+                && Player.Host.PathOf(g).Contains("/handcard/Panel_btn/") && UICamera.IsClickable(g));
+            return button == null ? null : Player.Host.PathOf(button);
+        }
+
+        /// <summary>The tile the player penged in the hands played, and whether the ting help showed.</summary>
+        protected string penged;
+        protected bool tingShown;
+
+        /// <summary>
+        /// At each turn the player discards as the server's players do (what a click on the tile sends) until the
+        /// hand ends; he wins when offered hu. Offers of peng and ting he takes when claim is set (the first peng
+        /// of the game, each ting) and passes otherwise (the pass button).
+        /// </summary>
+        protected void PlayHand(GAMahjongGameProxy mj, bool claim = false)
+        {
             int discards = 0;
-            while (!mj.IsGameFinish && discards < 40)
+            while (!Over(mj) && discards < 40)
             {
-                Assert.True(host.Until(() => mj.IsGameFinish || (mj.IsMyTurn && mj.IsCanPlayCard && mj.GetHandCardCount % 3 == 2), 1800), "turn");
-                if (mj.IsGameFinish)
+                Assert.True(host.Until(() => Over(mj) || ClaimButton(9) != null || (mj.IsMyTurn && mj.IsCanPlayCard && mj.GetHandCardCount % 3 == 2), 1800), "turn");
+                if (Over(mj))
                     break;
-                List<string> tiles = mj.MyConcealedTiles();
-                string tile = tiles[tiles.Count - 1];
+                string hu = ClaimButton(8), peng = claim && penged == null ? ClaimButton(1) : null, ting = claim ? ClaimButton(10) : null;
+                if (hu != null)
+                {
+                    host.Click(hu);
+                    Assert.True(host.Until(() => Over(mj), 300), "won");
+                    break;
+                }
+                if (peng != null)
+                {
+                    int melds = mj.PlayerModels[GAPlayerSite.MySite].DownCards.Count;
+                    host.Click(peng);
+                    // the server takes the tile: the meld shows and the next discard is the player's
+                    Assert.True(host.Until(() => mj.PlayerModels[GAPlayerSite.MySite].DownCards.Count > melds
+                        && mj.IsMyTurn && mj.IsCanPlayCard && mj.GetHandCardCount % 3 == 2, 300), "peng taken");
+                    Assert.Equal(ShowCardType.PENG, mj.PlayerModels[GAPlayerSite.MySite].DownCards[melds].Type);
+                    penged = peng.Substring(peng.LastIndexOf('_') + 1);
+                    continue;
+                }
+                string tile = null;
+                if (ting != null)
+                {
+                    // the ting help: over each tile whose discard leaves a ready hand, the tiles that then win
+                    host.Click(ting);
+                    List<RenvoVio.BaseCom.Mahjong.TingPrompt> prompts = RenvoVio.BaseCom.Mahjong.TingPromptList.GetTingPromptList();
+                    Assert.True(host.Until(() => Player.Host.ActiveObjects().Any(g => g.name == "Panel_ting"), 60), "ting help");
+                    GameObject help = Player.Host.ActiveObjects().First(g => g.name == "Panel_ting");
+                    foreach (RenvoVio.BaseCom.Mahjong.TingPrompt p in prompts)
+                        Assert.NotNull(help.transform.Find(p.playout_card.GetValue()));
+                    tile = prompts[0].playout_card.GetValue();
+                    tingShown = true;
+                }
+                else if (ClaimButton(9) != null)
+                {
+                    host.Click(ClaimButton(9));
+                    Assert.True(host.Until(() => ClaimButton(9) == null, 60), "passed");
+                    continue;
+                }
+                tile = tile ?? Server.Mahjong.MahjongRules.ChooseDiscard(mj.MyConcealedTiles());
                 int seen = mj.Discards.Count;
                 mj.Func_SendPlayCard(tile);
-                Assert.True(host.Until(() => mj.IsGameFinish || (mj.GetHandCardCount % 3 == 1 && mj.Discards.Count > seen), 300), "discard taken");
-                Assert.True(mj.IsGameFinish || mj.Discards[seen] == tile);
+                Assert.True(host.Until(() => Over(mj) || (mj.GetHandCardCount % 3 == 1 && mj.Discards.Count > seen), 300), "discard taken");
+                Assert.True(Over(mj) || mj.Discards[seen] == tile);
                 discards++;
             }
-            Assert.True(mj.IsGameFinish, "hand over");
-            Assert.True(mj.Discards.Count > discards, "the server's players discarded too");
+            Assert.True(Over(mj), "hand over");
+        }
 
-            // the settlement screen names the winner (and who dealt in), or shows the scores of a drawn game
+        /// <summary>The settlement screen names the winner (and who dealt in), or shows the scores of a drawn game.</summary>
+        protected void AssertSettlement(GAMahjongGameProxy mj)
+        {
             const string settlement = "Main/Desk/0/settlement/";
-            Assert.True(host.Until(() => Shown(settlement + "Panel_fan") || Shown(settlement + "Panel_fen"), 300), "settlement");
+            Assert.True(host.Until(() => Shown(settlement + "Panel_fan") || Shown(settlement + "Panel_fen"), 300), "settlement\n" + host.Show());
             if (mj.CurInfo.WinSite != -1)
             {
                 string winner = mj.Players[(GAPlayerSite)mj.CurInfo.WinSite].username;
                 string label = host.Text(settlement + "Panel_fan/Label_win");
                 Assert.True(label == "胡牌者：" + winner || label == "自摸者：" + winner, label);
             }
+        }
+
+        /// <summary>
+        /// The settlement's continue (its button shows at the end of the settlement's clips, whose events are art):
+        /// the player sits down again and the next hand is dealt.
+        /// </summary>
+        protected void Continue(GAMahjongGameProxy mj)
+        {
+            GameFacade.Instance.SendNotification(GASettlementMediator.CONTINUECURRENTGAME);
+            Assert.True(host.Until(() => !Over(mj) && mj.GetHandCardCount >= 13, 1800), "next deal");
+        }
+    }
+
+    public class MahjongTableTests : MahjongTable
+    {
+        [Fact]
+        public void YanShanTableDealsTakesDiscardsSettlesAndContinues()
+        {
+            GAMahjongGameProxy mj = EnterTable("mahjong01", "ysmj", "1001");
+            GAGameProxy game = GameFacade.Instance.RetrieveProxy("GameProxy") as GAGameProxy;
+            Assert.IsType<YanShanFourPeopleGame>(game.CurGame);
+            Assert.Equal("四人新手场", host.Text("Main/Desk/0/gamemenu/topleft/bg_changci/Label"));
+            Assert.Equal("mahjong01", host.Text("Main/Desk/0/gameinfo/Panel_playerinfo/0/Label_name"));
+            PlayHand(mj);
+            AssertSettlement(mj);
+            Continue(mj);
+        }
+    }
+
+    public class MengCunTableTests : MahjongTable
+    {
+        [Fact]
+        public void MengCunHandEndsInTheSettlement()
+        {
+            GAMahjongGameProxy mj = EnterTable("mahjong02", "mcmj", "2001");
+            Assert.IsType<MengCunFourPeopleGame>((GameFacade.Instance.RetrieveProxy("GameProxy") as GAGameProxy).CurGame);
+            PlayHand(mj);
+            AssertSettlement(mj);
+        }
+    }
+
+    public class MahjongClaimTests : MahjongTable
+    {
+        [Fact]
+        public void PlayerPengsAnOfferedDiscardAndSeesTingHelp()
+        {
+            GAMahjongGameProxy mj = EnterTable("mahjong04", "mcmj", "2001");
+            for (int hand = 0; hand < 8 && (penged == null || !tingShown); hand++)
+            {
+                if (hand > 0)
+                    Continue(mj);
+                PlayHand(mj, true);
+            }
+            Assert.True(penged != null && tingShown, "peng " + penged + ", ting help " + tingShown);
         }
     }
 }

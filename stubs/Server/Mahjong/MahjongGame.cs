@@ -17,9 +17,9 @@ namespace Server.Mahjong
     /// To the client (display seats, 0 = the receiver): "HP..." positions, "F..." deal, "J..."
     /// turn or claim offer, "K..." a play, "G..." a draw, "Z..." a seat's tiles after a claim,
     /// "V..." the winning hand, "L..." the settlement. A seat's hand in "Z" is without the tile
-    /// just drawn, which "G" gives apart. From the client: "K" + tile (discard),
-    /// "J" + action number + "," + tiles (8 hu, 1 peng, 2 gang, 9/11 pass, chi 12-14 or in
-    /// TuiDaoHu 4-6).
+    /// just drawn, which "G" gives apart. A turn's "J" flags hu (9), pass (10) and ting (12).
+    /// From the client: "K" + tile (discard), "J" + action number + "," + tiles (8 hu, 1 peng,
+    /// 2 gang, 9/11 pass, chi 12-14 or in TuiDaoHu 4-6).
     /// </summary>
     [TableGameFor("ysmj", "mcmj", "tdhmj")]
     public class MahjongGame : TableGame
@@ -157,6 +157,9 @@ namespace Server.Mahjong
                     f[9] = "1";
                     f[10] = "1";
                 }
+                // a discard leaves a ready hand: the seat is offered ting (its help shows the waits)
+                if (mine && MahjongRules.CanTing(hands[seat]))
+                    f[12] = "1";
                 Table.SendGame(v, "J" + string.Join(",", f));
             }
         }
@@ -543,9 +546,13 @@ namespace Server.Mahjong
             f.Add(last);
             f.Add("0,0,0,0");
             f.Add("00,00,00,00");
-            f.Add(fans);
-            for (int d = 0; d < 4; d++)
-                f.Add("0");
+            // a drawn game ends here: MengCun reads the fans (each "name_value") whenever the field is there
+            if (fans.Length > 0)
+            {
+                f.Add(fans);
+                for (int d = 0; d < 4; d++)
+                    f.Add("0");
+            }
             return string.Join(";", f.ToArray());
         }
     }

@@ -1,4 +1,4 @@
-// Stand-in for the game's servers: the server side's own check of mahjong hands (win, fan,
+// Stand-in for the game's servers: the server side's own check of mahjong hands (win, ting, fan,
 // chi options) and the server-side player's choice of discard.
 using System;
 using System.Collections.Generic;
@@ -125,6 +125,27 @@ namespace Server.Mahjong
             if (OneSuit(c))
                 f.Add("清一色_2");
             return string.Join(",", f.ToArray());
+        }
+
+        /// <summary>True when a discard from the hand (3n+2 tiles) leaves it one tile short of a win.</summary>
+        public static bool CanTing(List<string> hand)
+        {
+            foreach (string discard in hand)
+            {
+                List<string> rest = new List<string>(hand);
+                rest.Remove(discard);
+                for (int t = 11; t <= 47; t++)
+                {
+                    if (t % 10 == 0 || t > 40 && t % 10 > 7)
+                        continue;
+                    rest.Add(t.ToString());
+                    bool hu = IsHu(rest);
+                    rest.RemoveAt(rest.Count - 1);
+                    if (hu)
+                        return true;
+                }
+            }
+            return false;
         }
 
         /// <summary>The pairs of hand tiles that make a chow with tile.</summary>
