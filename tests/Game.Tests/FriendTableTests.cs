@@ -11,17 +11,15 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// The friend-table job (5) through the player's host against the server stand-in: from the
-    /// lobby's friend-room screen a YanShan friend table is made with chosen rules and gets its
-    /// room number; the server's players take the free seats once the owner is ready; a hand is
-    /// played; the owner dissolves the room and the friend settlement shows.
+    /// The friend tables' tests: the server stand-in, the player's host and a login to the
+    /// lobby. The game keeps its state in statics, so each class plays one game.
     /// </summary>
-    public class FriendTableTests : IDisposable
+    public abstract class FriendTableHost : IDisposable
     {
-        readonly Server.Program.Host server;
-        readonly Player.Host host;
+        protected readonly Server.Program.Host server;
+        protected readonly Player.Host host;
 
-        public FriendTableTests()
+        protected FriendTableHost()
         {
             Server.Net.Log.Quiet = true;
             server = Server.Program.Start(Path.Combine(Extras.RepoDir(), "data"));
@@ -33,13 +31,13 @@ namespace Game.Tests
             server.Dispose();
         }
 
-        bool Shown(string path)
+        protected bool Shown(string path)
         {
             GameObject go = host.Find(path);
             return go != null && go.activeInHierarchy;
         }
 
-        void Login(string name)
+        protected void Login(string name)
         {
             string error;
             server.Accounts.Register(name, "secret12", "牌友", "-", "-", "pc", out error);
@@ -50,7 +48,89 @@ namespace Game.Tests
             host.Click("Main/Login/Panel_win/btn_login");
             Assert.True(host.Until(() => Shown("Main/Lobby") && Shown("Main/RoomType/RoomPanel/Friend"), 900), "lobby");
         }
+    }
 
+    /// <summary>
+    /// The friend-table rules screen (job 5): the lobby's friend-room screen opens it, MengCun's
+    /// tab is chosen with its game count and base score, and the table is made with them.
+    /// </summary>
+    public class FriendTableRulesScreenTests : FriendTableHost
+    {
+        [Fact]
+        public void MengCunFriendTableIsMadeFromTheRulesScreen()
+        {
+            const string create = "Main/RoomType/RoomPanel/FriendPage/CreatTable/";
+            const string rules = create + "MainBK/Detail/3/";
+            Login("friend02");
+            host.Click("Main/RoomType/RoomPanel/Friend");
+            Assert.True(host.Until(() => Shown("Main/RoomType/RoomPanel/FriendPage/MainBK/CreateRoom"), 300), "friend-room screen");
+            host.Click("Main/RoomType/RoomPanel/FriendPage/MainBK/CreateRoom");
+            Assert.True(host.Until(() => Shown(create + "MainBK/tab/Grid/3/Toggle"), 300), "rules screen");
+
+            // MengCun's tab, its four-people mode; 16 games; the base score one step up
+            host.Click(create + "MainBK/tab/Grid/3/Toggle");
+            Assert.True(host.Until(() => Shown(rules + "tab0/0/Toggle"), 60), "MengCun's rules");
+            Assert.Equal("mcmj", host.Text(rules + "tab0/0/Toggle/id"));
+            host.Click(rules + "tab3/0/1/Toggle");
+            host.Click(rules + "tab0/DiFen/AddBtn");
+            Assert.Equal("2", host.Text(rules + "tab0/DiFen/Label"));
+            host.Click(create + "Creat");
+
+            GAGameProxy game = GameFacade.Instance.RetrieveProxy("GameProxy") as GAGameProxy;
+            Assert.True(host.Until(() => game.CurGame is MengCunFriendsGame && FriendTable.GetCurFriendTableId().Length > 0, 1500), "at the friend table");
+            string number = FriendTable.GetCurFriendTableId();
+            Assert.Equal("mcmj", FriendTable.GetFriendGameId(number));
+            Assert.True(FriendTable.MyIsRoomOwner());
+            Assert.Equal(16, FriendTable.GetMaxGameCount());
+            Assert.Equal(2, FriendTable.GetCurDifen());
+        }
+
+    }
+
+    /// <summary>
+    /// Joining a friend table by its number (job 5): another player's room is made at the hall,
+    /// its number is typed on the friend-room screen's keypad and the player is seated there.
+    /// </summary>
+    public class FriendTableJoinTests : FriendTableHost
+    {
+        [Fact]
+        public void FriendTableIsJoinedByItsNumberOnTheKeypad()
+        {
+            // another player's MengCun room, made at the hall as his own FCREATE makes it
+            string error;
+            Server.Hall.Account owner = server.Accounts.Register("friend03", "secret12", "牌友", "-", "-", "pc", out error);
+            Server.Tables.FriendRoom room;
+            Server.Hall.Room hallRoom;
+            Assert.Equal(0, server.Hall.NewFriendRoom(owner, new[] { "FCREATE", "mcmj", "8", "1", "0", "", "0", "0", "0", "0" }, out room, out hallRoom));
+
+            Login("friend04");
+            host.Click("Main/RoomType/RoomPanel/Friend");
+            Assert.True(host.Until(() => Shown("Main/RoomType/RoomPanel/FriendPage/MainBK/JoinGame"), 300), "friend-room screen");
+            host.Click("Main/RoomType/RoomPanel/FriendPage/MainBK/JoinGame");
+            const string keys = "Main/RoomType/RoomPanel/FriendPage/KeyCode/keyboard/";
+            Assert.True(host.Until(() => Shown(keys + "9"), 300), "keypad");
+            // a key types the name of its first child: the prefab's keys 0-9 hold their digits
+            for (int i = 0; i < 10; i++)
+                host.Find(keys + i).transform.Find(i.ToString());
+            foreach (char digit in room.Number)
+                host.Click(keys + digit);
+
+            GAGameProxy game = GameFacade.Instance.RetrieveProxy("GameProxy") as GAGameProxy;
+            Assert.True(host.Until(() => game.CurGame is MengCunFriendsGame && FriendTable.GetCurFriendTableId() == room.Number, 900), "at the friend table");
+            Assert.False(FriendTable.MyIsRoomOwner());
+            Assert.Equal("friend04", RenvoVio.GameHall.TableMessageEvent.m_gameTable.GetTableSiteByDSite(0).m_player.username);
+        }
+
+    }
+
+    /// <summary>
+    /// The friend-table job (5) through the player's host against the server stand-in: from the
+    /// lobby's friend-room screen a YanShan friend table is made with chosen rules and gets its
+    /// room number; the server's players take the free seats once the owner is ready; a hand is
+    /// played; the owner dissolves the room and the friend settlement shows.
+    /// </summary>
+    public class FriendTableTests : FriendTableHost
+    {
         [Fact]
         public void FriendRoomConfigGivesEachGameItsCountsCostsAndPlayWays()
         {

@@ -39,12 +39,14 @@ namespace RenvoVio.BaseCom
             return (dsite + my_site) % site_count;
         }
 
-        /// <summary>The seat at display seat dsite, or null when dsite is out of range.</summary>
+        /// <summary>The seat at display seat dsite, or null when dsite is out of range or nobody sits there
+        /// (the games skip empty seats by a null check and read m_player of the others).</summary>
         public TableSite GetTableSiteByDSite(int dsite)
         {
             if (dsite < 0 || dsite >= site_count)
                 return null;
-            return sites[GetSiteByDSite(dsite)];
+            TableSite site = sites[GetSiteByDSite(dsite)];
+            return site.m_player != null ? site : null;
         }
 
         /// <summary>The display seat of the user with id uid, or -1 when nobody there has it.</summary>

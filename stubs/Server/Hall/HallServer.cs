@@ -227,13 +227,27 @@ namespace Server.Hall
         {
             if (s.Account == null)
                 return;
-            Room room = Rooms.AddFriendRoom(F(f, 1));
-            if (room == null)
+            Room room;
+            FriendRoom fr;
+            int error = NewFriendRoom(s.Account, f, out fr, out room);
+            if (error != 0)
             {
-                s.Conn.Send("ROOMLOGIN_RE", 1, "游戏不存在");
+                s.Conn.Send("ROOMLOGIN_RE", error, error == 1 ? "游戏不存在" : "钻石不足");
                 return;
             }
-            FriendRoom fr = new FriendRoom { GameId = room.GameId, OwnerId = s.Account.Id };
+            PushMoney(s.Account);
+            SendFriendTicket(s, fr, room);
+        }
+
+        /// <summary>Makes the friend room of FCREATE's fields f for owner, who pays: 0, 1 for an unknown
+        /// game or 3 when the owner is short of diamonds.</summary>
+        public int NewFriendRoom(Account owner, string[] f, out FriendRoom fr, out Room room)
+        {
+            fr = null;
+            room = Rooms.AddFriendRoom(F(f, 1));
+            if (room == null)
+                return 1;
+            fr = new FriendRoom { GameId = room.GameId, OwnerId = owner.Id };
             int.TryParse(F(f, 2), out fr.MaxParts);
             if (fr.MaxParts <= 0)
                 fr.MaxParts = 8;
@@ -244,12 +258,9 @@ namespace Server.Hall
             fr.ReqMobile = F(f, 7) == "1";
             int.TryParse(F(f, 9), out fr.Club);
             fr.Cost = Math.Max(1, fr.MaxParts / 8);
-            if (s.Account.Diamond < fr.Cost)
-            {
-                s.Conn.Send("ROOMLOGIN_RE", 3, "钻石不足");
-                return;
-            }
-            s.Account.Diamond -= fr.Cost;
+            if (owner.Diamond < fr.Cost)
+                return 3;
+            owner.Diamond -= fr.Cost;
             Accounts.Save();
             lock (friendRooms)
             {
@@ -259,9 +270,8 @@ namespace Server.Hall
                 friendRooms[fr.Number] = fr;
                 friendRoomRooms[fr.Number] = room;
             }
-            PushMoney(s.Account);
-            Log.Write("hall: friend room " + fr.Number + " (" + fr.GameId + ") made by " + s.Account.Name);
-            SendFriendTicket(s, fr, room);
+            Log.Write("hall: friend room " + fr.Number + " (" + fr.GameId + ") made by " + owner.Name);
+            return 0;
         }
 
         void FriendJoin(Session s, string number)
