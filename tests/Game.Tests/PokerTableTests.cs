@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using PelleVex;
 using RenvoVio.BaseCom;
+using RenvoVio.Client_Ddz;
 using UnityEngine;
 using VelneRel;
 using VeltaVia;
@@ -67,6 +68,13 @@ namespace Game.Tests
             GameFacade.Instance.SendNotification("select game");
         }
 
+        /// <summary>Clicks a button once the last button's click has let go of the input.</summary>
+        protected void Tap(string path)
+        {
+            host.Until(() => !UICamera.inputLocked, 90);
+            host.Click(path);
+        }
+
         /// <summary>Jzd and YsWangSan: the hand is dealt, the server plays it out and the settlement shows.</summary>
         protected void PlayJzdTable(string gameid, string roomid, int cards)
         {
@@ -81,15 +89,59 @@ namespace Game.Tests
 
     public class PokerTableTests : PokerTableJob
     {
+        const string Buttons = "Main/Ddzmenu/ThreePeople/anchorcenterpc/";
+
+        /// <summary>
+        /// Dou Di Zhu played by the player: the bid of three, the lead with the play the game
+        /// offers for a clicked card, passes, and a card that beats nothing, which the play button
+        /// and the server both refuse; the server then plays on to the settlement.
+        /// </summary>
         [Fact]
-        public void DdzTableDealsPlaysAndSettles()
+        public void DdzTableBidsPlaysRefusesAWrongPlayAndSettles()
         {
             EnterTable("ddz", "4001");
             GAPokerManager pm = GAPokerManager.instance;
-            Assert.True(host.Until(() => pm.lMyPokerVar.Count >= 17 && pm.isSendOverVar, 1800), "deal");
             GADdzDeskProxy desk = GameFacade.Instance.RetrieveProxy("DdzDeskProxy") as GADdzDeskProxy;
+            Func<GADdzMenuView> menu = () => (GameFacade.Instance.RetrieveMediator(GADdzMenuMediator.NAME) as GADdzMenuMediator)?.ViewComponent;
+            Assert.True(host.Until(() => menu() != null && Shown(menu()._jiaofenVar) || desk.NDizhuSite >= 0, 1800), "bid");
+            if (desk.NDizhuSite < 0) // (a server player bids three first now and then)
+            {
+                Tap(Buttons + "jiaofen/btnthree");
+                Assert.True(host.Until(() => desk.NDizhuSite == 0, 300), "landlord");
+            }
+            host.Frames(60); // the landlord's bottom cards rise and settle in the hand
+            Func<bool> canPlay = () => Shown(menu()._btnChupaiVar);
+            GameObject wrong = null;
+            for (int turn = 0; turn < 30 && wrong == null; turn++)
+            {
+                Assert.True(host.Until(() => canPlay() || desk.NWhichtalk == 0 && Shown(menu()._btnYaoibuqiVar), 1800), "the player's turn");
+                int[] hand = PokerRules.ToIds(pm.Func_GetSeltPokers().Split(','));
+                int[] toBeat = pm.Func_GetCardsToBeat();
+                if (canPlay() && toBeat != null)
+                    wrong = pm.lMyPokerVar.Find(c => PokerRules.Ddz.FindPlay(hand, int.Parse(c.name), toBeat) == null);
+                if (wrong != null)
+                    break;
+                int count = pm.lMyPokerVar.Count;
+                if (canPlay() && toBeat == null)
+                {
+                    host.Click(Player.Host.PathOf(pm.lMyPokerVar[count - 1]));
+                    Tap(Buttons + "chupai/btnchupai");
+                    Assert.True(host.Until(() => pm.lMyPokerVar.Count < count, 300), "the play is relayed");
+                }
+                else
+                    Tap(Buttons + (canPlay() ? "chupai/btnbuchu" : "chupai/btnyaobuqi"));
+                Assert.True(host.Until(() => !Shown(menu()._chupaiVar), 300), "the turn is over");
+            }
+            Assert.NotNull(wrong);
+            host.Click(Player.Host.PathOf(wrong));
+            host.Until(() => !UICamera.inputLocked, 90);
+            Assert.Throws<InvalidOperationException>(() => host.Click(Buttons + "chupai/btnchupai"));
+            RenvoVio.GameHall.GameClient.sendPlayAction("K" + wrong.name);
+            host.Frames(60);
+            Assert.Contains(wrong, pm.lMyPokerVar);
+            Assert.True(canPlay());
+
             RenvoVio.GameHall.GameClient.sendPlayAction("T1");
-            Assert.True(host.Until(() => desk.NDizhuSite >= 0, 1800), "landlord");
             GADdzSettlementMediator settlement = GameFacade.Instance.RetrieveMediator(GADdzSettlementMediator.NAME) as GADdzSettlementMediator;
             Assert.True(host.Until(() => settlement.ViewComponent != null && Shown(settlement.ViewComponent.settlementParentVar), 6000), "settlement");
         }
