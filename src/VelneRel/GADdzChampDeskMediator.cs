@@ -9,7 +9,7 @@ namespace VelneRel
     /// </summary>
     public class GADdzChampDeskMediator : GADdzDeskMediator
     {
-        protected override GADdzDeskView Func_CreateView(UIAsset tableUI)
+        protected override VeltaVia.GAJzdDeskBaseView Func_CreateView(UIAsset tableUI)
         {
             return new GADdzChampDeskView(tableUI);
         }

@@ -5,7 +5,7 @@ namespace VelneRel
     /// <summary>The Dou Di Zhu table mediator of a friend room: it shows the friend-table view.</summary>
     public class GADdzFriendTableDeskMediator : GADdzDeskMediator
     {
-        protected override GADdzDeskView Func_CreateView(UIAsset tableUI)
+        protected override VeltaVia.GAJzdDeskBaseView Func_CreateView(UIAsset tableUI)
         {
             return new GADdzFriendTableDeskview(tableUI);
         }

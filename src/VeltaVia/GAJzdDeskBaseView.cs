@@ -122,14 +122,14 @@ namespace VeltaVia
         public Transform[] chuaiTransVar = new Transform[3];
 
         // tip 的位置
-        Transform playerPropPos0Var;
-        Transform playerPropPos1Var;
-        Transform playerPropPos2Var;
+        protected Transform playerPropPos0Var;
+        protected Transform playerPropPos1Var;
+        protected Transform playerPropPos2Var;
 
         // 玩家牌的位置  卡牌
-        Transform playercardpos0Var;
-        Transform playercardpos1Var;
-        Transform playercardpos2Var;
+        protected Transform playercardpos0Var;
+        protected Transform playercardpos1Var;
+        protected Transform playercardpos2Var;
 
         // 报警特效 
         public GameObject lastCardBaojingVar;
