@@ -49,16 +49,22 @@ namespace Server.Hall
             {
                 if (handlers == null)
                 {
-                    Dictionary<string, MethodInfo> d = new Dictionary<string, MethodInfo>();
-                    foreach (Type t in Assembly.GetExecutingAssembly().GetTypes())
-                        foreach (MethodInfo m in t.GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-                            foreach (HallCommandAttribute a in m.GetCustomAttributes(typeof(HallCommandAttribute), false))
-                                foreach (string n in a.Names)
-                                    d[n] = m;
-                    handlers = d;
+                    handlers = Marked<HallCommandAttribute>(a => a.Names);
                 }
                 return handlers;
             }
+        }
+
+        /// <summary>The server's static methods marked with attribute A, under each name names(a) gives.</summary>
+        public static Dictionary<string, MethodInfo> Marked<A>(Func<A, string[]> names) where A : Attribute
+        {
+            Dictionary<string, MethodInfo> d = new Dictionary<string, MethodInfo>();
+            foreach (Type t in Assembly.GetExecutingAssembly().GetTypes())
+                foreach (MethodInfo m in t.GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+                    foreach (A a in m.GetCustomAttributes(typeof(A), false))
+                        foreach (string n in names(a))
+                            d[n] = m;
+            return d;
         }
 
         /// <summary>Runs the handler of f[0]; without one the player is told the feature is not there.</summary>

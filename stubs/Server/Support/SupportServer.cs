@@ -89,13 +89,7 @@ namespace Server.Support
             {
                 if (handlers == null)
                 {
-                    Dictionary<string, MethodInfo> d = new Dictionary<string, MethodInfo>();
-                    foreach (Type t in Assembly.GetExecutingAssembly().GetTypes())
-                        foreach (MethodInfo m in t.GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-                            foreach (SupportAttribute a in m.GetCustomAttributes(typeof(SupportAttribute), false))
-                                foreach (string c in a.Commands)
-                                    d[c] = m;
-                    handlers = d;
+                    handlers = HallCommands.Marked<SupportAttribute>(a => a.Commands);
                 }
                 return handlers;
             }
