@@ -6,50 +6,57 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// The mall and the money screens through the player's host, against the server stand-in in
-    /// this process (the lobby and its helpers are ScreensTests'): one game, one job after the
-    /// other.
+    /// A game of its own for each class of the money screens' tests, against the server stand-in
+    /// in this process; the lobby and its helpers are ScreensTests'.
     /// </summary>
-    public class MallTests : IDisposable
+    public abstract class MoneyScreens : IDisposable
     {
-        readonly ScreensTests s = new ScreensTests();
+        protected readonly ScreensTests s = new ScreensTests();
 
         public void Dispose()
         {
             s.Dispose();
         }
 
-        const string Mall = "Main/Mall/ItemMallPanel/";
-        const string Tween = "Main/Alert/TweenBox/anchor/tween/Sprite/text";
-
-        void Type(string path, string text)
+        /// <summary>Logs a new player in to the lobby; its server account.</summary>
+        protected Server.Hall.Account Lobby(string name)
         {
-            Type(s, path, text);
+            s.Lobby(name);
+            return s.server.Accounts.FindByName(name);
         }
 
-        internal static void Type(ScreensTests s, string path, string text)
+        /// <summary>Types into an input once it is shown and takes input.</summary>
+        protected void Type(string path, string text)
         {
             Assert.True(s.host.Until(() => s.Shown(path) && UICamera.IsClickable(s.host.Find(path)), 300), path);
             s.host.Type(path, text);
         }
 
         /// <summary>Binds a phone on the binding page that a screen has opened.</summary>
-        internal static void BindPhone(ScreensTests s, Server.Hall.Account account)
+        protected void BindPhone(Server.Hall.Account account)
         {
-            Type(s, "Main/BindingNum/Binding/Input", "13812345678");
+            Type("Main/BindingNum/Binding/Input", "13812345678");
             s.ClickWhenReady("Main/BindingNum/Binding/ButtonNext");
             Assert.True(s.host.Until(() => Server.AccountScreens.AccountState.Sent(account.Id) != null, 300), "code sent");
-            Type(s, "Main/BindingNum/VerificationCode/Input", Server.AccountScreens.AccountState.Sent(account.Id).Code);
+            Type("Main/BindingNum/VerificationCode/Input", Server.AccountScreens.AccountState.Sent(account.Id).Code);
             s.ClickWhenReady("Main/BindingNum/VerificationCode/ButtonNext");
             Assert.True(s.host.Until(() => account.Phone == "13812345678", 300), "phone bound");
             s.CloseAlert();
         }
+    }
+
+    /// <summary>
+    /// The mall: goods, an address, an exchange for beans and a prize taken as a free order.
+    /// </summary>
+    public class MallTests : MoneyScreens
+    {
+        const string Mall = "Main/Mall/ItemMallPanel/";
+        const string Tween = "Main/Alert/TweenBox/anchor/tween/Sprite/text";
 
         [Fact]
-        public void AddressSaved_ExchangeOrderMadeAndListed()
+        public void AddressSaved_ExchangeOrderMadeAndListed_PrizeOrderedFree()
         {
-            s.Lobby("mall01");
-            Server.Hall.Account account = s.server.Accounts.FindByName("mall01");
+            Server.Hall.Account account = Lobby("mall01");
 
             // The mall lists its goods; the first one's page shows its price and stock.
             GameFacade.Instance.SendNotification("open gift");
@@ -61,7 +68,7 @@ namespace Game.Tests
             // Exchanging needs a bound phone: the mall offers binding first.
             s.ClickWhenReady(Mall + "SecondPage/TopBorder/exchange/Normal/Submit");
             s.ClickWhenReady("Main/Alert/base/btn_right");
-            BindPhone(s, account);
+            BindPhone(account);
 
             // The exchange is allowed; with no address yet the mall asks for one.
             s.ClickWhenReady(Mall + "SecondPage/TopBorder/exchange/Normal/Submit");
@@ -89,26 +96,35 @@ namespace Game.Tests
             s.ClickWhenReady(Mall + "GenerateOrdersPage/TopBorder/BackOff");
             Assert.True(s.host.Until(() => s.Shown(Mall + "OrderListPage/ItemScrollView/UITable/00/name"), 300), "order list");
             Assert.Equal("保温杯", s.host.Text(Mall + "OrderListPage/ItemScrollView/UITable/00/name"));
+
+            // The welcome prize is an umbrella: it goes to the saved address, free.
+            s.ClickWhenReady(Mall + "OrderListPage/TopBorder/CloseBtn");
+            GameFacade.Instance.SendNotification("opengetaward");
+            Assert.True(s.host.Until(() => s.Shown("Main/GetAward/AwardList/scrollview/gird/item0/title"), 300), "prizes");
+            Assert.Equal("新手奖励：雨伞", s.host.Text("Main/GetAward/AwardList/scrollview/gird/item0/title"));
+            s.ClickWhenReady("Main/GetAward/AwardList/scrollview/gird/item0/BtnGetAward");
+            Assert.True(s.host.Until(() => s.Shown(Mall + "OrderPage/Information/CommodityInfo/commodityname") && s.host.Text(Mall + "OrderPage/Information/CommodityInfo/commodityname") == "雨伞", 300), "prize's order page");
+            money = account.Money;
+            s.ClickWhenReady(Mall + "OrderPage/Information/Get");
+            Assert.True(s.host.Until(() => s.Shown(Mall + "GenerateOrdersPage/Orders/ordernumber/text"), 300), "prize's order made");
+            s.ClickWhenReady(Mall + "GenerateOrdersPage/TopBorder/BackOff");
+            Assert.True(s.host.Until(() => s.Shown(Mall + "OrderListPage/ItemScrollView/UITable/01/name"), 300), "two orders");
+            Assert.Equal("雨伞", s.host.Text(Mall + "OrderListPage/ItemScrollView/UITable/00/name"));
+            Assert.Equal("0", s.host.Text(Mall + "OrderListPage/ItemScrollView/UITable/00/amount/text"));
+            Assert.Equal(money, account.Money);
+            Assert.Equal(0, account.LpTicket);
         }
     }
 
     /// <summary>
-    /// The backpack and the safe box it opens, in a game of their own, as MallTests runs.
+    /// The backpack and the safe box it opens.
     /// </summary>
-    public class BackPackTests : IDisposable
+    public class BackPackTests : MoneyScreens
     {
-        readonly ScreensTests s = new ScreensTests();
-
-        public void Dispose()
-        {
-            s.Dispose();
-        }
-
         [Fact]
         public void BoxOpened_SafeBoxPasswordSet_BeansDepositedAndTakenOut()
         {
-            s.Lobby("mall02");
-            Server.Hall.Account account = s.server.Accounts.FindByName("mall02");
+            Server.Hall.Account account = Lobby("mall02");
 
             // The backpack lists the two treasure boxes a new player holds; one is opened for beans.
             GameFacade.Instance.SendNotification("open bag");
@@ -133,13 +149,13 @@ namespace Game.Tests
             s.server.Accounts.AddMoney(account, 200000);
             s.ClickWhenReady("Main/BackPack/BackPackPanel/BK3/SafeBoxBtn");
             s.ClickWhenReady("Main/SafeBox/SafeBoxPanel/BindingPenl/BindingBtn");
-            MallTests.BindPhone(s, account);
+            BindPhone(account);
             s.ClickWhenReady("Main/BackPack/BackPackPanel/BK3/SafeBoxBtn");
             s.ClickWhenReady("Main/SafeBox/SafeBoxPanel/SelectPenl/S_DouBtn");
             const string Password = "Main/SafeBox/SafeBoxPanel/SetSecurityPanel/";
             s.ClickWhenReady(Password + "Determinebtn");
             Assert.True(s.host.Until(() => s.Shown(Password + "Error") && s.host.Text(Password + "Error/text") == "密码须为6到12位", 300), "empty password refused");
-            MallTests.Type(s, Password + "SetSecurityPanelInput", "123456");
+            Type(Password + "SetSecurityPanelInput", "123456");
             s.ClickWhenReady(Password + "Determinebtn");
             s.ClickWhenReady("Main/SafeBox/SafeBoxPanel/SelectPenl/S_DouBtn");
 
@@ -156,7 +172,7 @@ namespace Game.Tests
             s.ClickWhenReady(Box + "Table/Take");
             s.ClickWhenReady(Box + "TakePage/Addbtn");
             s.ClickWhenReady(Box + "TakePage/Takebtn");
-            MallTests.Type(s, "Main/SafeBox/SafeBoxPanel/InputSecurityPanel/InputSecurityInput", "123456");
+            Type("Main/SafeBox/SafeBoxPanel/InputSecurityPanel/InputSecurityInput", "123456");
             s.ClickWhenReady("Main/SafeBox/SafeBoxPanel/InputSecurityPanel/Determinebtn");
             Assert.True(s.host.Until(() => s.AlertText() == "成功取出100000快乐豆", 300), "taken out");
             Assert.Equal(money, account.Money);
@@ -166,22 +182,14 @@ namespace Game.Tests
     }
 
     /// <summary>
-    /// The month card, the VIP page, ... in a game of their own, as MallTests runs.
+    /// Purchases: the month card and the VIP page's recharge, left unpaid by the billing.
     /// </summary>
-    public class MoneyTests : IDisposable
+    public class MoneyTests : MoneyScreens
     {
-        readonly ScreensTests s = new ScreensTests();
-
-        public void Dispose()
-        {
-            s.Dispose();
-        }
-
         [Fact]
         public void MonthCardRefusedUnpaid_VipRechargesInStore()
         {
-            s.Lobby("mall03");
-            Server.Hall.Account account = s.server.Accounts.FindByName("mall03");
+            Server.Hall.Account account = Lobby("mall03");
 
             // The month card is on offer; buying it goes to the store's pay channels, and the
             // billing leaves the order unpaid: no card.

@@ -1,6 +1,7 @@
 // Stand-in for the game's servers: the support server's mall commands: the goods (list, details,
 // stock), the player's receiving addresses, exchanges paid with the player's points (lottery
-// tickets) or beans, and the orders they make. Written by helper "mall" (issue 8).
+// tickets), beans or a prize the player holds, and the orders they make. Written by helper
+// "mall" (issue 8).
 using System;
 using System.Collections.Generic;
 using Server.Hall;
@@ -29,6 +30,42 @@ namespace Server.Screens
         /// <summary>Orders of each account, newest first: id, number, goods id, name, price, count, time, state, channel, icon.</summary>
         static readonly Dictionary<int, List<string[]>> orders = new Dictionary<int, List<string[]>>();
         static int nextOrder = 1;
+
+        /// <summary>
+        /// Prizes each account holds (AwardItem.Parse fields: id, type, title, icon, icon type,
+        /// icon version, got, match, match start, ranking, goods, shop, seconds left, phone
+        /// needed, share count, share max); a new player holds a welcome prize, the umbrella.
+        /// </summary>
+        static readonly Dictionary<int, List<string[]>> prizes = new Dictionary<int, List<string[]>>();
+        static int nextPrize = 1;
+
+        static List<string[]> PrizesOf(Account a)
+        {
+            List<string[]> list;
+            if (!prizes.TryGetValue(a.Id, out list))
+                prizes[a.Id] = list = new List<string[]> { new string[] { (nextPrize++).ToString(), "2", "新手奖励：雨伞", "2", "0", "1",
+                    DateTime.Now.ToString("yyyy-MM-dd"), "", "", "0", "2", "0", (7 * 86400).ToString(), "0", "0", "0" } };
+            return list;
+        }
+
+        /// <summary>The prize (by id, or any when id is null) the account holds for the goods, or null.</summary>
+        static string[] PrizeFor(Account a, string goodsId, string id)
+        {
+            return PrizesOf(a).Find(p => p[10] == goodsId && (id == null || p[0] == id));
+        }
+
+        /// <summary>The player's prizes (AwardList.OnAwardList): the share page and its award, then the prizes.</summary>
+        [Support("AVAILIABLEACTIVITYLISTS")]
+        static string Awards(SupportRequest r)
+        {
+            if (r.Account == null)
+                return "0请重新登录";
+            List<string> rows = new List<string>();
+            lock (goods)
+                foreach (string[] p in PrizesOf(r.Account))
+                    rows.Add(string.Join(",", p));
+            return "1-,0|" + string.Join(";", rows.ToArray());
+        }
 
         static Goods Find(string id)
         {
@@ -59,8 +96,11 @@ namespace Server.Screens
             return "1" + r.Param(0) + ";" + r.Param(1) + ";1;1;" + string.Join(";", rows.ToArray());
         }
 
-        /// <summary>A goods' details (GAMallProxy.GetGoods_DetailCallBack): 23 fields, stock at 9, delivery at 14.</summary>
-        [Support("CMD_MALL_DETAIL")]
+        /// <summary>
+        /// A goods' details (GAMallProxy.GetGoods_DetailCallBack; a prize's goods asked for by
+        /// GAGetTherewardsCmd): 23 fields, stock at 9, delivery at 14.
+        /// </summary>
+        [Support("CMD_MALL_DETAIL", "ENUM_CMDID_GET_WANRENGAME")]
         static string Detail(SupportRequest r)
         {
             if (r.Account == null)
@@ -87,7 +127,7 @@ namespace Server.Screens
             if (a == null)
                 return "0请重新登录";
             int count;
-            string error = Check(a, r.Param(0), r.Param(3), out count);
+            string error = Check(a, r.Param(0), r.Param(3), null, out count);
             if (error != null)
                 return "0" + error;
             ScreensState s = ScreensState.Of(a);
@@ -98,8 +138,11 @@ namespace Server.Screens
             return "1" + string.Join(";", new string[] { g.Id, g.Style, g.Price.ToString(), count.ToString(), "0", address });
         }
 
-        /// <summary>Why the account can't take count of the goods now, or null.</summary>
-        static string Check(Account a, string id, string num, out int count)
+        /// <summary>
+        /// Why the account can't take count of the goods now, or null; a prize it holds for
+        /// the goods (that prize, or any when prizeId is null) pays for them.
+        /// </summary>
+        static string Check(Account a, string id, string num, string prizeId, out int count)
         {
             Goods g;
             lock (goods)
@@ -111,15 +154,18 @@ namespace Server.Screens
             if (g.Stock < count)
                 return "库存不足";
             int price = g.Price * count;
+            if (PrizeFor(a, g.Id, prizeId) != null)
+                return null;
             if (g.Type >= 10 ? a.Money < price : a.LpTicket < price)
                 return g.Type >= 10 ? "快乐豆不足" : "奖券不足";
             return null;
         }
 
         /// <summary>
-        /// The order (goods, delivery, price, count, address id, name, phone, address): the
-        /// points or beans are taken, the stock goes down and the order is kept. The answer:
-        /// goods, delivery, order number, spent, points left, beans left.
+        /// The order (goods, delivery, price or the prize paying for it, count, address id, name,
+        /// phone, address): the prize, or else the points or beans, are taken, the stock goes
+        /// down and the order is kept. The answer: goods, delivery, order number, spent, points
+        /// left, beans left.
         /// </summary>
         [Support("CMD_MALL_PRECHECK")]
         static string Order(SupportRequest r)
@@ -132,26 +178,29 @@ namespace Server.Screens
                 if (!s.Addresses.Exists(x => x[0] == r.Param(4)))
                     return "0请选择收货地址";
             Goods g;
-            string[] order;
+            string[] order, prize;
             int count;
             lock (goods)
             {
-                string error = Check(a, r.Param(0), r.Param(3), out count);
+                string error = Check(a, r.Param(0), r.Param(3), r.Param(2), out count);
                 if (error != null)
                     return "0" + error;
                 g = Find(r.Param(0));
+                prize = PrizeFor(a, g.Id, r.Param(2));
+                if (prize != null)
+                    PrizesOf(a).Remove(prize);
                 g.Stock -= count;
                 g.Sold += count;
                 order = new string[] { (nextOrder++).ToString(), DateTime.Now.ToString("yyyyMMddHHmmss") + a.Id, g.Id, g.Name,
-                    (g.Price * count).ToString(), count.ToString(), DateTime.Now.ToString("yyyy-MM-dd HH:mm"), "0", "0", "0" };
+                    prize != null ? "0" : (g.Price * count).ToString(), count.ToString(), DateTime.Now.ToString("yyyy-MM-dd HH:mm"), "0", "0", "0" };
                 OrdersOf(a).Insert(0, order);
             }
-            if (g.Type >= 10)
+            if (prize == null && g.Type >= 10)
             {
                 r.Server.Accounts.AddMoney(a, -g.Price * count);
                 r.Server.Hall.PushMoney(a);
             }
-            else
+            else if (prize == null)
             {
                 a.LpTicket -= g.Price * count;
                 r.Server.Accounts.Save();

@@ -1,6 +1,6 @@
 // Stand-in for the game's servers: the support server's commands of the lobby screens (store and
-// recharge through the billing stand-in, month card, awards, tasks, change name). Written by
-// helper "screens" (issue 8); the mall's commands are in MallCommands.cs.
+// recharge through the billing stand-in, month card, tasks, change name). Written by helper
+// "screens" (issue 8); the mall's commands and the prizes are in MallCommands.cs.
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -224,18 +224,6 @@ namespace Server.Screens
                 r.Server.Accounts.AddMoney(a, MonthCardDay);
             }
             return "1" + string.Join(",", new string[] { MonthCardPrice.ToString(), MonthCardAll.ToString(), MonthCardFirst.ToString(), MonthCardDay.ToString(), MonthCardDays.ToString(), s.MonthCardDays.ToString(), s.MonthCardTakenToday ? MonthCardDay.ToString() : "0" });
-        }
-
-        /// <summary>
-        /// The player's prizes (AwardList.OnAwardList): a daily login prize with no goods to
-        /// exchange it for in the mall (goods and shop -1).
-        /// </summary>
-        [Support("AVAILIABLEACTIVITYLISTS")]
-        static string Awards(SupportRequest r)
-        {
-            if (r.Account == null)
-                return "0请重新登录";
-            return "1http://127.0.0.1/expack?,0|1,2,每日登录奖励,1,0,1,,,,0,-1,-1,7,0,0,1";
         }
 
         /// <summary>The task list (TaskList.OnTaskList): state 3 may be taken, 4 was taken.</summary>
