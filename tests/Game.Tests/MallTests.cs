@@ -182,12 +182,12 @@ namespace Game.Tests
     }
 
     /// <summary>
-    /// Purchases: the month card and the VIP page's recharge, left unpaid by the billing.
+    /// Purchases (the month card, the VIP page's recharge) left unpaid by the billing, and match tickets.
     /// </summary>
     public class MoneyTests : MoneyScreens
     {
         [Fact]
-        public void MonthCardRefusedUnpaid_VipRechargesInStore()
+        public void MonthCardRefusedUnpaid_VipRechargesInStore_TicketSignsUpForItsMatch()
         {
             Server.Hall.Account account = Lobby("mall03");
 
@@ -209,6 +209,28 @@ namespace Game.Tests
             s.ClickWhenReady("Main/Lobby/bottomright/VIP");
             s.ClickWhenReady("Main/RANK/btn_chongzhi");
             Assert.True(s.host.Until(() => s.Shown("Main/Store/cz_netpage/panel/gird/0/btn_cz"), 300), "store from the VIP page");
+            s.ClickWhenReady("Main/Store/btnExit");
+
+            // Tickets: the player holds one to each ticket match, with its own code; with YanShan
+            // mahjong chosen in the lobby (as MatchTests chooses it), its ticket leads to its
+            // championship room.
+            RenvoVio.GameHall.XDataMessage.InitGameID("ysmj");
+            RenvoVio.BaseCom.GameRoomList.InitRoomList(string.Empty, "ysmj");
+            GameFacade.Instance.SendNotification("open ticket");
+            const string Ticket = "Main/TicketsView/TicketsPanel/SelectRoomScroll/Grid/Item00/";
+            Assert.True(s.host.Until(() => s.Shown(Ticket + "GameName"), 300), "tickets");
+            Assert.Equal("盐山麻将门票赛", s.host.Text(Ticket + "GameName"));
+            Assert.Equal("门票码T" + (account.Id % 100000).ToString("D5"), s.host.Text(Ticket + "RaceConditions/text"));
+            s.ClickWhenReady(Ticket + "Submit");
+            const string Match = "Main/TopPriceMatchSignUp/";
+            Assert.True(s.host.Until(() => s.Shown(Match + "signUpList/list/panel/table/element2/lb_title"), 300), "championship room");
+            Assert.Equal("盐山麻将门票赛", s.host.Text(Match + "signUpList/list/panel/table/element2/lb_title"));
+            // The ticket's code signs the player up.
+            s.ClickWhenReady(Match + "signUpList/list/panel/table/element2/BtnDetails");
+            s.ClickWhenReady(Match + "signUp/right/BtnSignUp");
+            Type(Match + "InputMatchTickets/Input", "T" + (account.Id % 100000).ToString("D5"));
+            s.ClickWhenReady(Match + "InputMatchTickets/BtnSubmit");
+            Assert.True(s.host.Until(() => RenvoVio.GameHall.XDataMessage.m_GameClient.curMatchRoom.GetMatchObj(3).bm_user_count == 1, 300), "signed up with the ticket");
         }
     }
 }

@@ -25,5 +25,23 @@ namespace RenvoVio.BaseCom
         {
             ticket_lists[sort_type] = list;
         }
+
+        /// <summary>
+        /// Reads the ticket list answer: the newest-first list, '|', the list by sign-ups; tickets
+        /// separated by ';' (as MatchTicket.Parse reads them).
+        /// </summary>
+        public static void OnTicketList(string msg)
+        {
+            string[] lists = msg.Split('|');
+            for (int sort_type = 0; sort_type < lists.Length; sort_type++)
+            {
+                List<MatchTicket> list = new List<MatchTicket>();
+                foreach (string text in lists[sort_type].Split(new char[] { ';' }, System.StringSplitOptions.RemoveEmptyEntries))
+                {
+                    list.Add(MatchTicket.Parse(text));
+                }
+                SetMatchTicketList(sort_type, list);
+            }
+        }
     }
 }

@@ -8,7 +8,7 @@ namespace RenvoVio.BaseCom
     /// <summary>
     /// Keeps what the support server's answers carry for the lobby screens: a done ('1') answer to
     /// one of these commands is read into its holder (recharge lists, favourable recharge, awards,
-    /// tasks, month card, backpack, user recall, agent code) before the screen's callback, which
+    /// tasks, month card, backpack, match tickets, user recall, agent code) before the screen's callback, which
     /// reads the holder, runs. Other answers change nothing.
     /// </summary>
     public static class SupportData
@@ -22,6 +22,7 @@ namespace RenvoVio.BaseCom
             { DataCommand.QUERY_VIP_MONTH_CARD, OnMonthCard },
             { DataCommand.SUPPORT_REFRESH, UserBox.OnUserBox },
             { DataCommand.GETUsItemList, UserBox.OnUserBox },
+            { DataCommand.S2CMD_GET_MATCH_TICKET_LIST, MatchTicketList.OnTicketList },
         };
 
         /// <summary>

@@ -74,7 +74,7 @@ namespace Server.Matches
         static Timer timer;
 
         /// <summary>The hall's championships, made the first time a player asks (one set a game with a championship room).</summary>
-        static List<Championship> Matches(HallServer hall)
+        internal static List<Championship> Matches(HallServer hall)
         {
             lock (halls)
             {
