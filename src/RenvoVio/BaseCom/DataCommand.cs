@@ -34,7 +34,6 @@ namespace RenvoVio.BaseCom
         DC_FeedBack_Init = 27,
         DC_FeedBack_Save = 28,
         ENUM_CMDID_GETNOLOOK_COUNT = 29,
-        ENUM_CMDID_GET_WANRENGAME = 30,
         EditProvinceCity = 31,
         GETRODOMNAME = 32,
         GETUsItemList = 33,
@@ -72,5 +71,8 @@ namespace RenvoVio.BaseCom
         任务中心_请求任务列表 = 65,
         任务中心_请求领取任务 = 66,
         CMD_SHARE_GIFT = 67,
+        // 30 has no name: the game sends a prize's goods detail as (DataCommand)30 (GAGetTherewardsCmd),
+        // so the friend game records, which it names, take another value.
+        ENUM_CMDID_GET_WANRENGAME = 68,
     }
 }

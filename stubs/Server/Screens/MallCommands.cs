@@ -98,9 +98,9 @@ namespace Server.Screens
 
         /// <summary>
         /// A goods' details (GAMallProxy.GetGoods_DetailCallBack; a prize's goods asked for by
-        /// GAGetTherewardsCmd): 23 fields, stock at 9, delivery at 14.
+        /// GAGetTherewardsCmd as the nameless command 30): 23 fields, stock at 9, delivery at 14.
         /// </summary>
-        [Support("CMD_MALL_DETAIL", "ENUM_CMDID_GET_WANRENGAME")]
+        [Support("CMD_MALL_DETAIL", "30")]
         static string Detail(SupportRequest r)
         {
             if (r.Account == null)
