@@ -367,10 +367,12 @@ namespace PelleVex
         #region order, inputs and sharing
 
         /// <summary>
-        /// The order page's "next": the player's addresses are asked for.
+        /// The order page's "next": the player's addresses (as this page keeps them) are listed to
+        /// pick or change one, and asked for again.
         /// </summary>
         private void Func_ShowConsigneeInfoEvent(GameObject go)
         {
+            ShowConsigneeInfoPanel();
             if (fdy != null)
             {
                 fdy();
