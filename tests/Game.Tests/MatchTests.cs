@@ -14,8 +14,8 @@ namespace Game.Tests
     /// championship room opens the top price match list; the client's own sign-up checks refuse
     /// a short ticket code and a sign-up before its window, the hall's money check shows as the
     /// game's alert; a match is signed up for, withdrawn from and signed up for again, it starts,
-    /// the player is let into its room, the ranking shows, and the player leaves the match at its
-    /// table. The game keeps its state in statics, so all of it runs in one game.
+    /// the player is let into its room, a mahjong hand of the match is dealt and played to its
+    /// settlement, the ranking shows, and the player leaves the match at its table. The game keeps its state in statics, so all of it runs in one game.
     /// </summary>
     public class MatchTests : IDisposable
     {
@@ -116,7 +116,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ChampionshipSignUpWithdrawStartRankingAndExit()
+        public void ChampionshipSignUpWithdrawStartHandRankingAndExit()
         {
             OpenMatchList("match01");
             TicketCodeOfWrongLengthIsRefused();
@@ -163,6 +163,20 @@ namespace Game.Tests
             Common.GAGameProxy game = GameFacade.Instance.RetrieveProxy("GameProxy") as Common.GAGameProxy;
             Assert.True(host.Until(() => game.MatchID == 1, 600), "match login\n" + host.Show());
             Assert.Equal(ChampMatch_State.Complete_Game1, room.GetMatchObj(1).match_state);
+            // the table scene's art: the desk's backgrounds desk1-desk6 (a championship desk takes
+            // the sixth), made in the scene before the desk looks itself up there
+            Assert.True(host.Until(() => UnityEngine.SceneManagement.SceneManager.GetSceneByName("deskMain").isLoaded, 300), "table scene");
+            Transform backgrounds = GameObject.Find("Desk").transform.Find("0/desk/desk/backgrounds");
+            for (int i = 1; i <= 6; i++)
+                backgrounds.Find("desk" + i);
+            CalneLor.GAMahjongGameProxy mj = null;
+            Assert.True(host.Until(() => (mj = GameFacade.Instance.RetrieveProxy(CalneLor.GAMahjongGameProxy.NAME) as CalneLor.GAMahjongGameProxy) != null
+                && mj.GetHandCardCount >= 13, 900), "deal\n" + host.Show());
+            // the table plays for the player; the hand goes round to its settlement
+            RenvoVio.BaseCom.TableWin.SetUiAutoPlay(true);
+            Assert.True(host.Until(() => mj.IsGameFinish, 4500), "hand over");
+            Assert.True(mj.Discards.Count >= 4, "went round");
+            Assert.True(host.Until(() => Shown("Main/Desk/0/settlement/Panel_fan") || Shown("Main/Desk/0/settlement/Panel_fen"), 300), "settlement\n" + host.Show());
             GameFacade.Instance.SendNotification("ChampinShipRankingMediatorload");
             host.Frames(30);
             GameFacade.Instance.SendNotification("ChampinShipRankingMediatorshowchampinshipranking");
