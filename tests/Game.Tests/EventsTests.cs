@@ -285,7 +285,7 @@ namespace Game.Tests
     public class EventsChallengeTaskTests : EventsTestsBase
     {
         [Fact]
-        public void ChallengeOfferedAfterHand_TooDearRefused_StartedForItsBeans()
+        public void ChallengeOfferedAtNextReady_TooDearRefused_StartedForItsBeans()
         {
             Server.Hall.Account player = Register("challenger01");
             Lobby(player);
@@ -315,6 +315,9 @@ namespace Game.Tests
                 }
             }
 
+            // the offer comes when the player sits down again
+            Assert.False(Shown("Main/ChallengeTask/Challengebegin/buttons/btnStart"));
+            GameFacade.Instance.SendNotification(GASettlementMediator.CONTINUECURRENTGAME);
             const string begin = "Main/ChallengeTask/Challengebegin/";
             Assert.True(host.Until(() => Shown(begin + "buttons/btnStart"), 600), "challenge offered");
             Assert.Equal("挑战任务：连赢3局", host.Text(begin + "Task/Task"));

@@ -1,5 +1,5 @@
 // Stand-in for the game's servers: the challenge tasks of plain-room mahjong tables (LpRenWu). After a
-// hand a player with no task running is offered one; he starts one of its three levels for its
+// hand a player with no task running is offered one when he sits down again (the client clears the desk for it); he starts one of its three levels for its
 // beans (and lottery tickets), then each hand he wins pays that level's award for it, until the
 // task's games are won (done) or a hand is lost (failed). Written by helper "social" (issue 8).
 using System;
@@ -24,6 +24,7 @@ namespace Server.Screens
             public int Selected = -1;
             public int Won;
             public int LastAward;
+            public bool Offered;
         }
 
         static readonly Dictionary<int, Task> tasks = new Dictionary<int, Task>();
@@ -55,7 +56,7 @@ namespace Server.Screens
 
         /// <summary>
         /// A hand of a plain room ended: a running task counts it (a win pays, a loss fails it);
-        /// a player without a running task is offered a new one.
+        /// a player without a running task gets a new one, offered at his next ready (OnReady).
         /// </summary>
         public static void OnHandEnd(Table table, int[] delta)
         {
@@ -84,10 +85,7 @@ namespace Server.Screens
                     }
                 }
                 if (t.State == 0)
-                {
-                    Send(table, s, 0, 0, t);
                     continue;
-                }
                 if (t.LastAward > 0)
                 {
                     table.Server.Accounts.AddMoney(s.Account, t.LastAward);
@@ -95,6 +93,16 @@ namespace Server.Screens
                 }
                 Send(table, s, 4, 0, t);
             }
+        }
+
+        /// <summary>A player who sat down again at the table is offered the task that his last hand gave him.</summary>
+        public static void OnReady(Table table, Seat s)
+        {
+            Task t = s.Account != null ? Of(s.Account) : null;
+            if (t == null || t.State != 0 || t.Offered)
+                return;
+            t.Offered = true;
+            Send(table, s, 0, 0, t);
         }
 
         /// <summary>

@@ -455,6 +455,8 @@ namespace Server.Tables
                     SendEvent(o.Index, "On_User_Ready^2^00^" + DSite(s.Index, o.Index) + "^" + (ready ? 1 : 0));
             if (Friend != null && ready && AllHumansReady())
                 fillDue = DateTime.Now.AddSeconds(FillDelay);
+            if (ready && s.IsHuman)
+                Screens.ChallengeTasks.OnReady(this, s);
             TryStartHand();
         }
 
