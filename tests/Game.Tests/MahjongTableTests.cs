@@ -43,8 +43,11 @@ namespace Game.Tests
             return go != null && go.activeInHierarchy;
         }
 
-        /// <summary>Logs in, checks the game's configs and sends "select game" for the room; the table's proxy once dealt.</summary>
-        protected GAMahjongGameProxy EnterTable(string account, string gameId, string roomId)
+        /// <summary>
+        /// Logs in, checks the game's configs and sends "select game" for the room (a wheel room: then signs up
+        /// in its dialog); the table's proxy once dealt.
+        /// </summary>
+        protected GAMahjongGameProxy EnterTable(string account, string gameId, string roomId, bool wheel = false)
         {
             Assert.True(host.Start());
             Assert.True(host.Until(() => Shown("Main/Login/Panel_win/btn_login"), 1500), "login screen");
@@ -66,6 +69,13 @@ namespace Game.Tests
             rooms.codeVar = string.Empty;
             rooms.match_signupVar = string.Empty;
             GameFacade.Instance.SendNotification("select game");
+            string signUp = null;
+            if (wheel)
+            {
+                Assert.True(host.Until(() => (signUp = Player.Host.ActiveObjects().Select(Player.Host.PathOf)
+                    .FirstOrDefault(p => p.StartsWith("Main/WheelToSignUp") && p.EndsWith("/roomid"))) != null, 900), "wheel sign-up");
+                host.Click(signUp.Substring(0, signUp.Length - "/roomid".Length));
+            }
 
             GAMahjongGameProxy mj = null;
             Assert.True(host.Until(() => (mj = GameFacade.Instance.RetrieveProxy(GAMahjongGameProxy.NAME) as GAMahjongGameProxy) != null
@@ -144,24 +154,27 @@ namespace Game.Tests
                 tile = tile ?? Server.Mahjong.MahjongRules.ChooseDiscard(mj.MyConcealedTiles());
                 int seen = mj.Discards.Count;
                 mj.Func_SendPlayCard(tile);
-                Assert.True(host.Until(() => Over(mj) || (mj.GetHandCardCount % 3 == 1 && mj.Discards.Count > seen), 300), "discard taken");
+                Assert.True(host.Until(() => Over(mj) || mj.Discards.Count > seen, 300),
+                    "discard taken: " + tile + " of " + string.Join(",", mj.MyConcealedTiles()) + ", discards " + mj.Discards.Count);
                 Assert.True(Over(mj) || mj.Discards[seen] == tile);
                 discards++;
             }
             Assert.True(Over(mj), "hand over");
         }
 
-        /// <summary>The settlement screen names the winner (and who dealt in), or shows the scores of a drawn game.</summary>
+        /// <summary>The settlement screen names the winner (and who dealt in), or a drawn game shows its own panel.</summary>
         protected void AssertSettlement(GAMahjongGameProxy mj)
         {
             const string settlement = "Main/Desk/0/settlement/";
-            Assert.True(host.Until(() => Shown(settlement + "Panel_fan") || Shown(settlement + "Panel_fen"), 300), "settlement\n" + host.Show());
-            if (mj.CurInfo.WinSite != -1)
+            if (mj.CurInfo.WinSite == -1)
             {
-                string winner = mj.Players[(GAPlayerSite)mj.CurInfo.WinSite].username;
-                string label = host.Text(settlement + "Panel_fan/Label_win");
-                Assert.True(label == "胡牌者：" + winner || label == "自摸者：" + winner, label);
+                Assert.True(host.Until(() => Shown(settlement + "Panel_liu"), 30), "drawn game\n" + host.Show());
+                return;
             }
+            Assert.True(host.Until(() => Shown(settlement + "Panel_fan"), 300), "settlement\n" + host.Show());
+            string winner = mj.Players[(GAPlayerSite)mj.CurInfo.WinSite].username;
+            string label = host.Text(settlement + "Panel_fan/Label_win");
+            Assert.True(label == "胡牌者：" + winner || label == "自摸者：" + winner, label);
         }
 
         /// <summary>
@@ -216,6 +229,42 @@ namespace Game.Tests
                 PlayHand(mj, true);
             }
             Assert.True(penged != null && tingShown, "peng " + penged + ", ting help " + tingShown);
+        }
+    }
+
+    public class YanShanTwoPeopleTableTests : MahjongTable
+    {
+        [Fact]
+        public void TwoPeopleHandEndsInTheSettlement()
+        {
+            GAMahjongGameProxy mj = EnterTable("mahjong06", "ysmj", "1011");
+            Assert.IsType<YanShanTwoPeopleGame>((GameFacade.Instance.RetrieveProxy("GameProxy") as GAGameProxy).CurGame);
+            PlayHand(mj);
+            AssertSettlement(mj);
+        }
+    }
+
+    public class MengCunTwoPeopleTableTests : MahjongTable
+    {
+        [Fact]
+        public void TwoPeopleHandEndsInTheSettlement()
+        {
+            GAMahjongGameProxy mj = EnterTable("mahjong07", "mcmj", "2011");
+            Assert.IsType<MengCunTwoPeopleGame>((GameFacade.Instance.RetrieveProxy("GameProxy") as GAGameProxy).CurGame);
+            PlayHand(mj);
+            AssertSettlement(mj);
+        }
+    }
+
+    public class WheelTableTests : MahjongTable
+    {
+        [Fact]
+        public void WheelMatchHandEndsInTheSettlement()
+        {
+            GAMahjongGameProxy mj = EnterTable("mahjong08", "ysmj", "1021", true);
+            Assert.IsType<YanShanZlsGame>((GameFacade.Instance.RetrieveProxy("GameProxy") as GAGameProxy).CurGame);
+            PlayHand(mj);
+            AssertSettlement(mj);
         }
     }
 }

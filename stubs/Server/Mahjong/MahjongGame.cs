@@ -465,7 +465,7 @@ namespace Server.Mahjong
                 string dw = Table.DSite(winner, v).ToString();
                 string dl = loser < 0 ? "-1" : Table.DSite(loser, v).ToString();
                 int other = N == 2 ? (v + 1) % 2 : winner;
-                Table.SendGame(v, "V" + dw + ";" + dl + ";" + winTile + ";" + string.Join(",", hands[v].ToArray()) + ";" + string.Join(",", (other == winner ? hand : hands[other]).ToArray()));
+                SendHands(v, dw, dl, winTile, other == winner ? hand : hands[other]);
                 Table.SendGame(v, "L" + Settlement(v, dw, dl, delta, cards, winTile, fans));
             }
             if (winner == banker)
@@ -505,11 +505,25 @@ namespace Server.Mahjong
             return string.Join("_", parts.ToArray());
         }
 
+        /// <summary>
+        /// "V": the hands at the end, "win;lose;tile;myHand;otherHand" (win and lose -1 and tile 0:
+        /// a drawn game); two people then the seats' set-aside (kou) tiles that YanShan reads, none.
+        /// </summary>
+        void SendHands(int v, string win, string lose, string tile, List<string> other)
+        {
+            Table.SendGame(v, "V" + win + ";" + lose + ";" + tile + ";" + string.Join(",", hands[v].ToArray()) + ";" + string.Join(",", other.ToArray())
+                + (N == 2 ? ";0;0" : string.Empty));
+        }
+
+        /// <summary>The wall ran out: each seat's game learns the result is -1 (its "V") before the settlement.</summary>
         void DrawGame()
         {
             int[] delta = new int[N];
             for (int v = 0; v < N; v++)
+            {
+                SendHands(v, "-1", "-1", "0", hands[(v + 1) % N]);
                 Table.SendGame(v, "L" + Settlement(v, "-1", "-1", delta, string.Empty, string.Empty, string.Empty));
+            }
             hands = null;
             claimPhase = false;
             Table.FinishHand(delta, string.Empty);
@@ -517,7 +531,9 @@ namespace Server.Mahjong
 
         /// <summary>
         /// Four people: "win;lose;s0;s1;s2;s3;cards;last;g0,g1,g2,g3;MA,MA,MA,MA;fans;b0;b1;b2;b3";
-        /// two people: "win;lose;s0;s1;g0;g1;cards;last;0;fans(name,value,...);MA;MA;b0;b1" (display seats).
+        /// two people (YanShan's and MengCun's): "win;lose;s0;s1;cards;last;0;0;fans;x0;x1;b0;b1"
+        /// (display seats; x: YanShan's four-kou marks, MengCun's bankrupt seats). A drawn game
+        /// stops before the fans, which MengCun reads (each "name_value") whenever they are there.
         /// </summary>
         string Settlement(int viewer, string win, string lose, int[] delta, string cards, string last, string fans)
         {
@@ -528,16 +544,16 @@ namespace Server.Mahjong
             {
                 f.Add(delta[viewer].ToString());
                 f.Add(delta[(viewer + 1) % 2].ToString());
-                f.Add("0");
-                f.Add("0");
                 f.Add(cards);
                 f.Add(last);
                 f.Add("0");
-                f.Add(fans.Replace('_', ','));
-                f.Add("00");
-                f.Add("00");
                 f.Add("0");
-                f.Add("0");
+                if (fans.Length > 0)
+                {
+                    f.Add(fans);
+                    for (int i = 0; i < 4; i++)
+                        f.Add("0");
+                }
                 return string.Join(";", f.ToArray());
             }
             for (int d = 0; d < 4; d++)
@@ -546,7 +562,6 @@ namespace Server.Mahjong
             f.Add(last);
             f.Add("0,0,0,0");
             f.Add("00,00,00,00");
-            // a drawn game ends here: MengCun reads the fans (each "name_value") whenever the field is there
             if (fans.Length > 0)
             {
                 f.Add(fans);
