@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using Common;
 using PelleVex;
 using RenvoVio.BaseCom;
 using RenvoVio.Client_Ddz;
@@ -44,6 +45,16 @@ namespace Game.Tests
         /// <summary>Logs in, and from the lobby loads the game's resources and sits down in a room of it.</summary>
         protected void EnterTable(string gameid, string roomid)
         {
+            Login();
+            LoadGame(gameid);
+            GARoomProxy rooms = GameFacade.Instance.RetrieveProxy("RoomProxy") as GARoomProxy;
+            rooms.gameidVar = gameid;
+            rooms.roomidVar = roomid;
+            GameFacade.Instance.SendNotification("select game");
+        }
+
+        protected void Login()
+        {
             Assert.True(host.Start());
             Assert.True(host.Until(() => Shown(host.Find("Main/Login/Panel_win/btn_login")), 1500), "login screen");
             string error;
@@ -52,7 +63,11 @@ namespace Game.Tests
             host.Type("Main/Login/Panel_win/input_pwd", "secret12");
             host.Click("Main/Login/Panel_win/btn_login");
             Assert.True(host.Until(() => Shown(host.Find("Main/Lobby")), 900), "lobby");
+        }
 
+        /// <summary>The lobby's choice of game: its resources' update check and download.</summary>
+        protected void LoadGame(string gameid)
+        {
             // the lobby's choice of game: its resources' update check and download, then the room and the select command
             RenvoVio.GameHall.XDataMessage.InitGameID(gameid);
             bool updated = false;
@@ -62,10 +77,6 @@ namespace Game.Tests
                 else updated = true;
             });
             Assert.True(host.Until(() => updated, 900), "game resources");
-            GARoomProxy rooms = GameFacade.Instance.RetrieveProxy("RoomProxy") as GARoomProxy;
-            rooms.gameidVar = gameid;
-            rooms.roomidVar = roomid;
-            GameFacade.Instance.SendNotification("select game");
         }
 
         /// <summary>Clicks a button once the last button's click has let go of the input.</summary>
@@ -144,6 +155,46 @@ namespace Game.Tests
             RenvoVio.GameHall.GameClient.sendPlayAction("T1");
             GADdzSettlementMediator settlement = GameFacade.Instance.RetrieveMediator(GADdzSettlementMediator.NAME) as GADdzSettlementMediator;
             Assert.True(host.Until(() => settlement.ViewComponent != null && Shown(settlement.ViewComponent.settlementParentVar), 6000), "settlement");
+        }
+    }
+
+    public class DdzFriendTableTests : PokerTableJob
+    {
+        /// <summary>
+        /// A Dou Di Zhu friend table: made from the lobby's friend-room screen, ready, a hand
+        /// played, the room dissolved from the hand's settlement, and the total settlement shown.
+        /// </summary>
+        [Fact]
+        public void DdzFriendTableIsMadePlayedAndDissolvedIntoTheTotalSettlement()
+        {
+            Login();
+            LoadGame("ddz");
+            host.Click("Main/RoomType/RoomPanel/Friend");
+            Assert.True(host.Until(() => Shown(host.Find("Main/RoomType/RoomPanel/FriendPage/MainBK/CreateRoom")), 300), "friend-room screen");
+            FriendTableSvrInfo ddz = FriendTable.GetFriendTalbeGameList().Find(g => g.gameid == "ddz");
+            GARoomProxy.ftablesvrinfoVar.server_id = ddz.server_id;
+            GARoomProxy.ftablesvrinfoVar.game_id = ddz.gameid;
+            GARoomProxy.ftablesvrinfoVar.part_select = 0;
+            GARoomProxy.ftablesvrinfoVar.di_select = 0;
+            GARoomProxy.ftablesvrinfoVar.costway_select = 0;
+            GARoomProxy.ftablesvrinfoVar.playway_select = new System.Collections.Generic.List<int>();
+            (GameFacade.Instance.RetrieveProxy("RoomProxy") as GARoomProxy).Func_CreatFriendTable();
+            GAGameProxy game = GameFacade.Instance.RetrieveProxy("GameProxy") as GAGameProxy;
+            Assert.True(host.Until(() => game.CurGame is GADdzFriendGameBase && FriendTable.GetCurFriendTableId().Length > 0, 1500), "at the friend table");
+
+            Tap("Main/Ddzmenu/ThreePeople/anchorbtm/friendtablebuttons/btnready");
+            Assert.True(host.Until(() => GameClient.IsOnPlaying(), 900), "the hand starts");
+            RenvoVio.GameHall.GameClient.sendPlayAction("T1");
+            Assert.True(host.Until(() => FriendTable.GetGameCount() == 1 && Shown(host.Find("Main/DdzSettlement/ThreePeople/fTablebuttons/btnCancerRoom")), 4500), "hand settlement");
+            Tap("Main/DdzSettlement/ThreePeople/fTablebuttons/btnCancerRoom");
+            host.Frames(30);
+            Tap("Main/Alert/base/btn_right");
+            Assert.True(host.Until(() => FriendTable.GetFriendEndScore() != null, 300), "final account");
+            FriendEndScore end = FriendTable.GetFriendEndScore();
+            Assert.Contains("poker01", end.user_name);
+            Assert.Equal(0, end.score[0] + end.score[1] + end.score[2]);
+            GADdzFriendTableMediator total = GameFacade.Instance.RetrieveMediator(GADdzFriendTableMediator.NAME) as GADdzFriendTableMediator;
+            Assert.True(host.Until(() => Shown(total.ViewComponent.totalSetmentVar.gameObject), 300), "total settlement");
         }
     }
 

@@ -328,11 +328,20 @@ namespace RenvoVio.BaseCom
             GameClient.SendTableAction("@G" + gpsInfo);
         }
 
-        /// <summary>Leaves the room after the final account: the table link is closed.</summary>
+        /// <summary>
+        /// Leaves the room after the final account: the table link is closed, as a socket closes,
+        /// after the calls of this frame (which still see the room, e.g. the luck box's callback).
+        /// </summary>
         public static void GameOverToCloseConnect()
         {
             Clear();
-            GameClient.LeaveRoom();
+            Action leave = null;
+            leave = () =>
+            {
+                PelleVex.Main.updateEvent -= leave;
+                GameClient.LeaveRoom();
+            };
+            PelleVex.Main.updateEvent += leave;
         }
 
         public static List<FriendGameReco> GetFriendGameReco(string gameid)

@@ -236,6 +236,15 @@ namespace Server.Poker
         {
         }
 
+        /// <summary>
+        /// The poker games show a friend room's final account from the recovery at a hand's end
+        /// (their restore text is a hand's): the client's table event CheckRecoveryGame.
+        /// </summary>
+        public override void SendRoomEnd(int seat)
+        {
+            Table.SendEvent(seat, "CheckRecoveryGame^0");
+        }
+
         /// <summary>The settlement text with the scores turned to the viewer's display seats.</summary>
         protected string ScoresFor(int viewer, int[] delta)
         {

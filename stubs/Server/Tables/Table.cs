@@ -380,13 +380,13 @@ namespace Server.Tables
                 case 'E':
                     // "@E1" by the owner of a friend room closes it for everybody; once hands were
                     // played, between two hands, it ends with the final account (the clients
-                    // stay to show it: "@D00" brings their game back to the friend state)
+                    // stay to show it: the game's SendRoomEnd brings them back to the friend state)
                     if (arg == "1" && Friend != null && Friend.OwnerSeat == s.Index && !Friend.Over && Friend.PartsDone > 0 && !Playing)
                     {
                         EndFriendRoom();
                         foreach (Seat o in Seats)
                             if (o.IsHuman)
-                                SendGame(o.Index, "@D00");
+                                Game.SendRoomEnd(o.Index);
                         return;
                     }
                     if (arg == "1" && Friend != null && Friend.OwnerSeat == s.Index && !Friend.Over)

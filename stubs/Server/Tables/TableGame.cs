@@ -55,6 +55,15 @@ namespace Server.Tables
         public virtual void SendRestore(int seat)
         {
         }
+
+        /// <summary>
+        /// What the player at seat is sent when his friend room ended between two hands, to bring
+        /// his game back to the room's end (the final account); default the mahjong restore "@D00".
+        /// </summary>
+        public virtual void SendRoomEnd(int seat)
+        {
+            Table.SendGame(seat, "@D00");
+        }
     }
 
     /// <summary>Names the game ids a TableGame subclass plays.</summary>
