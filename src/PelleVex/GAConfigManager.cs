@@ -35,6 +35,15 @@ namespace PelleVex
             GPS_crl = 100000029,
             pokerlist = 100000030,
             repair = 100000031,
+            // The game list's game_csv: the room config in the game's own list (its 1xx000017 entry).
+            room_ysmj = 101000017,
+            room_mcmj = 101000017,
+            room_tdhmj = 101000017,
+            room_ddz = 103000017,
+            room_jzdfour = 113000017,
+            room_jzdfive = 110000017,
+            room_wangsan = 115000017,
+            room_dwkp = 108000017,
         }
 
         public enum AnimalrunConfigLib : uint

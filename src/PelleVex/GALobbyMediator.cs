@@ -191,7 +191,8 @@ namespace PelleVex
                     break;
                 case "btn_help":
                 case "btn_AboutUs":
-                    SendNotification("open help");
+                    // the command reads its body as the page asked for: the button's name opens the plain help
+                    SendNotification("open help", name);
                     break;
                 case "btn_gift":
                     SendNotification("open gift");
@@ -219,7 +220,8 @@ namespace PelleVex
                     SendNotification("openrelogin");
                     break;
                 case "btn_bug":
-                    SendNotification("open bug");
+                    // the command takes whether to open on the record tab: the feedback tab here
+                    SendNotification("open bug", false);
                     break;
                 case "btn_binding":
                     SendNotification("BindingNumMediatorshow binding");

@@ -255,7 +255,12 @@ namespace PelleVex
 			// Room type buttons must be named "0" to childCount-1. Find looks them up by index
 			// name, and a gap returns null and throws on .gameObject. Their order in
 			// _roomtypelistVar follows that index.
-			for (int i = 0; i < MainPanelVar.Find("SelectRoomScroll/Table").childCount; i++)
+			// A blank placeholder holds no slots until they are looked up, so the slots that the room
+			// config places (its ui_pos) count too.
+			int slotCount = MainPanelVar.Find("SelectRoomScroll/Table").childCount;
+			foreach (GARoomConfigData config in GARoomProxy.roomconfiglistVar.Values)
+				slotCount = Math.Max(slotCount, int.Parse(config.ui_pos) + 1);
+			for (int i = 0; i < slotCount; i++)
 			{
 				Transform temp = MainPanelVar.Find("SelectRoomScroll/Table/" + i.ToString());
 				EffectButtonEvent.Get(temp.gameObject).SetTarget(temp.gameObject, temp.gameObject, ButtonEvent.Trigger.OnClick);

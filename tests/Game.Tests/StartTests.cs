@@ -1,8 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Runtime.CompilerServices;
 using PelleVex;
 using UnityEngine;
+using CalneLor;
 using Xunit;
 
 namespace Game.Tests
@@ -25,7 +27,7 @@ namespace Game.Tests
         }
 
         /// <summary>The repository's data/ folder (beside tests/, found from this source file).</summary>
-        static string DataFolder([CallerFilePath] string source = "")
+        internal static string DataFolder([CallerFilePath] string source = "")
         {
             return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(source), "..", "..", "data"));
         }
@@ -85,6 +87,170 @@ namespace Game.Tests
             Assert.True(host.Until(() => Shown("Main/Lobby/center/Panel/menu/btn_sound") && !UICamera.inputLocked, 300), "set menu");
             host.Click("Main/Lobby/center/Panel/menu/btn_sound");
             Assert.True(host.Until(() => Shown("Main/SetVoice/music_btn"), 600), "sound settings");
+        }
+    }
+
+    /// <summary>
+    /// The lobby's jobs: the server stand-in and the player's host, with a login into the lobby.
+    /// Each class is one job (each test class runs in its own process).
+    /// </summary>
+    public abstract class LobbyJob : IDisposable
+    {
+        protected readonly Server.Program.Host server;
+        protected readonly Player.Host host;
+
+        protected LobbyJob()
+        {
+            Server.Net.Log.Quiet = true;
+            server = Server.Program.Start(StartTests.DataFolder());
+            host = new Player.Host(Path.Combine(Path.GetTempPath(), "lobby-tests-" + Guid.NewGuid().ToString("N")));
+        }
+
+        public void Dispose()
+        {
+            server.Dispose();
+        }
+
+        protected bool Shown(string path)
+        {
+            GameObject go = host.Find(path);
+            return go != null && go.activeInHierarchy;
+        }
+
+        /// <summary>Waits until path is shown and the UI takes clicks, then clicks it.</summary>
+        protected void ClickWhenReady(string path)
+        {
+            Assert.True(host.Until(() => Shown(path) && !UICamera.inputLocked, 600), path);
+            host.Click(path);
+        }
+
+        /// <summary>Starts the game and registers name; types its name and password (not yet sent).</summary>
+        protected void LoginScreen(string name, string password)
+        {
+            Assert.True(host.Start());
+            Assert.True(host.Until(() => Shown("Main/Login/Panel_win/btn_login"), 1500), "login screen");
+            string error;
+            server.Accounts.Register(name, "secret12", "大厅", "-", "-", "pc", out error);
+            host.Type("Main/Login/Panel_win/input_name", name);
+            host.Type("Main/Login/Panel_win/input_pwd", password);
+        }
+    }
+
+    /// <summary>
+    /// The lobby job by clicks, after a refused login: a game of the game list, a kind of room and
+    /// a room too dear, whose alert quick-starts the player at a table of a room that fits; leaving
+    /// after the hand goes back to the lobby, and the back key exits the game.
+    /// </summary>
+    public class LobbyTests : LobbyJob
+    {
+        /// <summary>The message of the game's alert of one button (type0), if it is shown.</summary>
+        string AlertText()
+        {
+            return Shown("Main/Alert/type0") ? host.Text("Main/Alert/type0/Label_msg") : null;
+        }
+
+        [Fact]
+        public void GameRoomTooDearQuickStartsAtATable_BackToLobby_Exit()
+        {
+            // a wrong password: the game's alert of a refused login, whose button opens the login again
+            LoginScreen("lobby01", "secret13");
+            host.Click("Main/Login/Panel_win/btn_login");
+            Assert.True(host.Until(() => AlertText() == "密码错误", 600), "login refused");
+            ClickWhenReady("Main/Alert/type0/btn_center");
+            Assert.True(host.Until(() => Shown("Main/Login/Panel_win/btn_login") && !Shown("Main/Alert/type0"), 300), "login screen again");
+            host.Type("Main/Login/Panel_win/input_pwd", "secret12");
+            ClickWhenReady("Main/Login/Panel_win/btn_login");
+            Assert.True(host.Until(() => Shown("Main/Lobby"), 900), "lobby");
+
+            // the game list's YanShan mahjong, its rooms for four, then its top room (50000 beans)
+            ClickWhenReady("Main/RoomType/RoomPanel/GamePage/SelectGameScroll/Table/0/game_icon");
+            ClickWhenReady("Main/RoomType/RoomPanel/MainPage/SelectRoomScroll/Table/0");
+            ClickWhenReady("Main/RoomType/RoomPanel/NormalPage/SelectRoomScroll/UiGrid/3/0");
+            // too dear for the 20000 beans: the alert's button quick-starts in the dearest room that fits
+            Assert.True(host.Until(() => AlertText() == "您的金币不足50000，不能进入该房间", 600), "room refused");
+            ClickWhenReady("Main/Alert/type0/btn_center");
+            GAMahjongGameProxy mj = null;
+            Assert.True(host.Until(() => (mj = GameFacade.Instance.RetrieveProxy(GAMahjongGameProxy.NAME) as GAMahjongGameProxy) != null
+                && mj.GetHandCardCount >= 13, 1800), "seated and dealt");
+            Assert.Equal("四人中级场", host.Text("Main/Desk/0/gamemenu/topleft/bg_changci/Label"));
+
+            // "leave after this hand"; the player discards his last tile at each turn until the hand ends
+            ClickWhenReady("Main/Desk/0/gamemenu/Panel_menu_exit/btn_state");
+            Common.GAGameProxy game = GameFacade.Instance.RetrieveProxy("GameProxy") as Common.GAGameProxy;
+            Func<bool> over = () => mj.IsGameFinish || game.CurGame == null;
+            while (!over())
+            {
+                Assert.True(host.Until(() => over() || (mj.IsMyTurn && mj.IsCanPlayCard && mj.GetHandCardCount % 3 == 2), 1800), "turn");
+                if (!over())
+                {
+                    List<string> tiles = mj.MyConcealedTiles();
+                    mj.Func_SendPlayCard(tiles[tiles.Count - 1]);
+                    Assert.True(host.Until(() => over() || mj.GetHandCardCount % 3 == 1, 300), "discard taken");
+                }
+            }
+            Assert.True(host.Until(() => game.CurGame == null && Shown("Main/Lobby"), 900), "back in the lobby");
+
+            // the back key in the lobby asks, and the game exits
+            Assert.True(host.Until(() => !UICamera.inputLocked, 300), "UI free");
+            host.Key("Escape");
+            Assert.True(host.Until(() => Shown("Main/Alert/type0/btn_right"), 300), "exit asked");
+            Assert.Contains("确定退出游戏吗？", host.Text("Main/Alert/type0/Label_msg"));
+            ClickWhenReady("Main/Alert/type0/btn_right");
+            Assert.True(host.Until(() => host.Quit, 300), "exit");
+        }
+    }
+    /// <summary>
+    /// The information screens opened from the lobby: the inbox (a message read), the recharge
+    /// log (an unpaid order), questions and feedback (one kept by the server).
+    /// </summary>
+    public class InfoTests : LobbyJob
+    {
+        [Fact]
+        public void InboxMessageRead_RechargeLogShown_FeedbackKept()
+        {
+            LoginScreen("info01", "secret12");
+            host.Click("Main/Login/Panel_win/btn_login");
+            Assert.True(host.Until(() => Shown("Main/Lobby"), 900), "lobby");
+
+            // the lobby takes the hall's answers once its room list has loaded
+            Assert.True(host.Until(() => RenvoVio.GameHall.ClientMessageEvent.InitComplete, 300), "hall answers held");
+
+            // the inbox: the hall's welcome, unread; opened, its body shows and it counts as read
+            ClickWhenReady("Main/Lobby/topright/btn_msg");
+            const string row = "Main/MsgActivity/PanelMain/anchorcenter/msg/PageMsg/gird/1/ItemMsg";
+            Assert.True(host.Until(() => Shown(row + "/icon_new"), 600), "inbox");
+            Assert.Equal("欢迎来到游戏大厅", host.Text(row + "/title"));
+            ClickWhenReady(row);
+            Assert.True(host.Until(() => Shown("Main/MsgActivity/PanelntConetent/MsgContent/msgscorllview/contentBody"), 300), "message body");
+            Assert.StartsWith("info01，欢迎来到游戏大厅", host.Text("Main/MsgActivity/PanelntConetent/MsgContent/msgscorllview/contentBody"));
+            ClickWhenReady("Main/MsgActivity/PanelntConetent/MsgContent/Btn_back");
+            Assert.True(host.Until(() => Shown(row) && !Shown(row + "/icon_new"), 300), "read");
+            ClickWhenReady("Main/MsgActivity/Anchorright/btnExit/Sprite");
+            Assert.True(host.Until(() => !Shown("Main/MsgActivity"), 300), "inbox closed");
+
+            // the recharge log: an order the player made, unpaid
+            string order = Server.Screens.Billing.NewOrder(server.Accounts.FindByName("info01").Id, 6);
+            ClickWhenReady("Main/Lobby/topright/btn_gold");
+            const string log = "Main/Log/RechargeLogPanel/RechargeScrollView/Table/00";
+            Assert.True(host.Until(() => Shown(log), 300), "recharge log");
+            Assert.Equal(order, host.Text(log + "/OrderInfo/Order/text"));
+            Assert.Equal("[aa2200]充值失败", host.Text(log + "/PayState/text"));
+            ClickWhenReady("Main/Log/CloseBtn");
+            Assert.True(host.Until(() => !Shown("Main/Log"), 300), "log closed");
+
+            // questions and feedback: a question is kept and listed
+            ClickWhenReady("Main/Lobby/topright/btn_set");
+            ClickWhenReady("Main/Lobby/center/Panel/menu/btn_bug");
+            Assert.True(host.Until(() => Shown("Main/QA/FeedbackPage/FeedbackInput") && host.Find("Main/QA/FeedbackPage/FeedbackInput").GetComponent<UIInput>() != null, 300), "questions and feedback");
+            host.Type("Main/QA/FeedbackPage/FeedbackInput", "房间列表刷新太慢了，请改进一下");
+            ClickWhenReady("Main/QA/FeedbackPage/Submit_Btn");
+            Assert.True(host.Until(() => Shown("Main/Alert/base") && host.Text("Main/Alert/base/Label_msg") == "提交成功，感谢您的反馈", 300), "question sent");
+            ClickWhenReady("Main/Alert/base/btn_center");
+            const string question = "Main/QA/RecordPage/ListPanelOffset/ListPanel/GameObject/Table/00";
+            Assert.True(host.Until(() => host.Find(question + "/Myfeedback_text") != null, 300), "question listed");
+            Assert.Equal("房间列表刷新太慢了，请改进一下", host.Text(question + "/Myfeedback_text"));
+            ClickWhenReady("Main/QA/QA_Back");
+            Assert.True(host.Until(() => !Shown("Main/QA"), 300), "questions closed");
         }
     }
 }

@@ -33,7 +33,7 @@ namespace RenvoVio.BaseCom
         ConfirmPhone = 26,
         DC_FeedBack_Init = 27,
         DC_FeedBack_Save = 28,
-        ENUM_CMDID_GETNOLOOK_COUNT = 29,
+        SendWxUserInfo = 29,
         ENUM_CMDID_GET_WANRENGAME = 30,
         EditProvinceCity = 31,
         GETRODOMNAME = 32,
@@ -52,7 +52,8 @@ namespace RenvoVio.BaseCom
         SUPPORT_USEBOX = 45,
         SendRecharge = 46,
         SendRechargeFingerGame = 47,
-        SendWxUserInfo = 48,
+        // the lobby asks its badges by number too ((DataCommand)48, GARoomMediator)
+        ENUM_CMDID_GETNOLOOK_COUNT = 48,
         SetMobile = 49,
         SupportLog = 50,
         TOPMATCHINFO = 51,

@@ -29,6 +29,15 @@ namespace RenvoVio.BaseCom
             }
         }
 
+        /// <summary>The ids of the games the hall listed.</summary>
+        internal static List<string> GetGameIds()
+        {
+            lock (sync)
+            {
+                return new List<string>(gameNames.Keys);
+            }
+        }
+
         internal static string GetGameName(string gameid)
         {
             lock (sync)

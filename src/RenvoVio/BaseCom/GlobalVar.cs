@@ -34,11 +34,17 @@ namespace RenvoVio.BaseCom
         }
 
         /// <summary>
-        /// The game id of a kind: its member name in lower case, but "x" for a kind with a member
-        /// named GameId_x (Animal Run: GameId_dwkp is "dwkp").
+        /// The game id of a kind: the hall's game of that kind (a kind has several member names:
+        /// JZDFOUR is "jzdfour"), else its member name in lower case, but "x" for a kind with a
+        /// member named GameId_x (Animal Run: GameId_dwkp is "dwkp").
         /// </summary>
         public static string GetGameID(GameId_Type type)
         {
+            foreach (string gameid in GameRoomList.GetGameIds())
+            {
+                if (GetGameIdType(gameid) == type)
+                    return gameid;
+            }
             foreach (string name in Enum.GetNames(typeof(GameId_Type)))
             {
                 if (name.StartsWith("GameId_") && name.IndexOf('_', 7) < 0 && (GameId_Type)Enum.Parse(typeof(GameId_Type), name) == type)

@@ -130,16 +130,18 @@ namespace RenvoVio.GameHall
             }
             else
             {
-                g_client.LogoutHall();
-                ShowBox(MessageBoxType.msgtype_noon_text, g_client.GetNotifyText("260008"), err_msg);
+                // the game's alert of a refused login: it logs out of the hall and offers the login again
+                GameFacade.Instance.SendNotification(GAAlertMediator.LOGINHALL_FAIL,
+                    new GAAlertEventInfo((int)MessageBoxType.msgtype_noon_text, 0, g_client.GetNotifyText("260008"), err_msg, string.Empty, "-"));
             }
         }
 
-        /// <summary>The hall could not be reached.</summary>
+        /// <summary>The hall could not be reached: the game's alert offers the login again or a reconnect.</summary>
         public void On_ConnectFail(int reason)
         {
             UnlockLogin();
-            ShowBox(MessageBoxType.msgtype_network_error, g_client.GetNotifyText("130007"), g_client.GetNotifyText("130029"));
+            GameFacade.Instance.SendNotification(GAAlertMediator.CONNECTFAIL,
+                new GAAlertEventInfo((int)MessageBoxType.msgtype_network_error, 0, g_client.GetNotifyText("130007"), g_client.GetNotifyText("130029"), string.Empty, "-"));
         }
 
         /// <summary>The hall's link was lost.</summary>
@@ -179,10 +181,9 @@ namespace RenvoVio.GameHall
                 GameFacade.Instance.SendNotification("quick start");
                 return;
             }
-            GAGameProxy game_proxy = GameFacade.Instance.RetrieveProxy("GameProxy") as GAGameProxy;
-            if (game_proxy != null)
-                game_proxy.IsWaiting = false;
-            ShowBox(MessageBoxType.msgtype_noon_text, g_client.GetNotifyText("260008"), err_msg);
+            // the game's alert of a refused room (icon "0"): its button quick-starts in a room that fits
+            GameFacade.Instance.SendNotification(GAAlertMediator.LOGINROOM_FAIL,
+                new GAAlertEventInfo((int)MessageBoxType.msgtype_noon_text, 0, g_client.GetNotifyText("260008"), err_msg, "0", "-"));
         }
 
         /// <summary>The table server sent the player away (reason text, may be empty).</summary>

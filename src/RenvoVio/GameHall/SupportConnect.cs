@@ -29,6 +29,14 @@ namespace RenvoVio.GameHall
             if (callbackId < 0)
                 return;
 
+            // the lobby's badges ("messages,bills,gifts,chats,pushes") are the hall's counts that its views read
+            if (datacommand == (int)DataCommand.ENUM_CMDID_GETNOLOOK_COUNT && msg.Length > 1 && msg[0] == '1')
+            {
+                string[] counts = msg.Substring(1).Split(',');
+                for (int i = 0; i < counts.Length && i < MyTableInfo.pup_msgcount.Length; i++)
+                    int.TryParse(counts[i], out MyTableInfo.pup_msgcount[i]);
+            }
+
             if (callbackId < callback_list.Length)
             {
                 SupportConnCallBack spCallback = callback_list[callbackId];

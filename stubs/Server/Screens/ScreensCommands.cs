@@ -42,6 +42,13 @@ namespace Server.Screens
                 return paid.Contains(order);
         }
 
+        /// <summary>The orders an account made, oldest first.</summary>
+        public static List<string> OrdersOf(int userId)
+        {
+            lock (paid)
+                return new List<string>(orders.Keys).FindAll(o => o.StartsWith("CZ" + userId + "_"));
+        }
+
         /// <summary>The order's price, or -1 for an order that was never made.</summary>
         public static int Price(string order)
         {
