@@ -88,13 +88,17 @@ namespace Game.Tests
             Assert.True(s.host.Until(() => s.Shown(Mall + "OrderPage/Information/ConsigneeInfo/name"), 300), "order page");
             Assert.Equal("13912345678", Server.Screens.ScreensState.Of(account).Addresses[0][6]);
             Assert.Equal("河北沧州市盐山县幸福路1号", s.host.Text(Mall + "OrderPage/Information/ConsigneeInfo/address"));
-            // The address is changed from the order page's address list.
+            // The address is changed from the order page's address list ...
             s.ClickWhenReady(Mall + "OrderPage/Information/ConsigneeInfo/NextBtn");
             s.ClickWhenReady(Mall + "ConsigneeInfoPage/AddressScrollView/UITable/0/modify");
             Type(Mall + "ModifyAddressPage/Information/AddressInput", "幸福路2号");
             s.ClickWhenReady(Mall + "ModifyAddressPage/SubmitNor");
             Assert.True(s.host.Until(() => s.Shown(Mall + "OrderPage") && s.host.Text(Mall + "OrderPage/Information/ConsigneeInfo/address") == "河北沧州市盐山县幸福路2号", 300), "address changed");
             Assert.Equal("幸福路2号", Server.Screens.ScreensState.Of(account).Addresses[0][4]);
+            // Picked from the list, it is the order's address.
+            s.ClickWhenReady(Mall + "OrderPage/Information/ConsigneeInfo/NextBtn");
+            s.ClickWhenReady(Mall + "ConsigneeInfoPage/AddressScrollView/UITable/0");
+            Assert.True(s.host.Until(() => s.Shown(Mall + "OrderPage/Information/SettlementInfo/Submit"), 300), "address picked");
 
             // The order takes the beans and one from stock; it heads the player's order list.
             int money = account.Money;
@@ -190,45 +194,29 @@ namespace Game.Tests
     }
 
     /// <summary>
-    /// Purchases (the package gift, the month card, the VIP page's recharge) left unpaid by the
-    /// billing, and match tickets.
+    /// Purchases (the month card, the VIP page's recharge) left unpaid by the billing, and match
+    /// tickets.
     /// </summary>
     public class MoneyTests : MoneyScreens
     {
-        /// <summary>
-        /// Pays the chosen store offer with the WeChat QR code: the billing leaves it unpaid and
-        /// nothing is added; the alert's exit (its button asks again) and the store's close it.
-        /// </summary>
-        void Unpaid(Server.Hall.Account account)
-        {
-            s.ClickWhenReady("Main/Store/cznetPanel/PayTypeview/table/0");
-            int money = account.Money;
-            s.ClickWhenReady("Main/Store/smzf/wechatpay/btnok");
-            Assert.True(s.host.Until(() => s.AlertText() == "订单尚未支付，请支付后再查询", 300), "unpaid order alert");
-            Assert.Equal(money, account.Money);
-            s.ClickWhenReady("Main/Alert/base/btn_exit");
-            s.ClickWhenReady("Main/Store/btnExit");
-        }
-
         [Fact]
-        public void PackageGiftAndMonthCardRefusedUnpaid_VipRechargesInStore_TicketSignsUpForItsMatch()
+        public void MonthCardRefusedUnpaid_VipRechargesInStore_TicketSignsUpForItsMatch()
         {
             Server.Hall.Account account = Lobby("mall03");
-
-            // The lobby's package gift offers the first recharge; its order is left unpaid.
-            s.ClickWhenReady("Main/PackageGift/topleft/btn_package_gift");
-            s.ClickWhenReady("Main/Alert/RechargeFavourable/btn_recharge");
-            s.ClickWhenReady("Main/ChoosePayType/UseBoxPanel/group/0/button");
-            s.ClickWhenReady("Main/Store/cz_netpage/panel/gird/0/btn_cz");
-            Unpaid(account);
-            Assert.True(s.host.Until(() => s.Shown("Main/PackageGift/topleft/btn_package_gift"), 300), "still on offer");
 
             // The month card is on offer; buying it goes to the store's pay channels, and the
             // billing leaves the order unpaid: no card.
             GameFacade.Instance.SendNotification("openmonthcard");
             s.ClickWhenReady("Main/MonthCard/MonthcardCz/btnCz");
-            Unpaid(account);
+            s.ClickWhenReady("Main/Store/cznetPanel/PayTypeview/table/0");
+            int money = account.Money;
+            s.ClickWhenReady("Main/Store/smzf/wechatpay/btnok");
+            Assert.True(s.host.Until(() => s.AlertText() == "订单尚未支付，请支付后再查询", 300), "unpaid order alert");
+            Assert.Equal(money, account.Money);
             Assert.Equal(0, Server.Screens.ScreensState.Of(account).MonthCardDays);
+            // Its button asks the billing again; the alert's exit leaves the order unpaid.
+            s.ClickWhenReady("Main/Alert/base/btn_exit");
+            s.ClickWhenReady("Main/Store/btnExit");
 
             // The VIP page's recharge leads to the store's offers.
             s.ClickWhenReady("Main/Lobby/bottomright/VIP");

@@ -20,8 +20,7 @@ namespace RenvoVio.BaseCom
     /// lpticket | ROOMS gameid,gamename,rooms (';' between rooms, GameRoom.Parse fields) |
     /// USERMONEY money,diamond,reddiamond | MSGBOX type (MessageBoxType),grade,title,text,icon,param |
     /// ROOMLOGIN_RE err,msg,gameid,roomid,host,port,ticket,room (a room the list lacks: a friend
-    /// room) | LUCKCARD lucky card draw (LuckCard.OnLuckCard, before its MSGBOX) |
-    /// RECHARGEYH the favourable recharge on offer (RechargeItem_Yh.OnRechargeYh) | FQUERY_RE number,gameid ("" unknown) | MATCHES championships (';' between them, ChampMatchObj.Parse) | EVENT hall event
+    /// room) | LUCKCARD lucky card draw (LuckCard.OnLuckCard, before its MSGBOX) | FQUERY_RE number,gameid ("" unknown) | MATCHES championships (';' between them, ChampMatchObj.Parse) | EVENT hall event
     /// text.
     /// Client to table: TLOGIN userid,ticket,gameid,roomid,entertype,code | SITDOWN site,code |
     /// ACT text | INPUT input,start | LEAVE.
@@ -645,9 +644,6 @@ namespace RenvoVio.BaseCom
                 case "LUCKCARD":
                     LuckCard.OnLuckCard(f[1]);
                     break;
-                case "RECHARGEYH":
-                    RechargeItem_Yh.OnRechargeYh(f[1]);
-                    break;
                 case "EVENT":
                     if (m_clientMessage != null)
                         m_clientMessage.On_ClientMsgEvent(f[1]);
@@ -811,7 +807,7 @@ namespace RenvoVio.BaseCom
                         mi.cur_gamecount = int.Parse(m[0]);
                         mi.cur_difen = int.Parse(m[1]);
                         mi.IsEnd = m[2] == "1";
-                        mi.last_paiming = new int[] { int.Parse(m[3]) };
+                        mi.last_paiming = Array.ConvertAll(m[3].Split('|'), int.Parse);
                         mi.last_win_money = new int[] { int.Parse(m[4]) };
                         mi.last_win_pxie = new int[] { 0 };
                         mi.award_value = int.Parse(m[5]);
