@@ -253,4 +253,45 @@ namespace Game.Tests
             Assert.True(host.Until(() => !Shown("Main/QA"), 300), "questions closed");
         }
     }
+    /// <summary>
+    /// The login job's pieces: the lobby's change of account (relogin) and the password got again
+    /// by the code sent to the account's phone.
+    /// </summary>
+    public class LoginTests : LobbyJob
+    {
+        [Fact]
+        public void ChangeOfAccountOpensLogin_PasswordGotByPhoneCodeLogsIn()
+        {
+            // the lobby's change of account opens the login again with the account's name
+            LoginScreen("login01", "secret12");
+            ClickWhenReady("Main/Login/Panel_win/btn_login");
+            Assert.True(host.Until(() => Shown("Main/Lobby"), 900), "lobby");
+            Assert.True(host.Until(() => RenvoVio.GameHall.ClientMessageEvent.InitComplete, 300), "hall answers held");
+            ClickWhenReady("Main/Lobby/topright/btn_set");
+            ClickWhenReady("Main/Lobby/center/Panel/menu/btn_change");
+            Assert.True(host.Until(() => Shown("Main/Login/Panel_win/btn_login"), 600), "login screen again");
+            Assert.Equal("login01", host.Find("Main/Login/Panel_win/input_name").GetComponent<UIInput>().value);
+
+            // the password got again by the code sent to the account's phone
+            server.Accounts.FindByName("login01").Phone = "13800000000";
+            ClickWhenReady("Main/Login/Panel_win/btn_getpwd");
+            ClickWhenReady("Main/GetPassworld/Panel_main/btn_user");
+            Assert.True(host.Until(() => Shown("Main/GetPassworld/Panel_name/input_phone"), 300), "account page");
+            host.Type("Main/GetPassworld/Panel_name/input_phone", "login01");
+            ClickWhenReady("Main/GetPassworld/Panel_name/btn_next");
+            Assert.True(host.Until(() => Shown("Main/GetPassworld/Panel_confirm/input_confirm"), 300), "code page");
+            // no SMS is sent: the code is the one the server keeps
+            host.Type("Main/GetPassworld/Panel_confirm/input_confirm", server.Support.PhoneCodes[server.Accounts.FindByName("login01").Id]);
+            ClickWhenReady("Main/GetPassworld/Panel_confirm/btn_next");
+            Assert.True(host.Until(() => Shown("Main/GetPassworld/Panel_finish/input_phone"), 300), "new password page");
+            host.Type("Main/GetPassworld/Panel_finish/input_phone", "newpass12");
+            ClickWhenReady("Main/GetPassworld/Panel_finish/btn_finish");
+            Assert.True(host.Until(() => Shown("Main/Alert/base") && host.Text("Main/Alert/base/Label_msg") == "账号login01的密码已重设，请用新密码登录", 300), "password set");
+            ClickWhenReady("Main/Alert/base/btn_center");
+            Assert.True(host.Until(() => Shown("Main/Login/Panel_win/btn_login") && !Shown("Main/GetPassworld"), 300), "login screen with the new password");
+            host.Type("Main/Login/Panel_win/input_pwd", "newpass12");
+            ClickWhenReady("Main/Login/Panel_win/btn_login");
+            Assert.True(host.Until(() => Shown("Main/Lobby"), 900), "lobby with the new password");
+        }
+    }
 }
