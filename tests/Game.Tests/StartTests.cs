@@ -200,13 +200,13 @@ namespace Game.Tests
         }
     }
     /// <summary>
-    /// The information screens opened from the lobby: the inbox (a message read), the recharge
-    /// log (an unpaid order), questions and feedback (one kept by the server).
+    /// The information screens opened from the lobby: questions and feedback (one kept by the
+    /// server), the unread badge, the inbox (a message read), the recharge log (an unpaid order).
     /// </summary>
     public class InfoTests : LobbyJob
     {
         [Fact]
-        public void InboxMessageRead_RechargeLogShown_FeedbackKept()
+        public void FeedbackKept_UnreadBadge_InboxMessageRead_RechargeLogShown()
         {
             LoginScreen("info01", "secret12");
             host.Click("Main/Login/Panel_win/btn_login");
@@ -214,6 +214,23 @@ namespace Game.Tests
 
             // the lobby takes the hall's answers once its room list has loaded
             Assert.True(host.Until(() => RenvoVio.GameHall.ClientMessageEvent.InitComplete, 300), "hall answers held");
+
+            // questions and feedback: a question is kept and listed
+            ClickWhenReady("Main/Lobby/topright/btn_set");
+            ClickWhenReady("Main/Lobby/center/Panel/menu/btn_bug");
+            Assert.True(host.Until(() => Shown("Main/QA/FeedbackPage/FeedbackInput") && host.Find("Main/QA/FeedbackPage/FeedbackInput").GetComponent<UIInput>() != null, 300), "questions and feedback");
+            host.Type("Main/QA/FeedbackPage/FeedbackInput", "房间列表刷新太慢了，请改进一下");
+            ClickWhenReady("Main/QA/FeedbackPage/Submit_Btn");
+            Assert.True(host.Until(() => Shown("Main/Alert/base") && host.Text("Main/Alert/base/Label_msg") == "提交成功，感谢您的反馈", 300), "question sent");
+            ClickWhenReady("Main/Alert/base/btn_center");
+            const string question = "Main/QA/RecordPage/ListPanelOffset/ListPanel/GameObject/Table/00";
+            Assert.True(host.Until(() => host.Find(question + "/Myfeedback_text") != null, 300), "question listed");
+            Assert.Equal("房间列表刷新太慢了，请改进一下", host.Text(question + "/Myfeedback_text"));
+            ClickWhenReady("Main/QA/QA_Back");
+            Assert.True(host.Until(() => !Shown("Main/QA"), 300), "questions closed");
+            // back in the lobby, its badges are asked: one unread message
+            Assert.True(host.Until(() => Shown("Main/Lobby/topright/btn_msg/tip"), 300), "unread badge");
+            Assert.Equal("1", host.Text("Main/Lobby/topright/btn_msg/tip/Label"));
 
             // the inbox: the hall's welcome, unread; opened, its body shows and it counts as read
             ClickWhenReady("Main/Lobby/topright/btn_msg");
@@ -237,20 +254,6 @@ namespace Game.Tests
             Assert.Equal("[aa2200]充值失败", host.Text(log + "/PayState/text"));
             ClickWhenReady("Main/Log/CloseBtn");
             Assert.True(host.Until(() => !Shown("Main/Log"), 300), "log closed");
-
-            // questions and feedback: a question is kept and listed
-            ClickWhenReady("Main/Lobby/topright/btn_set");
-            ClickWhenReady("Main/Lobby/center/Panel/menu/btn_bug");
-            Assert.True(host.Until(() => Shown("Main/QA/FeedbackPage/FeedbackInput") && host.Find("Main/QA/FeedbackPage/FeedbackInput").GetComponent<UIInput>() != null, 300), "questions and feedback");
-            host.Type("Main/QA/FeedbackPage/FeedbackInput", "房间列表刷新太慢了，请改进一下");
-            ClickWhenReady("Main/QA/FeedbackPage/Submit_Btn");
-            Assert.True(host.Until(() => Shown("Main/Alert/base") && host.Text("Main/Alert/base/Label_msg") == "提交成功，感谢您的反馈", 300), "question sent");
-            ClickWhenReady("Main/Alert/base/btn_center");
-            const string question = "Main/QA/RecordPage/ListPanelOffset/ListPanel/GameObject/Table/00";
-            Assert.True(host.Until(() => host.Find(question + "/Myfeedback_text") != null, 300), "question listed");
-            Assert.Equal("房间列表刷新太慢了，请改进一下", host.Text(question + "/Myfeedback_text"));
-            ClickWhenReady("Main/QA/QA_Back");
-            Assert.True(host.Until(() => !Shown("Main/QA"), 300), "questions closed");
         }
     }
     /// <summary>
