@@ -96,7 +96,7 @@ namespace Game.Tests
     /// </summary>
     public abstract class LobbyJob : IDisposable
     {
-        protected readonly Server.Program.Host server;
+        protected Server.Program.Host server;
         protected readonly Player.Host host;
 
         protected LobbyJob()
@@ -257,19 +257,33 @@ namespace Game.Tests
         }
     }
     /// <summary>
-    /// The login job's pieces: the lobby's change of account (relogin) and the password got again
-    /// by the code sent to the account's phone.
+    /// The login job's pieces: the hall unreachable (the game's alert, whose retry opens the login),
+    /// the lobby's change of account (relogin) and the password got again by the code sent to the
+    /// account's phone.
     /// </summary>
     public class LoginTests : LobbyJob
     {
         [Fact]
-        public void ChangeOfAccountOpensLogin_PasswordGotByPhoneCodeLogsIn()
+        public void HallUnreachableRetried_ChangeOfAccountOpensLogin_PasswordGotByPhoneCodeLogsIn()
         {
-            // the lobby's change of account opens the login again with the account's name
+            string error;
+            // the hall unreachable: the game's alert offers to try again
             LoginScreen("login01", "secret12");
+            server.Dispose();
+            ClickWhenReady("Main/Login/Panel_win/btn_login");
+            Assert.True(host.Until(() => Shown("Main/Alert/type0/btn_right"), 600), "hall unreachable");
+            Assert.Equal("无法连接服务器，请检查网络后重试", host.Text("Main/Alert/type0/Label_msg"));
+            // the hall is up again: the alert's retry opens the login
+            server = Server.Program.Start(StartTests.DataFolder());
+            server.Accounts.Register("login01", "secret12", "大厅", "-", "-", "pc", out error);
+            ClickWhenReady("Main/Alert/type0/btn_right");
+            Assert.True(host.Until(() => Shown("Main/Login/Panel_win/btn_login") && !Shown("Main/Alert/type0"), 300), "login again");
+            host.Type("Main/Login/Panel_win/input_pwd", "secret12");
             ClickWhenReady("Main/Login/Panel_win/btn_login");
             Assert.True(host.Until(() => Shown("Main/Lobby"), 900), "lobby");
             Assert.True(host.Until(() => RenvoVio.GameHall.ClientMessageEvent.InitComplete, 300), "hall answers held");
+
+            // the lobby's change of account opens the login again with the account's name
             ClickWhenReady("Main/Lobby/topright/btn_set");
             ClickWhenReady("Main/Lobby/center/Panel/menu/btn_change");
             Assert.True(host.Until(() => Shown("Main/Login/Panel_win/btn_login"), 600), "login screen again");
