@@ -60,8 +60,10 @@ namespace Server.Hall
             string[] names = { "新手场", "初级场", "中级场", "高级场" };
             int[] bases = { 10, 50, 200, 1000 };
             int[] inputs = { 0, 2000, 10000, 50000 };
+            // the lobby knows a five-seat game's plain rooms by type 0 (its room kinds are seats and type: "50")
+            int plain = sites == 5 ? 0 : 1;
             for (int i = 0; i < names.Length; i++)
-                g.Rooms.Add(new Room { GameId = id, Id = firstRoom + 1 + i, Name = names[i], Type = 1, Grade = i, Sites = sites,
+                g.Rooms.Add(new Room { GameId = id, Id = firstRoom + 1 + i, Name = names[i], Type = plain, Grade = i, Sites = sites,
                     BaseScore = bases[i], MinInput = inputs[i], MaxLoseWin = bases[i] * 100 });
             if (sites == 4 && id.EndsWith("mj"))
             {
