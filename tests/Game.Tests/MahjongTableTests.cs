@@ -177,6 +177,15 @@ namespace Game.Tests
             Assert.True(label == "胡牌者：" + winner || label == "自摸者：" + winner, label);
         }
 
+        /// <summary>The room's table is the game TGame, and its hand ends in the settlement.</summary>
+        protected void HandEndsInTheSettlement<TGame>(string account, string gameId, string roomId, bool wheel = false)
+        {
+            GAMahjongGameProxy mj = EnterTable(account, gameId, roomId, wheel);
+            Assert.IsType<TGame>((GameFacade.Instance.RetrieveProxy("GameProxy") as GAGameProxy).CurGame);
+            PlayHand(mj);
+            AssertSettlement(mj);
+        }
+
         /// <summary>
         /// The settlement's continue (its button shows at the end of the settlement's clips, whose events are art):
         /// the player sits down again and the next hand is dealt.
@@ -209,10 +218,7 @@ namespace Game.Tests
         [Fact]
         public void MengCunHandEndsInTheSettlement()
         {
-            GAMahjongGameProxy mj = EnterTable("mahjong02", "mcmj", "2001");
-            Assert.IsType<MengCunFourPeopleGame>((GameFacade.Instance.RetrieveProxy("GameProxy") as GAGameProxy).CurGame);
-            PlayHand(mj);
-            AssertSettlement(mj);
+            HandEndsInTheSettlement<MengCunFourPeopleGame>("mahjong02", "mcmj", "2001");
         }
     }
 
@@ -237,10 +243,7 @@ namespace Game.Tests
         [Fact]
         public void TwoPeopleHandEndsInTheSettlement()
         {
-            GAMahjongGameProxy mj = EnterTable("mahjong06", "ysmj", "1011");
-            Assert.IsType<YanShanTwoPeopleGame>((GameFacade.Instance.RetrieveProxy("GameProxy") as GAGameProxy).CurGame);
-            PlayHand(mj);
-            AssertSettlement(mj);
+            HandEndsInTheSettlement<YanShanTwoPeopleGame>("mahjong06", "ysmj", "1011");
         }
     }
 
@@ -249,10 +252,7 @@ namespace Game.Tests
         [Fact]
         public void TwoPeopleHandEndsInTheSettlement()
         {
-            GAMahjongGameProxy mj = EnterTable("mahjong07", "mcmj", "2011");
-            Assert.IsType<MengCunTwoPeopleGame>((GameFacade.Instance.RetrieveProxy("GameProxy") as GAGameProxy).CurGame);
-            PlayHand(mj);
-            AssertSettlement(mj);
+            HandEndsInTheSettlement<MengCunTwoPeopleGame>("mahjong07", "mcmj", "2011");
         }
     }
 
@@ -261,10 +261,8 @@ namespace Game.Tests
         [Fact]
         public void WheelMatchHandEndsInTheSettlement()
         {
-            GAMahjongGameProxy mj = EnterTable("mahjong08", "ysmj", "1021", true);
-            Assert.IsType<YanShanZlsGame>((GameFacade.Instance.RetrieveProxy("GameProxy") as GAGameProxy).CurGame);
-            PlayHand(mj);
-            AssertSettlement(mj);
+            HandEndsInTheSettlement<YanShanZlsGame>("mahjong08", "ysmj", "1021", true);
+            Continue(GameFacade.Instance.RetrieveProxy(GAMahjongGameProxy.NAME) as GAMahjongGameProxy);
         }
     }
 }

@@ -807,7 +807,7 @@ namespace RenvoVio.BaseCom
                         mi.cur_gamecount = int.Parse(m[0]);
                         mi.cur_difen = int.Parse(m[1]);
                         mi.IsEnd = m[2] == "1";
-                        mi.last_paiming = new int[] { int.Parse(m[3]) };
+                        mi.last_paiming = Array.ConvertAll(m[3].Split('|'), int.Parse);
                         mi.last_win_money = new int[] { int.Parse(m[4]) };
                         mi.last_win_pxie = new int[] { 0 };
                         mi.award_value = int.Parse(m[5]);

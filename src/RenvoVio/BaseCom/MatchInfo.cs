@@ -11,7 +11,7 @@ namespace RenvoVio.BaseCom
         public int cur_gamecount;
         public int cur_difen;
         public bool IsEnd;
-        /// <summary>Rankings of the last games, newest first.</summary>
+        /// <summary>Rank of each display seat in the match (0: this player).</summary>
         public int[] last_paiming = new int[1];
         public int[] last_win_money = new int[1];
         public int[] last_win_pxie = new int[1];

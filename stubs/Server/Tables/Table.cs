@@ -554,7 +554,8 @@ namespace Server.Tables
 
         /// <summary>
         /// Wheel rooms: counts the hand into each seat's match and sends the humans their state
-        /// (MATCHINFO games,base,ended,rank,last win,award); a finished match starts again at 0.
+        /// (MATCHINFO games,base,ended,ranks,last win,award; ranks by display seat, '|' between,
+        /// the receiver's first); a finished match starts again at 0.
         /// </summary>
         void UpdateMatch(int[] delta)
         {
@@ -563,12 +564,17 @@ namespace Server.Tables
                 s.MatchGames++;
                 s.MatchScore += s.Index < delta.Length ? delta[s.Index] : 0;
             }
+            int[] ranks = new int[SiteCount];
             foreach (Seat s in Seats)
-            {
-                int rank = 1;
                 foreach (Seat o in Seats)
                     if (o.MatchScore > s.MatchScore)
-                        rank++;
+                        ranks[s.Index]++;
+            foreach (Seat s in Seats)
+            {
+                int rank = ranks[s.Index] + 1;
+                string seatRanks = rank.ToString();
+                for (int d = 1; d < SiteCount; d++)
+                    seatRanks += "|" + (ranks[(s.Index + d) % SiteCount] + 1);
                 bool end = s.MatchGames >= MatchParts;
                 int award = end && rank == 1 ? Room.BaseScore * 10 : 0;
                 if (award > 0 && s.Account != null)
@@ -577,7 +583,7 @@ namespace Server.Tables
                     server.Hall.PushMoney(s.Account);
                 }
                 if (s.IsHuman)
-                    s.Session.Conn.Send("MATCHINFO", s.MatchGames + "," + Room.BaseScore + "," + (end ? 1 : 0) + "," + rank + ","
+                    s.Session.Conn.Send("MATCHINFO", s.MatchGames + "," + Room.BaseScore + "," + (end ? 1 : 0) + "," + seatRanks + ","
                         + (s.Index < delta.Length ? delta[s.Index] : 0) + "," + award);
             }
             foreach (Seat s in Seats)
