@@ -193,7 +193,7 @@ namespace Game.Tests
         protected void Continue(GAMahjongGameProxy mj)
         {
             GameFacade.Instance.SendNotification(GASettlementMediator.CONTINUECURRENTGAME);
-            Assert.True(host.Until(() => !Over(mj) && mj.GetHandCardCount >= 13, 1800), "next deal");
+            Assert.True(host.Until(() => !Over(mj) && mj.Discards.Count == 0 && mj.GetHandCardCount >= 13, 1800), "next deal");
         }
     }
 
@@ -261,7 +261,7 @@ namespace Game.Tests
         [Fact]
         public void WheelMatchHandEndsInTheSettlement()
         {
-            HandEndsInTheSettlement<YanShanZlsGame>("mahjong08", "ysmj", "1021", true);
+            HandEndsInTheSettlement<MengCunZlsGame>("mahjong08", "mcmj", "2021", true);
             Continue(GameFacade.Instance.RetrieveProxy(GAMahjongGameProxy.NAME) as GAMahjongGameProxy);
         }
     }
