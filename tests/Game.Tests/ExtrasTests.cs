@@ -161,7 +161,7 @@ namespace Game.Tests
                 Assert.True(host.Until(() => configs, 300), "Animal Run's configs");
                 GARoomProxy room = GameFacade.Instance.RetrieveProxy("RoomProxy") as GARoomProxy;
                 room.gameidVar = "dwkp";
-                room.roomidVar = "8001";
+                room.roomidVar = "0";
                 room.codeVar = string.Empty;
                 room.match_signupVar = string.Empty;
                 GameFacade.Instance.SendNotification("select game");

@@ -50,7 +50,8 @@ namespace Server.Hall
             Game("jzdfive", "五人尖子顶", 5, 6000);
             Game("wangsan", "盐山王三", 4, 7000);
             GameInfo animal = new GameInfo { Id = "dwkp", Name = "动物快跑", Sites = 8 };
-            animal.Rooms.Add(new Room { GameId = "dwkp", Id = 8001, Name = "动物快跑", Type = 1, Sites = 8, BaseScore = 10, MinInput = 100 });
+            // the lobby enters Animal Run's one room by id 0 (GARoomView.Func_UpdateFinish)
+            animal.Rooms.Add(new Room { GameId = "dwkp", Id = 0, Name = "动物快跑", Type = 1, Sites = 8, BaseScore = 10, MinInput = 100 });
             Games.Add(animal);
         }
 
