@@ -15,67 +15,8 @@ namespace Game.Tests
     /// and unbinding; each with a mistake the game's code or the server refuses. The game keeps
     /// its state in statics, so the screens run in one game, one after the other.
     /// </summary>
-    public class AccountTests : IDisposable
+    public class AccountTests : GameJob
     {
-        readonly Server.Program.Host server;
-        readonly Player.Host host;
-
-        public AccountTests()
-        {
-            string dir = RepoDir(Path.GetDirectoryName(typeof(AccountTests).Assembly.Location)) ?? RepoDir(Directory.GetCurrentDirectory());
-            Server.Net.Log.Quiet = true;
-            server = Server.Program.Start(Path.Combine(dir, "data"));
-            host = new Player.Host(Path.Combine(Path.GetTempPath(), "account-tests-" + Guid.NewGuid().ToString("N")));
-        }
-
-        internal static string RepoDir(string dir)
-        {
-            while (dir != null && !File.Exists(Path.Combine(dir, "Game.sln")))
-                dir = Path.GetDirectoryName(dir);
-            return dir;
-        }
-
-        public void Dispose()
-        {
-            server.Dispose();
-        }
-
-        bool Shown(string path)
-        {
-            GameObject go = host.Find(path);
-            return go != null && go.activeInHierarchy;
-        }
-
-        string AlertText()
-        {
-            return Shown("Main/Alert/base") ? host.Text("Main/Alert/base/Label_msg") : null;
-        }
-
-        void ClickWhenReady(string path)
-        {
-            Assert.True(host.Until(() => Shown(path), 300), path);
-            for (int i = 0; ; i++)
-            {
-                try
-                {
-                    host.Click(path);
-                    return;
-                }
-                catch (InvalidOperationException)
-                {
-                    if (i >= 300)
-                        throw;
-                    host.Frames(1);
-                }
-            }
-        }
-
-        void TypeWhenReady(string path, string text)
-        {
-            Assert.True(host.Until(() => Shown(path) && UICamera.IsClickable(host.Find(path)), 300), path);
-            host.Type(path, text);
-        }
-
         string SentPasswordCode(Server.Hall.Account account)
         {
             lock (server.Support.PhoneCodes)
@@ -100,20 +41,6 @@ namespace Game.Tests
         {
             ClickWhenReady("Main/Alert/base/btn_center");
             Assert.True(host.Until(() => !Shown("Main/Alert/base") && !UICamera.inputLocked, 300), "alert closed");
-        }
-
-        void Lobby(string name)
-        {
-            Assert.True(host.Start(), "PelleVex.Main is missing from the Game assembly");
-            Assert.True(host.Until(() => Shown("Main/Login/Panel_win/btn_login"), 1500), "login screen");
-            string error;
-            server.Accounts.Register(name, "secret12", "测试", "-", "-", "pc", out error);
-            Assert.Null(error);
-            host.Type("Main/Login/Panel_win/input_name", name);
-            host.Type("Main/Login/Panel_win/input_pwd", "secret12");
-            host.Click("Main/Login/Panel_win/btn_login");
-            Assert.True(host.Until(() => Shown("Main/Lobby"), 900), "lobby");
-            Assert.True(host.Until(() => ClientMessageEvent.InitComplete, 300), "hall answers held after the lobby opened");
         }
 
         [Fact]
@@ -264,7 +191,7 @@ namespace Game.Tests
         internal static string UpdateData(bool broken)
         {
             string data = Path.Combine(Path.GetTempPath(), "account-data-" + Guid.NewGuid().ToString("N"));
-            CopyFolder(Path.Combine(AccountTests.RepoDir(Directory.GetCurrentDirectory()) ?? AccountTests.RepoDir(Path.GetDirectoryName(typeof(AccountUpdateTests).Assembly.Location)), "data"), data);
+            CopyFolder(Path.Combine(GameJob.RepoDir(), "data"), data);
             string list = Path.Combine(data, "config", "configlist");
             File.WriteAllLines(list, File.ReadAllLines(list).Select(line => line.StartsWith("100100000,") ? "100100000,1.0.2,-,1" : line).ToArray());
             if (broken)

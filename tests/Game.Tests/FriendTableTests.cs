@@ -11,42 +11,14 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// The friend tables' tests: the server stand-in, the player's host and a login to the
-    /// lobby. The game keeps its state in statics, so each class plays one game.
+    /// The friend tables' tests: a login to the lobby with its friend rooms.
     /// </summary>
-    public abstract class FriendTableHost : IDisposable
+    public abstract class FriendTableHost : GameJob
     {
-        protected readonly Server.Program.Host server;
-        protected readonly Player.Host host;
-
-        protected FriendTableHost()
-        {
-            Server.Net.Log.Quiet = true;
-            server = Server.Program.Start(Path.Combine(Extras.RepoDir(), "data"));
-            host = new Player.Host(Path.Combine(Path.GetTempPath(), "friend-table-tests-" + Guid.NewGuid().ToString("N")));
-        }
-
-        public void Dispose()
-        {
-            server.Dispose();
-        }
-
-        protected bool Shown(string path)
-        {
-            GameObject go = host.Find(path);
-            return go != null && go.activeInHierarchy;
-        }
-
         protected void Login(string name)
         {
-            string error;
-            server.Accounts.Register(name, "secret12", "牌友", "-", "-", "pc", out error);
-            Assert.True(host.Start());
-            Assert.True(host.Until(() => Shown("Main/Login/Panel_win/btn_login"), 1500), "login screen");
-            host.Type("Main/Login/Panel_win/input_name", name);
-            host.Type("Main/Login/Panel_win/input_pwd", "secret12");
-            host.Click("Main/Login/Panel_win/btn_login");
-            Assert.True(host.Until(() => Shown("Main/Lobby") && Shown("Main/RoomType/RoomPanel/Friend"), 900), "lobby");
+            Lobby(name, "牌友");
+            Assert.True(host.Until(() => Shown("Main/RoomType/RoomPanel/Friend"), 900), "friend rooms");
         }
     }
 

@@ -16,31 +16,11 @@ namespace Game.Tests
     /// player's discards and claims, goes round with the server's players, ends in the settlement
     /// screen and deals the next hand on continue. One class a table (each runs in its own process).
     /// </summary>
-    public abstract class MahjongTable : IDisposable
+    public abstract class MahjongTable : GameJob
     {
-        readonly Server.Program.Host server;
-        protected readonly Player.Host host;
-
         protected MahjongTable()
         {
-            string dir = Path.GetDirectoryName(typeof(MahjongTable).Assembly.Location);
-            while (dir != null && !File.Exists(Path.Combine(dir, "Game.sln")))
-                dir = Path.GetDirectoryName(dir);
-            Server.Net.Log.Quiet = true;
             Server.Tables.Table.BotDelay = 0.05;
-            server = Server.Program.Start(Path.Combine(dir, "data"));
-            host = new Player.Host(Path.Combine(Path.GetTempPath(), "mahjong-table-tests-" + Guid.NewGuid().ToString("N")));
-        }
-
-        public void Dispose()
-        {
-            server.Dispose();
-        }
-
-        bool Shown(string path)
-        {
-            GameObject go = host.Find(path);
-            return go != null && go.activeInHierarchy;
         }
 
         /// <summary>
@@ -49,26 +29,8 @@ namespace Game.Tests
         /// </summary>
         protected GAMahjongGameProxy EnterTable(string account, string gameId, string roomId, bool wheel = false)
         {
-            Assert.True(host.Start());
-            Assert.True(host.Until(() => Shown("Main/Login/Panel_win/btn_login"), 1500), "login screen");
-            string error;
-            server.Accounts.Register(account, "secret12", "雀友", "-", "-", "pc", out error);
-            host.Type("Main/Login/Panel_win/input_name", account);
-            host.Type("Main/Login/Panel_win/input_pwd", "secret12");
-            host.Click("Main/Login/Panel_win/btn_login");
-            Assert.True(host.Until(() => Shown("Main/Lobby"), 900), "lobby");
-
-            // the room view's update check of the game's configs, then its enter-room call
-            RenvoVio.GameHall.XDataMessage.InitGameID(gameId);
-            bool configs = false;
-            GAAssetsManager.Instance.CheckUpdateList((update, size) => configs = true);
-            Assert.True(host.Until(() => configs, 300), "configs");
-            GARoomProxy rooms = GameFacade.Instance.RetrieveProxy("RoomProxy") as GARoomProxy;
-            rooms.gameidVar = gameId;
-            rooms.roomidVar = roomId;
-            rooms.codeVar = string.Empty;
-            rooms.match_signupVar = string.Empty;
-            GameFacade.Instance.SendNotification("select game");
+            Lobby(account, "雀友");
+            SelectGame(gameId, roomId);
             string signUp = null;
             if (wheel)
             {

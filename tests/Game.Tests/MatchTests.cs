@@ -17,73 +17,14 @@ namespace Game.Tests
     /// the player is let into its room, a mahjong hand of the match is dealt and played to its
     /// settlement, the ranking shows, and the player leaves the match at its table. The game keeps its state in statics, so all of it runs in one game.
     /// </summary>
-    public class MatchTests : IDisposable
+    public class MatchTests : GameJob
     {
         const string Top = "Main/TopPriceMatchSignUp";
-        readonly Server.Program.Host server;
-        readonly Player.Host host;
-
-        public MatchTests()
-        {
-            string dir = RepoDir(Path.GetDirectoryName(typeof(MatchTests).Assembly.Location)) ?? RepoDir(Directory.GetCurrentDirectory());
-            Server.Net.Log.Quiet = true;
-            server = Server.Program.Start(Path.Combine(dir, "data"));
-            host = new Player.Host(Path.Combine(Path.GetTempPath(), "match-tests-" + Guid.NewGuid().ToString("N")));
-        }
-
-        static string RepoDir(string dir)
-        {
-            while (dir != null && !File.Exists(Path.Combine(dir, "Game.sln")))
-                dir = Path.GetDirectoryName(dir);
-            return dir;
-        }
-
-        public void Dispose()
-        {
-            server.Dispose();
-        }
-
-        bool Shown(string path)
-        {
-            GameObject go = host.Find(path);
-            return go != null && go.activeInHierarchy;
-        }
-
-        string AlertText()
-        {
-            return Shown("Main/Alert/base") ? host.Text("Main/Alert/base/Label_msg") : null;
-        }
-
-        void Click(string path)
-        {
-            Assert.True(host.Until(() => Shown(path), 300), path + "\n" + host.Show());
-            for (int i = 0; ; i++)
-            {
-                try
-                {
-                    host.Click(path);
-                    return;
-                }
-                catch (InvalidOperationException)
-                {
-                    if (i >= 300)
-                        throw;
-                    host.Frames(1);
-                }
-            }
-        }
 
         /// <summary>Logs in and opens the championship room of YanShan mahjong as the lobby's room kind 4 does.</summary>
         void OpenMatchList(string name)
         {
-            Assert.True(host.Start());
-            Assert.True(host.Until(() => Shown("Main/Login/Panel_win/btn_login"), 1500), "login screen");
-            string error;
-            server.Accounts.Register(name, "secret12", "赛手", "-", "-", "pc", out error);
-            host.Type("Main/Login/Panel_win/input_name", name);
-            host.Type("Main/Login/Panel_win/input_pwd", "secret12");
-            host.Click("Main/Login/Panel_win/btn_login");
-            Assert.True(host.Until(() => Shown("Main/Lobby") && ClientMessageEvent.InitComplete, 900), "lobby");
+            Lobby(name, "赛手");
             // the game chosen in the lobby (as the room view's game selection does)
             XDataMessage.InitGameID("ysmj");
             GameRoomList.InitRoomList(string.Empty, "ysmj");
@@ -103,7 +44,7 @@ namespace Game.Tests
 
         void OpenSignUp(string title)
         {
-            Click(Row(title) + "/BtnDetails");
+            ClickWhenReady(Row(title) + "/BtnDetails");
             Assert.True(host.Until(() => Shown(Top + "/signUp/right/BtnSignUp"), 300), "sign-up page\n" + host.Show());
             Assert.Equal(title, host.Text(Top + "/signUp/background_head/title"));
         }
@@ -111,7 +52,7 @@ namespace Game.Tests
         void BackToList()
         {
             host.Frames(20);
-            Click(Top + "/signUp/background_head/leftTop/Btnback");
+            ClickWhenReady(Top + "/signUp/background_head/leftTop/Btnback");
             Assert.True(host.Until(() => Shown(Top + "/signUpList") && Row("盐山麻将免费赛") != null, 300), "back to the list\n" + host.Show());
         }
 
@@ -122,10 +63,10 @@ namespace Game.Tests
             TicketCodeOfWrongLengthIsRefused();
             BackToList();
             SignUpBeforeItsWindowOpensIsRefused();
-            Click("Main/Alert/base/btn_center");
+            ClickWhenReady("Main/Alert/base/btn_center");
             BackToList();
             SignUpShortOfMoneyShowsTheShortfall();
-            Click("Main/Alert/base/btn_center");
+            ClickWhenReady("Main/Alert/base/btn_center");
             BackToList();
 
             // the free match starts within the countdown's threshold: its row counts down
@@ -135,27 +76,27 @@ namespace Game.Tests
             OpenSignUp("盐山麻将免费赛");
             Assert.Equal("报名", host.Text(Top + "/signUp/right/BtnSignUp/Label"));
             // its rules from the support server
-            Click(Top + "/signUp/background_head/leftTop/BtnDescription");
+            ClickWhenReady(Top + "/signUp/background_head/leftTop/BtnDescription");
             Assert.True(host.Until(() => Shown(Top + "/Details/Lb_message"), 300), "description\n" + host.Show());
             Assert.StartsWith("盐山麻将免费赛：免费报名", host.Text(Top + "/Details/Lb_message"));
-            Click(Top + "/Details/BtnClose");
+            ClickWhenReady(Top + "/Details/BtnClose");
             host.Frames(20);
-            Click(Top + "/signUp/right/BtnSignUp");
+            ClickWhenReady(Top + "/signUp/right/BtnSignUp");
             Assert.True(host.Until(() => (AlertText() ?? string.Empty).StartsWith("报名成功"), 300), "signed up\n" + host.Show());
             Assert.Equal("退赛", host.Text(Top + "/signUp/right/BtnSignUp/Label"));
             MatchRoom room = XDataMessage.m_GameClient.curMatchRoom;
             Assert.Equal(1, room.GetCurChampMatchObj().bm_state);
 
             // withdraw (the confirm alert's right button), then sign up again
-            Click("Main/Alert/base/btn_center");
+            ClickWhenReady("Main/Alert/base/btn_center");
             host.Frames(20);
-            Click(Top + "/signUp/right/BtnSignUp");
-            Click("Main/Alert/type0/btn_right");
+            ClickWhenReady(Top + "/signUp/right/BtnSignUp");
+            ClickWhenReady("Main/Alert/type0/btn_right");
             Assert.True(host.Until(() => host.Text(Top + "/signUp/right/BtnSignUp/Label") == "报名", 300), "withdrawn\n" + host.Show());
             Assert.Equal(0, room.GetMatchObj(1).bm_state);
-            Click("Main/Alert/base/btn_center");
+            ClickWhenReady("Main/Alert/base/btn_center");
             host.Frames(20);
-            Click(Top + "/signUp/right/BtnSignUp");
+            ClickWhenReady(Top + "/signUp/right/BtnSignUp");
             Assert.True(host.Until(() => room.GetMatchObj(1).bm_state == 1, 300), "signed up again");
 
             // the match starts: the player is let into its room, and the ranking shows the stage
@@ -199,21 +140,21 @@ namespace Game.Tests
         void TicketCodeOfWrongLengthIsRefused()
         {
             OpenSignUp("盐山麻将门票赛");
-            Click(Top + "/signUp/right/BtnSignUp");
+            ClickWhenReady(Top + "/signUp/right/BtnSignUp");
             Assert.True(host.Until(() => Shown(Top + "/InputMatchTickets/Input"), 300), "ticket input");
             host.Type(Top + "/InputMatchTickets/Input", "12345");
-            Click(Top + "/InputMatchTickets/BtnSubmit");
+            ClickWhenReady(Top + "/InputMatchTickets/BtnSubmit");
             Assert.True(host.Until(() => Shown(Top + "/InputMatchTickets/lb_errorTip"), 300), "code refused\n" + host.Show(Top + "/InputMatchTickets"));
             Assert.Equal("请输入6位门票码", host.Text(Top + "/InputMatchTickets/lb_errorTip"));
             Assert.Equal(0, XDataMessage.m_GameClient.curMatchRoom.GetMatchObj(3).bm_user_count);
-            Click(Top + "/InputMatchTickets/BtnClose");
+            ClickWhenReady(Top + "/InputMatchTickets/BtnClose");
         }
 
         /// <summary>The game's own check: before the sign-up window opens it tells when it does.</summary>
         void SignUpBeforeItsWindowOpensIsRefused()
         {
             OpenSignUp("盐山麻将晚间赛");
-            Click(Top + "/signUp/right/BtnSignUp");
+            ClickWhenReady(Top + "/signUp/right/BtnSignUp");
             Assert.True(host.Until(() => (AlertText() ?? string.Empty).StartsWith("报名尚未开始"), 300), "not open yet\n" + host.Show());
         }
 
@@ -221,76 +162,9 @@ namespace Game.Tests
         void SignUpShortOfMoneyShowsTheShortfall()
         {
             OpenSignUp("盐山麻将金币赛");
-            Click(Top + "/signUp/right/BtnSignUp");
+            ClickWhenReady(Top + "/signUp/right/BtnSignUp");
             Assert.True(host.Until(() => AlertText() == "金币不足，无法报名", 300), "money short\n" + host.Show());
             Assert.Equal("报名", host.Text(Top + "/signUp/right/BtnSignUp/Label"));
-        }
-    }
-
-    /// <summary>
-    /// The wheel match (ZLS) through the player's host: the lobby enters a wheel room, the
-    /// wheel sign-up dialog shows and its sign-up starts a wheel match at the table.
-    /// </summary>
-    public class WheelMatchTests : IDisposable
-    {
-        readonly Server.Program.Host server;
-        readonly Player.Host host;
-
-        public WheelMatchTests()
-        {
-            string dir = MatchDirs.Repo(Path.GetDirectoryName(typeof(WheelMatchTests).Assembly.Location)) ?? MatchDirs.Repo(Directory.GetCurrentDirectory());
-            Server.Net.Log.Quiet = true;
-            server = Server.Program.Start(Path.Combine(dir, "data"));
-            host = new Player.Host(Path.Combine(Path.GetTempPath(), "wheel-tests-" + Guid.NewGuid().ToString("N")));
-        }
-
-        public void Dispose()
-        {
-            server.Dispose();
-        }
-
-        bool Shown(string path)
-        {
-            GameObject go = host.Find(path);
-            return go != null && go.activeInHierarchy;
-        }
-
-        [Fact]
-        public void WheelSignUpStartsTheMatch()
-        {
-            Assert.True(host.Start());
-            Assert.True(host.Until(() => Shown("Main/Login/Panel_win/btn_login"), 1500), "login screen");
-            string error;
-            server.Accounts.Register("wheel01", "secret12", "赛手", "-", "-", "pc", out error);
-            host.Type("Main/Login/Panel_win/input_name", "wheel01");
-            host.Type("Main/Login/Panel_win/input_pwd", "secret12");
-            host.Click("Main/Login/Panel_win/btn_login");
-            Assert.True(host.Until(() => Shown("Main/Lobby") && ClientMessageEvent.InitComplete, 900), "lobby");
-            GARoomProxy rooms = GameFacade.Instance.RetrieveProxy("RoomProxy") as GARoomProxy;
-            rooms.gameidVar = "ysmj";
-            rooms.roomidVar = "1021";
-            GameFacade.Instance.SendNotification("select game");
-            Common.GAGameProxy game = GameFacade.Instance.RetrieveProxy("GameProxy") as Common.GAGameProxy;
-            Assert.True(host.Until(() => game.CurGame is CalneLor.YanShanZlsGame, 900), "wheel game");
-            string enter = null;
-            bool dialog = host.Until(() => (enter = Player.Host.ActiveObjects().Select(Player.Host.PathOf).FirstOrDefault(p => p.StartsWith("Main/WheelToSignUp") && p.EndsWith("/roomid"))) != null, 900);
-            Assert.True(dialog, "wheel sign-up\n" + host.Show());
-            Assert.Equal("1021", host.Text(enter));
-            host.Click(enter.Substring(0, enter.Length - "/roomid".Length));
-            Assert.True(host.Until(() => !Shown("Main/WheelToSignUp/WheelToSignUpPanel"), 300), "signed up\n" + host.Show());
-            MatchInfo match = RenvoVio.BaseCom.GameClient.GetCurMatchInfo();
-            Assert.NotNull(match);
-            Assert.Equal(1021, match.cur_game_room.room_id);
-        }
-    }
-
-    static class MatchDirs
-    {
-        public static string Repo(string dir)
-        {
-            while (dir != null && !File.Exists(Path.Combine(dir, "Game.sln")))
-                dir = Path.GetDirectoryName(dir);
-            return dir;
         }
     }
 }
