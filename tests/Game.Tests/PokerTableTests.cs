@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using Common;
 using PelleVex;
 using RenvoVio.BaseCom;
@@ -13,9 +14,10 @@ namespace Game.Tests
 {
     /// <summary>
     /// The poker table job through the player's host against the server stand-in: from the lobby
-    /// the game's resources (sounds, table scene) are checked and loaded, a table deals, the server
-    /// plays for the player (auto play) and for its own players, and the hand ends in the settlement.
-    /// Each class is one table (each test class runs in its own process).
+    /// the game's resources (sounds, table scene) are checked and loaded, a table deals, the player
+    /// bids and plays (or the server plays for him: auto play), the server plays for its own
+    /// players, and the hand ends in the settlement; a friend table and a championship of Dou Di
+    /// Zhu. Each class is one table (each test class runs in its own process).
     /// </summary>
     public abstract class PokerTableJob : IDisposable
     {
@@ -86,6 +88,14 @@ namespace Game.Tests
             host.Click(path);
         }
 
+        /// <summary>The server plays the rest of the Dou Di Zhu hand for the player, to the settlement.</summary>
+        protected void AutoPlayToTheDdzSettlement()
+        {
+            RenvoVio.GameHall.GameClient.sendPlayAction("T1");
+            GADdzSettlementMediator settlement = GameFacade.Instance.RetrieveMediator(GADdzSettlementMediator.NAME) as GADdzSettlementMediator;
+            Assert.True(host.Until(() => settlement.ViewComponent != null && Shown(settlement.ViewComponent.settlementParentVar), 6000), "settlement");
+        }
+
         /// <summary>Jzd and YsWangSan: the hand is dealt, the server plays it out and the settlement shows.</summary>
         protected void PlayJzdTable(string gameid, string roomid, int cards)
         {
@@ -152,9 +162,7 @@ namespace Game.Tests
             Assert.Contains(wrong, pm.lMyPokerVar);
             Assert.True(canPlay());
 
-            RenvoVio.GameHall.GameClient.sendPlayAction("T1");
-            GADdzSettlementMediator settlement = GameFacade.Instance.RetrieveMediator(GADdzSettlementMediator.NAME) as GADdzSettlementMediator;
-            Assert.True(host.Until(() => settlement.ViewComponent != null && Shown(settlement.ViewComponent.settlementParentVar), 6000), "settlement");
+            AutoPlayToTheDdzSettlement();
         }
     }
 
@@ -195,6 +203,56 @@ namespace Game.Tests
             Assert.Equal(0, end.score[0] + end.score[1] + end.score[2]);
             GADdzFriendTableMediator total = GameFacade.Instance.RetrieveMediator(GADdzFriendTableMediator.NAME) as GADdzFriendTableMediator;
             Assert.True(host.Until(() => Shown(total.ViewComponent.totalSetmentVar.gameObject), 300), "total settlement");
+        }
+    }
+
+    public class DdzChampionshipTests : PokerTableJob
+    {
+        const string Top = "Main/TopPriceMatchSignUp";
+
+        /// <summary>The match list row whose title is title (its path), or null.</summary>
+        string Row(string title)
+        {
+            return Player.Host.ActiveObjects().Select(Player.Host.PathOf)
+                .Where(p => p.StartsWith(Top + "/signUpList/") && p.EndsWith("/lb_title") && host.Text(p) == title)
+                .Select(p => p.Substring(0, p.Length - "/lb_title".Length)).FirstOrDefault();
+        }
+
+        /// <summary>
+        /// A Dou Di Zhu championship: signed up for from the lobby's championship room, it starts,
+        /// the player is let into its table, a hand is dealt and played round (the server plays
+        /// for the player) and ends with the match's ranking.
+        /// </summary>
+        [Fact]
+        public void DdzChampionshipHandDealsPlaysAndRanks()
+        {
+            Login();
+            LoadGame("ddz");
+            GameRoomList.InitRoomList(string.Empty, "ddz");
+            (GameFacade.Instance.RetrieveMediator("RoomMediator") as GARoomMediator).ViewComponent.Func_EnterRoom("4", "3");
+            Assert.True(host.Until(() => Row("斗地主免费赛") != null, 900), "match list");
+            host.Click(Row("斗地主免费赛") + "/BtnDetails");
+            Assert.True(host.Until(() => Shown(host.Find(Top + "/signUp/right/BtnSignUp")), 300), "sign-up page");
+            Tap(Top + "/signUp/right/BtnSignUp");
+            MatchRoom room = RenvoVio.GameHall.XDataMessage.m_GameClient.curMatchRoom;
+            Assert.True(host.Until(() => room.GetCurChampMatchObj() != null && room.GetCurChampMatchObj().bm_state == 1, 300), "signed up");
+            int id = room.GetCurChampMatchObj().match_id;
+
+            Server.Matches.MatchCommands.StartIn(server.Hall, id, 1);
+            GAGameProxy game = GameFacade.Instance.RetrieveProxy("GameProxy") as GAGameProxy;
+            Assert.True(host.Until(() => game.MatchID == id && game.CurGame is GADdzChampionshipsGameBase, 900), "at the match's table");
+            GAPokerManager pm = GAPokerManager.instance;
+            Assert.True(host.Until(() => pm.lMyPokerVar.Count >= 17, 1800), "deal");
+            // while another seat bids, the ranking button shows the match's ranking as it is held
+            GameObject rank = host.Find("Main/Ddzmenu/ThreePeople/anchorrt/btnRank");
+            Assert.True(host.Until(() => UICamera.IsClickable(rank), 900), "ranking button");
+            UICamera.Press(rank, true);
+            Func<string> number = () => Player.Host.ActiveObjects().Select(Player.Host.PathOf).FirstOrDefault(p => p.EndsWith("MyRanking/myScore/scoreinfo/number"));
+            Assert.True(host.Until(() => number() != null, 300), "ranking");
+            Assert.Equal("1", host.Text(number()));
+            UICamera.Press(rank, false);
+
+            AutoPlayToTheDdzSettlement();
         }
     }
 
