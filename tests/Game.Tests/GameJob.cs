@@ -15,7 +15,7 @@ namespace Game.Tests
     /// </summary>
     public abstract class GameJob : IDisposable
     {
-        protected readonly Server.Program.Host server;
+        protected Server.Program.Host server;
         protected readonly Player.Host host;
 
         protected GameJob()
@@ -107,13 +107,19 @@ namespace Game.Tests
         /// <summary>Starts the game, logs the account in on the login screen and waits for the lobby and the hall's answers.</summary>
         protected void Lobby(Server.Hall.Account account)
         {
-            Assert.True(host.Start(), "PelleVex.Main is missing from the Game assembly");
-            Assert.True(host.Until(() => Shown("Main/Login/Panel_win/btn_login"), 1500), "login screen");
-            host.Type("Main/Login/Panel_win/input_name", account.Name);
-            host.Type("Main/Login/Panel_win/input_pwd", "secret12");
+            LoginScreen(account.Name, "secret12");
             host.Click("Main/Login/Panel_win/btn_login");
             Assert.True(host.Until(() => Shown("Main/Lobby"), 900), "lobby");
             Assert.True(host.Until(() => ClientMessageEvent.InitComplete, 300), "hall answers held after the lobby opened");
+        }
+
+        /// <summary>Starts the game and types the name and password into the login screen.</summary>
+        protected void LoginScreen(string name, string password)
+        {
+            Assert.True(host.Start(), "PelleVex.Main is missing from the Game assembly");
+            Assert.True(host.Until(() => Shown("Main/Login/Panel_win/btn_login"), 1500), "login screen");
+            host.Type("Main/Login/Panel_win/input_name", name);
+            host.Type("Main/Login/Panel_win/input_pwd", password);
         }
 
         /// <summary>Registers the name and logs it in to the lobby.</summary>

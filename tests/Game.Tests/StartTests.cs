@@ -27,7 +27,7 @@ namespace Game.Tests
         }
 
         /// <summary>The repository's data/ folder (beside tests/, found from this source file).</summary>
-        internal static string DataFolder([CallerFilePath] string source = "")
+        static string DataFolder([CallerFilePath] string source = "")
         {
             return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(source), "..", "..", "data"));
         }
@@ -91,60 +91,14 @@ namespace Game.Tests
     }
 
     /// <summary>
-    /// The lobby's jobs: the server stand-in and the player's host, with a login into the lobby.
-    /// Each class is one job (each test class runs in its own process).
-    /// </summary>
-    public abstract class LobbyJob : IDisposable
-    {
-        protected Server.Program.Host server;
-        protected readonly Player.Host host;
-
-        protected LobbyJob()
-        {
-            Server.Net.Log.Quiet = true;
-            server = Server.Program.Start(StartTests.DataFolder());
-            host = new Player.Host(Path.Combine(Path.GetTempPath(), "lobby-tests-" + Guid.NewGuid().ToString("N")));
-        }
-
-        public void Dispose()
-        {
-            server.Dispose();
-        }
-
-        protected bool Shown(string path)
-        {
-            GameObject go = host.Find(path);
-            return go != null && go.activeInHierarchy;
-        }
-
-        /// <summary>Waits until path is shown and the UI takes clicks, then clicks it.</summary>
-        protected void ClickWhenReady(string path)
-        {
-            Assert.True(host.Until(() => Shown(path) && !UICamera.inputLocked, 600), path);
-            host.Click(path);
-        }
-
-        /// <summary>Starts the game and registers name; types its name and password (not yet sent).</summary>
-        protected void LoginScreen(string name, string password)
-        {
-            Assert.True(host.Start());
-            Assert.True(host.Until(() => Shown("Main/Login/Panel_win/btn_login"), 1500), "login screen");
-            string error;
-            server.Accounts.Register(name, "secret12", "大厅", "-", "-", "pc", out error);
-            host.Type("Main/Login/Panel_win/input_name", name);
-            host.Type("Main/Login/Panel_win/input_pwd", password);
-        }
-    }
-
-    /// <summary>
     /// The lobby job by clicks, after a refused login: a game of the game list, a kind of room and
     /// a room too dear, whose alert quick-starts the player at a table of a room that fits; leaving
     /// after the hand goes back to the lobby, and the back key exits the game.
     /// </summary>
-    public class LobbyTests : LobbyJob
+    public class LobbyTests : GameJob
     {
-        /// <summary>The message of the game's alert of one button (type0), if it is shown.</summary>
-        string AlertText()
+        /// <summary>The message of the game's own alert (type0), if it is shown.</summary>
+        string GameAlertText()
         {
             return Shown("Main/Alert/type0") ? host.Text("Main/Alert/type0/Label_msg") : null;
         }
@@ -153,9 +107,10 @@ namespace Game.Tests
         public void GameRoomTooDearQuickStartsAtATable_BackToLobby_Exit()
         {
             // a wrong password: the game's alert of a refused login, whose button opens the login again
+            Register("lobby01");
             LoginScreen("lobby01", "secret13");
             host.Click("Main/Login/Panel_win/btn_login");
-            Assert.True(host.Until(() => AlertText() == "密码错误", 600), "login refused");
+            Assert.True(host.Until(() => GameAlertText() == "密码错误", 600), "login refused");
             ClickWhenReady("Main/Alert/type0/btn_center");
             Assert.True(host.Until(() => Shown("Main/Login/Panel_win/btn_login") && !Shown("Main/Alert/type0"), 300), "login screen again");
             host.Type("Main/Login/Panel_win/input_pwd", "secret12");
@@ -167,7 +122,7 @@ namespace Game.Tests
             ClickWhenReady("Main/RoomType/RoomPanel/MainPage/SelectRoomScroll/Table/0");
             ClickWhenReady("Main/RoomType/RoomPanel/NormalPage/SelectRoomScroll/UiGrid/3/0");
             // too dear for the 20000 beans: the alert's button quick-starts in the dearest room that fits
-            Assert.True(host.Until(() => AlertText() == "您的金币不足50000，不能进入该房间", 600), "room refused");
+            Assert.True(host.Until(() => GameAlertText() == "您的金币不足50000，不能进入该房间", 600), "room refused");
             ClickWhenReady("Main/Alert/type0/btn_center");
             GAMahjongGameProxy mj = null;
             Assert.True(host.Until(() => (mj = GameFacade.Instance.RetrieveProxy(GAMahjongGameProxy.NAME) as GAMahjongGameProxy) != null
@@ -203,17 +158,12 @@ namespace Game.Tests
     /// The information screens opened from the lobby: questions and feedback (one kept by the
     /// server), the unread badge, the inbox (a message read), the recharge log (an unpaid order).
     /// </summary>
-    public class InfoTests : LobbyJob
+    public class InfoTests : GameJob
     {
         [Fact]
         public void FeedbackKept_UnreadBadge_InboxMessageRead_RechargeLogShown()
         {
-            LoginScreen("info01", "secret12");
-            host.Click("Main/Login/Panel_win/btn_login");
-            Assert.True(host.Until(() => Shown("Main/Lobby"), 900), "lobby");
-
-            // the lobby takes the hall's answers once its room list has loaded
-            Assert.True(host.Until(() => RenvoVio.GameHall.ClientMessageEvent.InitComplete, 300), "hall answers held");
+            Server.Hall.Account account = Lobby("info01");
 
             // questions and feedback: a question is kept and listed
             ClickWhenReady("Main/Lobby/topright/btn_set");
@@ -246,7 +196,7 @@ namespace Game.Tests
             Assert.True(host.Until(() => !Shown("Main/MsgActivity"), 300), "inbox closed");
 
             // the recharge log: an order the player made, unpaid
-            string order = Server.Screens.Billing.NewOrder(server.Accounts.FindByName("info01").Id, 6);
+            string order = Server.Screens.Billing.NewOrder(account.Id, 6);
             ClickWhenReady("Main/Lobby/topright/btn_gold");
             const string log = "Main/Log/RechargeLogPanel/RechargeScrollView/Table/00";
             Assert.True(host.Until(() => Shown(log), 300), "recharge log");
@@ -261,12 +211,11 @@ namespace Game.Tests
     /// the lobby's change of account (relogin) and the password got again by the code sent to the
     /// account's phone.
     /// </summary>
-    public class LoginTests : LobbyJob
+    public class LoginTests : GameJob
     {
         [Fact]
         public void HallUnreachableRetried_ChangeOfAccountOpensLogin_PasswordGotByPhoneCodeLogsIn()
         {
-            string error;
             // the hall unreachable: the game's alert offers to try again
             LoginScreen("login01", "secret12");
             server.Dispose();
@@ -274,8 +223,8 @@ namespace Game.Tests
             Assert.True(host.Until(() => Shown("Main/Alert/type0/btn_right"), 600), "hall unreachable");
             Assert.Equal("无法连接服务器，请检查网络后重试", host.Text("Main/Alert/type0/Label_msg"));
             // the hall is up again: the alert's retry opens the login
-            server = Server.Program.Start(StartTests.DataFolder());
-            server.Accounts.Register("login01", "secret12", "大厅", "-", "-", "pc", out error);
+            server = Server.Program.Start(Path.Combine(RepoDir(), "data"));
+            Register("login01");
             ClickWhenReady("Main/Alert/type0/btn_right");
             Assert.True(host.Until(() => Shown("Main/Login/Panel_win/btn_login") && !Shown("Main/Alert/type0"), 300), "login again");
             host.Type("Main/Login/Panel_win/input_pwd", "secret12");
