@@ -124,13 +124,23 @@ namespace Game.Tests
             return account;
         }
 
-        /// <summary>The room view's update check of the game's configs, then its enter-room call ("select game").</summary>
-        protected void SelectGame(string gameId, string roomId)
+        /// <summary>The lobby's choice of game: its resources' update check and download.</summary>
+        protected void LoadGame(string gameId)
         {
             XDataMessage.InitGameID(gameId);
-            bool configs = false;
-            GAAssetsManager.Instance.CheckUpdateList((update, size) => configs = true);
-            Assert.True(host.Until(() => configs, 300), gameId + "'s configs");
+            bool updated = false;
+            GAAssetsManager.Instance.CheckUpdateList((update, size) =>
+            {
+                if (update) GAAssetsManager.Instance.StartUpdate(() => updated = true);
+                else updated = true;
+            });
+            Assert.True(host.Until(() => updated, 900), gameId + "'s resources");
+        }
+
+        /// <summary>The game loaded as the lobby does, then the room view's enter-room call ("select game").</summary>
+        protected void SelectGame(string gameId, string roomId)
+        {
+            LoadGame(gameId);
             GARoomProxy rooms = GameFacade.Instance.RetrieveProxy("RoomProxy") as GARoomProxy;
             rooms.gameidVar = gameId;
             rooms.roomidVar = roomId;

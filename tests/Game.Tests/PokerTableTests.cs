@@ -19,26 +19,8 @@ namespace Game.Tests
     /// players, and the hand ends in the settlement; a friend table and a championship of Dou Di
     /// Zhu. Each class is one table (each test class runs in its own process).
     /// </summary>
-    public abstract class PokerTableJob : IDisposable
+    public abstract class PokerTableJob : GameJob
     {
-        protected readonly Server.Program.Host server;
-        protected readonly Player.Host host;
-
-        protected PokerTableJob()
-        {
-            string dir = Path.GetDirectoryName(typeof(PokerTableJob).Assembly.Location);
-            while (dir != null && !File.Exists(Path.Combine(dir, "Game.sln")))
-                dir = Path.GetDirectoryName(dir);
-            Server.Net.Log.Quiet = true;
-            server = Server.Program.Start(Path.Combine(dir, "data"));
-            host = new Player.Host(Path.Combine(Path.GetTempPath(), "poker-tests-" + Guid.NewGuid().ToString("N")));
-        }
-
-        public void Dispose()
-        {
-            server.Dispose();
-        }
-
         protected bool Shown(GameObject go)
         {
             return go != null && go.activeInHierarchy;
@@ -48,37 +30,12 @@ namespace Game.Tests
         protected void EnterTable(string gameid, string roomid)
         {
             Login();
-            LoadGame(gameid);
-            GARoomProxy rooms = GameFacade.Instance.RetrieveProxy("RoomProxy") as GARoomProxy;
-            rooms.gameidVar = gameid;
-            rooms.roomidVar = roomid;
-            GameFacade.Instance.SendNotification("select game");
+            SelectGame(gameid, roomid);
         }
 
         protected void Login()
         {
-            Assert.True(host.Start());
-            Assert.True(host.Until(() => Shown(host.Find("Main/Login/Panel_win/btn_login")), 1500), "login screen");
-            string error;
-            server.Accounts.Register("poker01", "secret12", "牌手", "-", "-", "pc", out error);
-            host.Type("Main/Login/Panel_win/input_name", "poker01");
-            host.Type("Main/Login/Panel_win/input_pwd", "secret12");
-            host.Click("Main/Login/Panel_win/btn_login");
-            Assert.True(host.Until(() => Shown(host.Find("Main/Lobby")), 900), "lobby");
-        }
-
-        /// <summary>The lobby's choice of game: its resources' update check and download.</summary>
-        protected void LoadGame(string gameid)
-        {
-            // the lobby's choice of game: its resources' update check and download, then the room and the select command
-            RenvoVio.GameHall.XDataMessage.InitGameID(gameid);
-            bool updated = false;
-            GAAssetsManager.Instance.CheckUpdateList((update, size) =>
-            {
-                if (update) GAAssetsManager.Instance.StartUpdate(() => updated = true);
-                else updated = true;
-            });
-            Assert.True(host.Until(() => updated, 900), "game resources");
+            Lobby("poker01", "牌手");
         }
 
         /// <summary>Clicks a button once the last button's click has let go of the input.</summary>
