@@ -50,7 +50,8 @@ namespace Server.Hall
             Game("jzdfive", "五人尖子顶", 5, 6000);
             Game("wangsan", "盐山王三", 4, 7000);
             GameInfo animal = new GameInfo { Id = "dwkp", Name = "动物快跑", Sites = 8 };
-            animal.Rooms.Add(new Room { GameId = "dwkp", Id = 8001, Name = "动物快跑", Type = 1, Sites = 8, BaseScore = 10, MinInput = 100 });
+            // the lobby enters Animal Run's one room by id 0 (GARoomView.Func_UpdateFinish)
+            animal.Rooms.Add(new Room { GameId = "dwkp", Id = 0, Name = "动物快跑", Type = 1, Sites = 8, BaseScore = 10, MinInput = 100 });
             Games.Add(animal);
         }
 
@@ -60,8 +61,10 @@ namespace Server.Hall
             string[] names = { "新手场", "初级场", "中级场", "高级场" };
             int[] bases = { 10, 50, 200, 1000 };
             int[] inputs = { 0, 2000, 10000, 50000 };
+            // the lobby knows a five-seat game's plain rooms by type 0 (its room kinds are seats and type: "50")
+            int plain = sites == 5 ? 0 : 1;
             for (int i = 0; i < names.Length; i++)
-                g.Rooms.Add(new Room { GameId = id, Id = firstRoom + 1 + i, Name = names[i], Type = 1, Grade = i, Sites = sites,
+                g.Rooms.Add(new Room { GameId = id, Id = firstRoom + 1 + i, Name = names[i], Type = plain, Grade = i, Sites = sites,
                     BaseScore = bases[i], MinInput = inputs[i], MaxLoseWin = bases[i] * 100 });
             if (sites == 4 && id.EndsWith("mj"))
             {
