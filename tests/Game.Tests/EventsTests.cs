@@ -99,6 +99,38 @@ namespace Game.Tests
             Assert.True(host.Until(() => Shown("Main/Lobby"), 900), "lobby");
             Assert.True(host.Until(() => ClientMessageEvent.InitComplete, 300), "hall answers held after the lobby opened");
         }
+        /// <summary>From the lobby into a mahjong room (the room view's config check, then its enter-room call).</summary>
+        protected void EnterMahjongRoom(string gameid, string roomid)
+        {
+            RenvoVio.GameHall.XDataMessage.InitGameID(gameid);
+            bool configs = false;
+            GAAssetsManager.Instance.CheckUpdateList((update, size) => configs = true);
+            Assert.True(host.Until(() => configs, 300), "the game's configs");
+            GARoomProxy rooms = GameFacade.Instance.RetrieveProxy("RoomProxy") as GARoomProxy;
+            rooms.gameidVar = gameid;
+            rooms.roomidVar = roomid;
+            rooms.codeVar = string.Empty;
+            rooms.match_signupVar = string.Empty;
+            GameFacade.Instance.SendNotification("select game");
+        }
+
+        /// <summary>Plays a mahjong hand: the player discards his last tile at each turn until it ends.</summary>
+        protected void PlayHand()
+        {
+            GAMahjongGameProxy mj = null;
+            Assert.True(host.Until(() => (mj = GameFacade.Instance.RetrieveProxy(GAMahjongGameProxy.NAME) as GAMahjongGameProxy) != null
+                && !mj.IsGameFinish && mj.GetHandCardCount >= 13, 1800), "deal");
+            while (!mj.IsGameFinish)
+            {
+                Assert.True(host.Until(() => mj.IsGameFinish || (mj.IsMyTurn && mj.IsCanPlayCard && mj.GetHandCardCount % 3 == 2), 1800), "turn");
+                if (!mj.IsGameFinish)
+                {
+                    System.Collections.Generic.List<string> tiles = mj.MyConcealedTiles();
+                    mj.Func_SendPlayCard(tiles[tiles.Count - 1]);
+                    host.Frames(5);
+                }
+            }
+        }
     }
 
     /// <summary>
@@ -289,31 +321,8 @@ namespace Game.Tests
         {
             Server.Hall.Account player = Register("challenger01");
             Lobby(player);
-            RenvoVio.GameHall.XDataMessage.InitGameID("ysmj");
-            bool configs = false;
-            GAAssetsManager.Instance.CheckUpdateList((update, size) => configs = true);
-            Assert.True(host.Until(() => configs, 300), "YanShan's configs");
-            GARoomProxy rooms = GameFacade.Instance.RetrieveProxy("RoomProxy") as GARoomProxy;
-            rooms.gameidVar = "ysmj";
-            rooms.roomidVar = "1001";
-            rooms.codeVar = string.Empty;
-            rooms.match_signupVar = string.Empty;
-            GameFacade.Instance.SendNotification("select game");
-
-            // the player discards his last tile at each turn until the hand ends
-            GAMahjongGameProxy mj = null;
-            Assert.True(host.Until(() => (mj = GameFacade.Instance.RetrieveProxy(GAMahjongGameProxy.NAME) as GAMahjongGameProxy) != null
-                && mj.GetHandCardCount >= 13, 1800), "deal");
-            while (!mj.IsGameFinish)
-            {
-                Assert.True(host.Until(() => mj.IsGameFinish || (mj.IsMyTurn && mj.IsCanPlayCard && mj.GetHandCardCount % 3 == 2), 1800), "turn");
-                if (!mj.IsGameFinish)
-                {
-                    System.Collections.Generic.List<string> tiles = mj.MyConcealedTiles();
-                    mj.Func_SendPlayCard(tiles[tiles.Count - 1]);
-                    host.Frames(5);
-                }
-            }
+            EnterMahjongRoom("ysmj", "1001");
+            PlayHand();
 
             const string begin = "Main/ChallengeTask/Challengebegin/";
             Assert.True(host.Until(() => Shown(begin + "buttons/btnStart"), 600), "challenge offered");
