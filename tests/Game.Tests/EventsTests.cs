@@ -349,4 +349,24 @@ namespace Game.Tests
             Assert.True(host.Until(() => !Shown(begin + "buttons/btnStart"), 300), "offer closed");
         }
     }
+
+    /// <summary>
+    /// The lucky box at a YanShan table of two: the hand fills it, and the full box is drawn for
+    /// its beans; the game's box shows the prize the server drew and gave.
+    /// </summary>
+    public class EventsLuckBoxTests : MahjongTable
+    {
+        [Fact]
+        public void FullBoxDrawnForItsBeans_PrizeShown()
+        {
+            GAMahjongGameProxy mj = EnterTable("luckbox01", "ysmj", "1011");
+            PlayHand(mj);
+            Assert.True(host.Until(() => RenvoVio.BaseCom.GameClient.GetLuckWheel() != null, 300), "box drawn");
+            RenvoVio.BaseCom.LuckWheel box = RenvoVio.BaseCom.GameClient.GetLuckWheel();
+            Assert.Equal(LuckBoxes.Games, box.cur_value);
+            Assert.Contains(box.final_award, LuckBoxes.Prizes);
+            string count = "panelend/chest/chest_ui/Reward/count";
+            Assert.True(host.Until(() => host.Find(count) != null && host.Text(count) == "x" + box.final_award.ToString(box.final_award >= 1000 ? "0,000" : "0"), 900), "prize shown");
+        }
+    }
 }

@@ -18,7 +18,7 @@ namespace Game.Tests
     /// </summary>
     public abstract class MahjongTable : IDisposable
     {
-        readonly Server.Program.Host server;
+        protected readonly Server.Program.Host server;
         protected readonly Player.Host host;
 
         protected MahjongTable()

@@ -535,6 +535,7 @@ namespace Server.Tables
             }
             SendTableAll();
             Records.HandRecords.OnHandEnd(this, delta);
+            Screens.LuckBoxes.OnHandEnd(this);
             Screens.ChallengeTasks.OnHandEnd(this, delta);
             if (Room.Type == 2)
                 UpdateMatch(delta);

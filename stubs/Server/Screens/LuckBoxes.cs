@@ -1,0 +1,56 @@
+// Stand-in for the game's servers: the lucky box (lucky wheel) of plain-room mahjong tables whose
+// game shows one (MengCun, and the tables of two). A hand a player finishes fills his box; a full
+// box is drawn: the draw costs its beans and gives a random prize of the list, and the box starts
+// again. The table tells the player his box after each hand (WHEEL, LuckWheel.Parse).
+// Written by helper "social" (issue 8).
+using System;
+using System.Collections.Generic;
+using Server.Tables;
+
+namespace Server.Screens
+{
+    public static class LuckBoxes
+    {
+        /// <summary>Hands that fill a box.</summary>
+        public const int Games = 1;
+        /// <summary>Beans a draw costs.</summary>
+        public const int Cost = 200;
+        /// <summary>The prizes (beans) a draw gives one of.</summary>
+        public static readonly int[] Prizes = new int[] { 300, 500, 800, 1000, 2000, 5000 };
+
+        static readonly Dictionary<int, int> filled = new Dictionary<int, int>();
+        static readonly Random random = new Random();
+
+        /// <summary>A hand ended: each player's box fills, a full one is drawn.</summary>
+        public static void OnHandEnd(Table table)
+        {
+            if (table.Friend != null || table.Room.Type != 1 || !(table.Game is Mahjong.MahjongGame) || (table.Room.GameId != "mcmj" && table.SiteCount != 2))
+                return;
+            foreach (Seat s in table.Seats)
+            {
+                if (!s.IsHuman || s.Account == null)
+                    continue;
+                int n, prize = 0;
+                lock (filled)
+                {
+                    filled.TryGetValue(s.Account.Id, out n);
+                    n++;
+                    if (n >= Games)
+                    {
+                        prize = Prizes[random.Next(Prizes.Length)];
+                        n = 0;
+                    }
+                    filled[s.Account.Id] = n;
+                }
+                if (prize > 0)
+                {
+                    table.Server.Accounts.AddMoney(s.Account, prize - Cost);
+                    s.Money = s.Account.Money;
+                    table.Server.Hall.PushMoney(s.Account);
+                }
+                // can_show,wh_type,award_type (0: beans),gamecount,cur_value,final_award
+                table.SendWire(s.Index, "WHEEL", "1,0,0," + Games + "," + (prize > 0 ? Games : n) + "," + prize);
+            }
+        }
+    }
+}
