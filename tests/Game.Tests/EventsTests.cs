@@ -1,7 +1,5 @@
 using System;
-using System.IO;
 using PelleVex;
-using RenvoVio.GameHall;
 using CalneLor;
 using Server.Screens;
 using UnityEngine;
