@@ -1,4 +1,4 @@
-// Stand-in for Unity's engine API: SystemInfo (read from this machine), Random, Security and the Android bridge
+// Stand-in for Unity's engine API: SystemInfo (read from this machine, the battery as a test sets it), Random, Security and the Android bridge
 // (which, as in Unity off Android, cannot be used).
 using System;
 using System.Security.Cryptography;
@@ -21,8 +21,8 @@ namespace UnityEngine
             }
         }
         public static int processorCount { get { return Environment.ProcessorCount; } }
-        // A desktop has no battery level to report: Unity gives -1.
-        public static float batteryLevel { get { return -1f; } }
+        // A desktop has no battery level to report: Unity gives -1. A test may give the device a level (0..1).
+        public static float batteryLevel { get; set; } = -1f;
     }
 
     public static class Random

@@ -1,0 +1,163 @@
+using System;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Threading;
+using PelleVex;
+using PureMVC.Patterns;
+using UnityEngine;
+using VelneRel;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>A Dou Di Zhu table on a device with 42% battery, shared by the device tests at a table.</summary>
+    public class DdzDeviceTable : PokerTableJob
+    {
+        public DdzDeviceTable()
+        {
+            SystemInfo.batteryLevel = 0.42f;
+            EnterTable("ddz", "4001");
+            Assert.True(host.Until(() => Menu != null && Shown(Menu._chargeVar.transform.parent.gameObject), 1800), "table menu");
+        }
+
+        public Player.Host Host { get { return host; } }
+
+        public GADdzMenuView Menu
+        {
+            get { return (GameFacade.Instance.RetrieveMediator(GADdzMenuMediator.NAME) as GADdzMenuMediator)?.ViewComponent; }
+        }
+    }
+
+    /// <summary>Job 15 at a table: the device's battery and the network delay notice.</summary>
+    public class DeviceTableTests : IClassFixture<DdzDeviceTable>
+    {
+        readonly DdzDeviceTable table;
+
+        public DeviceTableTests(DdzDeviceTable table)
+        {
+            this.table = table;
+        }
+
+        [Fact]
+        public void BatteryIsReadAtTheTableAndFollowsTheDevice()
+        {
+            Assert.Equal(0.42f, table.Menu._chargeVar.value, 3);
+            // the device's battery message, as the phone sends it
+            GameFacade.Instance.SendNotification("getandroidbattery", "0.3");
+            Assert.Equal(0.3f, table.Menu._chargeVar.value, 3);
+        }
+
+        [Fact]
+        public void NetDelayShowsTheWaitAtTheTable()
+        {
+            GameFacade.Instance.SendNotification("netdelaynotify", "2");
+            string wait = Player.Host.PathOf(table.Menu._chargeVar.gameObject).Replace("anthortop/bgtop/bgin/Progress Bar", "anchorcenterpc/ddzloding");
+            Assert.True(Extras.Shown(table.Host, wait), wait);
+            Assert.Equal("新桌匹配中...", table.Host.Text(wait + "/Sprite/text").Trim());
+        }
+    }
+
+    /// <summary>A player in the lobby, shared by the device tests in the lobby.</summary>
+    public class DeviceLobby : IDisposable
+    {
+        readonly Server.Program.Host server;
+        public readonly Player.Host Host;
+
+        public DeviceLobby()
+        {
+            Server.Net.Log.Quiet = true;
+            server = Server.Program.Start(Path.Combine(Extras.RepoDir(), "data"));
+            string error;
+            server.Accounts.Register("device01", "secret12", "测试", "-", "-", "pc", out error);
+            Host = Extras.NewHost();
+            Assert.True(Host.Until(() => Extras.Shown(Host, "Main/Login/Panel_win/btn_login"), 900), "login screen");
+            Host.Type("Main/Login/Panel_win/input_name", "device01");
+            Host.Type("Main/Login/Panel_win/input_pwd", "secret12");
+            Host.Click("Main/Login/Panel_win/btn_login");
+            Assert.True(Host.Until(() => Extras.Shown(Host, "Main/Lobby"), 900), "lobby");
+        }
+
+        public void Dispose()
+        {
+            server.Dispose();
+        }
+    }
+
+    /// <summary>Job 15 in the lobby: voice settings saved and read back, a picture put on the system clipboard.</summary>
+    public class DeviceLobbyTests : IClassFixture<DeviceLobby>
+    {
+        readonly Player.Host host;
+
+        public DeviceLobbyTests(DeviceLobby lobby)
+        {
+            host = lobby.Host;
+        }
+
+        [Fact]
+        public void MusicSwitchedOffIsSavedAndReadBack()
+        {
+            host.Click("Main/Lobby/topright/btn_set");
+            host.Frames(10);
+            host.Click("Main/Lobby/center/Panel/menu/btn_sound");
+            Assert.True(host.Until(() => Extras.Shown(host, "Main/SetVoice/music_btn"), 300), "voice settings");
+            Assert.True(host.Find("Main/SetVoice/music_btn").GetComponent<UIToggle>().value);
+            ToggleBeforeListener(host.Find("Main/SetVoice/music_btn"));
+            host.Click("Main/SetVoice/music_btn");
+            Assert.Equal(0f, PlayerPrefs.GetFloat("SetVoiceMediatorbg", 1f));
+            Assert.Equal(0f, GameObject.Find("GameWorld").GetComponent<AudioSource>().volume);
+            host.Click("Main/SetVoice/btn_exit");
+            Assert.True(host.Until(() => !Extras.Shown(host, "Main/SetVoice/music_btn"), 300), "closed");
+
+            host.Click("Main/Lobby/center/Panel/menu/btn_sound");
+            Assert.True(host.Until(() => Extras.Shown(host, "Main/SetVoice/music_btn"), 300), "voice settings again");
+            Assert.False(host.Find("Main/SetVoice/music_btn").GetComponent<UIToggle>().value);
+            Assert.True(host.Find("Main/SetVoice/effect_btn").GetComponent<UIToggle>().value);
+        }
+
+        /// <summary>
+        /// The button's toggle is art, which the prefab holds before the listener that the view adds (a
+        /// placeholder makes it only when asked): the listener is added again after it, with its handler.
+        /// </summary>
+        static void ToggleBeforeListener(GameObject button)
+        {
+            UIEventListener listener = button.GetComponent<UIEventListener>();
+            UIEventListener.VoidDelegate click = listener.onClick;
+            UnityEngine.Object.DestroyImmediate(listener);
+            UIEventListener.Get(button).onClick = click;
+        }
+
+        [Fact]
+        public void PictureIsPutOnTheSystemClipboard()
+        {
+            byte[] png;
+            using (Bitmap bmp = new Bitmap(9, 5))
+            using (MemoryStream ms = new MemoryStream())
+            {
+                bmp.Save(ms, ImageFormat.Png);
+                png = ms.ToArray();
+            }
+            Assert.False(OnClipboard(() => System.Windows.Forms.Clipboard.SetText("-")));
+            bool? saved = null;
+            GameFacade.Instance.SendNotification("save picture to clipboard", new PictureInfo(state => saved = state, png));
+            Assert.True(saved);
+            // (Mono's clipboard tells that it holds an image but does not give it back)
+            Assert.True(OnClipboard(null));
+        }
+
+        /// <summary>Runs a clipboard call on a single-threaded apartment, then tells whether the clipboard holds an image.</summary>
+        static bool OnClipboard(Action call)
+        {
+            bool image = false;
+            Thread thread = new Thread(() =>
+            {
+                call?.Invoke();
+                image = System.Windows.Forms.Clipboard.ContainsImage();
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            thread.Join();
+            return image;
+        }
+    }
+}
