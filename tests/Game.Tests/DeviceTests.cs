@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Threading;
+using Common;
 using PelleVex;
 using PureMVC.Patterns;
 using UnityEngine;
@@ -158,6 +159,38 @@ namespace Game.Tests
             thread.Start();
             thread.Join();
             return image;
+        }
+    }
+    /// <summary>
+    /// Job 15: a friend's invite on the system clipboard (its room number as the share text gives it) is
+    /// read when the lobby's rooms show, the clipboard is cleaned and the player is taken to that room.
+    /// </summary>
+    public class DeviceClipboardTests
+    {
+        [Fact]
+        public void RoomNumberOnTheClipboardJoinsThatRoom()
+        {
+            Server.Net.Log.Quiet = true;
+            using (Server.Program.Host server = Server.Program.Start(Path.Combine(Extras.RepoDir(), "data")))
+            {
+                string error;
+                Server.Hall.Account owner = server.Accounts.Register("inviter01", "secret12", "牌友", "-", "-", "pc", out error);
+                server.Accounts.Register("invited01", "secret12", "测试", "-", "-", "pc", out error);
+                Server.Tables.FriendRoom room;
+                Server.Hall.Room hallRoom;
+                Assert.Equal(0, server.Hall.NewFriendRoom(owner, new[] { "FCREATE", "mcmj", "8", "1", "0", "", "0", "0", "0", "0" }, out room, out hallRoom));
+
+                Player.Host host = Extras.NewHost();
+                Assert.True(host.Until(() => Extras.Shown(host, "Main/Login/Panel_win/btn_login"), 900), "login screen");
+                GUIUtility.systemCopyBuffer = "蒙村麻将 " + GATextManager.Instance.GetByID("330043", room.Number) + "\n三缺一";
+                host.Type("Main/Login/Panel_win/input_name", "invited01");
+                host.Type("Main/Login/Panel_win/input_pwd", "secret12");
+                host.Click("Main/Login/Panel_win/btn_login");
+
+                GAGameProxy game = GameFacade.Instance.RetrieveProxy("GameProxy") as GAGameProxy;
+                Assert.True(host.Until(() => game.CurGame != null && RenvoVio.BaseCom.FriendTable.GetCurFriendTableId() == room.Number, 1500), "at the friend table");
+                Assert.Equal(string.Empty, GUIUtility.systemCopyBuffer);
+            }
         }
     }
 }
