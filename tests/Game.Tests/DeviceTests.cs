@@ -73,9 +73,7 @@ namespace Game.Tests
             server.Accounts.Register("device01", "secret12", "测试", "-", "-", "pc", out error);
             Host = Extras.NewHost();
             Assert.True(Host.Until(() => Extras.Shown(Host, "Main/Login/Panel_win/btn_login"), 900), "login screen");
-            Host.Type("Main/Login/Panel_win/input_name", "device01");
-            Host.Type("Main/Login/Panel_win/input_pwd", "secret12");
-            Host.Click("Main/Login/Panel_win/btn_login");
+            Extras.LogIn(Host, "device01");
             Assert.True(Host.Until(() => Extras.Shown(Host, "Main/Lobby"), 900), "lobby");
         }
 
@@ -161,6 +159,7 @@ namespace Game.Tests
             return image;
         }
     }
+
     /// <summary>
     /// Job 15: a friend's invite on the system clipboard (its room number as the share text gives it) is
     /// read when the lobby's rooms show, the clipboard is cleaned and the player is taken to that room.
@@ -183,9 +182,7 @@ namespace Game.Tests
                 Player.Host host = Extras.NewHost();
                 Assert.True(host.Until(() => Extras.Shown(host, "Main/Login/Panel_win/btn_login"), 900), "login screen");
                 GUIUtility.systemCopyBuffer = "蒙村麻将 " + GATextManager.Instance.GetByID("330043", room.Number) + "\n三缺一";
-                host.Type("Main/Login/Panel_win/input_name", "invited01");
-                host.Type("Main/Login/Panel_win/input_pwd", "secret12");
-                host.Click("Main/Login/Panel_win/btn_login");
+                Extras.LogIn(host, "invited01");
 
                 GAGameProxy game = GameFacade.Instance.RetrieveProxy("GameProxy") as GAGameProxy;
                 Assert.True(host.Until(() => game.CurGame != null && RenvoVio.BaseCom.FriendTable.GetCurFriendTableId() == room.Number, 1500), "at the friend table");
