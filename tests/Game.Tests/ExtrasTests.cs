@@ -264,4 +264,61 @@ namespace Game.Tests
             }
         }
     }
+
+    /// <summary>
+    /// Playback of a poker record (job 14): a Dou Di Zhu hand played at the player's friend room (joined by its
+    /// number) is kept by the server; its record, hand and video come from the hall, and the poker playback
+    /// screen steps through the plays.
+    /// </summary>
+    public class ExtrasPokerPlaybackTests : PokerTableJob
+    {
+        [Fact]
+        public void DdzHandIsPlayedBackFromTheServersRecord()
+        {
+            Server.Tables.Table.BotDelay = 0.02;
+            Login();
+            LoadGame("ddz");
+            Server.Tables.FriendRoom room;
+            Server.Hall.Room hallRoom;
+            Assert.Equal(0, server.Hall.NewFriendRoom(server.Accounts.FindByName("poker01"), new[] { "FCREATE", "ddz", "8", "1", "0", "", "0", "0", "0", "0" }, out room, out hallRoom));
+            GameFacade.Instance.SendNotification("fastjoinfriendtable", room.Number);
+            Assert.True(host.Until(() => FriendTable.GetCurFriendTableId() == room.Number && Shown(host.Find("Main/Ddzmenu/ThreePeople/anchorbtm/friendtablebuttons/btnready")), 1500), "at the friend table");
+            Tap("Main/Ddzmenu/ThreePeople/anchorbtm/friendtablebuttons/btnready");
+            Assert.True(host.Until(() => GameClient.IsOnPlaying(), 900), "the hand starts");
+            RenvoVio.GameHall.GameClient.sendPlayAction("T1");
+            Assert.True(host.Until(() => FriendTable.GetGameCount() == 1, 4500), "hand played");
+
+            Assert.Equal(0, FrdGameRecList.StartGetGameRecList());
+            Assert.True(host.Until(() => FrdGameRecList.GetFrdGameRecList().Count == 1, 300), "record list");
+            FrdGameRecObj rec = FrdGameRecList.GetFrdGameRecList()[0];
+            Assert.Equal("ddz", rec.gameid);
+            Assert.Equal(0, FrdGameRecList.StartGetGameRecPartInfo(rec.rec_id));
+            Assert.True(host.Until(() => FrdGameRecList.GetFrdGameRecObj(rec.rec_id).part_list.Count == 1, 300), "hands of the record");
+            FrdGameRecPartItem part = FrdGameRecList.GetFrdGameRecObj(rec.rec_id).part_list[0];
+            Assert.Equal(0, FrdGameRecList.StartGetGameRecPartVideo(part.video_code));
+            Assert.True(host.Until(() => FrdGameRecList.GetFrdGamePartItem(part.video_code).part_video != null, 300), "video");
+            FrdGamePartVideo video = FrdGameRecList.GetFrdGamePartItem(part.video_code).part_video;
+            // the landlord (who leads) holds the 3 bottom cards: 54 cards in all
+            FrdGamePartVideoStep first = video.step_list[0];
+            Assert.Equal(video.game_init_data[0], first.cur_play_site);
+            Assert.Equal(54, video.site_cards.Sum(c => c.Split(',').Length));
+            // the last play empties a hand
+            Assert.Contains(video.step_list.Last().hand_cards, h => h.Count == 0);
+
+            PlayBackProxy playback = GameFacade.Instance.RetrieveProxy(PlayBackProxy.NAME) as PlayBackProxy;
+            playback.iRecordID = rec.rec_id;
+            playback.video_code = part.video_code;
+            GameFacade.Instance.SendNotification("PokerPlayBackMediatorload");
+            const string ui = "Main/PokerPlayback/";
+            Assert.True(host.Until(() => Shown(host.Find(ui + "Menu/center/stepProgress/btnNext")), 300), "playback screen");
+            Assert.Contains(room.Number, host.Text(ui + "Menu/Top/roomInfo/3people/roominfo"));
+            string seat = new[] { "center", "righttop", "lefttop" }[first.cur_play_site];
+            Assert.Equal(20, host.Find(ui + "Handpoker/ThreePeople/" + seat + "/handpoker").transform.childCount);
+            Tap(ui + "Menu/center/stepProgress/btnNext");
+            Assert.True(host.Until(() => host.Text(ui + "Menu/center/stepProgress/Slider/Thumb/Label") == "1", 90), "step 1");
+            Assert.Equal(20 - first.cur_card.Split(',').Length, host.Find(ui + "Handpoker/ThreePeople/" + seat + "/handpoker").transform.childCount);
+            string played = new[] { "center", "rightTop", "leftTop" }[first.cur_play_site];
+            Assert.Equal(first.cur_card.Split(',').Length, host.Find(ui + "SendPoker/ThreePeople/" + played + "/card/gird").transform.childCount);
+        }
+    }
 }

@@ -10,6 +10,8 @@ namespace RenvoVio.BaseCom
     /// view_site;names;userids;totals") | FRECPART_RE rec_id,part... ("index;video_code;scores") |
     /// FRECVIDEO_RE video_code,rec_id,time,banker/0/0/base score,dealt tiles,winner,loser,winning tile,fans,step...
     /// ("seat;action;tile;hands;melds": '|' between seats, ',' between tiles, '/' between melds).
+    /// Poker: more init data (Dou Di Zhu: base score and bid at 5 and 6), the dealt cards '|' between seats, and a
+    /// step's tile is the cards played ("-1" a pass), shown until the seat's next move, with the multiple after it.
     /// </summary>
     public static class FrdGameRecMessages
     {
@@ -88,11 +90,13 @@ namespace RenvoVio.BaseCom
             int[] init = new int[4 + 2 * Math.Max(n, 4)];
             init[0] = ViewSite(head[0], rec);
             init[3] = head.Length > 3 ? head[3] : 1;
+            for (int i = 4; i < head.Length && i < init.Length; i++)
+                init[i] = head[i];
             FrdGamePartVideo video = new FrdGamePartVideo
             {
                 game_time = f[3],
                 game_init_data = init,
-                site_cards = ToView(f[5].Split(','), rec),
+                site_cards = ToView(f[5].Split(f[5].Contains("|") ? '|' : ','), rec),
                 game_end_data = new[] { ViewSite(int.Parse(f[6]), rec), ViewSite(int.Parse(f[7]), rec) },
                 game_end_exdata = new[] { f[8], f[9] },
                 kou_cards = new string[n],
@@ -126,6 +130,13 @@ namespace RenvoVio.BaseCom
                         Array.Copy(t, 1, cards, 0, cards.Length);
                         step.showhand_cards[v].Add(new MjVideoShowHand { hand_type = int.Parse(t[0]), cards = cards, is_hidden = t[0] == "3" });
                     }
+                }
+                if (s.Length > 5)
+                {
+                    FrdGamePartVideoStep last = video.step_list.Count > 0 ? video.step_list[video.step_list.Count - 1] : null;
+                    step.putout_cards = last != null ? (string[])last.putout_cards.Clone() : new string[n];
+                    step.putout_cards[step.cur_play_site] = step.cur_card;
+                    step.cur_beishu = int.Parse(s[5]);
                 }
                 video.step_list.Add(step);
             }

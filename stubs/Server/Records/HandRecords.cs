@@ -1,12 +1,14 @@
 // Stand-in for the game's servers: the record store of friend tables. Each friend room is one record (its players and
-// totals); each finished mahjong hand is one part with its video (the dealt tiles, every seat's tiles after each move,
-// who won from whom), made from the game data the table sends each seat. The hall answers FRECLIST, FRECPART and
-// FRECVIDEO from it.
+// totals); each finished mahjong or Dou Di Zhu hand is one part with its video (the dealt tiles or cards, every seat's
+// hand after each move, who won from whom), made from the game data the table sends each seat. The hall answers
+// FRECLIST, FRECPART and FRECVIDEO from it.
 using System;
 using System.Collections.Generic;
 using System.Text;
 using Server.Hall;
+using RenvoVio.Client_Ddz;
 using Server.Mahjong;
+using Server.Poker;
 using Server.Tables;
 
 namespace Server.Records
@@ -50,6 +52,8 @@ namespace Server.Records
         public string Tile = string.Empty;
         public List<string>[] Hands;
         public List<VideoMeld>[] Melds;
+        /// <summary>Poker: the hand's multiple after the move (-1 for mahjong).</summary>
+        public int Multiple = -1;
     }
 
     public class HandVideo
@@ -62,12 +66,14 @@ namespace Server.Records
         public int Winner = -1, Loser = -1;
         /// <summary>The winning tile and the fans ("name,count,...") of the settlement.</summary>
         public string WinTile = string.Empty, Fans = string.Empty;
+        /// <summary>Poker: the landlord's bid and the bombs played so far.</summary>
+        public int Bid, Bombs;
     }
 
     public static class HandRecords
     {
-        /// <summary>Move kinds of a step: the table's action codes, 7 a discard, 8 a draw.</summary>
-        public const int Discard = 7, Draw = 8;
+        /// <summary>Move kinds of a step: the table's action codes, 7 a discard (a poker play), 8 a draw; 0 a poker pass.</summary>
+        public const int Discard = 7, Draw = 8, Pass = 0;
 
         static readonly object sync = new object();
         static readonly List<GameRecord> records = new List<GameRecord>();
@@ -84,7 +90,15 @@ namespace Server.Records
         /// </summary>
         public static void OnGame(Table table, int seat, string data)
         {
-            if (table.Friend == null || !(table.Game is MahjongGame) || string.IsNullOrEmpty(data))
+            if (table.Friend == null || string.IsNullOrEmpty(data))
+                return;
+            if (table.Game is DdzGame)
+            {
+                lock (sync)
+                    OnPokerGame(table, seat, data);
+                return;
+            }
+            if (!(table.Game is MahjongGame))
                 return;
             lock (sync)
             {
@@ -117,7 +131,7 @@ namespace Server.Records
                             string[] f = data.Substring(1).Split(',');
                             if (v == null || f.Length < 4 || f[1] != "0")
                                 break;
-                            VideoStep last = Last(v);
+                            VideoStep last = Last(v, Tiles);
                             last.Hands[seat].Add(f[3]);
                             last.Seat = seat;
                             last.Action = Draw;
@@ -138,7 +152,7 @@ namespace Server.Records
                             string[] f = data.Substring(1).Split(';');
                             if (v == null || f.Length < 2 || f[0] != "0")
                                 break;
-                            VideoStep step = Last(v);
+                            VideoStep step = Last(v, Tiles);
                             step.Seat = seat;
                             int act;
                             step.Action = lastAction.TryGetValue(table, out act) ? act : Discard;
@@ -180,8 +194,74 @@ namespace Server.Records
             }
         }
 
-        /// <summary>A copy of the last step's tiles (the dealt ones before any move), for the next step.</summary>
-        static VideoStep Last(HandVideo v)
+        /// <summary>
+        /// Dou Di Zhu's messages (see PokerTableGame, DdzGame): "F" deals (the viewer's hand), and from seat 0's
+        /// view, where display seats are the seats, "G" the landlord takes the bottom cards, "Y" his bid, "K" a play
+        /// or a pass. The landlord's dealt hand holds the bottom cards: his hand as the play starts.
+        /// </summary>
+        static void OnPokerGame(Table table, int seat, string data)
+        {
+            HandVideo v;
+            playing.TryGetValue(table, out v);
+            if (data[0] == 'F')
+            {
+                if (v == null || v.Steps.Count > 0)
+                {
+                    v = new HandVideo { Time = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), BaseScore = Math.Max(1, table.Friend.Difen), Dealt = new string[table.SiteCount], Banker = -1 };
+                    playing[table] = v;
+                }
+                string[] f = data.Substring(1).Split(';');
+                v.Dealt[seat] = f.Length > 1 ? f[1] : string.Empty;
+                return;
+            }
+            if (v == null || seat != 0 || data.Length < 2)
+                return;
+            switch (data[0])
+            {
+                case 'G':
+                    {
+                        string[] g = data.Substring(1).Split(new[] { ',' }, 3);
+                        v.Banker = int.Parse(g[0]);
+                        if (g.Length > 2)
+                            v.Dealt[v.Banker] += "," + g[2];
+                        break;
+                    }
+                case 'Y':
+                    int.TryParse(data.Substring(1).Split(',')[0], out v.Bid);
+                    break;
+                case 'K':
+                    {
+                        int who = data[1] - '0';
+                        VideoStep step = Last(v, PokerCards);
+                        step.Seat = who;
+                        step.Action = Pass;
+                        step.Tile = "-1";
+                        if (data.Length > 2)
+                        {
+                            string cards = data.Substring(2).Split(';')[0];
+                            int[] ids = PokerRules.ToIds(cards);
+                            foreach (int c in ids)
+                                step.Hands[who].Remove(c.ToString());
+                            DdzGame game = (DdzGame)table.Game;
+                            if (game.IsBomb(game.Rules.Analyze(ids)))
+                                v.Bombs++;
+                            step.Action = Discard;
+                            step.Tile = cards;
+                        }
+                        step.Multiple = v.Bid * (1 << v.Bombs);
+                        v.Steps.Add(step);
+                        break;
+                    }
+            }
+        }
+
+        static List<string> PokerCards(string s)
+        {
+            return new List<string>((s ?? string.Empty).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries));
+        }
+
+        /// <summary>A copy of the last step's tiles (the dealt ones, read by dealt, before any move), for the next step.</summary>
+        static VideoStep Last(HandVideo v, Func<string, List<string>> dealt)
         {
             int n = v.Dealt.Length;
             VideoStep s = new VideoStep { Hands = new List<string>[n], Melds = new List<VideoMeld>[n] };
@@ -195,7 +275,7 @@ namespace Server.Records
                 }
                 else
                 {
-                    s.Hands[i] = Tiles(v.Dealt[i]);
+                    s.Hands[i] = dealt(v.Dealt[i]);
                     s.Melds[i] = new List<VideoMeld>();
                 }
             }
@@ -309,7 +389,9 @@ namespace Server.Records
         /// FRECVIDEO video_code: FRECVIDEO_RE video_code,rec_id,time,init data (banker,0,0,base score),dealt tiles
         /// (',' between seats),winner,loser,winning tile,fans, then one field a step: "seat;action;tile;hands;melds" where hands
         /// are the seats' tiles ('|' between seats, ',' between tiles) and melds each seat's melds ('|' between
-        /// seats, '/' between melds, "type,tiles"). An unknown code gives an empty rec_id.
+        /// seats, '/' between melds, "type,tiles"). Poker: init data landlord,0,0,0,0,base score,bid,0; the dealt cards
+        /// '|' between seats; a step's tile is the cards played ("-1" a pass) and a sixth field the multiple after it.
+        /// An unknown code gives an empty rec_id.
         /// </summary>
         [HallCommand("FRECVIDEO")]
         static void RecVideo(HallRequest r)
@@ -336,8 +418,9 @@ namespace Server.Records
                 HandVideo v = part.Video;
                 fields.Add(g.RecId);
                 fields.Add(v.Time);
-                fields.Add(v.Banker + ",0,0," + v.BaseScore);
-                fields.Add(string.Join(",", v.Dealt));
+                bool poker = v.Steps.Count > 0 && v.Steps[0].Multiple >= 0;
+                fields.Add(poker ? v.Banker + ",0,0,0,0," + v.BaseScore + "," + v.Bid + ",0" : v.Banker + ",0,0," + v.BaseScore);
+                fields.Add(string.Join(poker ? "|" : ",", v.Dealt));
                 fields.Add(v.Winner);
                 fields.Add(v.Loser);
                 fields.Add(v.WinTile);
@@ -350,7 +433,8 @@ namespace Server.Records
                         hands.Add(string.Join(",", s.Hands[i].ToArray()));
                         melds.Add(string.Join("/", s.Melds[i].ConvertAll(m => m.Type + (m.Tiles.Length > 0 ? "," + string.Join(",", m.Tiles) : string.Empty)).ToArray()));
                     }
-                    fields.Add(s.Seat + ";" + s.Action + ";" + s.Tile + ";" + string.Join("|", hands.ToArray()) + ";" + string.Join("|", melds.ToArray()));
+                    fields.Add(s.Seat + ";" + s.Action + ";" + s.Tile + ";" + string.Join("|", hands.ToArray()) + ";" + string.Join("|", melds.ToArray())
+                        + (poker ? ";" + s.Multiple : string.Empty));
                 }
             }
             r.Conn.Send("FRECVIDEO_RE", fields.ToArray());
