@@ -145,6 +145,7 @@ namespace PelleVex
             CheckTimeOut();
             CheckDelayBackLobby();
             CheckWechatAuth();
+            SendChatVolume();
         }
 
         void LateUpdate()
@@ -308,6 +309,28 @@ namespace PelleVex
         {
             float level = SystemInfo.batteryLevel;
             return level < 0f ? 1f : level;
+        }
+
+        /// <summary>While a chat message records, the level (0..100) of the microphone's latest samples goes to the chat's meter.</summary>
+        private void SendChatVolume()
+        {
+            GAChatproxy chat = GameFacade.Instance.RetrieveProxy(GAChatproxy.NAME) as GAChatproxy;
+            if (chat == null || chat.recordClipVar == null || !Microphone.IsRecording(chat.deviceNameVar))
+            {
+                return;
+            }
+            float[] latest = new float[128];
+            int position = Microphone.GetPosition(chat.deviceNameVar);
+            if (position < latest.Length || !chat.recordClipVar.GetData(latest, position - latest.Length))
+            {
+                return;
+            }
+            float peak = 0f;
+            foreach (float sample in latest)
+            {
+                peak = Mathf.Max(peak, Mathf.Abs(sample));
+            }
+            GameFacade.Instance.SendNotification("updatechatvol", peak * 100f);
         }
 
         /// <summary>Turns the voice recording source on for the lobby and off at a match.</summary>

@@ -190,4 +190,26 @@ namespace Game.Tests
             }
         }
     }
+
+    /// <summary>Job 13: while a voice message records at a table, the chat's meter shows the microphone's level.</summary>
+    public class ChatVolumeTests
+    {
+        [Fact]
+        public void RecordingShowsTheMicrophoneLevel()
+        {
+            Server.Net.Log.Quiet = true;
+            using (Server.Program.Host server = Server.Program.Start(Path.Combine(Extras.RepoDir(), "data")))
+            {
+                Player.Host host = ChatTable.Sit(server, "volume01");
+                Microphone.Hear(new[] { 0.45f, -0.3f, 0.1f, -0.45f });
+                ChatView chat = (GameFacade.Instance.RetrieveMediator(ChatMediator.NAME) as ChatMediator).ViewComponent;
+                UISprite meter = chat.micRecordVar.transform.Find("voice").GetComponent<UISprite>();
+                UICamera.Press(chat.btnMicVar, true);
+                Assert.True(host.Until(() => Math.Abs(meter.fillAmount - 0.45f) < 0.01f, 60), "level shown: " + meter.fillAmount);
+                Microphone.Hear(new[] { 0.2f, -0.1f });
+                Assert.True(host.Until(() => Math.Abs(meter.fillAmount - 0.2f) < 0.01f, 60), "level follows the voice: " + meter.fillAmount);
+                UICamera.Press(chat.btnMicVar, false);
+            }
+        }
+    }
 }
