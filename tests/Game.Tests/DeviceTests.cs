@@ -60,55 +60,48 @@ namespace Game.Tests
     }
 
     /// <summary>A player in the lobby, shared by the device tests in the lobby.</summary>
-    public class DeviceLobby : IDisposable
+    public class DeviceLobby : GameJob
     {
-        readonly Server.Program.Host server;
-        public readonly Player.Host Host;
-
         public DeviceLobby()
         {
-            Server.Net.Log.Quiet = true;
-            server = Server.Program.Start(Path.Combine(Extras.RepoDir(), "data"));
-            string error;
-            server.Accounts.Register("device01", "secret12", "测试", "-", "-", "pc", out error);
-            Host = Extras.NewHost();
-            Assert.True(Host.Until(() => Extras.Shown(Host, "Main/Login/Panel_win/btn_login"), 900), "login screen");
-            Extras.LogIn(Host, "device01");
-            Assert.True(Host.Until(() => Extras.Shown(Host, "Main/Lobby"), 900), "lobby");
+            Lobby("device01");
         }
 
-        public void Dispose()
+        public Player.Host Host { get { return host; } }
+
+        public void Click(string path)
         {
-            server.Dispose();
+            ClickWhenReady(path);
         }
     }
 
     /// <summary>Job 15 in the lobby: voice settings saved and read back, a picture put on the system clipboard.</summary>
     public class DeviceLobbyTests : IClassFixture<DeviceLobby>
     {
+        readonly DeviceLobby lobby;
         readonly Player.Host host;
 
         public DeviceLobbyTests(DeviceLobby lobby)
         {
+            this.lobby = lobby;
             host = lobby.Host;
         }
 
         [Fact]
         public void MusicSwitchedOffIsSavedAndReadBack()
         {
-            host.Click("Main/Lobby/topright/btn_set");
-            host.Frames(10);
-            host.Click("Main/Lobby/center/Panel/menu/btn_sound");
+            lobby.Click("Main/Lobby/topright/btn_set");
+            lobby.Click("Main/Lobby/center/Panel/menu/btn_sound");
             Assert.True(host.Until(() => Extras.Shown(host, "Main/SetVoice/music_btn"), 300), "voice settings");
             Assert.True(host.Find("Main/SetVoice/music_btn").GetComponent<UIToggle>().value);
             ToggleBeforeListener(host.Find("Main/SetVoice/music_btn"));
-            host.Click("Main/SetVoice/music_btn");
+            lobby.Click("Main/SetVoice/music_btn");
             Assert.Equal(0f, PlayerPrefs.GetFloat("SetVoiceMediatorbg", 1f));
             Assert.Equal(0f, GameObject.Find("GameWorld").GetComponent<AudioSource>().volume);
-            host.Click("Main/SetVoice/btn_exit");
+            lobby.Click("Main/SetVoice/btn_exit");
             Assert.True(host.Until(() => !Extras.Shown(host, "Main/SetVoice/music_btn"), 300), "closed");
 
-            host.Click("Main/Lobby/center/Panel/menu/btn_sound");
+            lobby.Click("Main/Lobby/center/Panel/menu/btn_sound");
             Assert.True(host.Until(() => Extras.Shown(host, "Main/SetVoice/music_btn"), 300), "voice settings again");
             Assert.False(host.Find("Main/SetVoice/music_btn").GetComponent<UIToggle>().value);
             Assert.True(host.Find("Main/SetVoice/effect_btn").GetComponent<UIToggle>().value);
@@ -164,52 +157,44 @@ namespace Game.Tests
     /// Job 15: a friend's invite on the system clipboard (its room number as the share text gives it) is
     /// read when the lobby's rooms show, the clipboard is cleaned and the player is taken to that room.
     /// </summary>
-    public class DeviceClipboardTests
+    public class DeviceClipboardTests : GameJob
     {
         [Fact]
         public void RoomNumberOnTheClipboardJoinsThatRoom()
         {
-            Server.Net.Log.Quiet = true;
-            using (Server.Program.Host server = Server.Program.Start(Path.Combine(Extras.RepoDir(), "data")))
-            {
-                string error;
-                Server.Hall.Account owner = server.Accounts.Register("inviter01", "secret12", "牌友", "-", "-", "pc", out error);
-                server.Accounts.Register("invited01", "secret12", "测试", "-", "-", "pc", out error);
-                Server.Tables.FriendRoom room;
-                Server.Hall.Room hallRoom;
-                Assert.Equal(0, server.Hall.NewFriendRoom(owner, new[] { "FCREATE", "mcmj", "8", "1", "0", "", "0", "0", "0", "0" }, out room, out hallRoom));
+            Server.Tables.FriendRoom room;
+            Server.Hall.Room hallRoom;
+            Assert.Equal(0, server.Hall.NewFriendRoom(Register("inviter01", "牌友"), new[] { "FCREATE", "mcmj", "8", "1", "0", "", "0", "0", "0", "0" }, out room, out hallRoom));
+            Register("invited01");
 
-                Player.Host host = Extras.NewHost();
-                Assert.True(host.Until(() => Extras.Shown(host, "Main/Login/Panel_win/btn_login"), 900), "login screen");
-                GUIUtility.systemCopyBuffer = "蒙村麻将 " + GATextManager.Instance.GetByID("330043", room.Number) + "\n三缺一";
-                Extras.LogIn(host, "invited01");
+            Assert.True(host.Start());
+            Assert.True(host.Until(() => Shown("Main/Login/Panel_win/btn_login"), 900), "login screen");
+            GUIUtility.systemCopyBuffer = "蒙村麻将 " + GATextManager.Instance.GetByID("330043", room.Number) + "\n三缺一";
+            host.Type("Main/Login/Panel_win/input_name", "invited01");
+            host.Type("Main/Login/Panel_win/input_pwd", "secret12");
+            host.Click("Main/Login/Panel_win/btn_login");
 
-                GAGameProxy game = GameFacade.Instance.RetrieveProxy("GameProxy") as GAGameProxy;
-                Assert.True(host.Until(() => game.CurGame != null && RenvoVio.BaseCom.FriendTable.GetCurFriendTableId() == room.Number, 1500), "at the friend table");
-                Assert.Equal(string.Empty, GUIUtility.systemCopyBuffer);
-            }
+            GAGameProxy game = GameFacade.Instance.RetrieveProxy("GameProxy") as GAGameProxy;
+            Assert.True(host.Until(() => game.CurGame != null && RenvoVio.BaseCom.FriendTable.GetCurFriendTableId() == room.Number, 1500), "at the friend table");
+            Assert.Equal(string.Empty, GUIUtility.systemCopyBuffer);
         }
     }
 
     /// <summary>Job 13: while a voice message records at a table, the chat's meter shows the microphone's level.</summary>
-    public class ChatVolumeTests
+    public class ChatVolumeTests : GameJob
     {
         [Fact]
         public void RecordingShowsTheMicrophoneLevel()
         {
-            Server.Net.Log.Quiet = true;
-            using (Server.Program.Host server = Server.Program.Start(Path.Combine(Extras.RepoDir(), "data")))
-            {
-                Player.Host host = ChatTable.Sit(server, "volume01");
-                Microphone.Hear(new[] { 0.45f, -0.3f, 0.1f, -0.45f });
-                ChatView chat = (GameFacade.Instance.RetrieveMediator(ChatMediator.NAME) as ChatMediator).ViewComponent;
-                UISprite meter = chat.micRecordVar.transform.Find("voice").GetComponent<UISprite>();
-                UICamera.Press(chat.btnMicVar, true);
-                Assert.True(host.Until(() => Math.Abs(meter.fillAmount - 0.45f) < 0.01f, 60), "level shown: " + meter.fillAmount);
-                Microphone.Hear(new[] { 0.2f, -0.1f });
-                Assert.True(host.Until(() => Math.Abs(meter.fillAmount - 0.2f) < 0.01f, 60), "level follows the voice: " + meter.fillAmount);
-                UICamera.Press(chat.btnMicVar, false);
-            }
+            Player.Host host = ChatTable.Sit(server, "volume01");
+            Microphone.Hear(new[] { 0.45f, -0.3f, 0.1f, -0.45f });
+            ChatView chat = (GameFacade.Instance.RetrieveMediator(ChatMediator.NAME) as ChatMediator).ViewComponent;
+            UISprite meter = chat.micRecordVar.transform.Find("voice").GetComponent<UISprite>();
+            UICamera.Press(chat.btnMicVar, true);
+            Assert.True(host.Until(() => Math.Abs(meter.fillAmount - 0.45f) < 0.01f, 60), "level shown: " + meter.fillAmount);
+            Microphone.Hear(new[] { 0.2f, -0.1f });
+            Assert.True(host.Until(() => Math.Abs(meter.fillAmount - 0.2f) < 0.01f, 60), "level follows the voice: " + meter.fillAmount);
+            UICamera.Press(chat.btnMicVar, false);
         }
     }
 }

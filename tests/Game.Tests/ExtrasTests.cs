@@ -34,14 +34,6 @@ namespace Game.Tests
             return go != null && go.activeInHierarchy;
         }
 
-        /// <summary>Types the account and its password (secret12) on the login screen and logs in.</summary>
-        public static void LogIn(Player.Host host, string name)
-        {
-            host.Type("Main/Login/Panel_win/input_name", name);
-            host.Type("Main/Login/Panel_win/input_pwd", "secret12");
-            host.Click("Main/Login/Panel_win/btn_login");
-        }
-
         public static Player.Host NewHost()
         {
             Player.Host host = new Player.Host(Path.Combine(Path.GetTempPath(), "extras-tests-" + Guid.NewGuid().ToString("N")));
@@ -158,7 +150,9 @@ namespace Game.Tests
                 Assert.Null(error);
                 Player.Host host = Extras.NewHost();
                 Assert.True(host.Until(() => Extras.Shown(host, "Main/Login/Panel_win/btn_login"), 900), "login screen");
-                Extras.LogIn(host, "runner01");
+                host.Type("Main/Login/Panel_win/input_name", "runner01");
+                host.Type("Main/Login/Panel_win/input_pwd", "secret12");
+                host.Click("Main/Login/Panel_win/btn_login");
                 Assert.True(host.Until(() => Extras.Shown(host, "Main/Lobby"), 900), "lobby");
 
                 RenvoVio.GameHall.XDataMessage.InitGameID("dwkp");

@@ -5,8 +5,8 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using Server.Hall;
 using RenvoVio.Client_Ddz;
+using Server.Hall;
 using Server.Mahjong;
 using Server.Poker;
 using Server.Tables;
