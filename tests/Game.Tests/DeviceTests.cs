@@ -54,7 +54,7 @@ namespace Game.Tests
         {
             GameFacade.Instance.SendNotification("netdelaynotify", "2");
             string wait = Player.Host.PathOf(table.Menu._chargeVar.gameObject).Replace("anthortop/bgtop/bgin/Progress Bar", "anchorcenterpc/ddzloding");
-            Assert.True(Extras.Shown(table.Host, wait), wait);
+            Assert.True(GameJob.Shown(table.Host, wait), wait);
             Assert.Equal("新桌匹配中...", table.Host.Text(wait + "/Sprite/text").Trim());
         }
     }
@@ -92,17 +92,17 @@ namespace Game.Tests
         {
             lobby.Click("Main/Lobby/topright/btn_set");
             lobby.Click("Main/Lobby/center/Panel/menu/btn_sound");
-            Assert.True(host.Until(() => Extras.Shown(host, "Main/SetVoice/music_btn"), 300), "voice settings");
+            Assert.True(host.Until(() => GameJob.Shown(host, "Main/SetVoice/music_btn"), 300), "voice settings");
             Assert.True(host.Find("Main/SetVoice/music_btn").GetComponent<UIToggle>().value);
             ToggleBeforeListener(host.Find("Main/SetVoice/music_btn"));
             lobby.Click("Main/SetVoice/music_btn");
             Assert.Equal(0f, PlayerPrefs.GetFloat("SetVoiceMediatorbg", 1f));
             Assert.Equal(0f, GameObject.Find("GameWorld").GetComponent<AudioSource>().volume);
             lobby.Click("Main/SetVoice/btn_exit");
-            Assert.True(host.Until(() => !Extras.Shown(host, "Main/SetVoice/music_btn"), 300), "closed");
+            Assert.True(host.Until(() => !GameJob.Shown(host, "Main/SetVoice/music_btn"), 300), "closed");
 
             lobby.Click("Main/Lobby/center/Panel/menu/btn_sound");
-            Assert.True(host.Until(() => Extras.Shown(host, "Main/SetVoice/music_btn"), 300), "voice settings again");
+            Assert.True(host.Until(() => GameJob.Shown(host, "Main/SetVoice/music_btn"), 300), "voice settings again");
             Assert.False(host.Find("Main/SetVoice/music_btn").GetComponent<UIToggle>().value);
             Assert.True(host.Find("Main/SetVoice/effect_btn").GetComponent<UIToggle>().value);
         }
@@ -181,12 +181,12 @@ namespace Game.Tests
     }
 
     /// <summary>Job 13: while a voice message records at a table, the chat's meter shows the microphone's level.</summary>
-    public class ChatVolumeTests : GameJob
+    public class ChatVolumeTests : ChatTable
     {
         [Fact]
         public void RecordingShowsTheMicrophoneLevel()
         {
-            Player.Host host = ChatTable.Sit(server, "volume01");
+            Sit("volume01");
             Microphone.Hear(new[] { 0.45f, -0.3f, 0.1f, -0.45f });
             ChatView chat = (GameFacade.Instance.RetrieveMediator(ChatMediator.NAME) as ChatMediator).ViewComponent;
             UISprite meter = chat.micRecordVar.transform.Find("voice").GetComponent<UISprite>();

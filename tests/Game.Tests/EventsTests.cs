@@ -22,7 +22,7 @@ namespace Game.Tests
         protected EventsTestsBase()
         {
             Server.Net.Log.Quiet = true;
-            server = Server.Program.Start(Path.Combine(Extras.RepoDir(), "data"));
+            server = Server.Program.Start(Path.Combine(GameJob.RepoDir(), "data"));
             host = new Player.Host(Path.Combine(Path.GetTempPath(), "events-tests-" + Guid.NewGuid().ToString("N")));
         }
 
@@ -33,7 +33,7 @@ namespace Game.Tests
 
         protected bool Shown(string path)
         {
-            return Extras.Shown(host, path);
+            return GameJob.Shown(host, path);
         }
 
         protected string AlertText()

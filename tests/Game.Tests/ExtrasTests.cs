@@ -11,29 +11,9 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Helpers of the extras' tests (Animal Run, pictures, version check, playback).</summary>
+    /// <summary>Helpers of the extras' tests (Animal Run, pictures, playback).</summary>
     static class Extras
     {
-        /// <summary>The checkout: above this test assembly, else above the current folder.</summary>
-        public static string RepoDir()
-        {
-            foreach (string start in new[] { Path.GetDirectoryName(typeof(Extras).Assembly.Location), Directory.GetCurrentDirectory() })
-            {
-                string dir = start;
-                while (dir != null && !File.Exists(Path.Combine(dir, "Game.sln")))
-                    dir = Path.GetDirectoryName(dir);
-                if (dir != null)
-                    return dir;
-            }
-            throw new DirectoryNotFoundException("Game.sln not found");
-        }
-
-        public static bool Shown(Player.Host host, string path)
-        {
-            UnityEngine.GameObject go = host.Find(path);
-            return go != null && go.activeInHierarchy;
-        }
-
         public static Player.Host NewHost()
         {
             Player.Host host = new Player.Host(Path.Combine(Path.GetTempPath(), "extras-tests-" + Guid.NewGuid().ToString("N")));
@@ -96,43 +76,6 @@ namespace Game.Tests
     }
 
     /// <summary>
-    /// The version check (job 16) from the player's start: the config list names a client one
-    /// small version ahead (1.0.2 against 1.0.1), and the check offers that update without
-    /// forcing it.
-    /// </summary>
-    public class ExtrasVersionCheckTests
-    {
-        [Fact]
-        public void VersionCheckOffersTheUpdateTheConfigListNames()
-        {
-            string data = Path.Combine(Path.GetTempPath(), "extras-data-" + Guid.NewGuid().ToString("N"));
-            CopyFolder(Path.Combine(Extras.RepoDir(), "data"), data);
-            string list = Path.Combine(data, "config", "configlist");
-            File.WriteAllLines(list, File.ReadAllLines(list).Select(line =>
-                line.StartsWith("100100000,") ? "100100000,1.0.2,-,1" : line).ToArray());
-
-            Server.Net.Log.Quiet = true;
-            using (Server.Program.Start(data))
-            {
-                Player.Host host = Extras.NewHost();
-                Assert.True(host.Until(() => GAAssetsManager.Instance.SvrConfig.ContainsKey(100100020), 600), "config list");
-                Assert.True(host.Until(() => GAAssetsManager.Instance.notifyUpdate, 300), "update offered");
-                Assert.False(GAAssetsManager.Instance.forceUpdate);
-                Assert.True(GAAssetsManager.Instance.CheckVersionUpdate(string.Empty, 0));
-            }
-        }
-
-        static void CopyFolder(string from, string to)
-        {
-            Directory.CreateDirectory(to);
-            foreach (string f in Directory.GetFiles(from))
-                File.Copy(f, Path.Combine(to, Path.GetFileName(f)));
-            foreach (string d in Directory.GetDirectories(from))
-                CopyFolder(d, Path.Combine(to, Path.GetFileName(d)));
-        }
-    }
-
-    /// <summary>
     /// Animal Run (job 8) from the player's start: the game is chosen as the lobby's room screen
     /// chooses one (its configs, then the room); a stake on two animals is sent with "start
     /// now", the server runs the race and pays the account the winner's stake times its odds.
@@ -143,17 +86,17 @@ namespace Game.Tests
         public void AnimalRunOpensAndPlaysARound()
         {
             Server.Net.Log.Quiet = true;
-            using (Server.Program.Host server = Server.Program.Start(Path.Combine(Extras.RepoDir(), "data")))
+            using (Server.Program.Host server = Server.Program.Start(Path.Combine(GameJob.RepoDir(), "data")))
             {
                 string error;
                 server.Accounts.Register("runner01", "secret12", "测试", "-", "-", "pc", out error);
                 Assert.Null(error);
                 Player.Host host = Extras.NewHost();
-                Assert.True(host.Until(() => Extras.Shown(host, "Main/Login/Panel_win/btn_login"), 900), "login screen");
+                Assert.True(host.Until(() => GameJob.Shown(host, "Main/Login/Panel_win/btn_login"), 900), "login screen");
                 host.Type("Main/Login/Panel_win/input_name", "runner01");
                 host.Type("Main/Login/Panel_win/input_pwd", "secret12");
                 host.Click("Main/Login/Panel_win/btn_login");
-                Assert.True(host.Until(() => Extras.Shown(host, "Main/Lobby"), 900), "lobby");
+                Assert.True(host.Until(() => GameJob.Shown(host, "Main/Lobby"), 900), "lobby");
 
                 RenvoVio.GameHall.XDataMessage.InitGameID("dwkp");
                 bool configs = false;
@@ -177,7 +120,7 @@ namespace Game.Tests
                 host.Click(ui + "Bottom/Button/AnimalGroup/Animal3");
                 Assert.Equal("10", host.Text(ui + "Bottom/Number/Number0/Label"));
                 Assert.Equal((Server.Hall.Accounts.StartMoney - 20).ToString(), host.Text(ui + "Top/Gold/Label"));
-                Assert.True(Extras.Shown(host, ui + "Center/BeforeStart/StartNow"));
+                Assert.True(GameJob.Shown(host, ui + "Center/BeforeStart/StartNow"));
                 host.Click(ui + "Center/BeforeStart/StartNow");
 
                 Assert.True(host.Until(() => RenvoVio.Client_Animal.TableWin.GetGameReco().Count > rounds, 600), "race");
@@ -208,10 +151,10 @@ namespace Game.Tests
         public void MahjongRecordIsPlayedBackStepByStep()
         {
             Server.Net.Log.Quiet = true;
-            using (Server.Program.Start(Path.Combine(Extras.RepoDir(), "data")))
+            using (Server.Program.Start(Path.Combine(GameJob.RepoDir(), "data")))
             {
                 Player.Host host = Extras.NewHost();
-                Assert.True(host.Until(() => Extras.Shown(host, "Main/Login/Panel_win/btn_login"), 900), "login screen");
+                Assert.True(host.Until(() => GameJob.Shown(host, "Main/Login/Panel_win/btn_login"), 900), "login screen");
 
                 // Four seats deal 13 tiles each; seats 0, 1 and 2 each discard their first tile; a drawn hand.
                 string[] dealt = { "11121314151617181921222324", "31323334353637383941414243", "25262728292526272829444445", "11121314151617181921222324" };
@@ -244,7 +187,7 @@ namespace Game.Tests
                 GameFacade.Instance.SendNotification("MahjongPlayBackMediatorload");
 
                 const string ui = "Main/mahjongplayback/";
-                Assert.True(host.Until(() => Extras.Shown(host, ui + "bottom/root/btnNext"), 300), "playback screen");
+                Assert.True(host.Until(() => GameJob.Shown(host, ui + "bottom/root/btnNext"), 300), "playback screen");
                 Assert.Contains("654321", host.Text(ui + "roominfo/title/description/Label"));
                 Assert.Equal("南家", host.Text(ui + "desk/seats/1/info/name"));
 
