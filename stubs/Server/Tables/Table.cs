@@ -484,6 +484,7 @@ namespace Server.Tables
             }
             SendTableAll();
             SendFriendState();
+            Screens.LuckBoxes.OnHandStart(this);
             Game.Deal();
         }
 
@@ -535,6 +536,7 @@ namespace Server.Tables
             }
             SendTableAll();
             Records.HandRecords.OnHandEnd(this, delta);
+            Screens.LuckBoxes.OnHandEnd(this);
             Screens.ChallengeTasks.OnHandEnd(this, delta);
             if (Room.Type == 2)
                 UpdateMatch(delta);
