@@ -46,16 +46,27 @@ namespace Game.Tests
     }
 
     /// <summary>
-    /// The mall: goods, an address saved and changed, an exchange for beans and a prize taken as
-    /// a free order.
+    /// The mall: goods, addresses saved, changed, picked and deleted, an exchange for beans and a
+    /// prize taken as a free order.
     /// </summary>
     public class MallTests : MoneyScreens
     {
         const string Mall = "Main/Mall/ItemMallPanel/";
         const string Tween = "Main/Alert/TweenBox/anchor/tween/Sprite/text";
+        const string Address = Mall + "NewAddressPage/Information/";
+
+        /// <summary>Fills the new address page but for the phone.</summary>
+        void NewAddress(string name, string street)
+        {
+            Type(Address + "NameInput", name);
+            s.host.Type(Address + "ProvincesList", "河北");
+            s.host.Type(Address + "CityList", "沧州市");
+            s.host.Type(Address + "AreaList", "盐山县");
+            s.host.Type(Address + "AddressInput", street);
+        }
 
         [Fact]
-        public void AddressSavedAndChanged_ExchangeOrderMadeAndListed_PrizeOrderedFree()
+        public void AddressesSavedChangedDeleted_ExchangeOrderMadeAndListed_PrizeOrderedFree()
         {
             Server.Hall.Account account = Lobby("mall01");
 
@@ -73,12 +84,7 @@ namespace Game.Tests
 
             // The exchange is allowed; with no address yet the mall asks for one.
             s.ClickWhenReady(Mall + "SecondPage/TopBorder/exchange/Normal/Submit");
-            const string Address = Mall + "NewAddressPage/Information/";
-            Type(Address + "NameInput", "张三");
-            s.host.Type(Address + "ProvincesList", "河北");
-            s.host.Type(Address + "CityList", "沧州市");
-            s.host.Type(Address + "AreaList", "盐山县");
-            s.host.Type(Address + "AddressInput", "幸福路1号");
+            NewAddress("张三", "幸福路1号");
             // An address without a phone number is refused by the page.
             s.ClickWhenReady(Mall + "NewAddressPage/Submit");
             Assert.True(s.host.Until(() => s.Shown(Tween) && s.host.Text(Tween) == "请输入11位手机号码", 300), "no phone refused");
@@ -99,6 +105,21 @@ namespace Game.Tests
             s.ClickWhenReady(Mall + "OrderPage/Information/ConsigneeInfo/NextBtn");
             s.ClickWhenReady(Mall + "ConsigneeInfoPage/AddressScrollView/UITable/0");
             Assert.True(s.host.Until(() => s.Shown(Mall + "OrderPage/Information/SettlementInfo/Submit"), 300), "address picked");
+
+            // A second address is added from the list, then deleted there.
+            s.ClickWhenReady(Mall + "OrderPage/Information/ConsigneeInfo/NextBtn");
+            s.ClickWhenReady(Mall + "ConsigneeInfoPage/NewAddress");
+            NewAddress("李四", "幸福路3号");
+            Type(Address + "PhoneInput", "13912345679");
+            s.ClickWhenReady(Mall + "NewAddressPage/Submit");
+            Assert.True(s.host.Until(() => Server.Screens.ScreensState.Of(account).Addresses.Count == 2, 300), "second address");
+            s.ClickWhenReady(Mall + "OrderPage/Information/ConsigneeInfo/NextBtn");
+            s.ClickWhenReady(Mall + "ConsigneeInfoPage/AddressScrollView/UITable/0/modify");
+            s.ClickWhenReady(Mall + "ModifyAddressPage/Delete");
+            s.ClickWhenReady("Main/Alert/base/btn_center");
+            Assert.True(s.host.Until(() => Server.Screens.ScreensState.Of(account).Addresses.Count == 1 && !s.Shown(Mall + "ConsigneeInfoPage/AddressScrollView/UITable/1"), 300), "address deleted");
+            Assert.Equal("张三", Server.Screens.ScreensState.Of(account).Addresses[0][5]);
+            s.ClickWhenReady(Mall + "ConsigneeInfoPage/AddressScrollView/UITable/0");
 
             // The order takes the beans and one from stock; it heads the player's order list.
             int money = account.Money;

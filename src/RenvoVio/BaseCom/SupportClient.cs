@@ -53,9 +53,49 @@ namespace RenvoVio.BaseCom
             object[] req = new object[] { datacommand, callbackID, fields };
             lock (sync)
                 lastRequest = req;
-            Thread t = new Thread(() => Run(req));
-            t.IsBackground = true;
-            t.Start();
+            if (to_background)
+            {
+                Thread t = new Thread(() => Run(req));
+                t.IsBackground = true;
+                t.Start();
+                return;
+            }
+            lock (pending)
+            {
+                pending.Enqueue(req);
+                if (working)
+                    return;
+                working = true;
+            }
+            Thread w = new Thread(Work);
+            w.IsBackground = true;
+            w.Start();
+        }
+
+        private static readonly Queue<object[]> pending = new Queue<object[]>();
+        private static bool working;
+
+        /// <summary>
+        /// Sends the game's requests one after the other, so that their answers come back in the
+        /// order they were asked (the mall asks for the addresses before an exchange that reads
+        /// them); background requests go on their own.
+        /// </summary>
+        private static void Work()
+        {
+            while (true)
+            {
+                object[] req;
+                lock (pending)
+                {
+                    if (pending.Count == 0)
+                    {
+                        working = false;
+                        return;
+                    }
+                    req = pending.Dequeue();
+                }
+                Run(req);
+            }
         }
 
         /// <summary>Sends the last request again (the network-delay prompt's retry).</summary>
