@@ -36,13 +36,6 @@ namespace Game.Tests
             UICamera.Notify(host.Find(path), "OnActivate", true);
         }
 
-        /// <summary>Closes the alert and waits until it is gone and the UI takes clicks again.</summary>
-        void CloseAlert()
-        {
-            ClickWhenReady("Main/Alert/base/btn_center");
-            Assert.True(host.Until(() => !Shown("Main/Alert/base") && !UICamera.inputLocked, 300), "alert closed");
-        }
-
         [Fact]
         public void PhoneBound_PasswordChanged_IdVerified_HeadAndCitySet_PhoneUnbound()
         {

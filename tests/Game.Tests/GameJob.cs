@@ -88,6 +88,13 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>Closes the alert and waits until it is gone and the UI takes clicks again.</summary>
+        protected void CloseAlert()
+        {
+            ClickWhenReady("Main/Alert/base/btn_center");
+            Assert.True(host.Until(() => !Shown("Main/Alert/base") && !UICamera.inputLocked, 300), "alert closed");
+        }
+
         /// <summary>Waits for the alert saying text, then closes it with its button (center, left, right or exit).</summary>
         protected void CloseAlert(string text, string button)
         {

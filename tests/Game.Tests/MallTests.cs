@@ -9,39 +9,25 @@ namespace Game.Tests
     /// A game of its own for each class of the money screens' tests, against the server stand-in
     /// in this process; the lobby and its helpers are ScreensTests'.
     /// </summary>
-    public abstract class MoneyScreens : IDisposable
+    public abstract class MoneyScreens : GameJob
     {
-        protected readonly ScreensTests s = new ScreensTests();
-
-        public void Dispose()
-        {
-            s.Dispose();
-        }
-
-        /// <summary>Logs a new player in to the lobby; its server account.</summary>
-        protected Server.Hall.Account Lobby(string name)
-        {
-            s.Lobby(name);
-            return s.server.Accounts.FindByName(name);
-        }
-
         /// <summary>Types into an input once it is shown and takes input.</summary>
         protected void Type(string path, string text)
         {
-            Assert.True(s.host.Until(() => s.Shown(path) && UICamera.IsClickable(s.host.Find(path)), 300), path);
-            s.host.Type(path, text);
+            Assert.True(host.Until(() => Shown(path) && UICamera.IsClickable(host.Find(path)), 300), path);
+            host.Type(path, text);
         }
 
         /// <summary>Binds a phone on the binding page that a screen has opened.</summary>
         protected void BindPhone(Server.Hall.Account account)
         {
             Type("Main/BindingNum/Binding/Input", "13812345678");
-            s.ClickWhenReady("Main/BindingNum/Binding/ButtonNext");
-            Assert.True(s.host.Until(() => Server.AccountScreens.AccountState.Sent(account.Id) != null, 300), "code sent");
+            ClickWhenReady("Main/BindingNum/Binding/ButtonNext");
+            Assert.True(host.Until(() => Server.AccountScreens.AccountState.Sent(account.Id) != null, 300), "code sent");
             Type("Main/BindingNum/VerificationCode/Input", Server.AccountScreens.AccountState.Sent(account.Id).Code);
-            s.ClickWhenReady("Main/BindingNum/VerificationCode/ButtonNext");
-            Assert.True(s.host.Until(() => account.Phone == "13812345678", 300), "phone bound");
-            s.CloseAlert();
+            ClickWhenReady("Main/BindingNum/VerificationCode/ButtonNext");
+            Assert.True(host.Until(() => account.Phone == "13812345678", 300), "phone bound");
+            CloseAlert();
         }
     }
 
@@ -59,10 +45,10 @@ namespace Game.Tests
         void NewAddress(string name, string street)
         {
             Type(Address + "NameInput", name);
-            s.host.Type(Address + "ProvincesList", "河北");
-            s.host.Type(Address + "CityList", "沧州市");
-            s.host.Type(Address + "AreaList", "盐山县");
-            s.host.Type(Address + "AddressInput", street);
+            host.Type(Address + "ProvincesList", "河北");
+            host.Type(Address + "CityList", "沧州市");
+            host.Type(Address + "AreaList", "盐山县");
+            host.Type(Address + "AddressInput", street);
         }
 
         [Fact]
@@ -72,78 +58,78 @@ namespace Game.Tests
 
             // The mall lists its goods; the first one's page shows its price and stock.
             GameFacade.Instance.SendNotification("open gift");
-            s.ClickWhenReady(Mall + "MainPage/ItemScrollViewAnchor/ItemScrollView/UITable/0000");
-            Assert.True(s.host.Until(() => s.Shown(Mall + "SecondPage/TopBorder/Name"), 300), "goods page");
-            Assert.Equal("保温杯", s.host.Text(Mall + "SecondPage/TopBorder/Name"));
-            Assert.Equal("20", s.host.Text(Mall + "SecondPage/TopBorder/exchange/Inventory"));
+            ClickWhenReady(Mall + "MainPage/ItemScrollViewAnchor/ItemScrollView/UITable/0000");
+            Assert.True(host.Until(() => Shown(Mall + "SecondPage/TopBorder/Name"), 300), "goods page");
+            Assert.Equal("保温杯", host.Text(Mall + "SecondPage/TopBorder/Name"));
+            Assert.Equal("20", host.Text(Mall + "SecondPage/TopBorder/exchange/Inventory"));
 
             // Exchanging needs a bound phone: the mall offers binding first.
-            s.ClickWhenReady(Mall + "SecondPage/TopBorder/exchange/Normal/Submit");
-            s.ClickWhenReady("Main/Alert/base/btn_right");
+            ClickWhenReady(Mall + "SecondPage/TopBorder/exchange/Normal/Submit");
+            ClickWhenReady("Main/Alert/base/btn_right");
             BindPhone(account);
 
             // The exchange is allowed; with no address yet the mall asks for one.
-            s.ClickWhenReady(Mall + "SecondPage/TopBorder/exchange/Normal/Submit");
+            ClickWhenReady(Mall + "SecondPage/TopBorder/exchange/Normal/Submit");
             NewAddress("张三", "幸福路1号");
             // An address without a phone number is refused by the page.
-            s.ClickWhenReady(Mall + "NewAddressPage/Submit");
-            Assert.True(s.host.Until(() => s.Shown(Tween) && s.host.Text(Tween) == "请输入11位手机号码", 300), "no phone refused");
+            ClickWhenReady(Mall + "NewAddressPage/Submit");
+            Assert.True(host.Until(() => Shown(Tween) && host.Text(Tween) == "请输入11位手机号码", 300), "no phone refused");
             Assert.Empty(Server.Screens.ScreensState.Of(account).Addresses);
             Type(Address + "PhoneInput", "13912345678");
-            s.ClickWhenReady(Mall + "NewAddressPage/Submit");
-            Assert.True(s.host.Until(() => s.Shown(Mall + "OrderPage/Information/ConsigneeInfo/name"), 300), "order page");
+            ClickWhenReady(Mall + "NewAddressPage/Submit");
+            Assert.True(host.Until(() => Shown(Mall + "OrderPage/Information/ConsigneeInfo/name"), 300), "order page");
             Assert.Equal("13912345678", Server.Screens.ScreensState.Of(account).Addresses[0][6]);
-            Assert.Equal("河北沧州市盐山县幸福路1号", s.host.Text(Mall + "OrderPage/Information/ConsigneeInfo/address"));
+            Assert.Equal("河北沧州市盐山县幸福路1号", host.Text(Mall + "OrderPage/Information/ConsigneeInfo/address"));
             // The address is changed from the order page's address list ...
-            s.ClickWhenReady(Mall + "OrderPage/Information/ConsigneeInfo/NextBtn");
-            s.ClickWhenReady(Mall + "ConsigneeInfoPage/AddressScrollView/UITable/0/modify");
+            ClickWhenReady(Mall + "OrderPage/Information/ConsigneeInfo/NextBtn");
+            ClickWhenReady(Mall + "ConsigneeInfoPage/AddressScrollView/UITable/0/modify");
             Type(Mall + "ModifyAddressPage/Information/AddressInput", "幸福路2号");
-            s.ClickWhenReady(Mall + "ModifyAddressPage/SubmitNor");
-            Assert.True(s.host.Until(() => s.Shown(Mall + "OrderPage") && s.host.Text(Mall + "OrderPage/Information/ConsigneeInfo/address") == "河北沧州市盐山县幸福路2号", 300), "address changed");
+            ClickWhenReady(Mall + "ModifyAddressPage/SubmitNor");
+            Assert.True(host.Until(() => Shown(Mall + "OrderPage") && host.Text(Mall + "OrderPage/Information/ConsigneeInfo/address") == "河北沧州市盐山县幸福路2号", 300), "address changed");
             Assert.Equal("幸福路2号", Server.Screens.ScreensState.Of(account).Addresses[0][4]);
             // Picked from the list, it is the order's address.
-            s.ClickWhenReady(Mall + "OrderPage/Information/ConsigneeInfo/NextBtn");
-            s.ClickWhenReady(Mall + "ConsigneeInfoPage/AddressScrollView/UITable/0");
-            Assert.True(s.host.Until(() => s.Shown(Mall + "OrderPage/Information/SettlementInfo/Submit"), 300), "address picked");
+            ClickWhenReady(Mall + "OrderPage/Information/ConsigneeInfo/NextBtn");
+            ClickWhenReady(Mall + "ConsigneeInfoPage/AddressScrollView/UITable/0");
+            Assert.True(host.Until(() => Shown(Mall + "OrderPage/Information/SettlementInfo/Submit"), 300), "address picked");
 
             // A second address is added from the list, then deleted there.
-            s.ClickWhenReady(Mall + "OrderPage/Information/ConsigneeInfo/NextBtn");
-            s.ClickWhenReady(Mall + "ConsigneeInfoPage/NewAddress");
+            ClickWhenReady(Mall + "OrderPage/Information/ConsigneeInfo/NextBtn");
+            ClickWhenReady(Mall + "ConsigneeInfoPage/NewAddress");
             NewAddress("李四", "幸福路3号");
             Type(Address + "PhoneInput", "13912345679");
-            s.ClickWhenReady(Mall + "NewAddressPage/Submit");
-            Assert.True(s.host.Until(() => Server.Screens.ScreensState.Of(account).Addresses.Count == 2, 300), "second address");
-            s.ClickWhenReady(Mall + "OrderPage/Information/ConsigneeInfo/NextBtn");
-            s.ClickWhenReady(Mall + "ConsigneeInfoPage/AddressScrollView/UITable/0/modify");
-            s.ClickWhenReady(Mall + "ModifyAddressPage/Delete");
-            s.ClickWhenReady("Main/Alert/base/btn_center");
-            Assert.True(s.host.Until(() => Server.Screens.ScreensState.Of(account).Addresses.Count == 1 && !s.Shown(Mall + "ConsigneeInfoPage/AddressScrollView/UITable/1"), 300), "address deleted");
+            ClickWhenReady(Mall + "NewAddressPage/Submit");
+            Assert.True(host.Until(() => Server.Screens.ScreensState.Of(account).Addresses.Count == 2, 300), "second address");
+            ClickWhenReady(Mall + "OrderPage/Information/ConsigneeInfo/NextBtn");
+            ClickWhenReady(Mall + "ConsigneeInfoPage/AddressScrollView/UITable/0/modify");
+            ClickWhenReady(Mall + "ModifyAddressPage/Delete");
+            ClickWhenReady("Main/Alert/base/btn_center");
+            Assert.True(host.Until(() => Server.Screens.ScreensState.Of(account).Addresses.Count == 1 && !Shown(Mall + "ConsigneeInfoPage/AddressScrollView/UITable/1"), 300), "address deleted");
             Assert.Equal("张三", Server.Screens.ScreensState.Of(account).Addresses[0][5]);
-            s.ClickWhenReady(Mall + "ConsigneeInfoPage/AddressScrollView/UITable/0");
+            ClickWhenReady(Mall + "ConsigneeInfoPage/AddressScrollView/UITable/0");
 
             // The order takes the beans and one from stock; it heads the player's order list.
             int money = account.Money;
-            s.ClickWhenReady(Mall + "OrderPage/Information/SettlementInfo/Submit");
-            Assert.True(s.host.Until(() => s.Shown(Mall + "GenerateOrdersPage/Orders/ordernumber/text"), 300), "order made");
+            ClickWhenReady(Mall + "OrderPage/Information/SettlementInfo/Submit");
+            Assert.True(host.Until(() => Shown(Mall + "GenerateOrdersPage/Orders/ordernumber/text"), 300), "order made");
             Assert.Equal(money - 5000, account.Money);
-            s.ClickWhenReady(Mall + "GenerateOrdersPage/TopBorder/BackOff");
-            Assert.True(s.host.Until(() => s.Shown(Mall + "OrderListPage/ItemScrollView/UITable/00/name"), 300), "order list");
-            Assert.Equal("保温杯", s.host.Text(Mall + "OrderListPage/ItemScrollView/UITable/00/name"));
+            ClickWhenReady(Mall + "GenerateOrdersPage/TopBorder/BackOff");
+            Assert.True(host.Until(() => Shown(Mall + "OrderListPage/ItemScrollView/UITable/00/name"), 300), "order list");
+            Assert.Equal("保温杯", host.Text(Mall + "OrderListPage/ItemScrollView/UITable/00/name"));
 
             // The welcome prize is an umbrella: it goes to the saved address, free.
-            s.ClickWhenReady(Mall + "OrderListPage/TopBorder/CloseBtn");
+            ClickWhenReady(Mall + "OrderListPage/TopBorder/CloseBtn");
             GameFacade.Instance.SendNotification("opengetaward");
-            Assert.True(s.host.Until(() => s.Shown("Main/GetAward/AwardList/scrollview/gird/item0/title"), 300), "prizes");
-            Assert.Equal("新手奖励：雨伞", s.host.Text("Main/GetAward/AwardList/scrollview/gird/item0/title"));
-            s.ClickWhenReady("Main/GetAward/AwardList/scrollview/gird/item0/BtnGetAward");
-            Assert.True(s.host.Until(() => s.Shown(Mall + "OrderPage/Information/CommodityInfo/commodityname") && s.host.Text(Mall + "OrderPage/Information/CommodityInfo/commodityname") == "雨伞", 300), "prize's order page");
+            Assert.True(host.Until(() => Shown("Main/GetAward/AwardList/scrollview/gird/item0/title"), 300), "prizes");
+            Assert.Equal("新手奖励：雨伞", host.Text("Main/GetAward/AwardList/scrollview/gird/item0/title"));
+            ClickWhenReady("Main/GetAward/AwardList/scrollview/gird/item0/BtnGetAward");
+            Assert.True(host.Until(() => Shown(Mall + "OrderPage/Information/CommodityInfo/commodityname") && host.Text(Mall + "OrderPage/Information/CommodityInfo/commodityname") == "雨伞", 300), "prize's order page");
             money = account.Money;
-            s.ClickWhenReady(Mall + "OrderPage/Information/Get");
-            Assert.True(s.host.Until(() => s.Shown(Mall + "GenerateOrdersPage/Orders/ordernumber/text"), 300), "prize's order made");
-            s.ClickWhenReady(Mall + "GenerateOrdersPage/TopBorder/BackOff");
-            Assert.True(s.host.Until(() => s.Shown(Mall + "OrderListPage/ItemScrollView/UITable/01/name"), 300), "two orders");
-            Assert.Equal("雨伞", s.host.Text(Mall + "OrderListPage/ItemScrollView/UITable/00/name"));
-            Assert.Equal("0", s.host.Text(Mall + "OrderListPage/ItemScrollView/UITable/00/amount/text"));
+            ClickWhenReady(Mall + "OrderPage/Information/Get");
+            Assert.True(host.Until(() => Shown(Mall + "GenerateOrdersPage/Orders/ordernumber/text"), 300), "prize's order made");
+            ClickWhenReady(Mall + "GenerateOrdersPage/TopBorder/BackOff");
+            Assert.True(host.Until(() => Shown(Mall + "OrderListPage/ItemScrollView/UITable/01/name"), 300), "two orders");
+            Assert.Equal("雨伞", host.Text(Mall + "OrderListPage/ItemScrollView/UITable/00/name"));
+            Assert.Equal("0", host.Text(Mall + "OrderListPage/ItemScrollView/UITable/00/amount/text"));
             Assert.Equal(money, account.Money);
             Assert.Equal(0, account.LpTicket);
         }
@@ -161,56 +147,56 @@ namespace Game.Tests
 
             // The backpack lists the two treasure boxes a new player holds; one is opened for beans.
             GameFacade.Instance.SendNotification("open bag");
-            Assert.True(s.host.Until(() => s.Shown("Main/BackPack/BackPackPanel/BK3/num1/text"), 300), "backpack");
-            Assert.Equal("宝箱", s.host.Text("Main/BackPack/BackPackPanel/BK3/name/text"));
-            Assert.Equal("2", s.host.Text("Main/BackPack/BackPackPanel/BK3/num1/text"));
+            Assert.True(host.Until(() => Shown("Main/BackPack/BackPackPanel/BK3/num1/text"), 300), "backpack");
+            Assert.Equal("宝箱", host.Text("Main/BackPack/BackPackPanel/BK3/name/text"));
+            Assert.Equal("2", host.Text("Main/BackPack/BackPackPanel/BK3/num1/text"));
             int money = account.Money;
-            s.ClickWhenReady("Main/BackPack/BackPackPanel/BK3/Use");
-            s.ClickWhenReady("Main/BackPack/UseBoxPanel/group/0/button");
-            s.ClickWhenReady("Main/Alert/base/btn_right");
-            Assert.True(s.host.Until(() => s.AlertText() == "使用成功，获得5000快乐豆", 300), "box opened");
+            ClickWhenReady("Main/BackPack/BackPackPanel/BK3/Use");
+            ClickWhenReady("Main/BackPack/UseBoxPanel/group/0/button");
+            ClickWhenReady("Main/Alert/base/btn_right");
+            Assert.True(host.Until(() => AlertText() == "使用成功，获得5000快乐豆", 300), "box opened");
             Assert.Equal(money + 5000, account.Money);
-            s.CloseAlert();
+            CloseAlert();
             // Opened again, the backpack holds one box.
-            s.ClickWhenReady("Main/BackPack/BackPackPanel/CloseBtn");
-            Assert.True(s.host.Until(() => !s.Shown("Main/BackPack"), 300), "backpack closed");
+            ClickWhenReady("Main/BackPack/BackPackPanel/CloseBtn");
+            Assert.True(host.Until(() => !Shown("Main/BackPack"), 300), "backpack closed");
             GameFacade.Instance.SendNotification("open bag");
-            Assert.True(s.host.Until(() => s.Shown("Main/BackPack/BackPackPanel/BK3/num1/text") && s.host.Text("Main/BackPack/BackPackPanel/BK3/num1/text") == "1", 300), "one box left");
+            Assert.True(host.Until(() => Shown("Main/BackPack/BackPackPanel/BK3/num1/text") && host.Text("Main/BackPack/BackPackPanel/BK3/num1/text") == "1", 300), "one box left");
 
             // The safe box keeps beans in lots of 100000 (the player has won some). It needs a
             // bound phone, then a password: an empty one is refused by the page.
-            s.server.Accounts.AddMoney(account, 200000);
-            s.ClickWhenReady("Main/BackPack/BackPackPanel/BK3/SafeBoxBtn");
-            s.ClickWhenReady("Main/SafeBox/SafeBoxPanel/BindingPenl/BindingBtn");
+            server.Accounts.AddMoney(account, 200000);
+            ClickWhenReady("Main/BackPack/BackPackPanel/BK3/SafeBoxBtn");
+            ClickWhenReady("Main/SafeBox/SafeBoxPanel/BindingPenl/BindingBtn");
             BindPhone(account);
-            s.ClickWhenReady("Main/BackPack/BackPackPanel/BK3/SafeBoxBtn");
-            s.ClickWhenReady("Main/SafeBox/SafeBoxPanel/SelectPenl/S_DouBtn");
+            ClickWhenReady("Main/BackPack/BackPackPanel/BK3/SafeBoxBtn");
+            ClickWhenReady("Main/SafeBox/SafeBoxPanel/SelectPenl/S_DouBtn");
             const string Password = "Main/SafeBox/SafeBoxPanel/SetSecurityPanel/";
-            s.ClickWhenReady(Password + "Determinebtn");
-            Assert.True(s.host.Until(() => s.Shown(Password + "Error") && s.host.Text(Password + "Error/text") == "密码须为6到12位", 300), "empty password refused");
+            ClickWhenReady(Password + "Determinebtn");
+            Assert.True(host.Until(() => Shown(Password + "Error") && host.Text(Password + "Error/text") == "密码须为6到12位", 300), "empty password refused");
             Type(Password + "SetSecurityPanelInput", "123456");
-            s.ClickWhenReady(Password + "Determinebtn");
-            s.ClickWhenReady("Main/SafeBox/SafeBoxPanel/SelectPenl/S_DouBtn");
+            ClickWhenReady(Password + "Determinebtn");
+            ClickWhenReady("Main/SafeBox/SafeBoxPanel/SelectPenl/S_DouBtn");
 
             // One lot is put in, then taken out with the password.
             const string Box = "Main/SafeBox/SafeBoxPanel/ExtractStoragePenl/";
-            s.ClickWhenReady(Box + "DepositPage/Addbtn");
+            ClickWhenReady(Box + "DepositPage/Addbtn");
             money = account.Money;
-            s.ClickWhenReady(Box + "DepositPage/Depositbtn");
-            Assert.True(s.host.Until(() => s.AlertText() == "成功存入100000快乐豆", 300), "deposited");
+            ClickWhenReady(Box + "DepositPage/Depositbtn");
+            Assert.True(host.Until(() => AlertText() == "成功存入100000快乐豆", 300), "deposited");
             Assert.Equal(money - 100000, account.Money);
-            s.CloseAlert();
-            s.ClickWhenReady("Main/BackPack/BackPackPanel/BK3/SafeBoxBtn");
-            s.ClickWhenReady("Main/SafeBox/SafeBoxPanel/SelectPenl/S_DouBtn");
-            s.ClickWhenReady(Box + "Table/Take");
-            s.ClickWhenReady(Box + "TakePage/Addbtn");
-            s.ClickWhenReady(Box + "TakePage/Takebtn");
+            CloseAlert();
+            ClickWhenReady("Main/BackPack/BackPackPanel/BK3/SafeBoxBtn");
+            ClickWhenReady("Main/SafeBox/SafeBoxPanel/SelectPenl/S_DouBtn");
+            ClickWhenReady(Box + "Table/Take");
+            ClickWhenReady(Box + "TakePage/Addbtn");
+            ClickWhenReady(Box + "TakePage/Takebtn");
             Type("Main/SafeBox/SafeBoxPanel/InputSecurityPanel/InputSecurityInput", "123456");
-            s.ClickWhenReady("Main/SafeBox/SafeBoxPanel/InputSecurityPanel/Determinebtn");
-            Assert.True(s.host.Until(() => s.AlertText() == "成功取出100000快乐豆", 300), "taken out");
+            ClickWhenReady("Main/SafeBox/SafeBoxPanel/InputSecurityPanel/Determinebtn");
+            Assert.True(host.Until(() => AlertText() == "成功取出100000快乐豆", 300), "taken out");
             Assert.Equal(money, account.Money);
-            s.CloseAlert();
-            s.ClickWhenReady("Main/BackPack/BackPackPanel/CloseBtn");
+            CloseAlert();
+            ClickWhenReady("Main/BackPack/BackPackPanel/CloseBtn");
         }
     }
 
@@ -228,22 +214,22 @@ namespace Game.Tests
             // The month card is on offer; buying it goes to the store's pay channels, and the
             // billing leaves the order unpaid: no card.
             GameFacade.Instance.SendNotification("openmonthcard");
-            s.ClickWhenReady("Main/MonthCard/MonthcardCz/btnCz");
-            s.ClickWhenReady("Main/Store/cznetPanel/PayTypeview/table/0");
+            ClickWhenReady("Main/MonthCard/MonthcardCz/btnCz");
+            ClickWhenReady("Main/Store/cznetPanel/PayTypeview/table/0");
             int money = account.Money;
-            s.ClickWhenReady("Main/Store/smzf/wechatpay/btnok");
-            Assert.True(s.host.Until(() => s.AlertText() == "订单尚未支付，请支付后再查询", 300), "unpaid order alert");
+            ClickWhenReady("Main/Store/smzf/wechatpay/btnok");
+            Assert.True(host.Until(() => AlertText() == "订单尚未支付，请支付后再查询", 300), "unpaid order alert");
             Assert.Equal(money, account.Money);
             Assert.Equal(0, Server.Screens.ScreensState.Of(account).MonthCardDays);
             // Its button asks the billing again; the alert's exit leaves the order unpaid.
-            s.ClickWhenReady("Main/Alert/base/btn_exit");
-            s.ClickWhenReady("Main/Store/btnExit");
+            ClickWhenReady("Main/Alert/base/btn_exit");
+            ClickWhenReady("Main/Store/btnExit");
 
             // The VIP page's recharge leads to the store's offers.
-            s.ClickWhenReady("Main/Lobby/bottomright/VIP");
-            s.ClickWhenReady("Main/RANK/btn_chongzhi");
-            Assert.True(s.host.Until(() => s.Shown("Main/Store/cz_netpage/panel/gird/0/btn_cz"), 300), "store from the VIP page");
-            s.ClickWhenReady("Main/Store/btnExit");
+            ClickWhenReady("Main/Lobby/bottomright/VIP");
+            ClickWhenReady("Main/RANK/btn_chongzhi");
+            Assert.True(host.Until(() => Shown("Main/Store/cz_netpage/panel/gird/0/btn_cz"), 300), "store from the VIP page");
+            ClickWhenReady("Main/Store/btnExit");
 
             // Tickets: the player holds one to each ticket match, with its own code; with YanShan
             // mahjong chosen in the lobby (as MatchTests chooses it), its ticket leads to its
@@ -252,19 +238,19 @@ namespace Game.Tests
             RenvoVio.BaseCom.GameRoomList.InitRoomList(string.Empty, "ysmj");
             GameFacade.Instance.SendNotification("open ticket");
             const string Ticket = "Main/TicketsView/TicketsPanel/SelectRoomScroll/Grid/Item00/";
-            Assert.True(s.host.Until(() => s.Shown(Ticket + "GameName"), 300), "tickets");
-            Assert.Equal("盐山麻将门票赛", s.host.Text(Ticket + "GameName"));
-            Assert.Equal("门票码T" + (account.Id % 100000).ToString("D5"), s.host.Text(Ticket + "RaceConditions/text"));
-            s.ClickWhenReady(Ticket + "Submit");
+            Assert.True(host.Until(() => Shown(Ticket + "GameName"), 300), "tickets");
+            Assert.Equal("盐山麻将门票赛", host.Text(Ticket + "GameName"));
+            Assert.Equal("门票码T" + (account.Id % 100000).ToString("D5"), host.Text(Ticket + "RaceConditions/text"));
+            ClickWhenReady(Ticket + "Submit");
             const string Match = "Main/TopPriceMatchSignUp/";
-            Assert.True(s.host.Until(() => s.Shown(Match + "signUpList/list/panel/table/element2/lb_title"), 300), "championship room");
-            Assert.Equal("盐山麻将门票赛", s.host.Text(Match + "signUpList/list/panel/table/element2/lb_title"));
+            Assert.True(host.Until(() => Shown(Match + "signUpList/list/panel/table/element2/lb_title"), 300), "championship room");
+            Assert.Equal("盐山麻将门票赛", host.Text(Match + "signUpList/list/panel/table/element2/lb_title"));
             // The ticket's code signs the player up.
-            s.ClickWhenReady(Match + "signUpList/list/panel/table/element2/BtnDetails");
-            s.ClickWhenReady(Match + "signUp/right/BtnSignUp");
+            ClickWhenReady(Match + "signUpList/list/panel/table/element2/BtnDetails");
+            ClickWhenReady(Match + "signUp/right/BtnSignUp");
             Type(Match + "InputMatchTickets/Input", "T" + (account.Id % 100000).ToString("D5"));
-            s.ClickWhenReady(Match + "InputMatchTickets/BtnSubmit");
-            Assert.True(s.host.Until(() => RenvoVio.GameHall.XDataMessage.m_GameClient.curMatchRoom.GetMatchObj(3).bm_user_count == 1, 300), "signed up with the ticket");
+            ClickWhenReady(Match + "InputMatchTickets/BtnSubmit");
+            Assert.True(host.Until(() => RenvoVio.GameHall.XDataMessage.m_GameClient.curMatchRoom.GetMatchObj(3).bm_user_count == 1, 300), "signed up with the ticket");
         }
     }
 }

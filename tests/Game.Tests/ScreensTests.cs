@@ -14,83 +14,8 @@ namespace Game.Tests
     /// character name is refused). The game keeps its state in statics, so the jobs run in one
     /// game, one after the other.
     /// </summary>
-    public class ScreensTests : IDisposable
+    public class ScreensTests : GameJob
     {
-        internal readonly Server.Program.Host server;
-        internal readonly Player.Host host;
-
-        public ScreensTests()
-        {
-            string dir = RepoDir(Path.GetDirectoryName(typeof(ScreensTests).Assembly.Location)) ?? RepoDir(Directory.GetCurrentDirectory());
-            Server.Net.Log.Quiet = true;
-            server = Server.Program.Start(Path.Combine(dir, "data"));
-            host = new Player.Host(Path.Combine(Path.GetTempPath(), "screens-tests-" + Guid.NewGuid().ToString("N")));
-        }
-
-        static string RepoDir(string dir)
-        {
-            while (dir != null && !File.Exists(Path.Combine(dir, "Game.sln")))
-                dir = Path.GetDirectoryName(dir);
-            return dir;
-        }
-
-        public void Dispose()
-        {
-            server.Dispose();
-        }
-
-        internal bool Shown(string path)
-        {
-            GameObject go = host.Find(path);
-            return go != null && go.activeInHierarchy;
-        }
-
-        internal string AlertText()
-        {
-            return Shown("Main/Alert/base") ? host.Text("Main/Alert/base/Label_msg") : null;
-        }
-
-        /// <summary>Waits until the object at path is shown and takes clicks, then clicks it.</summary>
-        internal void ClickWhenReady(string path)
-        {
-            Assert.True(host.Until(() => Shown(path), 300), path);
-            for (int i = 0; ; i++)
-            {
-                try
-                {
-                    host.Click(path);
-                    return;
-                }
-                catch (InvalidOperationException)
-                {
-                    if (i >= 300)
-                        throw;
-                    host.Frames(1);
-                }
-            }
-        }
-
-        internal void CloseAlert()
-        {
-            ClickWhenReady("Main/Alert/base/btn_center");
-            host.Frames(30);
-        }
-
-        internal void Lobby(string name)
-        {
-            Assert.True(host.Start(), "PelleVex.Main is missing from the Game assembly");
-            Assert.True(host.Until(() => Shown("Main/Login/Panel_win/btn_login"), 1500), "login screen");
-            string error;
-            server.Accounts.Register(name, "secret12", "测试", "-", "-", "pc", out error);
-            Assert.Null(error);
-            host.Type("Main/Login/Panel_win/input_name", name);
-            host.Type("Main/Login/Panel_win/input_pwd", "secret12");
-            host.Click("Main/Login/Panel_win/btn_login");
-            Assert.True(host.Until(() => Shown("Main/Lobby"), 900), "lobby");
-            // The lobby takes the hall's answers again once its room list has loaded.
-            Assert.True(host.Until(() => ClientMessageEvent.InitComplete, 300), "hall answers held after the lobby opened");
-        }
-
         [Fact]
         public void TaskRewardTakenOnce_StorePurchaseRefusedUnpaid_NameChanged()
         {
