@@ -851,8 +851,9 @@ namespace CalneLor
         }
 
         /// <summary>
-        /// Settlement: "win;lose;s0;s1;s2;s3;cards;lastCard;g0,g1,g2,g3;MA,MA,MA,MA;fan_value,...;
-        /// b0;b1;b2;b3": scores by display seat, the winner's tiles (groups and hand joined by '_'), the tile won on, gang scores,
+        /// Settlement: "win;lose;s0;s1;s2;s3;cards;lastCard;g0|g1|g2|g3;MA,MA,MA,MA;fan_value,...;
+        /// b0;b1;b2;b3": scores by display seat, the winner's tiles (groups and hand joined by '_'), the tile won on, gang scores
+        /// (TuiDaoHu's each "gang,peng,chi"),
         /// each seat's open (M) and concealed (A) gang counts, the fans, and who went bankrupt.
         /// A win of -1 is a drawn game.
         /// </summary>
@@ -876,7 +877,7 @@ namespace CalneLor
             _gproxy.GangScores.Clear();
             if (array.Length > 8 && array[8].Length > 0)
             {
-                _gproxy.GangScores.AddRange(array[8].Split(','));
+                _gproxy.GangScores.AddRange(array[8].Split('|'));
             }
             if (array.Length > 9 && array[9].Length > 0)
             {

@@ -166,7 +166,8 @@ namespace Common
                         : "CalneLor.MengCunFourPeopleGame";
                 case GameId_Type.TDHMJ:
                 case GameId_Type.TDH:
-                    return friend ? "CalneLor.TuiDaoHuFriendsGame" : "CalneLor.TuiDaoHuMajongGameBase";
+                    // TuiDaoHu is played at friend tables only
+                    return friend ? "CalneLor.TuiDaoHuFriendsGame" : null;
                 case GameId_Type.DDZ:
                     return friend ? "VelneRel.GADdzFriendGameBase"
                         : champ ? "VelneRel.GADdzChampionshipsGameBase"

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using CalneLor;
 using Common;
 using PelleVex;
@@ -11,9 +12,10 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// The friend tables' tests: a login to the lobby with its friend rooms.
+    /// The friend tables' tests: a login to the lobby with its friend rooms (a mahjong friend table's hand is
+    /// played as at the other tables).
     /// </summary>
-    public abstract class FriendTableHost : GameJob
+    public abstract class FriendTableHost : MahjongTable
     {
         protected void Login(string name)
         {
@@ -57,6 +59,49 @@ namespace Game.Tests
             Assert.Equal(2, FriendTable.GetCurDifen());
         }
 
+    }
+
+    /// <summary>
+    /// A TuiDaoHu friend table (jobs 4 and 5): made from the rules screen's TuiDaoHu tab; on ready the
+    /// server's players sit down, the hand is dealt, the player's discards are taken as the others go
+    /// round, and the hand ends in TuiDaoHu's settlement screen.
+    /// </summary>
+    public class TuiDaoHuFriendTableTests : FriendTableHost
+    {
+        [Fact]
+        public void TuiDaoHuFriendHandIsPlayedIntoTheSettlement()
+        {
+            const string create = "Main/RoomType/RoomPanel/FriendPage/CreatTable/";
+            Login("friend05");
+            host.Click("Main/RoomType/RoomPanel/Friend");
+            Assert.True(host.Until(() => Shown("Main/RoomType/RoomPanel/FriendPage/MainBK/CreateRoom"), 300), "friend-room screen");
+            host.Click("Main/RoomType/RoomPanel/FriendPage/MainBK/CreateRoom");
+            Assert.True(host.Until(() => Shown(create + "MainBK/tab/Grid/0/Toggle"), 300), "rules screen");
+            Transform tab = host.Find(create + "MainBK/tab/Grid").transform.Cast<Transform>().First(t => host.Text(Player.Host.PathOf(t.gameObject) + "/Toggle/id") == "tdhmj");
+            host.Click(Player.Host.PathOf(tab.gameObject) + "/Toggle");
+            host.Click(create + "Creat");
+
+            GAGameProxy game = GameFacade.Instance.RetrieveProxy("GameProxy") as GAGameProxy;
+            Assert.True(host.Until(() => game.CurGame is TuiDaoHuFriendsGame && FriendTable.GetCurFriendTableId().Length > 0, 1500), "at the friend table");
+            Assert.Equal("tdhmj", FriendTable.GetFriendGameId(FriendTable.GetCurFriendTableId()));
+            GameFacade.Instance.SendNotification("ready friend table", true);
+            GAMahjongGameProxy mj = null;
+            Assert.True(host.Until(() => (mj = GameFacade.Instance.RetrieveProxy(GAMahjongGameProxy.NAME) as GAMahjongGameProxy) != null
+                && mj.GetHandCardCount >= 13, 1800), "deal");
+            PlayHand(mj);
+
+            // TuiDaoHu's settlement: the winner's seat is marked (self-drawn or on a discard) with his score
+            const string settlement = "Main/Desk/0/settlement/";
+            if (mj.CurInfo.WinSite == -1)
+            {
+                Assert.True(host.Until(() => Shown(settlement + "Panel_liu"), 60), "drawn game");
+                return;
+            }
+            string winner = settlement + "Panel_jiesuan/" + mj.CurInfo.WinSite + "/";
+            Assert.True(host.Until(() => Shown(winner + "Data_win"), 300), "settlement\n" + host.Show());
+            Assert.True(Shown(winner + (mj.CurInfo.LoseSite == -1 ? "win_zimo" : "win")));
+            Assert.Equal("+" + mj.Scores[mj.CurInfo.WinSite], host.Text(winner + "Data_win/Label_fen_green"));
+        }
     }
 
     /// <summary>

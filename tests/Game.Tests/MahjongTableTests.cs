@@ -114,11 +114,12 @@ namespace Game.Tests
                     continue;
                 }
                 tile = tile ?? Server.Mahjong.MahjongRules.ChooseDiscard(mj.MyConcealedTiles());
-                int seen = mj.Discards.Count;
+                // the discard shows on the table: every game's discard is the table's last tile, of its seat
+                Transform shown = mj.lastCard;
                 mj.Func_SendPlayCard(tile);
-                Assert.True(host.Until(() => Over(mj) || mj.Discards.Count > seen, 300),
-                    "discard taken: " + tile + " of " + string.Join(",", mj.MyConcealedTiles()) + ", discards " + mj.Discards.Count);
-                Assert.True(Over(mj) || mj.Discards[seen] == tile);
+                Assert.True(host.Until(() => Over(mj) || mj.lastCard != shown && GAMahjongGameBase._lastSite == GAPlayerSite.MySite, 300),
+                    "discard taken: " + tile + " of " + string.Join(",", mj.MyConcealedTiles()));
+                Assert.True(Over(mj) || GAMahjongGameBase._lastID == tile);
                 discards++;
             }
             Assert.True(Over(mj), "hand over");

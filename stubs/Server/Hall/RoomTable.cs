@@ -44,7 +44,8 @@ namespace Server.Hall
         {
             Game("ysmj", "盐山麻将", 4, 1000);
             Game("mcmj", "孟村麻将", 4, 2000);
-            Game("tdhmj", "推倒胡麻将", 4, 3000);
+            // TuiDaoHu is played at friend tables only (the client's one TuiDaoHu table is its friends game)
+            Games.Add(new GameInfo { Id = "tdhmj", Name = "推倒胡麻将", Sites = 4 });
             Game("ddz", "斗地主", 3, 4000);
             Game("jzdfour", "四人尖子顶", 4, 5000);
             Game("jzdfive", "五人尖子顶", 5, 6000);

@@ -38,6 +38,7 @@ namespace Server.Mahjong
             public Kind Kind;
             public List<string> Tiles = new List<string>();
             public bool Concealed;
+            public int From;    // the seat whose discard it took
         }
 
         readonly List<string> wall = new List<string>();
@@ -347,7 +348,7 @@ namespace Server.Mahjong
         void TakeClaim(Claim c, Kind kind, string[] chi)
         {
             int seat = c.Seat;
-            Meld m = new Meld { Kind = kind };
+            Meld m = new Meld { Kind = kind, From = lastSeat };
             if (kind == Kind.Chi)
             {
                 hands[seat].Remove(chi[0]);
@@ -370,7 +371,8 @@ namespace Server.Mahjong
             string act = kind == Kind.Peng ? "1" : kind == Kind.Gang ? "2" : ChiAct(chi);
             for (int v = 0; v < N; v++)
             {
-                Table.SendGame(v, "K" + Table.DSite(seat, v) + "," + act + "," + lastTile);
+                // TuiDaoHu's claim also names the seat the tile came from (its meld's arrow)
+                Table.SendGame(v, "K" + Table.DSite(seat, v) + "," + act + "," + lastTile + (TuiDaoHu ? "," + Table.DSite(lastSeat, v) : string.Empty));
                 Table.SendGame(v, "Z" + SeatTiles(seat, v));
             }
             claimPhase = false;
@@ -415,7 +417,7 @@ namespace Server.Mahjong
             f.Add(code.ToString());
             f.AddRange(m.Tiles);
             if (TuiDaoHu && !(m.Kind == Kind.Gang))
-                f.Add(Table.DSite(lastSeat < 0 ? seat : lastSeat, viewer).ToString());
+                f.Add(Table.DSite(m.From, viewer).ToString());
             return string.Join(",", f.ToArray());
         }
 
@@ -530,7 +532,7 @@ namespace Server.Mahjong
         }
 
         /// <summary>
-        /// Four people: "win;lose;s0;s1;s2;s3;cards;last;g0,g1,g2,g3;MA,MA,MA,MA;fans;b0;b1;b2;b3";
+        /// Four people: "win;lose;s0;s1;s2;s3;cards;last;g0|g1|g2|g3;MA,MA,MA,MA;fans;b0;b1;b2;b3";
         /// two people (YanShan's and MengCun's): "win;lose;s0;s1;cards;last;0;0;fans;x0;x1;b0;b1"
         /// (display seats; x: YanShan's four-kou marks, MengCun's bankrupt seats). A drawn game
         /// stops before the fans, which MengCun reads (each "name_value") whenever they are there.
@@ -560,7 +562,8 @@ namespace Server.Mahjong
                 f.Add(d < N ? delta[(viewer + d) % N].ToString() : "0");
             f.Add(cards);
             f.Add(last);
-            f.Add("0,0,0,0");
+            // each seat's gang score; TuiDaoHu's seat has its gang, peng and chi scores, none apart from the hand's
+            f.Add(string.Join("|", Array.ConvertAll(new string[4], x => TuiDaoHu ? "0,0,0" : "0")));
             f.Add("00,00,00,00");
             if (fans.Length > 0)
             {
