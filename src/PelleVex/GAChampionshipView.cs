@@ -150,7 +150,7 @@ namespace PelleVex
         /// </summary>
         public void Func_ShowSettlement()
         {
-            Func_ShowSettlement(Func_MatchName() + " " + Func_RankText());
+            Func_ShowSettlement((Func_MatchName() + " " + Func_RankText() + " " + Func_AwardText()).TrimEnd());
         }
 
         public void Func_ShowSettlement(string text)
@@ -202,6 +202,19 @@ namespace PelleVex
         {
             ChampMatchObj match = Func_CurMatch();
             return match != null ? match.match_name : string.Empty;
+        }
+
+        /// <summary>The prize of the player's place (empty for none).</summary>
+        private static string Func_AwardText()
+        {
+            ChampMatchObj match = Func_CurMatch();
+            if (match == null)
+            {
+                return string.Empty;
+            }
+            int rank = match.champmatch_Ranking.my_ranking;
+            Match_Award_Item item = match.awarditemList.Find(a => a.mc_start <= rank && rank <= a.mc_end);
+            return item != null ? item.aw_desc : string.Empty;
         }
 
         private static string Func_RankText()

@@ -6,8 +6,8 @@ namespace PelleVex
     /// <summary>
     /// Plays the Dou Di Zhu settlement sequences (spring animation, win animation, lucky box) on
     /// the settlement view, and stops them. Coroutines are started by name so Func_Stop can stop
-    /// them. It sits on the "DdzSettlement" object under "GameWorld"; friend rooms get the
-    /// friend-table subclass.
+    /// them. It sits on the "DdzSettlement" view, which the views' root (Main's object) holds;
+    /// friend rooms get the friend-table subclass.
     /// </summary>
     public class GADdzSettmentScript : MonoBehaviour
     {
@@ -22,8 +22,7 @@ namespace PelleVex
                 {
                     return _instanceVar;
                 }
-                GameObject world = GameObject.Find("GameWorld");
-                Transform ts = world != null ? world.transform.Find("DdzSettlement") : null;
+                Transform ts = Main.instance != null ? Main.instance.transform.Find("DdzSettlement") : null;
                 if (ts == null)
                 {
                     return null;

@@ -125,6 +125,19 @@ namespace Game.Tests
             string rank = Player.Host.ActiveObjects().Select(Player.Host.PathOf).First(p => p.EndsWith("MyRanking/myScore/scoreinfo/number"));
             Assert.Equal("1", host.Text(rank));
 
+            // the match goes on: the hall sends the ranking after the hand, the settlement's
+            // continue sits the player down for the next hand, and after the match's last hand the
+            // final ranking shows with the award
+            GameFacade.Instance.SendNotification("ChampinShipRankingMediatorcloseranking");
+            Assert.True(host.Until(() => room.GetMatchObj(1).match_state == ChampMatch_State.Complete_Game2, 300), "ranked after the hand");
+            GameFacade.Instance.SendNotification(CalneLor.GASettlementMediator.CONTINUECURRENTGAME);
+            Assert.True(host.Until(() => mj.Discards.Count == 0 && mj.GetHandCardCount >= 13, 1800), "second hand\n" + host.Show());
+            Assert.True(host.Until(() => room.GetMatchObj(1).match_state == ChampMatch_State.Finish, 4500), "match over");
+            Assert.True(host.Until(() => Shown("Main/Desk/0/settlement/Panel_fan") || Shown("Main/Desk/0/settlement/Panel_fen"), 300), "last settlement");
+            GameFacade.Instance.SendNotification(CalneLor.GASettlementMediator.CONTINUECURRENTGAME);
+            Assert.True(host.Until(() => Shown("Main/ChampinShipUI/settlement/Label"), 300), "final ranking\n" + host.Show("Main/ChampinShipUI"));
+            Assert.Equal("盐山麻将免费赛 1 5000金币", host.Text("Main/ChampinShipUI/settlement/Label"));
+
             // withdraw from the match at its table (what its 退赛 button sends): back to the
             // lobby, out of the match
             GameFacade.Instance.SendNotification("ChampinShipRankingMediatorcloseranking");

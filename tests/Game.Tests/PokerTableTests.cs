@@ -178,7 +178,8 @@ namespace Game.Tests
         /// <summary>
         /// A Dou Di Zhu championship: signed up for from the lobby's championship room, it starts,
         /// the player is let into its table, a hand is dealt and played round (the server plays
-        /// for the player) and ends with the match's ranking.
+        /// for the player) and ends with the match's ranking; the player readies after the
+        /// settlement and the match's second hand is dealt.
         /// </summary>
         [Fact]
         public void DdzChampionshipHandDealsPlaysAndRanks()
@@ -210,6 +211,11 @@ namespace Game.Tests
             UICamera.Press(rank, false);
 
             AutoPlayToTheDdzSettlement();
+            // the hall ranks the hand; after the settlement the player readies and the match's
+            // second hand is dealt
+            Assert.True(host.Until(() => room.GetMatchObj(id).match_state == ChampMatch_State.Complete_Game2, 300), "ranked after the hand");
+            Assert.True(host.Until(() => GameClient.IsOnPlaying() && pm.lMyPokerVar.Count >= 17, 1800), "second deal");
+            Assert.True(host.Until(() => UICamera.IsClickable(rank), 900), "ranking button again");
         }
     }
 

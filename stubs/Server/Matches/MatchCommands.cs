@@ -1,7 +1,9 @@
 // Stand-in for the game's servers: the hall's championships (the top price matches of a
 // championship room, room type 4). It keeps each match's sign-up window, start time, cost and
 // prizes and who signed up; it takes sign-ups (free, money, or a six-character ticket code) and
-// withdrawals, pushes the start to the signed-up players and hands out the match room's table.
+// withdrawals, pushes the start to the signed-up players and hands out the match room's table;
+// at the match's tables each player's hands count into his match score, the players are ranked
+// by it after each hand, and after his last hand the match is over for him with his award paid.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -34,6 +36,45 @@ namespace Server.Matches
         public Dictionary<int, int> Paid = new Dictionary<int, int>();
         public Dictionary<int, Conn> Links = new Dictionary<int, Conn>();
         public bool Started;
+        /// <summary>Hands each player plays; after his last the match is over for him.</summary>
+        public int Hands = 2;
+        /// <summary>Each player's match score and hands played (account id keyed).</summary>
+        public Dictionary<int, int> Scores = new Dictionary<int, int>();
+        public Dictionary<int, int> HandsDone = new Dictionary<int, int>();
+
+        static int Get(Dictionary<int, int> d, int id)
+        {
+            int v;
+            d.TryGetValue(id, out v);
+            return v;
+        }
+
+        /// <summary>The player's place by match score (1: the best; equal scores share a place).</summary>
+        public int Rank(int id)
+        {
+            int score = Get(Scores, id);
+            return 1 + Players.Count(p => Get(Scores, p) > score);
+        }
+
+        /// <summary>The money prize for a place (prize lines of type 1), 0 for none.</summary>
+        public int Award(int rank)
+        {
+            foreach (string line in Awards)
+            {
+                string[] p = line.Split('|');
+                if (int.Parse(p[0]) <= rank && rank <= int.Parse(p[1]) && p[2] == "1")
+                    return int.Parse(p[3]);
+            }
+            return 0;
+        }
+
+        /// <summary>Counts a hand's result into the player's match; true while he has hands left.</summary>
+        public bool CountHand(int id, int delta)
+        {
+            Scores[id] = Get(Scores, id) + delta;
+            HandsDone[id] = Get(HandsDone, id) + 1;
+            return HandsDone[id] < Hands;
+        }
 
         /// <summary>1 sign-up, 2 joined and waiting (the start is near), 3 first stage, 7 over.</summary>
         public int State(DateTime now)
@@ -53,13 +94,15 @@ namespace Server.Matches
         /// <summary>The match as the client's ChampMatchObj.Parse reads it, for account a.</summary>
         public string ToWire(Account a, DateTime now)
         {
-            int rank = a == null ? -1 : Players.IndexOf(a.Id);
-            bool signed = rank >= 0;
-            int user = !signed ? 0 : Started ? 3 : 1;
-            string ranking = string.Join("|", new string[] { (rank + 1).ToString(), "0", Players.Count.ToString(), "10",
-                Math.Max(1, Players.Count / 2).ToString(), "0" });
+            bool signed = a != null && Players.Contains(a.Id);
+            // a player's match goes a stage (3 to 6) a hand, and is over (7) after his last
+            bool over = signed && Started && Get(HandsDone, a.Id) >= Hands;
+            int state = over ? 7 : signed && Started ? 3 + Math.Min(Get(HandsDone, a.Id), 3) : State(now);
+            int user = !signed ? 0 : over ? 8 : Started ? 3 : 1;
+            string ranking = string.Join("|", new string[] { signed ? Rank(a.Id).ToString() : "0", signed ? Get(Scores, a.Id).ToString() : "0",
+                Players.Count.ToString(), "10", Math.Max(1, Players.Count / 2).ToString(), "0" });
             return string.Join(",", new string[] { Id.ToString(), GameId, RoomId.ToString(), Name, BmType.ToString(),
-                BmValue.ToString(), T(Start), signed ? "1" : "0", Players.Count.ToString(), State(now).ToString(),
+                BmValue.ToString(), T(Start), signed ? "1" : "0", Players.Count.ToString(), state.ToString(),
                 user.ToString(), AwardDesc, MinutesLong.ToString(), T(SignUpStart), T(Start), T(Start),
                 string.Join("/", Awards), ranking, BmType == 1 ? "请输入6位门票码" : string.Empty });
         }
@@ -91,14 +134,14 @@ namespace Server.Matches
                         continue;
                     Championship free = new Championship { Id = id++, GameId = g.Id, RoomId = room.Id, Name = g.Name + "免费赛",
                         BmType = 0, SignUpStart = now.AddHours(-1), Start = now.AddMinutes(3), AwardDesc = "冠军奖5000金币" };
-                    free.Awards.Add("1|1|1|5000|");
-                    free.Awards.Add("2|2|1|2000|");
-                    free.Awards.Add("3|3|1|1000|");
-                    free.Awards.Add("4|10|1|200|");
+                    free.Awards.Add("1|1|1|5000|5000金币");
+                    free.Awards.Add("2|2|1|2000|2000金币");
+                    free.Awards.Add("3|3|1|1000|1000金币");
+                    free.Awards.Add("4|10|1|200|200金币");
                     list.Add(free);
                     Championship money = new Championship { Id = id++, GameId = g.Id, RoomId = room.Id, Name = g.Name + "金币赛",
                         BmType = 2, BmValue = 50000, SignUpStart = now.AddHours(-1), Start = now.AddMinutes(40), AwardDesc = "冠军奖20万金币" };
-                    money.Awards.Add("1|1|1|200000|");
+                    money.Awards.Add("1|1|1|200000|20万金币");
                     list.Add(money);
                     Championship ticket = new Championship { Id = id++, GameId = g.Id, RoomId = room.Id, Name = g.Name + "门票赛",
                         BmType = 1, SignUpStart = now.AddHours(-1), Start = now.AddMinutes(50), AwardDesc = "冠军奖话费" };
@@ -148,12 +191,51 @@ namespace Server.Matches
         /// <summary>Sends the list of gameid's championships (all when empty) as the player sees them.</summary>
         static void SendList(HallRequest r, string gameid)
         {
-            List<Championship> list = Matches(r.Hall);
+            SendList(r.Hall, r.Conn, r.Account, gameid);
+        }
+
+        static void SendList(HallServer hall, Conn conn, Account a, string gameid)
+        {
+            List<Championship> list = Matches(hall);
             DateTime now = DateTime.Now;
             string wire;
             lock (list)
-                wire = string.Join(";", list.Where(m => gameid.Length == 0 || m.GameId == gameid).Select(m => m.ToWire(r.Account, now)).ToArray());
-            r.Conn.Send("MATCHES", wire);
+                wire = string.Join(";", list.Where(m => gameid.Length == 0 || m.GameId == gameid).Select(m => { lock (m) return m.ToWire(a, now); }).ToArray());
+            conn.Send("MATCHES", wire);
+        }
+
+        /// <summary>
+        /// A hand at a match's table ended: its result counts into the player's match, after his
+        /// last hand his award is paid, and he is sent the match's new state and ranking. True
+        /// while he has hands left.
+        /// </summary>
+        public static bool HandEnd(HallServer hall, Account a, int delta)
+        {
+            List<Championship> list = Matches(hall);
+            Championship m;
+            lock (list)
+                m = list.Find(x => x.Started && x.Players.Contains(a.Id));
+            if (m == null)
+                return false;
+            bool more;
+            int award = 0;
+            Conn link;
+            lock (m)
+            {
+                more = m.CountHand(a.Id, delta);
+                if (!more)
+                    award = m.Award(m.Rank(a.Id));
+                m.Links.TryGetValue(a.Id, out link);
+            }
+            if (award > 0)
+            {
+                hall.Accounts.AddMoney(a, award);
+                hall.PushMoney(a);
+            }
+            if (link != null && link.IsOpen)
+                SendList(hall, link, a, string.Empty);
+            Log.Write("match " + m.Id + ": " + a.Name + " scores " + delta + (more ? string.Empty : ", over, award " + award));
+            return more;
         }
 
         /// <summary>A room login into a championship room: the room's matches and the sign-up list.</summary>
@@ -309,7 +391,11 @@ namespace Server.Matches
                 ok = false;
             else
                 lock (m)
+                {
                     ok = m.Players.Contains(r.Account.Id) && m.State(DateTime.Now) < 7;
+                    if (ok)
+                        m.Links[r.Account.Id] = r.Conn;
+                }
             if (!ok)
             {
                 r.Conn.Send("ROOMLOGIN_RE", 1, "您没有参加该比赛");

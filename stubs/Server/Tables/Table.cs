@@ -1,5 +1,5 @@
 // Stand-in for the game's servers: a table of the table server (seats, server-side players,
-// turn, relayed actions, settlement).
+// turn, relayed actions, settlement; at a championship's table the match's next hands).
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -91,6 +91,8 @@ namespace Server.Tables
         DateTime botDue = DateTime.MaxValue;
         DateTime fillDue = DateTime.MaxValue;
         DateTime nextHandDue = DateTime.MaxValue;
+        /// <summary>A championship's table whose players have played all their hands.</summary>
+        bool matchOver;
         /// <summary>Seconds a server-side player waits before it moves.</summary>
         public static double BotDelay = 0.4;
         /// <summary>Seconds after a human sits before server-side players take the empty seats.</summary>
@@ -160,6 +162,9 @@ namespace Server.Tables
             session.Seat = site;
             if (Friend != null && Friend.OwnerId == session.Account.Id)
                 Friend.OwnerSeat = site;
+            // a championship's table is sat down to whole: its other players come with the player
+            if (Room.Type == 4)
+                SeatBots();
             SendTableAll();
             SendFriendState();
             if (Friend == null)
@@ -215,6 +220,14 @@ namespace Server.Tables
         /// <summary>Server-side players take every empty seat (ready at once).</summary>
         public void FillWithBots()
         {
+            if (SeatBots())
+                SendTableAll();
+            TryStartHand();
+        }
+
+        /// <summary>Server-side players take every empty seat, ready; true when any did.</summary>
+        bool SeatBots()
+        {
             bool any = false;
             foreach (Seat s in Seats)
             {
@@ -224,9 +237,7 @@ namespace Server.Tables
                 s.State = 6;
                 any = true;
             }
-            if (any)
-                SendTableAll();
-            TryStartHand();
+            return any;
         }
 
         // ------------------------------------------------------------------ messages
@@ -471,7 +482,7 @@ namespace Server.Tables
         /// <summary>Starts a hand when every seat is taken and ready and a game plays this room.</summary>
         public void TryStartHand()
         {
-            if (Playing || Game == null || (Friend != null && Friend.Over))
+            if (Playing || Game == null || matchOver || (Friend != null && Friend.Over))
                 return;
             foreach (Seat s in Seats)
                 if (!s.Taken || s.State != 6)
@@ -538,6 +549,8 @@ namespace Server.Tables
             Screens.ChallengeTasks.OnHandEnd(this, delta);
             if (Room.Type == 2)
                 UpdateMatch(delta);
+            if (Room.Type == 4)
+                UpdateChampionship(delta);
             if (Friend != null)
             {
                 Friend.PartsDone++;
@@ -592,6 +605,19 @@ namespace Server.Tables
                     s.MatchGames = 0;
                     s.MatchScore = 0;
                 }
+        }
+
+        /// <summary>
+        /// Championship tables: each player's hand counts into his match (the hall sends him its
+        /// state and ranking); once no player has hands left the table deals no more.
+        /// </summary>
+        void UpdateChampionship(int[] delta)
+        {
+            bool more = false;
+            foreach (Seat s in Seats)
+                if (s.IsHuman)
+                    more |= Matches.MatchCommands.HandEnd(server.Hall, s.Account, s.Index < delta.Length ? delta[s.Index] : 0);
+            matchOver = !more;
         }
 
         /// <summary>
