@@ -27,7 +27,7 @@ namespace Game.Tests
         }
 
         /// <summary>The repository's data/ folder (beside tests/, found from this source file).</summary>
-        internal static string DataFolder([CallerFilePath] string source = "")
+        static string DataFolder([CallerFilePath] string source = "")
         {
             return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(source), "..", "..", "data"));
         }
@@ -91,60 +91,14 @@ namespace Game.Tests
     }
 
     /// <summary>
-    /// The lobby's jobs: the server stand-in and the player's host, with a login into the lobby.
-    /// Each class is one job (each test class runs in its own process).
-    /// </summary>
-    public abstract class LobbyJob : IDisposable
-    {
-        protected readonly Server.Program.Host server;
-        protected readonly Player.Host host;
-
-        protected LobbyJob()
-        {
-            Server.Net.Log.Quiet = true;
-            server = Server.Program.Start(StartTests.DataFolder());
-            host = new Player.Host(Path.Combine(Path.GetTempPath(), "lobby-tests-" + Guid.NewGuid().ToString("N")));
-        }
-
-        public void Dispose()
-        {
-            server.Dispose();
-        }
-
-        protected bool Shown(string path)
-        {
-            GameObject go = host.Find(path);
-            return go != null && go.activeInHierarchy;
-        }
-
-        /// <summary>Waits until path is shown and the UI takes clicks, then clicks it.</summary>
-        protected void ClickWhenReady(string path)
-        {
-            Assert.True(host.Until(() => Shown(path) && !UICamera.inputLocked, 600), path);
-            host.Click(path);
-        }
-
-        /// <summary>Starts the game and registers name; types its name and password (not yet sent).</summary>
-        protected void LoginScreen(string name, string password)
-        {
-            Assert.True(host.Start());
-            Assert.True(host.Until(() => Shown("Main/Login/Panel_win/btn_login"), 1500), "login screen");
-            string error;
-            server.Accounts.Register(name, "secret12", "大厅", "-", "-", "pc", out error);
-            host.Type("Main/Login/Panel_win/input_name", name);
-            host.Type("Main/Login/Panel_win/input_pwd", password);
-        }
-    }
-
-    /// <summary>
     /// The lobby job by clicks, after a refused login: a game of the game list, a kind of room and
     /// a room too dear, whose alert quick-starts the player at a table of a room that fits; leaving
     /// after the hand goes back to the lobby, and the back key exits the game.
     /// </summary>
-    public class LobbyTests : LobbyJob
+    public class LobbyTests : GameJob
     {
-        /// <summary>The message of the game's alert of one button (type0), if it is shown.</summary>
-        string AlertText()
+        /// <summary>The message of the game's own alert (type0), if it is shown.</summary>
+        string GameAlertText()
         {
             return Shown("Main/Alert/type0") ? host.Text("Main/Alert/type0/Label_msg") : null;
         }
@@ -153,9 +107,10 @@ namespace Game.Tests
         public void GameRoomTooDearQuickStartsAtATable_BackToLobby_Exit()
         {
             // a wrong password: the game's alert of a refused login, whose button opens the login again
+            Register("lobby01");
             LoginScreen("lobby01", "secret13");
             host.Click("Main/Login/Panel_win/btn_login");
-            Assert.True(host.Until(() => AlertText() == "密码错误", 600), "login refused");
+            Assert.True(host.Until(() => GameAlertText() == "密码错误", 600), "login refused");
             ClickWhenReady("Main/Alert/type0/btn_center");
             Assert.True(host.Until(() => Shown("Main/Login/Panel_win/btn_login") && !Shown("Main/Alert/type0"), 300), "login screen again");
             host.Type("Main/Login/Panel_win/input_pwd", "secret12");
@@ -167,7 +122,7 @@ namespace Game.Tests
             ClickWhenReady("Main/RoomType/RoomPanel/MainPage/SelectRoomScroll/Table/0");
             ClickWhenReady("Main/RoomType/RoomPanel/NormalPage/SelectRoomScroll/UiGrid/3/0");
             // too dear for the 20000 beans: the alert's button quick-starts in the dearest room that fits
-            Assert.True(host.Until(() => AlertText() == "您的金币不足50000，不能进入该房间", 600), "room refused");
+            Assert.True(host.Until(() => GameAlertText() == "您的金币不足50000，不能进入该房间", 600), "room refused");
             ClickWhenReady("Main/Alert/type0/btn_center");
             GAMahjongGameProxy mj = null;
             Assert.True(host.Until(() => (mj = GameFacade.Instance.RetrieveProxy(GAMahjongGameProxy.NAME) as GAMahjongGameProxy) != null
@@ -200,20 +155,32 @@ namespace Game.Tests
         }
     }
     /// <summary>
-    /// The information screens opened from the lobby: the inbox (a message read), the recharge
-    /// log (an unpaid order), questions and feedback (one kept by the server).
+    /// The information screens opened from the lobby: questions and feedback (one kept by the
+    /// server), the unread badge, the inbox (a message read), the recharge log (an unpaid order).
     /// </summary>
-    public class InfoTests : LobbyJob
+    public class InfoTests : GameJob
     {
         [Fact]
-        public void InboxMessageRead_RechargeLogShown_FeedbackKept()
+        public void FeedbackKept_UnreadBadge_InboxMessageRead_RechargeLogShown()
         {
-            LoginScreen("info01", "secret12");
-            host.Click("Main/Login/Panel_win/btn_login");
-            Assert.True(host.Until(() => Shown("Main/Lobby"), 900), "lobby");
+            Server.Hall.Account account = Lobby("info01");
 
-            // the lobby takes the hall's answers once its room list has loaded
-            Assert.True(host.Until(() => RenvoVio.GameHall.ClientMessageEvent.InitComplete, 300), "hall answers held");
+            // questions and feedback: a question is kept and listed
+            ClickWhenReady("Main/Lobby/topright/btn_set");
+            ClickWhenReady("Main/Lobby/center/Panel/menu/btn_bug");
+            Assert.True(host.Until(() => Shown("Main/QA/FeedbackPage/FeedbackInput") && host.Find("Main/QA/FeedbackPage/FeedbackInput").GetComponent<UIInput>() != null, 300), "questions and feedback");
+            host.Type("Main/QA/FeedbackPage/FeedbackInput", "房间列表刷新太慢了，请改进一下");
+            ClickWhenReady("Main/QA/FeedbackPage/Submit_Btn");
+            Assert.True(host.Until(() => Shown("Main/Alert/base") && host.Text("Main/Alert/base/Label_msg") == "提交成功，感谢您的反馈", 300), "question sent");
+            ClickWhenReady("Main/Alert/base/btn_center");
+            const string question = "Main/QA/RecordPage/ListPanelOffset/ListPanel/GameObject/Table/00";
+            Assert.True(host.Until(() => host.Find(question + "/Myfeedback_text") != null, 300), "question listed");
+            Assert.Equal("房间列表刷新太慢了，请改进一下", host.Text(question + "/Myfeedback_text"));
+            ClickWhenReady("Main/QA/QA_Back");
+            Assert.True(host.Until(() => !Shown("Main/QA"), 300), "questions closed");
+            // back in the lobby, its badges are asked: one unread message
+            Assert.True(host.Until(() => Shown("Main/Lobby/topright/btn_msg/tip"), 300), "unread badge");
+            Assert.Equal("1", host.Text("Main/Lobby/topright/btn_msg/tip/Label"));
 
             // the inbox: the hall's welcome, unread; opened, its body shows and it counts as read
             ClickWhenReady("Main/Lobby/topright/btn_msg");
@@ -229,7 +196,7 @@ namespace Game.Tests
             Assert.True(host.Until(() => !Shown("Main/MsgActivity"), 300), "inbox closed");
 
             // the recharge log: an order the player made, unpaid
-            string order = Server.Screens.Billing.NewOrder(server.Accounts.FindByName("info01").Id, 6);
+            string order = Server.Screens.Billing.NewOrder(account.Id, 6);
             ClickWhenReady("Main/Lobby/topright/btn_gold");
             const string log = "Main/Log/RechargeLogPanel/RechargeScrollView/Table/00";
             Assert.True(host.Until(() => Shown(log), 300), "recharge log");
@@ -237,20 +204,60 @@ namespace Game.Tests
             Assert.Equal("[aa2200]充值失败", host.Text(log + "/PayState/text"));
             ClickWhenReady("Main/Log/CloseBtn");
             Assert.True(host.Until(() => !Shown("Main/Log"), 300), "log closed");
+        }
+    }
+    /// <summary>
+    /// The login job's pieces: the hall unreachable (the game's alert, whose retry opens the login),
+    /// the lobby's change of account (relogin) and the password got again by the code sent to the
+    /// account's phone.
+    /// </summary>
+    public class LoginTests : GameJob
+    {
+        [Fact]
+        public void HallUnreachableRetried_ChangeOfAccountOpensLogin_PasswordGotByPhoneCodeLogsIn()
+        {
+            // the hall unreachable: the game's alert offers to try again
+            LoginScreen("login01", "secret12");
+            server.Dispose();
+            ClickWhenReady("Main/Login/Panel_win/btn_login");
+            Assert.True(host.Until(() => Shown("Main/Alert/type0/btn_right"), 600), "hall unreachable");
+            Assert.Equal("无法连接服务器，请检查网络后重试", host.Text("Main/Alert/type0/Label_msg"));
+            // the hall is up again: the alert's retry opens the login
+            server = Server.Program.Start(Path.Combine(RepoDir(), "data"));
+            Register("login01");
+            ClickWhenReady("Main/Alert/type0/btn_right");
+            Assert.True(host.Until(() => Shown("Main/Login/Panel_win/btn_login") && !Shown("Main/Alert/type0"), 300), "login again");
+            host.Type("Main/Login/Panel_win/input_pwd", "secret12");
+            ClickWhenReady("Main/Login/Panel_win/btn_login");
+            Assert.True(host.Until(() => Shown("Main/Lobby"), 900), "lobby");
+            Assert.True(host.Until(() => RenvoVio.GameHall.ClientMessageEvent.InitComplete, 300), "hall answers held");
 
-            // questions and feedback: a question is kept and listed
+            // the lobby's change of account opens the login again with the account's name
             ClickWhenReady("Main/Lobby/topright/btn_set");
-            ClickWhenReady("Main/Lobby/center/Panel/menu/btn_bug");
-            Assert.True(host.Until(() => Shown("Main/QA/FeedbackPage/FeedbackInput") && host.Find("Main/QA/FeedbackPage/FeedbackInput").GetComponent<UIInput>() != null, 300), "questions and feedback");
-            host.Type("Main/QA/FeedbackPage/FeedbackInput", "房间列表刷新太慢了，请改进一下");
-            ClickWhenReady("Main/QA/FeedbackPage/Submit_Btn");
-            Assert.True(host.Until(() => Shown("Main/Alert/base") && host.Text("Main/Alert/base/Label_msg") == "提交成功，感谢您的反馈", 300), "question sent");
+            ClickWhenReady("Main/Lobby/center/Panel/menu/btn_change");
+            Assert.True(host.Until(() => Shown("Main/Login/Panel_win/btn_login"), 600), "login screen again");
+            Assert.Equal("login01", host.Find("Main/Login/Panel_win/input_name").GetComponent<UIInput>().value);
+
+            // the password got again by the code sent to the account's phone
+            server.Accounts.FindByName("login01").Phone = "13800000000";
+            ClickWhenReady("Main/Login/Panel_win/btn_getpwd");
+            ClickWhenReady("Main/GetPassworld/Panel_main/btn_user");
+            Assert.True(host.Until(() => Shown("Main/GetPassworld/Panel_name/input_phone"), 300), "account page");
+            host.Type("Main/GetPassworld/Panel_name/input_phone", "login01");
+            ClickWhenReady("Main/GetPassworld/Panel_name/btn_next");
+            Assert.True(host.Until(() => Shown("Main/GetPassworld/Panel_confirm/input_confirm"), 300), "code page");
+            // no SMS is sent: the code is the one the server keeps
+            host.Type("Main/GetPassworld/Panel_confirm/input_confirm", server.Support.PhoneCodes[server.Accounts.FindByName("login01").Id]);
+            ClickWhenReady("Main/GetPassworld/Panel_confirm/btn_next");
+            Assert.True(host.Until(() => Shown("Main/GetPassworld/Panel_finish/input_phone"), 300), "new password page");
+            host.Type("Main/GetPassworld/Panel_finish/input_phone", "newpass12");
+            ClickWhenReady("Main/GetPassworld/Panel_finish/btn_finish");
+            Assert.True(host.Until(() => Shown("Main/Alert/base") && host.Text("Main/Alert/base/Label_msg") == "账号login01的密码已重设，请用新密码登录", 300), "password set");
             ClickWhenReady("Main/Alert/base/btn_center");
-            const string question = "Main/QA/RecordPage/ListPanelOffset/ListPanel/GameObject/Table/00";
-            Assert.True(host.Until(() => host.Find(question + "/Myfeedback_text") != null, 300), "question listed");
-            Assert.Equal("房间列表刷新太慢了，请改进一下", host.Text(question + "/Myfeedback_text"));
-            ClickWhenReady("Main/QA/QA_Back");
-            Assert.True(host.Until(() => !Shown("Main/QA"), 300), "questions closed");
+            Assert.True(host.Until(() => Shown("Main/Login/Panel_win/btn_login") && !Shown("Main/GetPassworld"), 300), "login screen with the new password");
+            host.Type("Main/Login/Panel_win/input_pwd", "newpass12");
+            ClickWhenReady("Main/Login/Panel_win/btn_login");
+            Assert.True(host.Until(() => Shown("Main/Lobby"), 900), "lobby with the new password");
         }
     }
 }
