@@ -15,7 +15,9 @@ namespace Game.Tests
     /// a short ticket code and a sign-up before its window, the hall's money check shows as the
     /// game's alert; a match is signed up for, withdrawn from and signed up for again, it starts,
     /// the player is let into its room, a mahjong hand of the match is dealt and played to its
-    /// settlement, the ranking shows, and the player leaves the match at its table. The game keeps its state in statics, so all of it runs in one game.
+    /// settlement, the ranking shows, the next hand follows the settlement's continue, after the
+    /// match's last hand the final ranking shows with the award, and the player leaves the match
+    /// at its table. The game keeps its state in statics, so all of it runs in one game.
     /// </summary>
     public class MatchTests : GameJob
     {
