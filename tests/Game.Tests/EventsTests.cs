@@ -1,7 +1,5 @@
 using System;
-using System.IO;
 using PelleVex;
-using RenvoVio.GameHall;
 using CalneLor;
 using Server.Screens;
 using UnityEngine;
@@ -10,102 +8,10 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// The tasks-and-events screens (job 11) through the player's host, against the server
-    /// stand-in in this process. The game keeps its state in statics, so each job is a class of
-    /// its own (one process each).
-    /// </summary>
-    public abstract class EventsTestsBase : IDisposable
-    {
-        protected readonly Server.Program.Host server;
-        protected readonly Player.Host host;
-
-        protected EventsTestsBase()
-        {
-            Server.Net.Log.Quiet = true;
-            server = Server.Program.Start(Path.Combine(Extras.RepoDir(), "data"));
-            host = new Player.Host(Path.Combine(Path.GetTempPath(), "events-tests-" + Guid.NewGuid().ToString("N")));
-        }
-
-        public void Dispose()
-        {
-            server.Dispose();
-        }
-
-        protected bool Shown(string path)
-        {
-            return Extras.Shown(host, path);
-        }
-
-        protected string AlertText()
-        {
-            return Shown("Main/Alert/base") ? host.Text("Main/Alert/base/Label_msg") : null;
-        }
-
-        /// <summary>Waits until the object at path is shown and takes clicks, then clicks it.</summary>
-        protected void ClickWhenReady(string path)
-        {
-            WhenReady(path, () => host.Click(path));
-        }
-
-        /// <summary>Waits until the input at path is shown and takes input, then types text into it.</summary>
-        protected void TypeWhenReady(string path, string text)
-        {
-            WhenReady(path, () => host.Type(path, text));
-        }
-
-        void WhenReady(string path, Action act)
-        {
-            Assert.True(host.Until(() => Shown(path), 300), path);
-            for (int i = 0; ; i++)
-            {
-                try
-                {
-                    act();
-                    return;
-                }
-                catch (Exception e)
-                {
-                    if (i >= 300 || !(e is InvalidOperationException || e is ArgumentException))
-                        throw;
-                    host.Frames(1);
-                }
-            }
-        }
-
-        /// <summary>Waits for the alert saying text, then closes it with its button (center, left or right).</summary>
-        protected void CloseAlert(string text, string button)
-        {
-            Assert.True(host.Until(() => AlertText() == text, 300), "alert: " + text + " (shown: " + AlertText() + ")");
-            ClickWhenReady("Main/Alert/base/btn_" + button);
-            host.Frames(30);
-        }
-
-        protected Server.Hall.Account Register(string name)
-        {
-            string error;
-            Server.Hall.Account a = server.Accounts.Register(name, "secret12", "测试", "-", "-", "pc", out error);
-            Assert.Null(error);
-            return a;
-        }
-
-        /// <summary>Logs the account in from the player's start and waits for the lobby.</summary>
-        protected void Lobby(Server.Hall.Account account)
-        {
-            Assert.True(host.Start(), "PelleVex.Main is missing from the Game assembly");
-            Assert.True(host.Until(() => Shown("Main/Login/Panel_win/btn_login"), 1500), "login screen");
-            host.Type("Main/Login/Panel_win/input_name", account.Name);
-            host.Type("Main/Login/Panel_win/input_pwd", "secret12");
-            host.Click("Main/Login/Panel_win/btn_login");
-            Assert.True(host.Until(() => Shown("Main/Lobby"), 900), "lobby");
-            Assert.True(host.Until(() => ClientMessageEvent.InitComplete, 300), "hall answers held after the lobby opened");
-        }
-    }
-
-    /// <summary>
     /// The agent code page: a code of the wrong length is refused by the page, an unknown code by
     /// the server; an agent's code is bound once and gives its beans.
     /// </summary>
-    public class EventsAgentCodeTests : EventsTestsBase
+    public class EventsAgentCodeTests : GameJob
     {
         [Fact]
         public void AgentCodeBoundOnce_WrongCodesRefused()
@@ -146,7 +52,7 @@ namespace Game.Tests
     /// name is refused, the recaller's name binds both and gives the beans; then his own recall
     /// page shows his recall link.
     /// </summary>
-    public class EventsRecallTests : EventsTestsBase
+    public class EventsRecallTests : GameJob
     {
         [Fact]
         public void ReturningPlayerNamesRecaller_UnknownNameRefused_RecallPageOpens()
@@ -184,7 +90,7 @@ namespace Game.Tests
     /// Friend clubs: the page lists the club of the agent whose code the player bound; leaving it
     /// (after saying so) empties the list, which the page shows as none.
     /// </summary>
-    public class EventsFriendClubTests : EventsTestsBase
+    public class EventsFriendClubTests : GameJob
     {
         [Fact]
         public void ClubListed_LeftAfterConfirm_EmptyListShown()
@@ -219,7 +125,7 @@ namespace Game.Tests
     /// The share gift: its award is refused until friends opened the shared link often enough
     /// (each opening counted by the server), then given once.
     /// </summary>
-    public class EventsShareTests : EventsTestsBase
+    public class EventsShareTests : GameJob
     {
         [Fact]
         public void ShareAwardRefusedUntilLinkOpened_ThenGiven()
@@ -258,7 +164,7 @@ namespace Game.Tests
     /// The lucky card: a waiting draw is offered once, at login; its page shows the prize the
     /// server drew and gave.
     /// </summary>
-    public class EventsLuckyCardTests : EventsTestsBase
+    public class EventsLuckyCardTests : GameJob
     {
         [Fact]
         public void LuckyCardOfferedOnceWithTheDrawnPrize()
@@ -282,38 +188,14 @@ namespace Game.Tests
     /// Challenge tasks at a YanShan table: after a hand one is offered; a level whose beans the
     /// player lacks is refused, a level he can pay starts for its beans.
     /// </summary>
-    public class EventsChallengeTaskTests : EventsTestsBase
+    public class EventsChallengeTaskTests : MahjongTable
     {
         [Fact]
         public void ChallengeOfferedAtNextReady_TooDearRefused_StartedForItsBeans()
         {
-            Server.Hall.Account player = Register("challenger01");
-            Lobby(player);
-            RenvoVio.GameHall.XDataMessage.InitGameID("ysmj");
-            bool configs = false;
-            GAAssetsManager.Instance.CheckUpdateList((update, size) => configs = true);
-            Assert.True(host.Until(() => configs, 300), "YanShan's configs");
-            GARoomProxy rooms = GameFacade.Instance.RetrieveProxy("RoomProxy") as GARoomProxy;
-            rooms.gameidVar = "ysmj";
-            rooms.roomidVar = "1001";
-            rooms.codeVar = string.Empty;
-            rooms.match_signupVar = string.Empty;
-            GameFacade.Instance.SendNotification("select game");
-
-            // the player discards his last tile at each turn until the hand ends
-            GAMahjongGameProxy mj = null;
-            Assert.True(host.Until(() => (mj = GameFacade.Instance.RetrieveProxy(GAMahjongGameProxy.NAME) as GAMahjongGameProxy) != null
-                && mj.GetHandCardCount >= 13, 1800), "deal");
-            while (!mj.IsGameFinish)
-            {
-                Assert.True(host.Until(() => mj.IsGameFinish || (mj.IsMyTurn && mj.IsCanPlayCard && mj.GetHandCardCount % 3 == 2), 1800), "turn");
-                if (!mj.IsGameFinish)
-                {
-                    System.Collections.Generic.List<string> tiles = mj.MyConcealedTiles();
-                    mj.Func_SendPlayCard(tiles[tiles.Count - 1]);
-                    host.Frames(5);
-                }
-            }
+            GAMahjongGameProxy mj = EnterTable("challenger01", "ysmj", "1001");
+            Server.Hall.Account player = server.Accounts.FindByName("challenger01");
+            PlayHand(mj);
 
             // the offer comes when the player sits down again
             Assert.False(Shown("Main/ChallengeTask/Challengebegin/buttons/btnStart"));
@@ -338,6 +220,26 @@ namespace Game.Tests
             Assert.Equal(0, task.Selected);
             Assert.Equal(money - 1000, player.Money);
             Assert.True(host.Until(() => !Shown(begin + "buttons/btnStart"), 300), "offer closed");
+        }
+    }
+
+    /// <summary>
+    /// The lucky box at a YanShan table of two: the hand fills it, and the full box is drawn for
+    /// its beans; the game's box shows the prize the server drew and gave.
+    /// </summary>
+    public class EventsLuckBoxTests : MahjongTable
+    {
+        [Fact]
+        public void FullBoxDrawnForItsBeans_PrizeShown()
+        {
+            GAMahjongGameProxy mj = EnterTable("luckbox01", "ysmj", "1011");
+            PlayHand(mj);
+            Assert.True(host.Until(() => RenvoVio.BaseCom.GameClient.GetLuckWheel() != null, 300), "box drawn");
+            RenvoVio.BaseCom.LuckWheel box = RenvoVio.BaseCom.GameClient.GetLuckWheel();
+            Assert.Equal(LuckBoxes.Games, box.cur_value);
+            Assert.Contains(box.final_award, LuckBoxes.Prizes);
+            string count = "panelend/chest/chest_ui/Reward/count";
+            Assert.True(host.Until(() => host.Find(count) != null && host.Text(count) == "x" + box.final_award.ToString(box.final_award >= 1000 ? "0,000" : "0"), 900), "prize shown");
         }
     }
 }

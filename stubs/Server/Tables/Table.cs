@@ -495,6 +495,7 @@ namespace Server.Tables
             }
             SendTableAll();
             SendFriendState();
+            Screens.LuckBoxes.OnHandStart(this);
             Game.Deal();
         }
 
@@ -546,6 +547,7 @@ namespace Server.Tables
             }
             SendTableAll();
             Records.HandRecords.OnHandEnd(this, delta);
+            Screens.LuckBoxes.OnHandEnd(this);
             Screens.ChallengeTasks.OnHandEnd(this, delta);
             if (Room.Type == 2)
                 UpdateMatch(delta);
