@@ -150,10 +150,12 @@ namespace Game.Tests
 
         /// <summary>
         /// The settlement's continue (its button shows at the end of the settlement's clips, whose events are art):
-        /// the player sits down again and the next hand is dealt.
+        /// the player sits down again and the next hand is dealt. A player continues from the settlement screen, so
+        /// first it is up: a win's fan panel, or a drawn game's settlement run to its end (it clears the desk).
         /// </summary>
         protected void Continue(GAMahjongGameProxy mj)
         {
+            Assert.True(host.Until(() => Shown("Main/Desk/0/settlement/Panel_fan") || !mj.CurInfo.IsInit, 600), "settlement up");
             GameFacade.Instance.SendNotification(GASettlementMediator.CONTINUECURRENTGAME);
             Assert.True(host.Until(() => !Over(mj) && mj.Discards.Count == 0 && mj.GetHandCardCount >= 13, 1800), "next deal");
         }

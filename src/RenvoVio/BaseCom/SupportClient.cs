@@ -9,6 +9,8 @@ namespace RenvoVio.BaseCom
     /// Requests to the support server (accounts, store, mall, tasks ...). Each request opens its own
     /// connection (NetLink framing) to the first answering port of ip:port .. port+portCount-1,
     /// sends "command SEP callbackId SEP userid SEP md5psw SEP param...", reads one reply and closes.
+    /// Requests go one after another in the order sent, so their replies come back in that order (the
+    /// game asks, for example, for the address list and then the exchange that reads it).
     /// The reply is a result character ('1' done, '0' refused, with the message after it) and goes
     /// back to the game as the hall event On_SupportServerData(callbackId, command, reply); a
     /// server that cannot be reached gives '0' and the network error text.
@@ -20,6 +22,8 @@ namespace RenvoVio.BaseCom
         private static int svrPortCount = 1;
         private static readonly object sync = new object();
         private static object[] lastRequest;
+        private static readonly Queue<object[]> pending = new Queue<object[]>();
+        private static bool sending;
         private static string kvalue;
         private static string uploadText;
         private static string uploadImage;
@@ -53,9 +57,7 @@ namespace RenvoVio.BaseCom
             object[] req = new object[] { datacommand, callbackID, fields };
             lock (sync)
                 lastRequest = req;
-            Thread t = new Thread(() => Run(req));
-            t.IsBackground = true;
-            t.Start();
+            Queue(req);
         }
 
         /// <summary>Sends the last request again (the network-delay prompt's retry).</summary>
@@ -66,7 +68,36 @@ namespace RenvoVio.BaseCom
                 req = lastRequest;
             if (req == null)
                 return;
-            Thread t = new Thread(() => Run(req));
+            Queue(req);
+        }
+
+        /// <summary>Queues the request; one thread sends the queued requests in turn.</summary>
+        private static void Queue(object[] req)
+        {
+            lock (sync)
+            {
+                pending.Enqueue(req);
+                if (sending)
+                    return;
+                sending = true;
+            }
+            Thread t = new Thread(() =>
+            {
+                while (true)
+                {
+                    object[] next;
+                    lock (sync)
+                    {
+                        if (pending.Count == 0)
+                        {
+                            sending = false;
+                            return;
+                        }
+                        next = pending.Dequeue();
+                    }
+                    Run(next);
+                }
+            });
             t.IsBackground = true;
             t.Start();
         }

@@ -19,7 +19,8 @@ namespace Server.Mahjong
     /// "V..." the winning hand, "L..." the settlement. A seat's hand in "Z" is without the tile
     /// just drawn, which "G" gives apart. A turn's "J" flags hu (9), pass (10) and ting (12).
     /// From the client: "K" + tile (discard), "J" + action number + "," + tiles (8 hu, 1 peng,
-    /// 2 gang, 9/11 pass, chi 12-14 or in TuiDaoHu 4-6).
+    /// 2 gang, 9/11 pass, chi 12-14 or in TuiDaoHu 4-6), "G2" its hand is dealt and shown: the
+    /// server's players move once every human's hand is up (or the turn's time ran out).
     /// </summary>
     [TableGameFor("ysmj", "mcmj", "tdhmj")]
     public class MahjongGame : TableGame
@@ -52,6 +53,8 @@ namespace Server.Mahjong
         readonly List<Claim> claims = new List<Claim>();
         int claimIndex;
         int actionIndex;
+        readonly List<int> dealing = new List<int>();   // humans whose hands are still being dealt
+        DateTime dealDeadline;
 
         int N { get { return Table.SiteCount; } }
         bool TuiDaoHu { get { return Table.Room.GameId == "tdhmj"; } }
@@ -108,6 +111,11 @@ namespace Server.Mahjong
                     sb.Append(';').Append(hands[(v + d) % N].Count);
                 Table.SendGame(v, "F" + sb);
             }
+            dealing.Clear();
+            for (int s = 0; s < N; s++)
+                if (Table.Seats[s].IsHuman)
+                    dealing.Add(s);
+            dealDeadline = DateTime.Now.AddSeconds(TurnSeconds);
             StartTurn(banker);
         }
 
@@ -173,6 +181,11 @@ namespace Server.Mahjong
         {
             if (hands == null || string.IsNullOrEmpty(msg))
                 return;
+            if (msg == "G2")
+            {
+                dealing.Remove(seat);
+                return;
+            }
             if (msg[0] == 'K' && !claimPhase && Table.Turn == seat)
             {
                 string tile = msg.Substring(1);
@@ -229,7 +242,7 @@ namespace Server.Mahjong
 
         public override void BotMove(int seat)
         {
-            if (hands == null)
+            if (hands == null || (dealing.Count > 0 && DateTime.Now < dealDeadline))
                 return;
             if (!claimPhase)
             {
