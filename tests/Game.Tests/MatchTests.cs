@@ -113,11 +113,12 @@ namespace Game.Tests
             CalneLor.GAMahjongGameProxy mj = null;
             Assert.True(host.Until(() => (mj = GameFacade.Instance.RetrieveProxy(CalneLor.GAMahjongGameProxy.NAME) as CalneLor.GAMahjongGameProxy) != null
                 && mj.GetHandCardCount >= 13, 900), "deal\n" + host.Show());
-            // the table plays for the player; the hand goes round to its settlement
+            // the table plays for the player; the hand goes round to its settlement (a drawn game's is its liu-ju panel)
             RenvoVio.BaseCom.TableWin.SetUiAutoPlay(true);
             Assert.True(host.Until(() => mj.IsGameFinish, 4500), "hand over");
             Assert.True(mj.Discards.Count >= 4, "went round");
-            Assert.True(host.Until(() => Shown("Main/Desk/0/settlement/Panel_fan") || Shown("Main/Desk/0/settlement/Panel_fen"), 300), "settlement\n" + host.Show());
+            Assert.True(host.Until(() => Shown("Main/Desk/0/settlement/Panel_fan") || Shown("Main/Desk/0/settlement/Panel_fen")
+                || Shown("Main/Desk/0/settlement/Panel_liu"), 300), "settlement\n" + host.Show());
             GameFacade.Instance.SendNotification("ChampinShipRankingMediatorload");
             host.Frames(30);
             GameFacade.Instance.SendNotification("ChampinShipRankingMediatorshowchampinshipranking");
