@@ -108,9 +108,23 @@ namespace Game.Tests
         protected void Lobby(Server.Hall.Account account)
         {
             LoginScreen(account.Name, "secret12");
-            host.Click("Main/Login/Panel_win/btn_login");
+            LogIn();
+        }
+
+        /// <summary>Clicks the login screen's login and waits for the lobby and the hall's answers.</summary>
+        protected void LogIn()
+        {
+            ClickWhenReady("Main/Login/Panel_win/btn_login");
             Assert.True(host.Until(() => Shown("Main/Lobby"), 900), "lobby");
             Assert.True(host.Until(() => ClientMessageEvent.InitComplete, 300), "hall answers held after the lobby opened");
+        }
+
+        /// <summary>The lobby's change of account: the settings' button opens the login screen again.</summary>
+        protected void ChangeAccount()
+        {
+            ClickWhenReady("Main/Lobby/topright/btn_set");
+            ClickWhenReady("Main/Lobby/center/Panel/menu/btn_change");
+            Assert.True(host.Until(() => Shown("Main/Login/Panel_win/btn_login"), 600), "login screen again");
         }
 
         /// <summary>Starts the game and types the name and password into the login screen.</summary>

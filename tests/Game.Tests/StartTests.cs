@@ -228,14 +228,10 @@ namespace Game.Tests
             ClickWhenReady("Main/Alert/type0/btn_right");
             Assert.True(host.Until(() => Shown("Main/Login/Panel_win/btn_login") && !Shown("Main/Alert/type0"), 300), "login again");
             host.Type("Main/Login/Panel_win/input_pwd", "secret12");
-            ClickWhenReady("Main/Login/Panel_win/btn_login");
-            Assert.True(host.Until(() => Shown("Main/Lobby"), 900), "lobby");
-            Assert.True(host.Until(() => RenvoVio.GameHall.ClientMessageEvent.InitComplete, 300), "hall answers held");
+            LogIn();
 
             // the lobby's change of account opens the login again with the account's name
-            ClickWhenReady("Main/Lobby/topright/btn_set");
-            ClickWhenReady("Main/Lobby/center/Panel/menu/btn_change");
-            Assert.True(host.Until(() => Shown("Main/Login/Panel_win/btn_login"), 600), "login screen again");
+            ChangeAccount();
             Assert.Equal("login01", host.Find("Main/Login/Panel_win/input_name").GetComponent<UIInput>().value);
 
             // the password got again by the code sent to the account's phone
@@ -260,4 +256,26 @@ namespace Game.Tests
             Assert.True(host.Until(() => Shown("Main/Lobby"), 900), "lobby with the new password");
         }
     }
+
+    /// <summary>The login's remembered account (a process of its own: the game starts once a process).</summary>
+    public class RememberTests : GameJob
+    {
+        [Fact]
+        public void RememberedAccountFilledOnRelogin_LogsIn()
+        {
+            // remember ticked at the login: the change of account offers the name with its (hashed) password
+            Register("rem01");
+            LoginScreen("rem01", "secret12");
+            UIToggle remember = host.Find("Main/Login/Panel_win/btn_rem").GetComponent<UIToggle>();
+            Assert.False(remember.value);
+            ClickWhenReady("Main/Login/Panel_win/btn_rem");
+            Assert.True(remember.value, "remember ticked");
+            LogIn();
+            ChangeAccount();
+            Assert.Equal("rem01", host.Find("Main/Login/Panel_win/input_name").GetComponent<UIInput>().value);
+            Assert.NotEqual(string.Empty, host.Find("Main/Login/Panel_win/input_pwd").GetComponent<UIInput>().value);
+            LogIn();
+        }
+    }
+
 }

@@ -126,6 +126,8 @@ namespace RenvoVio.GameHall
                 MyTableInfo.m_gmember.userSex = GameClient.hall_userinfo[1];
                 MyTableInfo.m_gmember.head_img = GameClient.hall_userinfo[2];
                 MyTableInfo.m_gmember.money = GameClient.hall_userinfo[3];
+                // the account joins the login's list of names (its password is filled only when remembered)
+                GameFacade.Instance.SendNotification("save player information", new Account(GameSdkConfig.my_username, string.Empty, GameSdkConfig.my_md5psw));
                 GameFacade.Instance.SendNotification("enter lobby");
             }
             else

@@ -41,7 +41,7 @@ public class UIToggle : UIWidgetContainer
     void OnClick()
     {
         Collider col = NGUITools.Existing<Collider>(gameObject);
-        if (enabled && (col == null || col.enabled)) value = !mIsActive;
+        if (enabled && (col == null || col.enabled)) value = !value;
     }
 
     public void Set(bool state) { Set(state, true); }
