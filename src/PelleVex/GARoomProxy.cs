@@ -31,7 +31,8 @@ namespace PelleVex
         public static int iCurrentClubIdVar = 0;
         private bool enterLobbyModeVar = true;
         public static string SelectGameTypeVar = string.Empty;
-        public static string typeTempStringVar = string.Empty;
+        // the help's page before any game is chosen: the hall's first game, YanShan mahjong
+        public static string typeTempStringVar = "-15";
         public static bool bPersistentConnectionVar = true;
         public const string CONNECTFRIENDTABLE = "RoomProxyconnect friend table";
 

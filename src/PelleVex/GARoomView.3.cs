@@ -455,15 +455,16 @@ namespace PelleVex
             }
 
             gametypeVar =_gidTye.ToString();
+            // the game list's game_type (a GameId_Type name) picks the help's page
             if(gametypeVar.Equals("mahjong"))
             {
                 GARoomProxy.SelectGameTypeVar = "-1";
             }
-            else if(gametypeVar.Equals("yanshan_mahjong"))
+            else if(gametypeVar.Equals("YSMJ"))
             {
                  GARoomProxy.SelectGameTypeVar = "-15";
             }
-            else if(gametypeVar.Equals("mengcun_mahjong"))
+            else if(gametypeVar.Equals("MCMJ"))
             {
                 GARoomProxy.SelectGameTypeVar = "-17";
             }

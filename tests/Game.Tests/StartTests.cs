@@ -278,4 +278,26 @@ namespace Game.Tests
         }
     }
 
+    /// <summary>The lobby's help (a process of its own: the game starts once a process).</summary>
+    public class HelpTests : GameJob
+    {
+        [Fact]
+        public void HelpOpensFromLobby_AndForTheChosenGame_ItsTilesPageShows()
+        {
+            // before a game is chosen the help shows the hall's first game, YanShan: its tiles' page
+            Lobby("help01");
+            ClickWhenReady("Main/Lobby/topleft/btn_help");
+            Assert.True(host.Until(() => Shown("Main/HelpPaiXing_YS/Pai"), 300), "YanShan's tiles");
+            Assert.Equal("盐山麻将", host.Text("Main/Help/Help_FanXing/BG/Title"));
+            ClickWhenReady("Main/Help/Help_FanXing/BG/btnExit");
+            Assert.True(host.Until(() => !Shown("Main/Help"), 300), "help closed");
+
+            // MengCun chosen: the help shows its pages
+            ClickWhenReady("Main/RoomType/RoomPanel/GamePage/SelectGameScroll/Table/1/game_icon");
+            Assert.True(host.Until(() => Shown("Main/RoomType/RoomPanel/MainPage/SelectRoomScroll/Table/0"), 600), "MengCun's rooms");
+            ClickWhenReady("Main/Lobby/center/Panel/menu/btn_AboutUs");
+            Assert.True(host.Until(() => Shown("Main/HelpPaiXing_MC/Pai"), 300), "MengCun's tiles");
+            Assert.Equal("孟村麻将", host.Text("Main/Help/Help_FanXing/BG/Title"));
+        }
+    }
 }
