@@ -1,7 +1,5 @@
 using System;
-using System.IO;
 using PelleVex;
-using RenvoVio.GameHall;
 using CalneLor;
 using Server.Screens;
 using UnityEngine;
@@ -10,102 +8,10 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// The tasks-and-events screens (job 11) through the player's host, against the server
-    /// stand-in in this process. The game keeps its state in statics, so each job is a class of
-    /// its own (one process each).
-    /// </summary>
-    public abstract class EventsTestsBase : IDisposable
-    {
-        protected readonly Server.Program.Host server;
-        protected readonly Player.Host host;
-
-        protected EventsTestsBase()
-        {
-            Server.Net.Log.Quiet = true;
-            server = Server.Program.Start(Path.Combine(Extras.RepoDir(), "data"));
-            host = new Player.Host(Path.Combine(Path.GetTempPath(), "events-tests-" + Guid.NewGuid().ToString("N")));
-        }
-
-        public void Dispose()
-        {
-            server.Dispose();
-        }
-
-        protected bool Shown(string path)
-        {
-            return Extras.Shown(host, path);
-        }
-
-        protected string AlertText()
-        {
-            return Shown("Main/Alert/base") ? host.Text("Main/Alert/base/Label_msg") : null;
-        }
-
-        /// <summary>Waits until the object at path is shown and takes clicks, then clicks it.</summary>
-        protected void ClickWhenReady(string path)
-        {
-            WhenReady(path, () => host.Click(path));
-        }
-
-        /// <summary>Waits until the input at path is shown and takes input, then types text into it.</summary>
-        protected void TypeWhenReady(string path, string text)
-        {
-            WhenReady(path, () => host.Type(path, text));
-        }
-
-        void WhenReady(string path, Action act)
-        {
-            Assert.True(host.Until(() => Shown(path), 300), path);
-            for (int i = 0; ; i++)
-            {
-                try
-                {
-                    act();
-                    return;
-                }
-                catch (Exception e)
-                {
-                    if (i >= 300 || !(e is InvalidOperationException || e is ArgumentException))
-                        throw;
-                    host.Frames(1);
-                }
-            }
-        }
-
-        /// <summary>Waits for the alert saying text, then closes it with its button (center, left or right).</summary>
-        protected void CloseAlert(string text, string button)
-        {
-            Assert.True(host.Until(() => AlertText() == text, 300), "alert: " + text + " (shown: " + AlertText() + ")");
-            ClickWhenReady("Main/Alert/base/btn_" + button);
-            host.Frames(30);
-        }
-
-        protected Server.Hall.Account Register(string name)
-        {
-            string error;
-            Server.Hall.Account a = server.Accounts.Register(name, "secret12", "测试", "-", "-", "pc", out error);
-            Assert.Null(error);
-            return a;
-        }
-
-        /// <summary>Logs the account in from the player's start and waits for the lobby.</summary>
-        protected void Lobby(Server.Hall.Account account)
-        {
-            Assert.True(host.Start(), "PelleVex.Main is missing from the Game assembly");
-            Assert.True(host.Until(() => Shown("Main/Login/Panel_win/btn_login"), 1500), "login screen");
-            host.Type("Main/Login/Panel_win/input_name", account.Name);
-            host.Type("Main/Login/Panel_win/input_pwd", "secret12");
-            host.Click("Main/Login/Panel_win/btn_login");
-            Assert.True(host.Until(() => Shown("Main/Lobby"), 900), "lobby");
-            Assert.True(host.Until(() => ClientMessageEvent.InitComplete, 300), "hall answers held after the lobby opened");
-        }
-    }
-
-    /// <summary>
     /// The agent code page: a code of the wrong length is refused by the page, an unknown code by
     /// the server; an agent's code is bound once and gives its beans.
     /// </summary>
-    public class EventsAgentCodeTests : EventsTestsBase
+    public class EventsAgentCodeTests : GameJob
     {
         [Fact]
         public void AgentCodeBoundOnce_WrongCodesRefused()
@@ -115,7 +21,7 @@ namespace Game.Tests
             Server.Hall.Account player = Register("player01");
             Lobby(player);
 
-            const string page = "Main/AgentCode/BindCode/";
+            const string page = "GameWorld/AgentCode/BindCode/";
             GameFacade.Instance.SendNotification(GAAgentCodeMediator.SHOW);
             GameFacade.Instance.SendNotification(GAAgentCodeMediator.SHOW_CODE);
             Assert.True(host.Until(() => Shown(page + "Binding_Code/Btn_Bind"), 300), "agent code page");
@@ -146,7 +52,7 @@ namespace Game.Tests
     /// name is refused, the recaller's name binds both and gives the beans; then his own recall
     /// page shows his recall link.
     /// </summary>
-    public class EventsRecallTests : EventsTestsBase
+    public class EventsRecallTests : GameJob
     {
         [Fact]
         public void ReturningPlayerNamesRecaller_UnknownNameRefused_RecallPageOpens()
@@ -156,7 +62,7 @@ namespace Game.Tests
             EventsState.Of(player).Away = true;
             Lobby(player);
 
-            const string panel = "Main/Alert/OldUserBack/";
+            const string panel = "GameWorld/Alert/OldUserBack/";
             Assert.True(host.Until(() => Shown(panel + "Button_submit"), 600), "returning player asked who recalled him");
             TypeWhenReady(panel + "Input", "nobody01");
             ClickWhenReady(panel + "Button_submit");
@@ -174,7 +80,7 @@ namespace Game.Tests
             Assert.True(host.Until(() => !Shown(panel + "Button_submit"), 300), "panel closed");
 
             GameFacade.Instance.SendNotification("userrecall");
-            const string link = "Main/UserRecall/Award_windows/RecallMethod/left/Input/Label";
+            const string link = "GameWorld/UserRecall/Award_windows/RecallMethod/left/Input/Label";
             Assert.True(host.Until(() => Shown(link), 300), "recall page");
             Assert.Contains("userid=" + player.Id, host.Text(link));
         }
@@ -184,7 +90,7 @@ namespace Game.Tests
     /// Friend clubs: the page lists the club of the agent whose code the player bound; leaving it
     /// (after saying so) empties the list, which the page shows as none.
     /// </summary>
-    public class EventsFriendClubTests : EventsTestsBase
+    public class EventsFriendClubTests : GameJob
     {
         [Fact]
         public void ClubListed_LeftAfterConfirm_EmptyListShown()
@@ -195,7 +101,7 @@ namespace Game.Tests
             EventsState.Of(player).Clubs.Add(code);
             Lobby(player);
 
-            const string page = "Main/FriendClub/root/";
+            const string page = "GameWorld/FriendClub/root/";
             GameFacade.Instance.SendNotification("openfriendclub");
             string row = page + "view/Scroll View/grid/" + code;
             Assert.True(host.Until(() => Shown(row + "/buttons/btnExitClub"), 300), "club listed");
@@ -219,7 +125,7 @@ namespace Game.Tests
     /// The share gift: its award is refused until friends opened the shared link often enough
     /// (each opening counted by the server), then given once.
     /// </summary>
-    public class EventsShareTests : EventsTestsBase
+    public class EventsShareTests : GameJob
     {
         [Fact]
         public void ShareAwardRefusedUntilLinkOpened_ThenGiven()
@@ -228,7 +134,7 @@ namespace Game.Tests
             Lobby(player);
 
             // What the friend page's share gift button does (the game keeps that button hidden).
-            const string panel = "Main/Alert/ShareGetAward/";
+            const string panel = "GameWorld/Alert/ShareGetAward/";
             GAAlertProxy._isShareGiftInitVar = true;
             GameFacade.Instance.SendNotification("show share get award");
             Assert.True(host.Until(() => Shown(panel + "BtnGetAward"), 300), "share gift panel");
@@ -258,7 +164,7 @@ namespace Game.Tests
     /// The lucky card: a waiting draw is offered once, at login; its page shows the prize the
     /// server drew and gave.
     /// </summary>
-    public class EventsLuckyCardTests : EventsTestsBase
+    public class EventsLuckyCardTests : GameJob
     {
         [Fact]
         public void LuckyCardOfferedOnceWithTheDrawnPrize()
@@ -268,7 +174,7 @@ namespace Game.Tests
             int money = player.Money;
             Lobby(player);
 
-            const string view = "Main/LuckyCard/";
+            const string view = "GameWorld/LuckyCard/";
             Assert.True(host.Until(() => Shown(view + "cardRoot/card9/card9"), 300), "lucky card page");
             Assert.Equal(-1, RenvoVio.BaseCom.LuckCard.cur_card_id);
             Assert.False(EventsState.Of(player).LuckCardWaiting);
@@ -282,43 +188,19 @@ namespace Game.Tests
     /// Challenge tasks at a YanShan table: after a hand one is offered; a level whose beans the
     /// player lacks is refused, a level he can pay starts for its beans.
     /// </summary>
-    public class EventsChallengeTaskTests : EventsTestsBase
+    public class EventsChallengeTaskTests : MahjongTable
     {
         [Fact]
         public void ChallengeOfferedAtNextReady_TooDearRefused_StartedForItsBeans()
         {
-            Server.Hall.Account player = Register("challenger01");
-            Lobby(player);
-            RenvoVio.GameHall.XDataMessage.InitGameID("ysmj");
-            bool configs = false;
-            GAAssetsManager.Instance.CheckUpdateList((update, size) => configs = true);
-            Assert.True(host.Until(() => configs, 300), "YanShan's configs");
-            GARoomProxy rooms = GameFacade.Instance.RetrieveProxy("RoomProxy") as GARoomProxy;
-            rooms.gameidVar = "ysmj";
-            rooms.roomidVar = "1001";
-            rooms.codeVar = string.Empty;
-            rooms.match_signupVar = string.Empty;
-            GameFacade.Instance.SendNotification("select game");
-
-            // the player discards his last tile at each turn until the hand ends
-            GAMahjongGameProxy mj = null;
-            Assert.True(host.Until(() => (mj = GameFacade.Instance.RetrieveProxy(GAMahjongGameProxy.NAME) as GAMahjongGameProxy) != null
-                && mj.GetHandCardCount >= 13, 1800), "deal");
-            while (!mj.IsGameFinish)
-            {
-                Assert.True(host.Until(() => mj.IsGameFinish || (mj.IsMyTurn && mj.IsCanPlayCard && mj.GetHandCardCount % 3 == 2), 1800), "turn");
-                if (!mj.IsGameFinish)
-                {
-                    System.Collections.Generic.List<string> tiles = mj.MyConcealedTiles();
-                    mj.Func_SendPlayCard(tiles[tiles.Count - 1]);
-                    host.Frames(5);
-                }
-            }
+            GAMahjongGameProxy mj = EnterTable("challenger01", "ysmj", "1001");
+            Server.Hall.Account player = server.Accounts.FindByName("challenger01");
+            PlayHand(mj);
 
             // the offer comes when the player sits down again
-            Assert.False(Shown("Main/ChallengeTask/Challengebegin/buttons/btnStart"));
+            Assert.False(Shown("GameWorld/ChallengeTask/Challengebegin/buttons/btnStart"));
             GameFacade.Instance.SendNotification(GASettlementMediator.CONTINUECURRENTGAME);
-            const string begin = "Main/ChallengeTask/Challengebegin/";
+            const string begin = "GameWorld/ChallengeTask/Challengebegin/";
             Assert.True(host.Until(() => Shown(begin + "buttons/btnStart"), 600), "challenge offered");
             Assert.Equal("挑战任务：连赢3局", host.Text(begin + "Task/Task"));
             ChallengeTasks.Task task = ChallengeTasks.Of(player);
@@ -328,7 +210,7 @@ namespace Game.Tests
             ClickWhenReady(begin + "TaskInfo/Task3/Toggle");
             ClickWhenReady(begin + "buttons/btnStart");
             Assert.True(host.Until(() => AlertText() == "挑战需要5万快乐豆", 300), "too dear");
-            ClickWhenReady("Main/Alert/base/btn_exit");
+            ClickWhenReady("GameWorld/Alert/base/btn_exit");
             Assert.Equal(0, task.State);
 
             int money = player.Money;
@@ -338,6 +220,26 @@ namespace Game.Tests
             Assert.Equal(0, task.Selected);
             Assert.Equal(money - 1000, player.Money);
             Assert.True(host.Until(() => !Shown(begin + "buttons/btnStart"), 300), "offer closed");
+        }
+    }
+
+    /// <summary>
+    /// The lucky box at a YanShan table of two: the hand fills it, and the full box is drawn for
+    /// its beans; the game's box shows the prize the server drew and gave.
+    /// </summary>
+    public class EventsLuckBoxTests : MahjongTable
+    {
+        [Fact]
+        public void FullBoxDrawnForItsBeans_PrizeShown()
+        {
+            GAMahjongGameProxy mj = EnterTable("luckbox01", "ysmj", "1011");
+            PlayHand(mj);
+            Assert.True(host.Until(() => RenvoVio.BaseCom.GameClient.GetLuckWheel() != null, 300), "box drawn");
+            RenvoVio.BaseCom.LuckWheel box = RenvoVio.BaseCom.GameClient.GetLuckWheel();
+            Assert.Equal(LuckBoxes.Games, box.cur_value);
+            Assert.Contains(box.final_award, LuckBoxes.Prizes);
+            string count = "panelend/chest/chest_ui/Reward/count";
+            Assert.True(host.Until(() => host.Find(count) != null && host.Text(count) == "x" + box.final_award.ToString(box.final_award >= 1000 ? "0,000" : "0"), 900), "prize shown");
         }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using CalneLor;
 using Common;
 using PelleVex;
@@ -11,14 +12,15 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// The friend tables' tests: a login to the lobby with its friend rooms.
+    /// The friend tables' tests: a login to the lobby with its friend rooms (a mahjong friend table's hand is
+    /// played as at the other tables).
     /// </summary>
-    public abstract class FriendTableHost : GameJob
+    public abstract class FriendTableHost : MahjongTable
     {
         protected void Login(string name)
         {
             Lobby(name, "牌友");
-            Assert.True(host.Until(() => Shown("Main/RoomType/RoomPanel/Friend"), 900), "friend rooms");
+            Assert.True(host.Until(() => Shown("GameWorld/RoomType/RoomPanel/Friend"), 900), "friend rooms");
         }
     }
 
@@ -31,12 +33,12 @@ namespace Game.Tests
         [Fact]
         public void MengCunFriendTableIsMadeFromTheRulesScreen()
         {
-            const string create = "Main/RoomType/RoomPanel/FriendPage/CreatTable/";
+            const string create = "GameWorld/RoomType/RoomPanel/FriendPage/CreatTable/";
             const string rules = create + "MainBK/Detail/3/";
             Login("friend02");
-            host.Click("Main/RoomType/RoomPanel/Friend");
-            Assert.True(host.Until(() => Shown("Main/RoomType/RoomPanel/FriendPage/MainBK/CreateRoom"), 300), "friend-room screen");
-            host.Click("Main/RoomType/RoomPanel/FriendPage/MainBK/CreateRoom");
+            host.Click("GameWorld/RoomType/RoomPanel/Friend");
+            Assert.True(host.Until(() => Shown("GameWorld/RoomType/RoomPanel/FriendPage/MainBK/CreateRoom"), 300), "friend-room screen");
+            host.Click("GameWorld/RoomType/RoomPanel/FriendPage/MainBK/CreateRoom");
             Assert.True(host.Until(() => Shown(create + "MainBK/tab/Grid/3/Toggle"), 300), "rules screen");
 
             // MengCun's tab, its four-people mode; 16 games; the base score one step up
@@ -60,6 +62,49 @@ namespace Game.Tests
     }
 
     /// <summary>
+    /// A TuiDaoHu friend table (jobs 4 and 5): made from the rules screen's TuiDaoHu tab; on ready the
+    /// server's players sit down, the hand is dealt, the player's discards are taken as the others go
+    /// round, and the hand ends in TuiDaoHu's settlement screen.
+    /// </summary>
+    public class TuiDaoHuFriendTableTests : FriendTableHost
+    {
+        [Fact]
+        public void TuiDaoHuFriendHandIsPlayedIntoTheSettlement()
+        {
+            const string create = "GameWorld/RoomType/RoomPanel/FriendPage/CreatTable/";
+            Login("friend05");
+            host.Click("GameWorld/RoomType/RoomPanel/Friend");
+            Assert.True(host.Until(() => Shown("GameWorld/RoomType/RoomPanel/FriendPage/MainBK/CreateRoom"), 300), "friend-room screen");
+            host.Click("GameWorld/RoomType/RoomPanel/FriendPage/MainBK/CreateRoom");
+            Assert.True(host.Until(() => Shown(create + "MainBK/tab/Grid/0/Toggle"), 300), "rules screen");
+            Transform tab = host.Find(create + "MainBK/tab/Grid").transform.Cast<Transform>().First(t => host.Text(Player.Host.PathOf(t.gameObject) + "/Toggle/id") == "tdhmj");
+            host.Click(Player.Host.PathOf(tab.gameObject) + "/Toggle");
+            host.Click(create + "Creat");
+
+            GAGameProxy game = GameFacade.Instance.RetrieveProxy("GameProxy") as GAGameProxy;
+            Assert.True(host.Until(() => game.CurGame is TuiDaoHuFriendsGame && FriendTable.GetCurFriendTableId().Length > 0, 1500), "at the friend table");
+            Assert.Equal("tdhmj", FriendTable.GetFriendGameId(FriendTable.GetCurFriendTableId()));
+            GameFacade.Instance.SendNotification("ready friend table", true);
+            GAMahjongGameProxy mj = null;
+            Assert.True(host.Until(() => (mj = GameFacade.Instance.RetrieveProxy(GAMahjongGameProxy.NAME) as GAMahjongGameProxy) != null
+                && mj.GetHandCardCount >= 13, 1800), "deal");
+            PlayHand(mj);
+
+            // TuiDaoHu's settlement: the winner's seat is marked (self-drawn or on a discard) with his score
+            const string settlement = "GameWorld/Desk/0/settlement/";
+            if (mj.CurInfo.WinSite == -1)
+            {
+                Assert.True(host.Until(() => Shown(settlement + "Panel_liu"), 60), "drawn game");
+                return;
+            }
+            string winner = settlement + "Panel_jiesuan/" + mj.CurInfo.WinSite + "/";
+            Assert.True(host.Until(() => Shown(winner + "Data_win"), 300), "settlement\n" + host.Show());
+            Assert.True(Shown(winner + (mj.CurInfo.LoseSite == -1 ? "win_zimo" : "win")));
+            Assert.Equal("+" + mj.Scores[mj.CurInfo.WinSite], host.Text(winner + "Data_win/Label_fen_green"));
+        }
+    }
+
+    /// <summary>
     /// Joining a friend table by its number (job 5): another player's room is made at the hall,
     /// its number is typed on the friend-room screen's keypad and the player is seated there.
     /// </summary>
@@ -76,10 +121,10 @@ namespace Game.Tests
             Assert.Equal(0, server.Hall.NewFriendRoom(owner, new[] { "FCREATE", "mcmj", "8", "1", "0", "", "0", "0", "0", "0" }, out room, out hallRoom));
 
             Login("friend04");
-            host.Click("Main/RoomType/RoomPanel/Friend");
-            Assert.True(host.Until(() => Shown("Main/RoomType/RoomPanel/FriendPage/MainBK/JoinGame"), 300), "friend-room screen");
-            host.Click("Main/RoomType/RoomPanel/FriendPage/MainBK/JoinGame");
-            const string keys = "Main/RoomType/RoomPanel/FriendPage/KeyCode/keyboard/";
+            host.Click("GameWorld/RoomType/RoomPanel/Friend");
+            Assert.True(host.Until(() => Shown("GameWorld/RoomType/RoomPanel/FriendPage/MainBK/JoinGame"), 300), "friend-room screen");
+            host.Click("GameWorld/RoomType/RoomPanel/FriendPage/MainBK/JoinGame");
+            const string keys = "GameWorld/RoomType/RoomPanel/FriendPage/KeyCode/keyboard/";
             Assert.True(host.Until(() => Shown(keys + "9"), 300), "keypad");
             // a key types the name of its first child: the prefab's keys 0-9 hold their digits
             for (int i = 0; i < 10; i++)
@@ -122,8 +167,8 @@ namespace Game.Tests
         public void YanShanFriendTableIsMadePlayedAndDissolvedIntoTheSettlement()
         {
             Login("friend01");
-            host.Click("Main/RoomType/RoomPanel/Friend");
-            Assert.True(host.Until(() => Shown("Main/RoomType/RoomPanel/FriendPage/MainBK/CreateRoom"), 300), "friend-room screen");
+            host.Click("GameWorld/RoomType/RoomPanel/Friend");
+            Assert.True(host.Until(() => Shown("GameWorld/RoomType/RoomPanel/FriendPage/MainBK/CreateRoom"), 300), "friend-room screen");
 
             // the rules: the first game count (8), base score 2, play way 1
             FriendTableSvrInfo ys = FriendTable.GetFriendTalbeGameList().Find(g => g.gameid == "ysmj");
@@ -156,12 +201,12 @@ namespace Game.Tests
             // the owner dissolves the room: confirm, and the final account shows
             GameFacade.Instance.SendNotification("give up friend table", true);
             host.Frames(30);
-            host.Click("Main/Alert/base/btn_right");
+            host.Click("GameWorld/Alert/base/btn_right");
             Assert.True(host.Until(() => FriendTable.GetFriendEndScore() != null, 300), "final account");
             FriendEndScore end = FriendTable.GetFriendEndScore();
             Assert.Contains("friend01", end.user_name);
             Assert.Equal(0, end.score[0] + end.score[1] + end.score[2] + end.score[3]);
-            Assert.True(host.Until(() => Shown("Main/FriendTable"), 300), "friend settlement");
+            Assert.True(host.Until(() => Shown("GameWorld/FriendTable"), 300), "friend settlement");
         }
     }
 }

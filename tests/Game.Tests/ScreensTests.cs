@@ -14,83 +14,8 @@ namespace Game.Tests
     /// character name is refused). The game keeps its state in statics, so the jobs run in one
     /// game, one after the other.
     /// </summary>
-    public class ScreensTests : IDisposable
+    public class ScreensTests : GameJob
     {
-        internal readonly Server.Program.Host server;
-        internal readonly Player.Host host;
-
-        public ScreensTests()
-        {
-            string dir = RepoDir(Path.GetDirectoryName(typeof(ScreensTests).Assembly.Location)) ?? RepoDir(Directory.GetCurrentDirectory());
-            Server.Net.Log.Quiet = true;
-            server = Server.Program.Start(Path.Combine(dir, "data"));
-            host = new Player.Host(Path.Combine(Path.GetTempPath(), "screens-tests-" + Guid.NewGuid().ToString("N")));
-        }
-
-        static string RepoDir(string dir)
-        {
-            while (dir != null && !File.Exists(Path.Combine(dir, "Game.sln")))
-                dir = Path.GetDirectoryName(dir);
-            return dir;
-        }
-
-        public void Dispose()
-        {
-            server.Dispose();
-        }
-
-        internal bool Shown(string path)
-        {
-            GameObject go = host.Find(path);
-            return go != null && go.activeInHierarchy;
-        }
-
-        internal string AlertText()
-        {
-            return Shown("Main/Alert/base") ? host.Text("Main/Alert/base/Label_msg") : null;
-        }
-
-        /// <summary>Waits until the object at path is shown and takes clicks, then clicks it.</summary>
-        internal void ClickWhenReady(string path)
-        {
-            Assert.True(host.Until(() => Shown(path), 300), path);
-            for (int i = 0; ; i++)
-            {
-                try
-                {
-                    host.Click(path);
-                    return;
-                }
-                catch (InvalidOperationException)
-                {
-                    if (i >= 300)
-                        throw;
-                    host.Frames(1);
-                }
-            }
-        }
-
-        internal void CloseAlert()
-        {
-            ClickWhenReady("Main/Alert/base/btn_center");
-            host.Frames(30);
-        }
-
-        internal void Lobby(string name)
-        {
-            Assert.True(host.Start(), "PelleVex.Main is missing from the Game assembly");
-            Assert.True(host.Until(() => Shown("Main/Login/Panel_win/btn_login"), 1500), "login screen");
-            string error;
-            server.Accounts.Register(name, "secret12", "测试", "-", "-", "pc", out error);
-            Assert.Null(error);
-            host.Type("Main/Login/Panel_win/input_name", name);
-            host.Type("Main/Login/Panel_win/input_pwd", "secret12");
-            host.Click("Main/Login/Panel_win/btn_login");
-            Assert.True(host.Until(() => Shown("Main/Lobby"), 900), "lobby");
-            // The lobby takes the hall's answers again once its room list has loaded.
-            Assert.True(host.Until(() => ClientMessageEvent.InitComplete, 300), "hall answers held after the lobby opened");
-        }
-
         [Fact]
         public void TaskRewardTakenOnce_StorePurchaseRefusedUnpaid_NameChanged()
         {
@@ -98,7 +23,7 @@ namespace Game.Tests
             Server.Hall.Account account = server.Accounts.FindByName("screens01");
 
             // Tasks: the finished one gives its beans; taking it again is refused.
-            const string row = "Main/Task/TaskPanel/Panel/SelectTaskScroll/Table/00";
+            const string row = "GameWorld/Task/TaskPanel/Panel/SelectTaskScroll/Table/00";
             GameFacade.Instance.SendNotification("open task");
             Assert.True(host.Until(() => Shown(row + "/Submit"), 300), "task list");
             Assert.Equal("每日登录", host.Text(row + "/TaskName"));
@@ -117,29 +42,29 @@ namespace Game.Tests
             // Store: the 6 yuan offer is bought with the WeChat QR code; its order is made, but
             // the billing answers unpaid, so nothing is added.
             GameFacade.Instance.SendNotification("open store", -10);
-            ClickWhenReady("Main/Store/cz_netpage/panel/gird/0/btn_cz");
-            Assert.Equal("￥6", host.Text("Main/Store/cz_netpage/panel/gird/0/btn_cz/pricelable"));
+            ClickWhenReady("GameWorld/Store/cz_netpage/panel/gird/0/btn_cz");
+            Assert.Equal("￥6", host.Text("GameWorld/Store/cz_netpage/panel/gird/0/btn_cz/pricelable"));
             money = account.Money;
-            ClickWhenReady("Main/Store/cznetPanel/PayTypeview/table/0");
-            ClickWhenReady("Main/Store/smzf/wechatpay/btnok");
-            Assert.True(host.Until(() => Shown("Main/Alert/base"), 300), "unpaid order alert");
+            ClickWhenReady("GameWorld/Store/cznetPanel/PayTypeview/table/0");
+            ClickWhenReady("GameWorld/Store/smzf/wechatpay/btnok");
+            Assert.True(host.Until(() => Shown("GameWorld/Alert/base"), 300), "unpaid order alert");
             Assert.Equal(money, account.Money);
             CloseAlert();
-            ClickWhenReady("Main/Store/btnExit");
+            ClickWhenReady("GameWorld/Store/btnExit");
             host.Frames(30);
 
             // Change name: one character is refused by the server, a new name is taken.
             GameFacade.Instance.SendNotification("open change name");
-            Assert.True(host.Until(() => Shown("Main/ChangeName/btn_ok"), 300), "change name page");
-            host.Type("Main/ChangeName/input_name", "好");
-            ClickWhenReady("Main/ChangeName/btn_ok");
+            Assert.True(host.Until(() => Shown("GameWorld/ChangeName/btn_ok"), 300), "change name page");
+            host.Type("GameWorld/ChangeName/input_name", "好");
+            ClickWhenReady("GameWorld/ChangeName/btn_ok");
             Assert.True(host.Until(() => AlertText() == "昵称须为2到12个字符", 300), "short name refused");
             CloseAlert();
             Assert.Equal("screens01", account.Name);
             // The refusal's alert opens the change name page again.
-            Assert.True(host.Until(() => Shown("Main/ChangeName/input_name"), 300), "change name page again");
-            host.Type("Main/ChangeName/input_name", "新名字");
-            ClickWhenReady("Main/ChangeName/btn_ok");
+            Assert.True(host.Until(() => Shown("GameWorld/ChangeName/input_name"), 300), "change name page again");
+            host.Type("GameWorld/ChangeName/input_name", "新名字");
+            ClickWhenReady("GameWorld/ChangeName/btn_ok");
             Assert.True(host.Until(() => account.Name == "新名字", 300), "name changed");
         }
     }
