@@ -228,14 +228,10 @@ namespace Game.Tests
             ClickWhenReady("Main/Alert/type0/btn_right");
             Assert.True(host.Until(() => Shown("Main/Login/Panel_win/btn_login") && !Shown("Main/Alert/type0"), 300), "login again");
             host.Type("Main/Login/Panel_win/input_pwd", "secret12");
-            ClickWhenReady("Main/Login/Panel_win/btn_login");
-            Assert.True(host.Until(() => Shown("Main/Lobby"), 900), "lobby");
-            Assert.True(host.Until(() => RenvoVio.GameHall.ClientMessageEvent.InitComplete, 300), "hall answers held");
+            LogIn();
 
             // the lobby's change of account opens the login again with the account's name
-            ClickWhenReady("Main/Lobby/topright/btn_set");
-            ClickWhenReady("Main/Lobby/center/Panel/menu/btn_change");
-            Assert.True(host.Until(() => Shown("Main/Login/Panel_win/btn_login"), 600), "login screen again");
+            ChangeAccount();
             Assert.Equal("login01", host.Find("Main/Login/Panel_win/input_name").GetComponent<UIInput>().value);
 
             // the password got again by the code sent to the account's phone
@@ -258,6 +254,50 @@ namespace Game.Tests
             host.Type("Main/Login/Panel_win/input_pwd", "newpass12");
             ClickWhenReady("Main/Login/Panel_win/btn_login");
             Assert.True(host.Until(() => Shown("Main/Lobby"), 900), "lobby with the new password");
+        }
+    }
+
+    /// <summary>The login's remembered account (a process of its own: the game starts once a process).</summary>
+    public class RememberTests : GameJob
+    {
+        [Fact]
+        public void RememberedAccountFilledOnRelogin_LogsIn()
+        {
+            // remember ticked at the login: the change of account offers the name with its (hashed) password
+            Register("rem01");
+            LoginScreen("rem01", "secret12");
+            UIToggle remember = host.Find("Main/Login/Panel_win/btn_rem").GetComponent<UIToggle>();
+            Assert.False(remember.value);
+            ClickWhenReady("Main/Login/Panel_win/btn_rem");
+            Assert.True(remember.value, "remember ticked");
+            LogIn();
+            ChangeAccount();
+            Assert.Equal("rem01", host.Find("Main/Login/Panel_win/input_name").GetComponent<UIInput>().value);
+            Assert.NotEqual(string.Empty, host.Find("Main/Login/Panel_win/input_pwd").GetComponent<UIInput>().value);
+            LogIn();
+        }
+    }
+
+    /// <summary>The lobby's help (a process of its own: the game starts once a process).</summary>
+    public class HelpTests : GameJob
+    {
+        [Fact]
+        public void HelpOpensFromLobby_AndForTheChosenGame_ItsTilesPageShows()
+        {
+            // before a game is chosen the help shows the hall's first game, YanShan: its tiles' page
+            Lobby("help01");
+            ClickWhenReady("Main/Lobby/topleft/btn_help");
+            Assert.True(host.Until(() => Shown("Main/HelpPaiXing_YS/Pai"), 300), "YanShan's tiles");
+            Assert.Equal("盐山麻将", host.Text("Main/Help/Help_FanXing/BG/Title"));
+            ClickWhenReady("Main/Help/Help_FanXing/BG/btnExit");
+            Assert.True(host.Until(() => !Shown("Main/Help"), 300), "help closed");
+
+            // MengCun chosen: the help shows its pages
+            ClickWhenReady("Main/RoomType/RoomPanel/GamePage/SelectGameScroll/Table/1/game_icon");
+            Assert.True(host.Until(() => Shown("Main/RoomType/RoomPanel/MainPage/SelectRoomScroll/Table/0"), 600), "MengCun's rooms");
+            ClickWhenReady("Main/Lobby/center/Panel/menu/btn_AboutUs");
+            Assert.True(host.Until(() => Shown("Main/HelpPaiXing_MC/Pai"), 300), "MengCun's tiles");
+            Assert.Equal("孟村麻将", host.Text("Main/Help/Help_FanXing/BG/Title"));
         }
     }
 }
