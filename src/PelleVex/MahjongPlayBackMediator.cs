@@ -10,7 +10,7 @@ namespace PelleVex
     /// screen of the record's game (PlayBackProxy.iRecordID) on the hand of PlayBackProxy.video_code,
     /// whose video FrdGameRecList must hold. The screen's buttons play, stop, step and close it.
     /// </summary>
-    public class MahjongPlayBackMediator : GAMediatorBase
+    public class MahjongPlayBackMediator : GAPlayBackMediatorBase
     {
         public new const string NAME = "MahjongPlayBackMediator";
         public const string LOAD = NAME + "load";
@@ -68,22 +68,8 @@ namespace PelleVex
             base.Func_LoadFinish();
         }
 
-        public override void HandleNotification(INotification notification)
+        protected override void Func_Handle(INotification notification)
         {
-            if (notification.Name == DESTROY)
-            {
-                Func_Close();
-                return;
-            }
-            if (waiting)
-            {
-                if (notification.Name == LOAD)
-                {
-                    Func_Init();
-                    Func_Enqueue(notification);
-                }
-                return;
-            }
             switch (notification.Name)
             {
                 case LOAD:
@@ -117,7 +103,7 @@ namespace PelleVex
             }
         }
 
-        private void Func_Close()
+        protected override void Func_Close()
         {
             if (m_viewComponent == null)
                 return;

@@ -10,7 +10,7 @@ namespace PelleVex
     /// of the record's game (Dou Di Zhu, Jzd four or five, YsWangSan) on the hand of
     /// PlayBackProxy.video_code. The screen's buttons play, stop, step and close it.
     /// </summary>
-    public class PokerPlayBackMediator : GAMediatorBase
+    public class PokerPlayBackMediator : GAPlayBackMediatorBase
     {
         public new const string NAME = "PokerPlayBackMediator";
         public const string LOAD = NAME + "load";
@@ -76,22 +76,8 @@ namespace PelleVex
             base.Func_LoadFinish();
         }
 
-        public override void HandleNotification(INotification notification)
+        protected override void Func_Handle(INotification notification)
         {
-            if (notification.Name == DESTROY)
-            {
-                Func_Close();
-                return;
-            }
-            if (waiting)
-            {
-                if (notification.Name == LOAD)
-                {
-                    Func_Init();
-                    Func_Enqueue(notification);
-                }
-                return;
-            }
             if (notification.Name == LOAD)
             {
                 ViewComponent.ShowUI();
@@ -122,7 +108,7 @@ namespace PelleVex
             }
         }
 
-        private void Func_Close()
+        protected override void Func_Close()
         {
             if (m_viewComponent == null)
                 return;
