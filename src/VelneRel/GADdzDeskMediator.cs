@@ -10,13 +10,13 @@ namespace VelneRel
     /// <summary>
     /// Mediator of the Dou Di Zhu table view ("DdzDeskMediator"): builds the view for the room
     /// (Func_CreateView, overridden by the friend-table and championship mediators) and handles each
-    /// "DdzDeskMediator..." notification as GAJzdDeskMediator its "JzdDeskMediator..." one.
+    /// "DdzDeskMediator..." notification as GAJzdDeskMediator does its "JzdDeskMediator..." one.
     /// </summary>
     public class GADdzDeskMediator : GAJzdDeskMediator
     {
         public new const string NAME = "DdzDeskMediator";
 
-        /* Notifications: "DdzDeskMediator" and the suffix of GAJzdDeskMediator's of the same name, but for these */
+        /* Notifications: NAME and the suffix of GAJzdDeskMediator's (e.g. "DdzDeskMediatorshow"), but for these */
 
         public new const string LOAD = NAME + "load";
 
