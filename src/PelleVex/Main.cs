@@ -98,14 +98,6 @@ namespace PelleVex
                 }
             }
 
-            // The scene's sound root: background music plays on its source, effects on children.
-            if (GameObject.Find("GameWorld") == null)
-            {
-                GameObject world = new GameObject("GameWorld");
-                world.AddComponent<AudioSource>();
-                DontDestroyOnLoad(world);
-            }
-
             if (deaufltAlert == null)
             {
                 GameObject prefab = Resources.Load<GameObject>("alert/deaufltAlert");

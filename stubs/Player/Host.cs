@@ -1,4 +1,4 @@
-// Stand-in for the host (Unity's player): boots the engine stand-in, makes the start object "Main" with PelleVex.Main,
+// Stand-in for the host (Unity's player): boots the engine stand-in, makes the start object "GameWorld" with PelleVex.Main,
 // runs frames, and lets a person or a test read the active UI as text and click, type and press keys.
 using System;
 using System.Collections.Generic;
@@ -45,8 +45,8 @@ namespace Player
         }
 
         /// <summary>
-        /// Boots the engine stand-in under the work folder, makes "Main" with PelleVex.Main on it (its Awake and
-        /// OnEnable run now) and runs the first frame, where its Start runs. False when PelleVex.Main does not exist.
+        /// Boots the engine stand-in under the work folder, makes the first scene's "GameWorld" with its sound source and
+        /// PelleVex.Main on it (its Awake and OnEnable run now) and runs the first frame, where its Start runs. False when PelleVex.Main does not exist.
         /// </summary>
         public bool Start()
         {
@@ -55,7 +55,8 @@ namespace Player
                 return false;
             System.IO.Directory.CreateDirectory(WorkFolder);
             EngineLoop.Boot(WorkFolder);
-            MainObject = new GameObject("Main");
+            MainObject = new GameObject("GameWorld");
+            MainObject.AddComponent<AudioSource>();
             MainObject.AddComponent(mainType);
             clock.Restart();
             nextFrameTicks = 0;

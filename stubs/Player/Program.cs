@@ -1,4 +1,4 @@
-// Stand-in for the host (Unity's player): the console program. It starts the game from "Main" and runs frames at a
+// Stand-in for the host (Unity's player): the console program. It starts the game from "GameWorld" and runs frames at a
 // steady 30 a second; between frames it takes one typed command a line from stdin (see Host.Execute).
 using System;
 using System.Collections.Concurrent;

@@ -43,113 +43,113 @@ namespace Game.Tests
             Server.Hall.Account account = server.Accounts.FindByName("account01");
 
             // User info opens from the lobby's head photo with the server's data.
-            ClickWhenReady("Main/Lobby/bottomleft/bg_photo");
-            Assert.True(host.Until(() => Shown("Main/UserInfo/btn_bindling_phone"), 300), "user info");
-            Assert.Equal(account.Id.ToString(), host.Text("Main/UserInfo/Label_playerid"));
-            Assert.False(Shown("Main/UserInfo/btn_unbundling_phone"));
+            ClickWhenReady("GameWorld/Lobby/bottomleft/bg_photo");
+            Assert.True(host.Until(() => Shown("GameWorld/UserInfo/btn_bindling_phone"), 300), "user info");
+            Assert.Equal(account.Id.ToString(), host.Text("GameWorld/UserInfo/Label_playerid"));
+            Assert.False(Shown("GameWorld/UserInfo/btn_unbundling_phone"));
 
             // Changing the password needs a bound phone: the game offers binding instead.
-            ClickWhenReady("Main/UserInfo/btn_changepwd");
-            Assert.True(host.Until(() => Shown("Main/Alert/base/btn_right"), 300), "binding offered");
-            ClickWhenReady("Main/Alert/base/btn_left");
-            Assert.True(host.Until(() => !Shown("Main/Alert/base") && !UICamera.inputLocked, 300), "alert closed");
+            ClickWhenReady("GameWorld/UserInfo/btn_changepwd");
+            Assert.True(host.Until(() => Shown("GameWorld/Alert/base/btn_right"), 300), "binding offered");
+            ClickWhenReady("GameWorld/Alert/base/btn_left");
+            Assert.True(host.Until(() => !Shown("GameWorld/Alert/base") && !UICamera.inputLocked, 300), "alert closed");
 
             // Bind a phone: a short number is caught by the page, a wrong code by the server.
-            ClickWhenReady("Main/UserInfo/btn_bindling_phone");
-            TypeWhenReady("Main/BindingNum/Binding/Input", "1381234567");
-            ClickWhenReady("Main/BindingNum/Binding/ButtonNext");
-            Assert.True(host.Until(() => Shown("Main/BindingNum/Binding/Error"), 300), "short number refused");
+            ClickWhenReady("GameWorld/UserInfo/btn_bindling_phone");
+            TypeWhenReady("GameWorld/BindingNum/Binding/Input", "1381234567");
+            ClickWhenReady("GameWorld/BindingNum/Binding/ButtonNext");
+            Assert.True(host.Until(() => Shown("GameWorld/BindingNum/Binding/Error"), 300), "short number refused");
             Assert.Null(Server.AccountScreens.AccountState.Sent(account.Id));
-            TypeWhenReady("Main/BindingNum/Binding/Input", "13812345678");
-            ClickWhenReady("Main/BindingNum/Binding/ButtonNext");
+            TypeWhenReady("GameWorld/BindingNum/Binding/Input", "13812345678");
+            ClickWhenReady("GameWorld/BindingNum/Binding/ButtonNext");
             Assert.True(host.Until(() => Server.AccountScreens.AccountState.Sent(account.Id) != null, 300), "code sent");
             string code = Server.AccountScreens.AccountState.Sent(account.Id).Code;
-            TypeWhenReady("Main/BindingNum/VerificationCode/Input", code == "1234" ? "4321" : "1234");
-            ClickWhenReady("Main/BindingNum/VerificationCode/ButtonNext");
+            TypeWhenReady("GameWorld/BindingNum/VerificationCode/Input", code == "1234" ? "4321" : "1234");
+            ClickWhenReady("GameWorld/BindingNum/VerificationCode/ButtonNext");
             Assert.True(host.Until(() => AlertText() == "验证码错误", 300), "wrong code refused");
             CloseAlert();
             Assert.Equal("", account.Phone);
-            TypeWhenReady("Main/BindingNum/VerificationCode/Input", code);
-            ClickWhenReady("Main/BindingNum/VerificationCode/ButtonNext");
+            TypeWhenReady("GameWorld/BindingNum/VerificationCode/Input", code);
+            ClickWhenReady("GameWorld/BindingNum/VerificationCode/ButtonNext");
             Assert.True(host.Until(() => account.Phone == "13812345678", 300), "phone bound");
             CloseAlert();
-            Assert.True(host.Until(() => Shown("Main/UserInfo/btn_unbundling_phone"), 300), "user info shows the phone");
-            Assert.Equal("138******78", host.Text("Main/UserInfo/Label_phone"));
+            Assert.True(host.Until(() => Shown("GameWorld/UserInfo/btn_unbundling_phone"), 300), "user info shows the phone");
+            Assert.Equal("138******78", host.Text("GameWorld/UserInfo/Label_phone"));
 
             // Change the password with the code the server sends to the bound phone.
-            ClickWhenReady("Main/UserInfo/btn_changepwd");
-            ClickWhenReady("Main/ChangePassword/btnGetCode");
+            ClickWhenReady("GameWorld/UserInfo/btn_changepwd");
+            ClickWhenReady("GameWorld/ChangePassword/btnGetCode");
             Assert.True(host.Until(() => SentPasswordCode(account) != null, 300), "password code sent");
-            TypeWhenReady("Main/ChangePassword/input_code", SentPasswordCode(account) == "123456" ? "654321" : "123456");
-            TypeWhenReady("Main/ChangePassword/input_pwd", "newpass12");
-            ClickWhenReady("Main/ChangePassword/btn_finish");
+            TypeWhenReady("GameWorld/ChangePassword/input_code", SentPasswordCode(account) == "123456" ? "654321" : "123456");
+            TypeWhenReady("GameWorld/ChangePassword/input_pwd", "newpass12");
+            ClickWhenReady("GameWorld/ChangePassword/btn_finish");
             Assert.True(host.Until(() => AlertText() == "验证码错误", 300), "wrong password code refused");
             CloseAlert();
-            ClickWhenReady("Main/UserInfo/btn_changepwd");
-            TypeWhenReady("Main/ChangePassword/input_code", SentPasswordCode(account));
-            TypeWhenReady("Main/ChangePassword/input_pwd", "new12");
-            ClickWhenReady("Main/ChangePassword/btn_finish");
-            Assert.True(host.Until(() => Shown("Main/ChangePassword/error_pwd"), 300), "short password caught");
-            TypeWhenReady("Main/ChangePassword/input_pwd", "newpass12");
-            ClickWhenReady("Main/ChangePassword/btn_finish");
+            ClickWhenReady("GameWorld/UserInfo/btn_changepwd");
+            TypeWhenReady("GameWorld/ChangePassword/input_code", SentPasswordCode(account));
+            TypeWhenReady("GameWorld/ChangePassword/input_pwd", "new12");
+            ClickWhenReady("GameWorld/ChangePassword/btn_finish");
+            Assert.True(host.Until(() => Shown("GameWorld/ChangePassword/error_pwd"), 300), "short password caught");
+            TypeWhenReady("GameWorld/ChangePassword/input_pwd", "newpass12");
+            ClickWhenReady("GameWorld/ChangePassword/btn_finish");
             Assert.True(host.Until(() => Server.Hall.Accounts.CheckPassword(account, "newpass12"), 300), "password changed");
             // The changed alert leads to the login screen: the new password logs in.
             CloseAlert();
-            TypeWhenReady("Main/Login/Panel_win/input_pwd", "newpass12");
-            ClickWhenReady("Main/Login/Panel_win/btn_login");
-            Assert.True(host.Until(() => Shown("Main/Lobby"), 900), "lobby again");
+            TypeWhenReady("GameWorld/Login/Panel_win/input_pwd", "newpass12");
+            ClickWhenReady("GameWorld/Login/Panel_win/btn_login");
+            Assert.True(host.Until(() => Shown("GameWorld/Lobby"), 900), "lobby again");
             Assert.True(host.Until(() => ClientMessageEvent.InitComplete, 300), "hall answers held after the lobby opened");
 
             // ID verification: a number whose check character is wrong is caught by the page.
-            ClickWhenReady("Main/Lobby/bottomleft/bg_photo");
-            ClickWhenReady("Main/UserInfo/btn_binding_idcard");
-            TypeWhenReady("Main/IDVerification/input_name", "张三");
-            TypeWhenReady("Main/IDVerification/input_id", "110105194912310021");
-            ClickWhenReady("Main/IDVerification/btn_finish");
-            Assert.True(host.Until(() => Shown("Main/IDVerification/input_id/error"), 300), "wrong ID number caught");
-            TypeWhenReady("Main/IDVerification/input_id", "11010519491231002X");
-            ClickWhenReady("Main/IDVerification/btn_finish");
+            ClickWhenReady("GameWorld/Lobby/bottomleft/bg_photo");
+            ClickWhenReady("GameWorld/UserInfo/btn_binding_idcard");
+            TypeWhenReady("GameWorld/IDVerification/input_name", "张三");
+            TypeWhenReady("GameWorld/IDVerification/input_id", "110105194912310021");
+            ClickWhenReady("GameWorld/IDVerification/btn_finish");
+            Assert.True(host.Until(() => Shown("GameWorld/IDVerification/input_id/error"), 300), "wrong ID number caught");
+            TypeWhenReady("GameWorld/IDVerification/input_id", "11010519491231002X");
+            ClickWhenReady("GameWorld/IDVerification/btn_finish");
             Assert.True(host.Until(() => account.IdCard == "11010519491231002X", 300), "ID verified");
             Assert.Equal("张三", account.RealName);
             CloseAlert();
-            Assert.True(host.Until(() => host.Text("Main/UserInfo/Label_idcard") == "**************002X", 300), "user info shows the ID");
-            Assert.False(Shown("Main/UserInfo/btn_binding_idcard"));
+            Assert.True(host.Until(() => host.Text("GameWorld/UserInfo/Label_idcard") == "**************002X", 300), "user info shows the ID");
+            Assert.False(Shown("GameWorld/UserInfo/btn_binding_idcard"));
 
             // Head portrait: the second head of the config list is chosen.
-            ClickWhenReady("Main/UserInfo/btn_changeHead");
-            const string heads = "Main/HeadPortrait/HeadPortraitPanel/MainPage/";
+            ClickWhenReady("GameWorld/UserInfo/btn_changeHead");
+            const string heads = "GameWorld/HeadPortrait/HeadPortraitPanel/MainPage/";
             Assert.True(host.Until(() => Shown(heads + "SelectRoomScroll/UiTable/01"), 300), "head list");
             Assert.Equal("011001111", host.Text(heads + "SelectRoomScroll/UiTable/01/headid"));
             ClickWhenReady(heads + "SelectRoomScroll/UiTable/01");
             ClickWhenReady(heads + "NextBtn");
             Assert.True(host.Until(() => account.Head == 11001111, 300), "head saved");
-            Assert.True(host.Until(() => !Shown("Main/HeadPortrait/HeadPortraitPanel") && !UICamera.inputLocked, 300), "head page closed");
-            ClickWhenReady("Main/UserInfo/btnExit");
+            Assert.True(host.Until(() => !Shown("GameWorld/HeadPortrait/HeadPortraitPanel") && !UICamera.inputLocked, 300), "head page closed");
+            ClickWhenReady("GameWorld/UserInfo/btnExit");
 
             // Home town: province, city and county picked in turn (the items are toggles, which
             // report their activation), then saved.
             GameFacade.Instance.SendNotification(Commands.OPEN_SET_ADDRESS);
-            Activate("Main/SetAddress/province/Grid/13");
-            ClickWhenReady("Main/SetAddress/btn_province");
-            Activate("Main/SetAddress/city/Grid/1309");
-            ClickWhenReady("Main/SetAddress/btn_city");
-            Activate("Main/SetAddress/area/Grid/130925");
-            ClickWhenReady("Main/SetAddress/btn_finish");
+            Activate("GameWorld/SetAddress/province/Grid/13");
+            ClickWhenReady("GameWorld/SetAddress/btn_province");
+            Activate("GameWorld/SetAddress/city/Grid/1309");
+            ClickWhenReady("GameWorld/SetAddress/btn_city");
+            Activate("GameWorld/SetAddress/area/Grid/130925");
+            ClickWhenReady("GameWorld/SetAddress/btn_finish");
             Assert.True(host.Until(() => AlertText() == "修改所在地成功", 300), "home town saved");
             Assert.Equal("河北沧州市盐山县", Server.AccountScreens.AccountState.TownOf(account));
             CloseAlert();
 
             // Unbind the phone with a code sent to it.
-            ClickWhenReady("Main/Lobby/bottomleft/bg_photo");
-            ClickWhenReady("Main/UserInfo/btn_unbundling_phone");
-            ClickWhenReady("Main/BindingNum/UnbundlingHelp/ButtonNext");
-            ClickWhenReady("Main/BindingNum/VerificationCode/ButtonSendVCodeT");
+            ClickWhenReady("GameWorld/Lobby/bottomleft/bg_photo");
+            ClickWhenReady("GameWorld/UserInfo/btn_unbundling_phone");
+            ClickWhenReady("GameWorld/BindingNum/UnbundlingHelp/ButtonNext");
+            ClickWhenReady("GameWorld/BindingNum/VerificationCode/ButtonSendVCodeT");
             Assert.True(host.Until(() => Server.AccountScreens.AccountState.Sent(account.Id) != null, 300), "unbinding code sent");
-            TypeWhenReady("Main/BindingNum/VerificationCode/Input", Server.AccountScreens.AccountState.Sent(account.Id).Code);
-            ClickWhenReady("Main/BindingNum/VerificationCode/ButtonNext");
+            TypeWhenReady("GameWorld/BindingNum/VerificationCode/Input", Server.AccountScreens.AccountState.Sent(account.Id).Code);
+            ClickWhenReady("GameWorld/BindingNum/VerificationCode/ButtonNext");
             Assert.True(host.Until(() => account.Phone == "", 300), "phone unbound");
             CloseAlert();
-            Assert.True(host.Until(() => Shown("Main/UserInfo/btn_bindling_phone"), 300), "user info offers binding again");
+            Assert.True(host.Until(() => Shown("GameWorld/UserInfo/btn_bindling_phone"), 300), "user info offers binding again");
         }
     }
 
@@ -202,14 +202,14 @@ namespace Game.Tests
             Assert.False(GAAssetsManager.Instance.forceUpdate);
             // The offer: close (go on with the old client) or update.
             Assert.True(host.Until(() => OfferShown(host), 300), "update box");
-            host.Click("Main/Alert/type0/btn_right");
-            Assert.True(host.Until(() => !host.Find("Main/Alert/type0").activeInHierarchy, 300), "update box closed");
+            host.Click("GameWorld/Alert/type0/btn_right");
+            Assert.True(host.Until(() => !host.Find("GameWorld/Alert/type0").activeInHierarchy, 300), "update box closed");
             return host;
         }
 
         internal static bool OfferShown(Player.Host host)
         {
-            GameObject go = host.Find("Main/Alert/type0/btn_right");
+            GameObject go = host.Find("GameWorld/Alert/type0/btn_right");
             return go != null && go.activeInHierarchy && UICamera.IsClickable(go);
         }
 

@@ -22,8 +22,8 @@ namespace Game.Tests
         protected void Sit(string name)
         {
             Login(name);
-            host.Click("Main/RoomType/RoomPanel/Friend");
-            Assert.True(host.Until(() => Shown("Main/RoomType/RoomPanel/FriendPage/MainBK/CreateRoom"), 300), "friend-room screen");
+            host.Click("GameWorld/RoomType/RoomPanel/Friend");
+            Assert.True(host.Until(() => Shown("GameWorld/RoomType/RoomPanel/FriendPage/MainBK/CreateRoom"), 300), "friend-room screen");
             FriendTableSvrInfo ys = FriendTable.GetFriendTalbeGameList().Find(g => g.gameid == "ysmj");
             GARoomProxy.ftablesvrinfoVar.server_id = ys.server_id;
             GARoomProxy.ftablesvrinfoVar.game_id = ys.gameid;
@@ -98,7 +98,7 @@ namespace Game.Tests
             playback.iRecordID = rec.rec_id;
             playback.video_code = part.video_code;
             GameFacade.Instance.SendNotification("MahjongPlayBackMediatorload");
-            const string ui = "Main/mahjongplayback/";
+            const string ui = "GameWorld/mahjongplayback/";
             Assert.True(host.Until(() => Shown(ui + "bottom/root/btnNext"), 300), "playback screen");
             Assert.Contains(rec.roomnum, host.Text(ui + "roominfo/title/description/Label"));
             host.Click(ui + "bottom/root/btnNext");

@@ -90,21 +90,21 @@ namespace Game.Tests
         [Fact]
         public void MusicSwitchedOffIsSavedAndReadBack()
         {
-            lobby.Click("Main/Lobby/topright/btn_set");
-            lobby.Click("Main/Lobby/center/Panel/menu/btn_sound");
-            Assert.True(host.Until(() => GameJob.Shown(host, "Main/SetVoice/music_btn"), 300), "voice settings");
-            Assert.True(host.Find("Main/SetVoice/music_btn").GetComponent<UIToggle>().value);
-            ToggleBeforeListener(host.Find("Main/SetVoice/music_btn"));
-            lobby.Click("Main/SetVoice/music_btn");
+            lobby.Click("GameWorld/Lobby/topright/btn_set");
+            lobby.Click("GameWorld/Lobby/center/Panel/menu/btn_sound");
+            Assert.True(host.Until(() => GameJob.Shown(host, "GameWorld/SetVoice/music_btn"), 300), "voice settings");
+            Assert.True(host.Find("GameWorld/SetVoice/music_btn").GetComponent<UIToggle>().value);
+            ToggleBeforeListener(host.Find("GameWorld/SetVoice/music_btn"));
+            lobby.Click("GameWorld/SetVoice/music_btn");
             Assert.Equal(0f, PlayerPrefs.GetFloat("SetVoiceMediatorbg", 1f));
             Assert.Equal(0f, GameObject.Find("GameWorld").GetComponent<AudioSource>().volume);
-            lobby.Click("Main/SetVoice/btn_exit");
-            Assert.True(host.Until(() => !GameJob.Shown(host, "Main/SetVoice/music_btn"), 300), "closed");
+            lobby.Click("GameWorld/SetVoice/btn_exit");
+            Assert.True(host.Until(() => !GameJob.Shown(host, "GameWorld/SetVoice/music_btn"), 300), "closed");
 
-            lobby.Click("Main/Lobby/center/Panel/menu/btn_sound");
-            Assert.True(host.Until(() => GameJob.Shown(host, "Main/SetVoice/music_btn"), 300), "voice settings again");
-            Assert.False(host.Find("Main/SetVoice/music_btn").GetComponent<UIToggle>().value);
-            Assert.True(host.Find("Main/SetVoice/effect_btn").GetComponent<UIToggle>().value);
+            lobby.Click("GameWorld/Lobby/center/Panel/menu/btn_sound");
+            Assert.True(host.Until(() => GameJob.Shown(host, "GameWorld/SetVoice/music_btn"), 300), "voice settings again");
+            Assert.False(host.Find("GameWorld/SetVoice/music_btn").GetComponent<UIToggle>().value);
+            Assert.True(host.Find("GameWorld/SetVoice/effect_btn").GetComponent<UIToggle>().value);
         }
 
         /// <summary>
@@ -168,11 +168,11 @@ namespace Game.Tests
             Register("invited01");
 
             Assert.True(host.Start());
-            Assert.True(host.Until(() => Shown("Main/Login/Panel_win/btn_login"), 900), "login screen");
+            Assert.True(host.Until(() => Shown("GameWorld/Login/Panel_win/btn_login"), 900), "login screen");
             GUIUtility.systemCopyBuffer = "蒙村麻将 " + GATextManager.Instance.GetByID("330043", room.Number) + "\n三缺一";
-            host.Type("Main/Login/Panel_win/input_name", "invited01");
-            host.Type("Main/Login/Panel_win/input_pwd", "secret12");
-            host.Click("Main/Login/Panel_win/btn_login");
+            host.Type("GameWorld/Login/Panel_win/input_name", "invited01");
+            host.Type("GameWorld/Login/Panel_win/input_pwd", "secret12");
+            host.Click("GameWorld/Login/Panel_win/btn_login");
 
             GAGameProxy game = GameFacade.Instance.RetrieveProxy("GameProxy") as GAGameProxy;
             Assert.True(host.Until(() => game.CurGame != null && RenvoVio.BaseCom.FriendTable.GetCurFriendTableId() == room.Number, 1500), "at the friend table");

@@ -21,7 +21,7 @@ namespace Game.Tests
             Server.Hall.Account player = Register("player01");
             Lobby(player);
 
-            const string page = "Main/AgentCode/BindCode/";
+            const string page = "GameWorld/AgentCode/BindCode/";
             GameFacade.Instance.SendNotification(GAAgentCodeMediator.SHOW);
             GameFacade.Instance.SendNotification(GAAgentCodeMediator.SHOW_CODE);
             Assert.True(host.Until(() => Shown(page + "Binding_Code/Btn_Bind"), 300), "agent code page");
@@ -62,7 +62,7 @@ namespace Game.Tests
             EventsState.Of(player).Away = true;
             Lobby(player);
 
-            const string panel = "Main/Alert/OldUserBack/";
+            const string panel = "GameWorld/Alert/OldUserBack/";
             Assert.True(host.Until(() => Shown(panel + "Button_submit"), 600), "returning player asked who recalled him");
             TypeWhenReady(panel + "Input", "nobody01");
             ClickWhenReady(panel + "Button_submit");
@@ -80,7 +80,7 @@ namespace Game.Tests
             Assert.True(host.Until(() => !Shown(panel + "Button_submit"), 300), "panel closed");
 
             GameFacade.Instance.SendNotification("userrecall");
-            const string link = "Main/UserRecall/Award_windows/RecallMethod/left/Input/Label";
+            const string link = "GameWorld/UserRecall/Award_windows/RecallMethod/left/Input/Label";
             Assert.True(host.Until(() => Shown(link), 300), "recall page");
             Assert.Contains("userid=" + player.Id, host.Text(link));
         }
@@ -101,7 +101,7 @@ namespace Game.Tests
             EventsState.Of(player).Clubs.Add(code);
             Lobby(player);
 
-            const string page = "Main/FriendClub/root/";
+            const string page = "GameWorld/FriendClub/root/";
             GameFacade.Instance.SendNotification("openfriendclub");
             string row = page + "view/Scroll View/grid/" + code;
             Assert.True(host.Until(() => Shown(row + "/buttons/btnExitClub"), 300), "club listed");
@@ -134,7 +134,7 @@ namespace Game.Tests
             Lobby(player);
 
             // What the friend page's share gift button does (the game keeps that button hidden).
-            const string panel = "Main/Alert/ShareGetAward/";
+            const string panel = "GameWorld/Alert/ShareGetAward/";
             GAAlertProxy._isShareGiftInitVar = true;
             GameFacade.Instance.SendNotification("show share get award");
             Assert.True(host.Until(() => Shown(panel + "BtnGetAward"), 300), "share gift panel");
@@ -174,7 +174,7 @@ namespace Game.Tests
             int money = player.Money;
             Lobby(player);
 
-            const string view = "Main/LuckyCard/";
+            const string view = "GameWorld/LuckyCard/";
             Assert.True(host.Until(() => Shown(view + "cardRoot/card9/card9"), 300), "lucky card page");
             Assert.Equal(-1, RenvoVio.BaseCom.LuckCard.cur_card_id);
             Assert.False(EventsState.Of(player).LuckCardWaiting);
@@ -198,9 +198,9 @@ namespace Game.Tests
             PlayHand(mj);
 
             // the offer comes when the player sits down again
-            Assert.False(Shown("Main/ChallengeTask/Challengebegin/buttons/btnStart"));
+            Assert.False(Shown("GameWorld/ChallengeTask/Challengebegin/buttons/btnStart"));
             GameFacade.Instance.SendNotification(GASettlementMediator.CONTINUECURRENTGAME);
-            const string begin = "Main/ChallengeTask/Challengebegin/";
+            const string begin = "GameWorld/ChallengeTask/Challengebegin/";
             Assert.True(host.Until(() => Shown(begin + "buttons/btnStart"), 600), "challenge offered");
             Assert.Equal("挑战任务：连赢3局", host.Text(begin + "Task/Task"));
             ChallengeTasks.Task task = ChallengeTasks.Of(player);
@@ -210,7 +210,7 @@ namespace Game.Tests
             ClickWhenReady(begin + "TaskInfo/Task3/Toggle");
             ClickWhenReady(begin + "buttons/btnStart");
             Assert.True(host.Until(() => AlertText() == "挑战需要5万快乐豆", 300), "too dear");
-            ClickWhenReady("Main/Alert/base/btn_exit");
+            ClickWhenReady("GameWorld/Alert/base/btn_exit");
             Assert.Equal(0, task.State);
 
             int money = player.Money;

@@ -92,11 +92,11 @@ namespace Game.Tests
                 server.Accounts.Register("runner01", "secret12", "测试", "-", "-", "pc", out error);
                 Assert.Null(error);
                 Player.Host host = Extras.NewHost();
-                Assert.True(host.Until(() => GameJob.Shown(host, "Main/Login/Panel_win/btn_login"), 900), "login screen");
-                host.Type("Main/Login/Panel_win/input_name", "runner01");
-                host.Type("Main/Login/Panel_win/input_pwd", "secret12");
-                host.Click("Main/Login/Panel_win/btn_login");
-                Assert.True(host.Until(() => GameJob.Shown(host, "Main/Lobby"), 900), "lobby");
+                Assert.True(host.Until(() => GameJob.Shown(host, "GameWorld/Login/Panel_win/btn_login"), 900), "login screen");
+                host.Type("GameWorld/Login/Panel_win/input_name", "runner01");
+                host.Type("GameWorld/Login/Panel_win/input_pwd", "secret12");
+                host.Click("GameWorld/Login/Panel_win/btn_login");
+                Assert.True(host.Until(() => GameJob.Shown(host, "GameWorld/Lobby"), 900), "lobby");
 
                 RenvoVio.GameHall.XDataMessage.InitGameID("dwkp");
                 bool configs = false;
@@ -109,7 +109,7 @@ namespace Game.Tests
                 room.match_signupVar = string.Empty;
                 GameFacade.Instance.SendNotification("select game");
 
-                const string ui = "Main/Animalrun/UIPart/";
+                const string ui = "GameWorld/Animalrun/UIPart/";
                 // The round's bets open when the table's deal arrives.
                 Assert.True(host.Until(() => ZenvaNo.GAAnimalRunProxy.isGameAnimationPlay, 900), "bets open");
                 Assert.True(host.Until(() => host.Text(ui + "Bottom/Button/AnimalGroup/Animal0/Panel/Label") == "x2", 300), "odds");
@@ -154,7 +154,7 @@ namespace Game.Tests
             using (Server.Program.Start(Path.Combine(GameJob.RepoDir(), "data")))
             {
                 Player.Host host = Extras.NewHost();
-                Assert.True(host.Until(() => GameJob.Shown(host, "Main/Login/Panel_win/btn_login"), 900), "login screen");
+                Assert.True(host.Until(() => GameJob.Shown(host, "GameWorld/Login/Panel_win/btn_login"), 900), "login screen");
 
                 // Four seats deal 13 tiles each; seats 0, 1 and 2 each discard their first tile; a drawn hand.
                 string[] dealt = { "11121314151617181921222324", "31323334353637383941414243", "25262728292526272829444445", "11121314151617181921222324" };
@@ -186,7 +186,7 @@ namespace Game.Tests
                 playback.video_code = "123456";
                 GameFacade.Instance.SendNotification("MahjongPlayBackMediatorload");
 
-                const string ui = "Main/mahjongplayback/";
+                const string ui = "GameWorld/mahjongplayback/";
                 Assert.True(host.Until(() => GameJob.Shown(host, ui + "bottom/root/btnNext"), 300), "playback screen");
                 Assert.Contains("654321", host.Text(ui + "roominfo/title/description/Label"));
                 Assert.Equal("南家", host.Text(ui + "desk/seats/1/info/name"));
@@ -219,8 +219,8 @@ namespace Game.Tests
             Server.Hall.Room hallRoom;
             Assert.Equal(0, server.Hall.NewFriendRoom(server.Accounts.FindByName("poker01"), new[] { "FCREATE", "ddz", "8", "1", "0", "", "0", "0", "0", "0" }, out room, out hallRoom));
             GameFacade.Instance.SendNotification("fastjoinfriendtable", room.Number);
-            Assert.True(host.Until(() => FriendTable.GetCurFriendTableId() == room.Number && Shown(host.Find("Main/Ddzmenu/ThreePeople/anchorbtm/friendtablebuttons/btnready")), 1500), "at the friend table");
-            Tap("Main/Ddzmenu/ThreePeople/anchorbtm/friendtablebuttons/btnready");
+            Assert.True(host.Until(() => FriendTable.GetCurFriendTableId() == room.Number && Shown(host.Find("GameWorld/Ddzmenu/ThreePeople/anchorbtm/friendtablebuttons/btnready")), 1500), "at the friend table");
+            Tap("GameWorld/Ddzmenu/ThreePeople/anchorbtm/friendtablebuttons/btnready");
             Assert.True(host.Until(() => GameClient.IsOnPlaying(), 900), "the hand starts");
             RenvoVio.GameHall.GameClient.sendPlayAction("T1");
             Assert.True(host.Until(() => FriendTable.GetGameCount() == 1, 4500), "hand played");
@@ -246,7 +246,7 @@ namespace Game.Tests
             playback.iRecordID = rec.rec_id;
             playback.video_code = part.video_code;
             GameFacade.Instance.SendNotification("PokerPlayBackMediatorload");
-            const string ui = "Main/PokerPlayback/";
+            const string ui = "GameWorld/PokerPlayback/";
             Assert.True(host.Until(() => Shown(host.Find(ui + "Menu/center/stepProgress/btnNext")), 300), "playback screen");
             Assert.Contains(room.Number, host.Text(ui + "Menu/Top/roomInfo/3people/roominfo"));
             string seat = new[] { "center", "righttop", "lefttop" }[first.cur_play_site];

@@ -20,7 +20,7 @@ namespace Game.Tests
         protected void Login(string name)
         {
             Lobby(name, "牌友");
-            Assert.True(host.Until(() => Shown("Main/RoomType/RoomPanel/Friend"), 900), "friend rooms");
+            Assert.True(host.Until(() => Shown("GameWorld/RoomType/RoomPanel/Friend"), 900), "friend rooms");
         }
     }
 
@@ -33,12 +33,12 @@ namespace Game.Tests
         [Fact]
         public void MengCunFriendTableIsMadeFromTheRulesScreen()
         {
-            const string create = "Main/RoomType/RoomPanel/FriendPage/CreatTable/";
+            const string create = "GameWorld/RoomType/RoomPanel/FriendPage/CreatTable/";
             const string rules = create + "MainBK/Detail/3/";
             Login("friend02");
-            host.Click("Main/RoomType/RoomPanel/Friend");
-            Assert.True(host.Until(() => Shown("Main/RoomType/RoomPanel/FriendPage/MainBK/CreateRoom"), 300), "friend-room screen");
-            host.Click("Main/RoomType/RoomPanel/FriendPage/MainBK/CreateRoom");
+            host.Click("GameWorld/RoomType/RoomPanel/Friend");
+            Assert.True(host.Until(() => Shown("GameWorld/RoomType/RoomPanel/FriendPage/MainBK/CreateRoom"), 300), "friend-room screen");
+            host.Click("GameWorld/RoomType/RoomPanel/FriendPage/MainBK/CreateRoom");
             Assert.True(host.Until(() => Shown(create + "MainBK/tab/Grid/3/Toggle"), 300), "rules screen");
 
             // MengCun's tab, its four-people mode; 16 games; the base score one step up
@@ -71,11 +71,11 @@ namespace Game.Tests
         [Fact]
         public void TuiDaoHuFriendHandIsPlayedIntoTheSettlement()
         {
-            const string create = "Main/RoomType/RoomPanel/FriendPage/CreatTable/";
+            const string create = "GameWorld/RoomType/RoomPanel/FriendPage/CreatTable/";
             Login("friend05");
-            host.Click("Main/RoomType/RoomPanel/Friend");
-            Assert.True(host.Until(() => Shown("Main/RoomType/RoomPanel/FriendPage/MainBK/CreateRoom"), 300), "friend-room screen");
-            host.Click("Main/RoomType/RoomPanel/FriendPage/MainBK/CreateRoom");
+            host.Click("GameWorld/RoomType/RoomPanel/Friend");
+            Assert.True(host.Until(() => Shown("GameWorld/RoomType/RoomPanel/FriendPage/MainBK/CreateRoom"), 300), "friend-room screen");
+            host.Click("GameWorld/RoomType/RoomPanel/FriendPage/MainBK/CreateRoom");
             Assert.True(host.Until(() => Shown(create + "MainBK/tab/Grid/0/Toggle"), 300), "rules screen");
             Transform tab = host.Find(create + "MainBK/tab/Grid").transform.Cast<Transform>().First(t => host.Text(Player.Host.PathOf(t.gameObject) + "/Toggle/id") == "tdhmj");
             host.Click(Player.Host.PathOf(tab.gameObject) + "/Toggle");
@@ -91,7 +91,7 @@ namespace Game.Tests
             PlayHand(mj);
 
             // TuiDaoHu's settlement: the winner's seat is marked (self-drawn or on a discard) with his score
-            const string settlement = "Main/Desk/0/settlement/";
+            const string settlement = "GameWorld/Desk/0/settlement/";
             if (mj.CurInfo.WinSite == -1)
             {
                 Assert.True(host.Until(() => Shown(settlement + "Panel_liu"), 60), "drawn game");
@@ -121,10 +121,10 @@ namespace Game.Tests
             Assert.Equal(0, server.Hall.NewFriendRoom(owner, new[] { "FCREATE", "mcmj", "8", "1", "0", "", "0", "0", "0", "0" }, out room, out hallRoom));
 
             Login("friend04");
-            host.Click("Main/RoomType/RoomPanel/Friend");
-            Assert.True(host.Until(() => Shown("Main/RoomType/RoomPanel/FriendPage/MainBK/JoinGame"), 300), "friend-room screen");
-            host.Click("Main/RoomType/RoomPanel/FriendPage/MainBK/JoinGame");
-            const string keys = "Main/RoomType/RoomPanel/FriendPage/KeyCode/keyboard/";
+            host.Click("GameWorld/RoomType/RoomPanel/Friend");
+            Assert.True(host.Until(() => Shown("GameWorld/RoomType/RoomPanel/FriendPage/MainBK/JoinGame"), 300), "friend-room screen");
+            host.Click("GameWorld/RoomType/RoomPanel/FriendPage/MainBK/JoinGame");
+            const string keys = "GameWorld/RoomType/RoomPanel/FriendPage/KeyCode/keyboard/";
             Assert.True(host.Until(() => Shown(keys + "9"), 300), "keypad");
             // a key types the name of its first child: the prefab's keys 0-9 hold their digits
             for (int i = 0; i < 10; i++)
@@ -167,8 +167,8 @@ namespace Game.Tests
         public void YanShanFriendTableIsMadePlayedAndDissolvedIntoTheSettlement()
         {
             Login("friend01");
-            host.Click("Main/RoomType/RoomPanel/Friend");
-            Assert.True(host.Until(() => Shown("Main/RoomType/RoomPanel/FriendPage/MainBK/CreateRoom"), 300), "friend-room screen");
+            host.Click("GameWorld/RoomType/RoomPanel/Friend");
+            Assert.True(host.Until(() => Shown("GameWorld/RoomType/RoomPanel/FriendPage/MainBK/CreateRoom"), 300), "friend-room screen");
 
             // the rules: the first game count (8), base score 2, play way 1
             FriendTableSvrInfo ys = FriendTable.GetFriendTalbeGameList().Find(g => g.gameid == "ysmj");
@@ -201,12 +201,12 @@ namespace Game.Tests
             // the owner dissolves the room: confirm, and the final account shows
             GameFacade.Instance.SendNotification("give up friend table", true);
             host.Frames(30);
-            host.Click("Main/Alert/base/btn_right");
+            host.Click("GameWorld/Alert/base/btn_right");
             Assert.True(host.Until(() => FriendTable.GetFriendEndScore() != null, 300), "final account");
             FriendEndScore end = FriendTable.GetFriendEndScore();
             Assert.Contains("friend01", end.user_name);
             Assert.Equal(0, end.score[0] + end.score[1] + end.score[2] + end.score[3]);
-            Assert.True(host.Until(() => Shown("Main/FriendTable"), 300), "friend settlement");
+            Assert.True(host.Until(() => Shown("GameWorld/FriendTable"), 300), "friend settlement");
         }
     }
 }

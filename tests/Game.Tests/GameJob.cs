@@ -54,7 +54,7 @@ namespace Game.Tests
         /// <summary>The message of the game's alert, or null when none shows.</summary>
         protected string AlertText()
         {
-            return Shown("Main/Alert/base") ? host.Text("Main/Alert/base/Label_msg") : null;
+            return Shown("GameWorld/Alert/base") ? host.Text("GameWorld/Alert/base/Label_msg") : null;
         }
 
         /// <summary>Waits until the object at path is shown and takes clicks, then clicks it.</summary>
@@ -91,15 +91,15 @@ namespace Game.Tests
         /// <summary>Closes the alert and waits until it is gone and the UI takes clicks again.</summary>
         protected void CloseAlert()
         {
-            ClickWhenReady("Main/Alert/base/btn_center");
-            Assert.True(host.Until(() => !Shown("Main/Alert/base") && !UICamera.inputLocked, 300), "alert closed");
+            ClickWhenReady("GameWorld/Alert/base/btn_center");
+            Assert.True(host.Until(() => !Shown("GameWorld/Alert/base") && !UICamera.inputLocked, 300), "alert closed");
         }
 
         /// <summary>Waits for the alert saying text, then closes it with its button (center, left, right or exit).</summary>
         protected void CloseAlert(string text, string button)
         {
             Assert.True(host.Until(() => AlertText() == text, 300), "alert: " + text + " (shown: " + AlertText() + ")");
-            ClickWhenReady("Main/Alert/base/btn_" + button);
+            ClickWhenReady("GameWorld/Alert/base/btn_" + button);
             host.Frames(30);
         }
 
@@ -121,26 +121,26 @@ namespace Game.Tests
         /// <summary>Clicks the login screen's login and waits for the lobby and the hall's answers.</summary>
         protected void LogIn()
         {
-            ClickWhenReady("Main/Login/Panel_win/btn_login");
-            Assert.True(host.Until(() => Shown("Main/Lobby"), 900), "lobby");
+            ClickWhenReady("GameWorld/Login/Panel_win/btn_login");
+            Assert.True(host.Until(() => Shown("GameWorld/Lobby"), 900), "lobby");
             Assert.True(host.Until(() => ClientMessageEvent.InitComplete, 300), "hall answers held after the lobby opened");
         }
 
         /// <summary>The lobby's change of account: the settings' button opens the login screen again.</summary>
         protected void ChangeAccount()
         {
-            ClickWhenReady("Main/Lobby/topright/btn_set");
-            ClickWhenReady("Main/Lobby/center/Panel/menu/btn_change");
-            Assert.True(host.Until(() => Shown("Main/Login/Panel_win/btn_login"), 600), "login screen again");
+            ClickWhenReady("GameWorld/Lobby/topright/btn_set");
+            ClickWhenReady("GameWorld/Lobby/center/Panel/menu/btn_change");
+            Assert.True(host.Until(() => Shown("GameWorld/Login/Panel_win/btn_login"), 600), "login screen again");
         }
 
         /// <summary>Starts the game and types the name and password into the login screen.</summary>
         protected void LoginScreen(string name, string password)
         {
             Assert.True(host.Start(), "PelleVex.Main is missing from the Game assembly");
-            Assert.True(host.Until(() => Shown("Main/Login/Panel_win/btn_login"), 1500), "login screen");
-            host.Type("Main/Login/Panel_win/input_name", name);
-            host.Type("Main/Login/Panel_win/input_pwd", password);
+            Assert.True(host.Until(() => Shown("GameWorld/Login/Panel_win/btn_login"), 1500), "login screen");
+            host.Type("GameWorld/Login/Panel_win/input_name", name);
+            host.Type("GameWorld/Login/Panel_win/input_pwd", password);
         }
 
         /// <summary>Registers the name and logs it in to the lobby.</summary>

@@ -35,7 +35,7 @@ namespace Game.Tests
             if (wheel)
             {
                 Assert.True(host.Until(() => (signUp = Player.Host.ActiveObjects().Select(Player.Host.PathOf)
-                    .FirstOrDefault(p => p.StartsWith("Main/WheelToSignUp") && p.EndsWith("/roomid"))) != null, 900), "wheel sign-up");
+                    .FirstOrDefault(p => p.StartsWith("GameWorld/WheelToSignUp") && p.EndsWith("/roomid"))) != null, 900), "wheel sign-up");
                 host.Click(signUp.Substring(0, signUp.Length - "/roomid".Length));
             }
 
@@ -128,7 +128,7 @@ namespace Game.Tests
         /// <summary>The settlement screen names the winner (and who dealt in), or a drawn game shows its own panel.</summary>
         protected void AssertSettlement(GAMahjongGameProxy mj)
         {
-            const string settlement = "Main/Desk/0/settlement/";
+            const string settlement = "GameWorld/Desk/0/settlement/";
             if (mj.CurInfo.WinSite == -1)
             {
                 Assert.True(host.Until(() => Shown(settlement + "Panel_liu"), 30), "drawn game\n" + host.Show());
@@ -156,7 +156,7 @@ namespace Game.Tests
         /// </summary>
         protected void Continue(GAMahjongGameProxy mj)
         {
-            Assert.True(host.Until(() => Shown("Main/Desk/0/settlement/Panel_fan") || !mj.CurInfo.IsInit, 600), "settlement up");
+            Assert.True(host.Until(() => Shown("GameWorld/Desk/0/settlement/Panel_fan") || !mj.CurInfo.IsInit, 600), "settlement up");
             GameFacade.Instance.SendNotification(GASettlementMediator.CONTINUECURRENTGAME);
             Assert.True(host.Until(() => !Over(mj) && mj.Discards.Count == 0 && mj.GetHandCardCount >= 13, 1800), "next deal");
         }
@@ -170,8 +170,8 @@ namespace Game.Tests
             GAMahjongGameProxy mj = EnterTable("mahjong01", "ysmj", "1001");
             GAGameProxy game = GameFacade.Instance.RetrieveProxy("GameProxy") as GAGameProxy;
             Assert.IsType<YanShanFourPeopleGame>(game.CurGame);
-            Assert.Equal("四人新手场", host.Text("Main/Desk/0/gamemenu/topleft/bg_changci/Label"));
-            Assert.Equal("mahjong01", host.Text("Main/Desk/0/gameinfo/Panel_playerinfo/0/Label_name"));
+            Assert.Equal("四人新手场", host.Text("GameWorld/Desk/0/gamemenu/topleft/bg_changci/Label"));
+            Assert.Equal("mahjong01", host.Text("GameWorld/Desk/0/gameinfo/Panel_playerinfo/0/Label_name"));
             PlayHand(mj);
             AssertSettlement(mj);
             Continue(mj);

@@ -21,11 +21,11 @@ namespace Game.Tests
         /// <summary>Binds a phone on the binding page that a screen has opened.</summary>
         protected void BindPhone(Server.Hall.Account account)
         {
-            Type("Main/BindingNum/Binding/Input", "13812345678");
-            ClickWhenReady("Main/BindingNum/Binding/ButtonNext");
+            Type("GameWorld/BindingNum/Binding/Input", "13812345678");
+            ClickWhenReady("GameWorld/BindingNum/Binding/ButtonNext");
             Assert.True(host.Until(() => Server.AccountScreens.AccountState.Sent(account.Id) != null, 300), "code sent");
-            Type("Main/BindingNum/VerificationCode/Input", Server.AccountScreens.AccountState.Sent(account.Id).Code);
-            ClickWhenReady("Main/BindingNum/VerificationCode/ButtonNext");
+            Type("GameWorld/BindingNum/VerificationCode/Input", Server.AccountScreens.AccountState.Sent(account.Id).Code);
+            ClickWhenReady("GameWorld/BindingNum/VerificationCode/ButtonNext");
             Assert.True(host.Until(() => account.Phone == "13812345678", 300), "phone bound");
             CloseAlert();
         }
@@ -37,8 +37,8 @@ namespace Game.Tests
     /// </summary>
     public class MallTests : MoneyScreens
     {
-        const string Mall = "Main/Mall/ItemMallPanel/";
-        const string Tween = "Main/Alert/TweenBox/anchor/tween/Sprite/text";
+        const string Mall = "GameWorld/Mall/ItemMallPanel/";
+        const string Tween = "GameWorld/Alert/TweenBox/anchor/tween/Sprite/text";
         const string Address = Mall + "NewAddressPage/Information/";
 
         /// <summary>Fills the new address page but for the phone.</summary>
@@ -65,7 +65,7 @@ namespace Game.Tests
 
             // Exchanging needs a bound phone: the mall offers binding first.
             ClickWhenReady(Mall + "SecondPage/TopBorder/exchange/Normal/Submit");
-            ClickWhenReady("Main/Alert/base/btn_right");
+            ClickWhenReady("GameWorld/Alert/base/btn_right");
             BindPhone(account);
 
             // The exchange is allowed; with no address yet the mall asks for one.
@@ -102,7 +102,7 @@ namespace Game.Tests
             ClickWhenReady(Mall + "OrderPage/Information/ConsigneeInfo/NextBtn");
             ClickWhenReady(Mall + "ConsigneeInfoPage/AddressScrollView/UITable/0/modify");
             ClickWhenReady(Mall + "ModifyAddressPage/Delete");
-            ClickWhenReady("Main/Alert/base/btn_center");
+            ClickWhenReady("GameWorld/Alert/base/btn_center");
             Assert.True(host.Until(() => Server.Screens.ScreensState.Of(account).Addresses.Count == 1 && !Shown(Mall + "ConsigneeInfoPage/AddressScrollView/UITable/1"), 300), "address deleted");
             Assert.Equal("张三", Server.Screens.ScreensState.Of(account).Addresses[0][5]);
             ClickWhenReady(Mall + "ConsigneeInfoPage/AddressScrollView/UITable/0");
@@ -119,9 +119,9 @@ namespace Game.Tests
             // The welcome prize is an umbrella: it goes to the saved address, free.
             ClickWhenReady(Mall + "OrderListPage/TopBorder/CloseBtn");
             GameFacade.Instance.SendNotification("opengetaward");
-            Assert.True(host.Until(() => Shown("Main/GetAward/AwardList/scrollview/gird/item0/title"), 300), "prizes");
-            Assert.Equal("新手奖励：雨伞", host.Text("Main/GetAward/AwardList/scrollview/gird/item0/title"));
-            ClickWhenReady("Main/GetAward/AwardList/scrollview/gird/item0/BtnGetAward");
+            Assert.True(host.Until(() => Shown("GameWorld/GetAward/AwardList/scrollview/gird/item0/title"), 300), "prizes");
+            Assert.Equal("新手奖励：雨伞", host.Text("GameWorld/GetAward/AwardList/scrollview/gird/item0/title"));
+            ClickWhenReady("GameWorld/GetAward/AwardList/scrollview/gird/item0/BtnGetAward");
             Assert.True(host.Until(() => Shown(Mall + "OrderPage/Information/CommodityInfo/commodityname") && host.Text(Mall + "OrderPage/Information/CommodityInfo/commodityname") == "雨伞", 300), "prize's order page");
             money = account.Money;
             ClickWhenReady(Mall + "OrderPage/Information/Get");
@@ -147,56 +147,56 @@ namespace Game.Tests
 
             // The backpack lists the two treasure boxes a new player holds; one is opened for beans.
             GameFacade.Instance.SendNotification("open bag");
-            Assert.True(host.Until(() => Shown("Main/BackPack/BackPackPanel/BK3/num1/text"), 300), "backpack");
-            Assert.Equal("宝箱", host.Text("Main/BackPack/BackPackPanel/BK3/name/text"));
-            Assert.Equal("2", host.Text("Main/BackPack/BackPackPanel/BK3/num1/text"));
+            Assert.True(host.Until(() => Shown("GameWorld/BackPack/BackPackPanel/BK3/num1/text"), 300), "backpack");
+            Assert.Equal("宝箱", host.Text("GameWorld/BackPack/BackPackPanel/BK3/name/text"));
+            Assert.Equal("2", host.Text("GameWorld/BackPack/BackPackPanel/BK3/num1/text"));
             int money = account.Money;
-            ClickWhenReady("Main/BackPack/BackPackPanel/BK3/Use");
-            ClickWhenReady("Main/BackPack/UseBoxPanel/group/0/button");
-            ClickWhenReady("Main/Alert/base/btn_right");
+            ClickWhenReady("GameWorld/BackPack/BackPackPanel/BK3/Use");
+            ClickWhenReady("GameWorld/BackPack/UseBoxPanel/group/0/button");
+            ClickWhenReady("GameWorld/Alert/base/btn_right");
             Assert.True(host.Until(() => AlertText() == "使用成功，获得5000快乐豆", 300), "box opened");
             Assert.Equal(money + 5000, account.Money);
             CloseAlert();
             // Opened again, the backpack holds one box.
-            ClickWhenReady("Main/BackPack/BackPackPanel/CloseBtn");
-            Assert.True(host.Until(() => !Shown("Main/BackPack"), 300), "backpack closed");
+            ClickWhenReady("GameWorld/BackPack/BackPackPanel/CloseBtn");
+            Assert.True(host.Until(() => !Shown("GameWorld/BackPack"), 300), "backpack closed");
             GameFacade.Instance.SendNotification("open bag");
-            Assert.True(host.Until(() => Shown("Main/BackPack/BackPackPanel/BK3/num1/text") && host.Text("Main/BackPack/BackPackPanel/BK3/num1/text") == "1", 300), "one box left");
+            Assert.True(host.Until(() => Shown("GameWorld/BackPack/BackPackPanel/BK3/num1/text") && host.Text("GameWorld/BackPack/BackPackPanel/BK3/num1/text") == "1", 300), "one box left");
 
             // The safe box keeps beans in lots of 100000 (the player has won some). It needs a
             // bound phone, then a password: an empty one is refused by the page.
             server.Accounts.AddMoney(account, 200000);
-            ClickWhenReady("Main/BackPack/BackPackPanel/BK3/SafeBoxBtn");
-            ClickWhenReady("Main/SafeBox/SafeBoxPanel/BindingPenl/BindingBtn");
+            ClickWhenReady("GameWorld/BackPack/BackPackPanel/BK3/SafeBoxBtn");
+            ClickWhenReady("GameWorld/SafeBox/SafeBoxPanel/BindingPenl/BindingBtn");
             BindPhone(account);
-            ClickWhenReady("Main/BackPack/BackPackPanel/BK3/SafeBoxBtn");
-            ClickWhenReady("Main/SafeBox/SafeBoxPanel/SelectPenl/S_DouBtn");
-            const string Password = "Main/SafeBox/SafeBoxPanel/SetSecurityPanel/";
+            ClickWhenReady("GameWorld/BackPack/BackPackPanel/BK3/SafeBoxBtn");
+            ClickWhenReady("GameWorld/SafeBox/SafeBoxPanel/SelectPenl/S_DouBtn");
+            const string Password = "GameWorld/SafeBox/SafeBoxPanel/SetSecurityPanel/";
             ClickWhenReady(Password + "Determinebtn");
             Assert.True(host.Until(() => Shown(Password + "Error") && host.Text(Password + "Error/text") == "密码须为6到12位", 300), "empty password refused");
             Type(Password + "SetSecurityPanelInput", "123456");
             ClickWhenReady(Password + "Determinebtn");
-            ClickWhenReady("Main/SafeBox/SafeBoxPanel/SelectPenl/S_DouBtn");
+            ClickWhenReady("GameWorld/SafeBox/SafeBoxPanel/SelectPenl/S_DouBtn");
 
             // One lot is put in, then taken out with the password.
-            const string Box = "Main/SafeBox/SafeBoxPanel/ExtractStoragePenl/";
+            const string Box = "GameWorld/SafeBox/SafeBoxPanel/ExtractStoragePenl/";
             ClickWhenReady(Box + "DepositPage/Addbtn");
             money = account.Money;
             ClickWhenReady(Box + "DepositPage/Depositbtn");
             Assert.True(host.Until(() => AlertText() == "成功存入100000快乐豆", 300), "deposited");
             Assert.Equal(money - 100000, account.Money);
             CloseAlert();
-            ClickWhenReady("Main/BackPack/BackPackPanel/BK3/SafeBoxBtn");
-            ClickWhenReady("Main/SafeBox/SafeBoxPanel/SelectPenl/S_DouBtn");
+            ClickWhenReady("GameWorld/BackPack/BackPackPanel/BK3/SafeBoxBtn");
+            ClickWhenReady("GameWorld/SafeBox/SafeBoxPanel/SelectPenl/S_DouBtn");
             ClickWhenReady(Box + "Table/Take");
             ClickWhenReady(Box + "TakePage/Addbtn");
             ClickWhenReady(Box + "TakePage/Takebtn");
-            Type("Main/SafeBox/SafeBoxPanel/InputSecurityPanel/InputSecurityInput", "123456");
-            ClickWhenReady("Main/SafeBox/SafeBoxPanel/InputSecurityPanel/Determinebtn");
+            Type("GameWorld/SafeBox/SafeBoxPanel/InputSecurityPanel/InputSecurityInput", "123456");
+            ClickWhenReady("GameWorld/SafeBox/SafeBoxPanel/InputSecurityPanel/Determinebtn");
             Assert.True(host.Until(() => AlertText() == "成功取出100000快乐豆", 300), "taken out");
             Assert.Equal(money, account.Money);
             CloseAlert();
-            ClickWhenReady("Main/BackPack/BackPackPanel/CloseBtn");
+            ClickWhenReady("GameWorld/BackPack/BackPackPanel/CloseBtn");
         }
     }
 
@@ -214,22 +214,22 @@ namespace Game.Tests
             // The month card is on offer; buying it goes to the store's pay channels, and the
             // billing leaves the order unpaid: no card.
             GameFacade.Instance.SendNotification("openmonthcard");
-            ClickWhenReady("Main/MonthCard/MonthcardCz/btnCz");
-            ClickWhenReady("Main/Store/cznetPanel/PayTypeview/table/0");
+            ClickWhenReady("GameWorld/MonthCard/MonthcardCz/btnCz");
+            ClickWhenReady("GameWorld/Store/cznetPanel/PayTypeview/table/0");
             int money = account.Money;
-            ClickWhenReady("Main/Store/smzf/wechatpay/btnok");
+            ClickWhenReady("GameWorld/Store/smzf/wechatpay/btnok");
             Assert.True(host.Until(() => AlertText() == "订单尚未支付，请支付后再查询", 300), "unpaid order alert");
             Assert.Equal(money, account.Money);
             Assert.Equal(0, Server.Screens.ScreensState.Of(account).MonthCardDays);
             // Its button asks the billing again; the alert's exit leaves the order unpaid.
-            ClickWhenReady("Main/Alert/base/btn_exit");
-            ClickWhenReady("Main/Store/btnExit");
+            ClickWhenReady("GameWorld/Alert/base/btn_exit");
+            ClickWhenReady("GameWorld/Store/btnExit");
 
             // The VIP page's recharge leads to the store's offers.
-            ClickWhenReady("Main/Lobby/bottomright/VIP");
-            ClickWhenReady("Main/RANK/btn_chongzhi");
-            Assert.True(host.Until(() => Shown("Main/Store/cz_netpage/panel/gird/0/btn_cz"), 300), "store from the VIP page");
-            ClickWhenReady("Main/Store/btnExit");
+            ClickWhenReady("GameWorld/Lobby/bottomright/VIP");
+            ClickWhenReady("GameWorld/RANK/btn_chongzhi");
+            Assert.True(host.Until(() => Shown("GameWorld/Store/cz_netpage/panel/gird/0/btn_cz"), 300), "store from the VIP page");
+            ClickWhenReady("GameWorld/Store/btnExit");
 
             // Tickets: the player holds one to each ticket match, with its own code; with YanShan
             // mahjong chosen in the lobby (as MatchTests chooses it), its ticket leads to its
@@ -237,12 +237,12 @@ namespace Game.Tests
             RenvoVio.GameHall.XDataMessage.InitGameID("ysmj");
             RenvoVio.BaseCom.GameRoomList.InitRoomList(string.Empty, "ysmj");
             GameFacade.Instance.SendNotification("open ticket");
-            const string Ticket = "Main/TicketsView/TicketsPanel/SelectRoomScroll/Grid/Item00/";
+            const string Ticket = "GameWorld/TicketsView/TicketsPanel/SelectRoomScroll/Grid/Item00/";
             Assert.True(host.Until(() => Shown(Ticket + "GameName"), 300), "tickets");
             Assert.Equal("盐山麻将门票赛", host.Text(Ticket + "GameName"));
             Assert.Equal("门票码T" + (account.Id % 100000).ToString("D5"), host.Text(Ticket + "RaceConditions/text"));
             ClickWhenReady(Ticket + "Submit");
-            const string Match = "Main/TopPriceMatchSignUp/";
+            const string Match = "GameWorld/TopPriceMatchSignUp/";
             Assert.True(host.Until(() => Shown(Match + "signUpList/list/panel/table/element2/lb_title"), 300), "championship room");
             Assert.Equal("盐山麻将门票赛", host.Text(Match + "signUpList/list/panel/table/element2/lb_title"));
             // The ticket's code signs the player up.

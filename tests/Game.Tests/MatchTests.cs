@@ -21,7 +21,7 @@ namespace Game.Tests
     /// </summary>
     public class MatchTests : GameJob
     {
-        const string Top = "Main/TopPriceMatchSignUp";
+        const string Top = "GameWorld/TopPriceMatchSignUp";
 
         /// <summary>Logs in and opens the championship room of YanShan mahjong as the lobby's room kind 4 does.</summary>
         void OpenMatchList(string name)
@@ -65,10 +65,10 @@ namespace Game.Tests
             TicketCodeOfWrongLengthIsRefused();
             BackToList();
             SignUpBeforeItsWindowOpensIsRefused();
-            ClickWhenReady("Main/Alert/base/btn_center");
+            ClickWhenReady("GameWorld/Alert/base/btn_center");
             BackToList();
             SignUpShortOfMoneyShowsTheShortfall();
-            ClickWhenReady("Main/Alert/base/btn_center");
+            ClickWhenReady("GameWorld/Alert/base/btn_center");
             BackToList();
 
             // the free match starts within the countdown's threshold: its row counts down
@@ -90,13 +90,13 @@ namespace Game.Tests
             Assert.Equal(1, room.GetCurChampMatchObj().bm_state);
 
             // withdraw (the confirm alert's right button), then sign up again
-            ClickWhenReady("Main/Alert/base/btn_center");
+            ClickWhenReady("GameWorld/Alert/base/btn_center");
             host.Frames(20);
             ClickWhenReady(Top + "/signUp/right/BtnSignUp");
-            ClickWhenReady("Main/Alert/type0/btn_right");
+            ClickWhenReady("GameWorld/Alert/type0/btn_right");
             Assert.True(host.Until(() => host.Text(Top + "/signUp/right/BtnSignUp/Label") == "报名", 300), "withdrawn\n" + host.Show());
             Assert.Equal(0, room.GetMatchObj(1).bm_state);
-            ClickWhenReady("Main/Alert/base/btn_center");
+            ClickWhenReady("GameWorld/Alert/base/btn_center");
             host.Frames(20);
             ClickWhenReady(Top + "/signUp/right/BtnSignUp");
             Assert.True(host.Until(() => room.GetMatchObj(1).bm_state == 1, 300), "signed up again");
@@ -119,8 +119,8 @@ namespace Game.Tests
             RenvoVio.BaseCom.TableWin.SetUiAutoPlay(true);
             Assert.True(host.Until(() => mj.IsGameFinish, 4500), "hand over");
             Assert.True(mj.Discards.Count >= 4, "went round");
-            Assert.True(host.Until(() => Shown("Main/Desk/0/settlement/Panel_fan") || Shown("Main/Desk/0/settlement/Panel_fen")
-                || Shown("Main/Desk/0/settlement/Panel_liu"), 300), "settlement\n" + host.Show());
+            Assert.True(host.Until(() => Shown("GameWorld/Desk/0/settlement/Panel_fan") || Shown("GameWorld/Desk/0/settlement/Panel_fen")
+                || Shown("GameWorld/Desk/0/settlement/Panel_liu"), 300), "settlement\n" + host.Show());
             GameFacade.Instance.SendNotification("ChampinShipRankingMediatorload");
             host.Frames(30);
             GameFacade.Instance.SendNotification("ChampinShipRankingMediatorshowchampinshipranking");
@@ -136,10 +136,10 @@ namespace Game.Tests
             GameFacade.Instance.SendNotification(CalneLor.GASettlementMediator.CONTINUECURRENTGAME);
             Assert.True(host.Until(() => mj.Discards.Count == 0 && mj.GetHandCardCount >= 13, 1800), "second hand\n" + host.Show());
             Assert.True(host.Until(() => room.GetMatchObj(1).match_state == ChampMatch_State.Finish, 4500), "match over");
-            Assert.True(host.Until(() => Shown("Main/Desk/0/settlement/Panel_fan") || Shown("Main/Desk/0/settlement/Panel_fen"), 300), "last settlement");
+            Assert.True(host.Until(() => Shown("GameWorld/Desk/0/settlement/Panel_fan") || Shown("GameWorld/Desk/0/settlement/Panel_fen"), 300), "last settlement");
             GameFacade.Instance.SendNotification(CalneLor.GASettlementMediator.CONTINUECURRENTGAME);
-            Assert.True(host.Until(() => Shown("Main/ChampinShipUI/settlement/Label"), 300), "final ranking\n" + host.Show("Main/ChampinShipUI"));
-            Assert.Equal("盐山麻将免费赛 1 5000金币", host.Text("Main/ChampinShipUI/settlement/Label"));
+            Assert.True(host.Until(() => Shown("GameWorld/ChampinShipUI/settlement/Label"), 300), "final ranking\n" + host.Show("GameWorld/ChampinShipUI"));
+            Assert.Equal("盐山麻将免费赛 1 5000金币", host.Text("GameWorld/ChampinShipUI/settlement/Label"));
 
             // withdraw from the match at its table (what its 退赛 button sends): back to the
             // lobby, out of the match

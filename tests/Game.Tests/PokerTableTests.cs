@@ -67,7 +67,7 @@ namespace Game.Tests
 
     public class PokerTableTests : PokerTableJob
     {
-        const string Buttons = "Main/Ddzmenu/ThreePeople/anchorcenterpc/";
+        const string Buttons = "GameWorld/Ddzmenu/ThreePeople/anchorcenterpc/";
 
         /// <summary>
         /// Dou Di Zhu played by the player: the bid of three, the lead with the play the game
@@ -134,8 +134,8 @@ namespace Game.Tests
         {
             Login();
             LoadGame("ddz");
-            host.Click("Main/RoomType/RoomPanel/Friend");
-            Assert.True(host.Until(() => Shown(host.Find("Main/RoomType/RoomPanel/FriendPage/MainBK/CreateRoom")), 300), "friend-room screen");
+            host.Click("GameWorld/RoomType/RoomPanel/Friend");
+            Assert.True(host.Until(() => Shown(host.Find("GameWorld/RoomType/RoomPanel/FriendPage/MainBK/CreateRoom")), 300), "friend-room screen");
             FriendTableSvrInfo ddz = FriendTable.GetFriendTalbeGameList().Find(g => g.gameid == "ddz");
             GARoomProxy.ftablesvrinfoVar.server_id = ddz.server_id;
             GARoomProxy.ftablesvrinfoVar.game_id = ddz.gameid;
@@ -147,13 +147,13 @@ namespace Game.Tests
             GAGameProxy game = GameFacade.Instance.RetrieveProxy("GameProxy") as GAGameProxy;
             Assert.True(host.Until(() => game.CurGame is GADdzFriendGameBase && FriendTable.GetCurFriendTableId().Length > 0, 1500), "at the friend table");
 
-            Tap("Main/Ddzmenu/ThreePeople/anchorbtm/friendtablebuttons/btnready");
+            Tap("GameWorld/Ddzmenu/ThreePeople/anchorbtm/friendtablebuttons/btnready");
             Assert.True(host.Until(() => GameClient.IsOnPlaying(), 900), "the hand starts");
             RenvoVio.GameHall.GameClient.sendPlayAction("T1");
-            Assert.True(host.Until(() => FriendTable.GetGameCount() == 1 && Shown(host.Find("Main/DdzSettlement/ThreePeople/fTablebuttons/btnCancerRoom")), 4500), "hand settlement");
-            Tap("Main/DdzSettlement/ThreePeople/fTablebuttons/btnCancerRoom");
+            Assert.True(host.Until(() => FriendTable.GetGameCount() == 1 && Shown(host.Find("GameWorld/DdzSettlement/ThreePeople/fTablebuttons/btnCancerRoom")), 4500), "hand settlement");
+            Tap("GameWorld/DdzSettlement/ThreePeople/fTablebuttons/btnCancerRoom");
             host.Frames(30);
-            Tap("Main/Alert/base/btn_right");
+            Tap("GameWorld/Alert/base/btn_right");
             Assert.True(host.Until(() => FriendTable.GetFriendEndScore() != null, 300), "final account");
             FriendEndScore end = FriendTable.GetFriendEndScore();
             Assert.Contains("poker01", end.user_name);
@@ -165,7 +165,7 @@ namespace Game.Tests
 
     public class DdzChampionshipTests : PokerTableJob
     {
-        const string Top = "Main/TopPriceMatchSignUp";
+        const string Top = "GameWorld/TopPriceMatchSignUp";
 
         /// <summary>The match list row whose title is title (its path), or null.</summary>
         string Row(string title)
@@ -202,7 +202,7 @@ namespace Game.Tests
             GAPokerManager pm = GAPokerManager.instance;
             Assert.True(host.Until(() => pm.lMyPokerVar.Count >= 17, 1800), "deal");
             // while another seat bids, the ranking button shows the match's ranking as it is held
-            GameObject rank = host.Find("Main/Ddzmenu/ThreePeople/anchorrt/btnRank");
+            GameObject rank = host.Find("GameWorld/Ddzmenu/ThreePeople/anchorrt/btnRank");
             Assert.True(host.Until(() => UICamera.IsClickable(rank), 900), "ranking button");
             UICamera.Press(rank, true);
             Func<string> number = () => Player.Host.ActiveObjects().Select(Player.Host.PathOf).FirstOrDefault(p => p.EndsWith("MyRanking/myScore/scoreinfo/number"));

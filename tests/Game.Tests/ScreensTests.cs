@@ -23,7 +23,7 @@ namespace Game.Tests
             Server.Hall.Account account = server.Accounts.FindByName("screens01");
 
             // Tasks: the finished one gives its beans; taking it again is refused.
-            const string row = "Main/Task/TaskPanel/Panel/SelectTaskScroll/Table/00";
+            const string row = "GameWorld/Task/TaskPanel/Panel/SelectTaskScroll/Table/00";
             GameFacade.Instance.SendNotification("open task");
             Assert.True(host.Until(() => Shown(row + "/Submit"), 300), "task list");
             Assert.Equal("每日登录", host.Text(row + "/TaskName"));
@@ -42,29 +42,29 @@ namespace Game.Tests
             // Store: the 6 yuan offer is bought with the WeChat QR code; its order is made, but
             // the billing answers unpaid, so nothing is added.
             GameFacade.Instance.SendNotification("open store", -10);
-            ClickWhenReady("Main/Store/cz_netpage/panel/gird/0/btn_cz");
-            Assert.Equal("￥6", host.Text("Main/Store/cz_netpage/panel/gird/0/btn_cz/pricelable"));
+            ClickWhenReady("GameWorld/Store/cz_netpage/panel/gird/0/btn_cz");
+            Assert.Equal("￥6", host.Text("GameWorld/Store/cz_netpage/panel/gird/0/btn_cz/pricelable"));
             money = account.Money;
-            ClickWhenReady("Main/Store/cznetPanel/PayTypeview/table/0");
-            ClickWhenReady("Main/Store/smzf/wechatpay/btnok");
-            Assert.True(host.Until(() => Shown("Main/Alert/base"), 300), "unpaid order alert");
+            ClickWhenReady("GameWorld/Store/cznetPanel/PayTypeview/table/0");
+            ClickWhenReady("GameWorld/Store/smzf/wechatpay/btnok");
+            Assert.True(host.Until(() => Shown("GameWorld/Alert/base"), 300), "unpaid order alert");
             Assert.Equal(money, account.Money);
             CloseAlert();
-            ClickWhenReady("Main/Store/btnExit");
+            ClickWhenReady("GameWorld/Store/btnExit");
             host.Frames(30);
 
             // Change name: one character is refused by the server, a new name is taken.
             GameFacade.Instance.SendNotification("open change name");
-            Assert.True(host.Until(() => Shown("Main/ChangeName/btn_ok"), 300), "change name page");
-            host.Type("Main/ChangeName/input_name", "好");
-            ClickWhenReady("Main/ChangeName/btn_ok");
+            Assert.True(host.Until(() => Shown("GameWorld/ChangeName/btn_ok"), 300), "change name page");
+            host.Type("GameWorld/ChangeName/input_name", "好");
+            ClickWhenReady("GameWorld/ChangeName/btn_ok");
             Assert.True(host.Until(() => AlertText() == "昵称须为2到12个字符", 300), "short name refused");
             CloseAlert();
             Assert.Equal("screens01", account.Name);
             // The refusal's alert opens the change name page again.
-            Assert.True(host.Until(() => Shown("Main/ChangeName/input_name"), 300), "change name page again");
-            host.Type("Main/ChangeName/input_name", "新名字");
-            ClickWhenReady("Main/ChangeName/btn_ok");
+            Assert.True(host.Until(() => Shown("GameWorld/ChangeName/input_name"), 300), "change name page again");
+            host.Type("GameWorld/ChangeName/input_name", "新名字");
+            ClickWhenReady("GameWorld/ChangeName/btn_ok");
             Assert.True(host.Until(() => account.Name == "新名字", 300), "name changed");
         }
     }

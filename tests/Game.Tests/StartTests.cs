@@ -49,44 +49,44 @@ namespace Game.Tests
             Assert.True(host.Start(), "PelleVex.Main is missing from the Game assembly");
 
             // Loading screen, then the config list (its server rows) and the configs (texts, UI list).
-            Assert.True(host.Until(() => Shown("Main/sceneloading"), 300), "loading screen");
+            Assert.True(host.Until(() => Shown("GameWorld/sceneloading"), 300), "loading screen");
             Assert.True(host.Until(() => GAAssetsManager.Instance.SvrConfig.ContainsKey(100100009), 600), "config list");
             Assert.True(host.Until(() => GAAssetsManager.Instance.GetUIAsset(GAUILib.Login) != null, 600), "configs");
             Assert.Equal("账号不能为空", GATextManager.Instance.GetByID("220060"));
 
             // Login screen.
-            Assert.True(host.Until(() => Shown("Main/Login/Panel_win/btn_login"), 900), "login screen");
+            Assert.True(host.Until(() => Shown("GameWorld/Login/Panel_win/btn_login"), 900), "login screen");
 
             // An empty account name is refused by the screen itself, with its message.
-            host.Type("Main/Login/Panel_win/input_name", string.Empty);
-            host.Type("Main/Login/Panel_win/input_pwd", "secret12");
-            host.Click("Main/Login/Panel_win/btn_login");
+            host.Type("GameWorld/Login/Panel_win/input_name", string.Empty);
+            host.Type("GameWorld/Login/Panel_win/input_pwd", "secret12");
+            host.Click("GameWorld/Login/Panel_win/btn_login");
             // The pressed button holds the UI until its press effect ends.
             Assert.True(host.Until(() => !UICamera.inputLocked, 300), "UI free again");
-            Assert.True(Shown("Main/Login/Panel_win/input_name/message"));
-            Assert.Equal("账号不能为空", host.Text("Main/Login/Panel_win/input_name/message"));
+            Assert.True(Shown("GameWorld/Login/Panel_win/input_name/message"));
+            Assert.Equal("账号不能为空", host.Text("GameWorld/Login/Panel_win/input_name/message"));
 
             // A registered account logs in; the lobby shows the player's name and beans.
             string error;
             server.Accounts.Register("tester01", "secret12", "测试", "-", "-", "pc", out error);
             Assert.Null(error);
-            host.Type("Main/Login/Panel_win/input_name", "tester01");
-            host.Type("Main/Login/Panel_win/input_pwd", "secret12");
-            host.Click("Main/Login/Panel_win/btn_login");
-            Assert.True(host.Until(() => Shown("Main/Lobby"), 900), "lobby");
+            host.Type("GameWorld/Login/Panel_win/input_name", "tester01");
+            host.Type("GameWorld/Login/Panel_win/input_pwd", "secret12");
+            host.Click("GameWorld/Login/Panel_win/btn_login");
+            Assert.True(host.Until(() => Shown("GameWorld/Lobby"), 900), "lobby");
             PlayerProxy player = GameFacade.Instance.RetrieveProxy(PlayerProxy.NAME) as PlayerProxy;
             Assert.Equal("tester01", player.MyInfo.NickVar);
             Assert.True(player.MyInfo.MyBeanVar > 0);
-            Assert.Equal("tester01", host.Text("Main/Lobby/bottomleft/Label_name"));
+            Assert.Equal("tester01", host.Text("GameWorld/Lobby/bottomleft/Label_name"));
             // The game list comes from the game_list config.
-            Assert.True(host.Until(() => Shown("Main/RoomType/RoomPanel/GamePage/SelectGameScroll/Table/0/game_icon"), 300), "game list");
+            Assert.True(host.Until(() => Shown("GameWorld/RoomType/RoomPanel/GamePage/SelectGameScroll/Table/0/game_icon"), 300), "game list");
 
             // Settings: the lobby's set menu opens the sound settings.
             Assert.True(host.Until(() => !UICamera.inputLocked, 300), "UI free again");
-            host.Click("Main/Lobby/topright/btn_set");
-            Assert.True(host.Until(() => Shown("Main/Lobby/center/Panel/menu/btn_sound") && !UICamera.inputLocked, 300), "set menu");
-            host.Click("Main/Lobby/center/Panel/menu/btn_sound");
-            Assert.True(host.Until(() => Shown("Main/SetVoice/music_btn"), 600), "sound settings");
+            host.Click("GameWorld/Lobby/topright/btn_set");
+            Assert.True(host.Until(() => Shown("GameWorld/Lobby/center/Panel/menu/btn_sound") && !UICamera.inputLocked, 300), "set menu");
+            host.Click("GameWorld/Lobby/center/Panel/menu/btn_sound");
+            Assert.True(host.Until(() => Shown("GameWorld/SetVoice/music_btn"), 600), "sound settings");
         }
     }
 
@@ -100,7 +100,7 @@ namespace Game.Tests
         /// <summary>The message of the game's own alert (type0), if it is shown.</summary>
         string GameAlertText()
         {
-            return Shown("Main/Alert/type0") ? host.Text("Main/Alert/type0/Label_msg") : null;
+            return Shown("GameWorld/Alert/type0") ? host.Text("GameWorld/Alert/type0/Label_msg") : null;
         }
 
         [Fact]
@@ -109,28 +109,28 @@ namespace Game.Tests
             // a wrong password: the game's alert of a refused login, whose button opens the login again
             Register("lobby01");
             LoginScreen("lobby01", "secret13");
-            host.Click("Main/Login/Panel_win/btn_login");
+            host.Click("GameWorld/Login/Panel_win/btn_login");
             Assert.True(host.Until(() => GameAlertText() == "密码错误", 600), "login refused");
-            ClickWhenReady("Main/Alert/type0/btn_center");
-            Assert.True(host.Until(() => Shown("Main/Login/Panel_win/btn_login") && !Shown("Main/Alert/type0"), 300), "login screen again");
-            host.Type("Main/Login/Panel_win/input_pwd", "secret12");
-            ClickWhenReady("Main/Login/Panel_win/btn_login");
-            Assert.True(host.Until(() => Shown("Main/Lobby"), 900), "lobby");
+            ClickWhenReady("GameWorld/Alert/type0/btn_center");
+            Assert.True(host.Until(() => Shown("GameWorld/Login/Panel_win/btn_login") && !Shown("GameWorld/Alert/type0"), 300), "login screen again");
+            host.Type("GameWorld/Login/Panel_win/input_pwd", "secret12");
+            ClickWhenReady("GameWorld/Login/Panel_win/btn_login");
+            Assert.True(host.Until(() => Shown("GameWorld/Lobby"), 900), "lobby");
 
             // the game list's YanShan mahjong, its rooms for four, then its top room (50000 beans)
-            ClickWhenReady("Main/RoomType/RoomPanel/GamePage/SelectGameScroll/Table/0/game_icon");
-            ClickWhenReady("Main/RoomType/RoomPanel/MainPage/SelectRoomScroll/Table/0");
-            ClickWhenReady("Main/RoomType/RoomPanel/NormalPage/SelectRoomScroll/UiGrid/3/0");
+            ClickWhenReady("GameWorld/RoomType/RoomPanel/GamePage/SelectGameScroll/Table/0/game_icon");
+            ClickWhenReady("GameWorld/RoomType/RoomPanel/MainPage/SelectRoomScroll/Table/0");
+            ClickWhenReady("GameWorld/RoomType/RoomPanel/NormalPage/SelectRoomScroll/UiGrid/3/0");
             // too dear for the 20000 beans: the alert's button quick-starts in the dearest room that fits
             Assert.True(host.Until(() => GameAlertText() == "您的金币不足50000，不能进入该房间", 600), "room refused");
-            ClickWhenReady("Main/Alert/type0/btn_center");
+            ClickWhenReady("GameWorld/Alert/type0/btn_center");
             GAMahjongGameProxy mj = null;
             Assert.True(host.Until(() => (mj = GameFacade.Instance.RetrieveProxy(GAMahjongGameProxy.NAME) as GAMahjongGameProxy) != null
                 && mj.GetHandCardCount >= 13, 1800), "seated and dealt");
-            Assert.Equal("四人中级场", host.Text("Main/Desk/0/gamemenu/topleft/bg_changci/Label"));
+            Assert.Equal("四人中级场", host.Text("GameWorld/Desk/0/gamemenu/topleft/bg_changci/Label"));
 
             // "leave after this hand"; the player discards his last tile at each turn until the hand ends
-            ClickWhenReady("Main/Desk/0/gamemenu/Panel_menu_exit/btn_state");
+            ClickWhenReady("GameWorld/Desk/0/gamemenu/Panel_menu_exit/btn_state");
             Common.GAGameProxy game = GameFacade.Instance.RetrieveProxy("GameProxy") as Common.GAGameProxy;
             Func<bool> over = () => mj.IsGameFinish || game.CurGame == null;
             while (!over())
@@ -143,14 +143,14 @@ namespace Game.Tests
                     Assert.True(host.Until(() => over() || mj.GetHandCardCount % 3 == 1, 300), "discard taken");
                 }
             }
-            Assert.True(host.Until(() => game.CurGame == null && Shown("Main/Lobby"), 900), "back in the lobby");
+            Assert.True(host.Until(() => game.CurGame == null && Shown("GameWorld/Lobby"), 900), "back in the lobby");
 
             // the back key in the lobby asks, and the game exits
             Assert.True(host.Until(() => !UICamera.inputLocked, 300), "UI free");
             host.Key("Escape");
-            Assert.True(host.Until(() => Shown("Main/Alert/type0/btn_right"), 300), "exit asked");
-            Assert.Contains("确定退出游戏吗？", host.Text("Main/Alert/type0/Label_msg"));
-            ClickWhenReady("Main/Alert/type0/btn_right");
+            Assert.True(host.Until(() => Shown("GameWorld/Alert/type0/btn_right"), 300), "exit asked");
+            Assert.Contains("确定退出游戏吗？", host.Text("GameWorld/Alert/type0/Label_msg"));
+            ClickWhenReady("GameWorld/Alert/type0/btn_right");
             Assert.True(host.Until(() => host.Quit, 300), "exit");
         }
     }
@@ -166,44 +166,44 @@ namespace Game.Tests
             Server.Hall.Account account = Lobby("info01");
 
             // questions and feedback: a question is kept and listed
-            ClickWhenReady("Main/Lobby/topright/btn_set");
-            ClickWhenReady("Main/Lobby/center/Panel/menu/btn_bug");
-            Assert.True(host.Until(() => Shown("Main/QA/FeedbackPage/FeedbackInput") && host.Find("Main/QA/FeedbackPage/FeedbackInput").GetComponent<UIInput>() != null, 300), "questions and feedback");
-            host.Type("Main/QA/FeedbackPage/FeedbackInput", "房间列表刷新太慢了，请改进一下");
-            ClickWhenReady("Main/QA/FeedbackPage/Submit_Btn");
-            Assert.True(host.Until(() => Shown("Main/Alert/base") && host.Text("Main/Alert/base/Label_msg") == "提交成功，感谢您的反馈", 300), "question sent");
-            ClickWhenReady("Main/Alert/base/btn_center");
-            const string question = "Main/QA/RecordPage/ListPanelOffset/ListPanel/GameObject/Table/00";
+            ClickWhenReady("GameWorld/Lobby/topright/btn_set");
+            ClickWhenReady("GameWorld/Lobby/center/Panel/menu/btn_bug");
+            Assert.True(host.Until(() => Shown("GameWorld/QA/FeedbackPage/FeedbackInput") && host.Find("GameWorld/QA/FeedbackPage/FeedbackInput").GetComponent<UIInput>() != null, 300), "questions and feedback");
+            host.Type("GameWorld/QA/FeedbackPage/FeedbackInput", "房间列表刷新太慢了，请改进一下");
+            ClickWhenReady("GameWorld/QA/FeedbackPage/Submit_Btn");
+            Assert.True(host.Until(() => Shown("GameWorld/Alert/base") && host.Text("GameWorld/Alert/base/Label_msg") == "提交成功，感谢您的反馈", 300), "question sent");
+            ClickWhenReady("GameWorld/Alert/base/btn_center");
+            const string question = "GameWorld/QA/RecordPage/ListPanelOffset/ListPanel/GameObject/Table/00";
             Assert.True(host.Until(() => host.Find(question + "/Myfeedback_text") != null, 300), "question listed");
             Assert.Equal("房间列表刷新太慢了，请改进一下", host.Text(question + "/Myfeedback_text"));
-            ClickWhenReady("Main/QA/QA_Back");
-            Assert.True(host.Until(() => !Shown("Main/QA"), 300), "questions closed");
+            ClickWhenReady("GameWorld/QA/QA_Back");
+            Assert.True(host.Until(() => !Shown("GameWorld/QA"), 300), "questions closed");
             // back in the lobby, its badges are asked: one unread message
-            Assert.True(host.Until(() => Shown("Main/Lobby/topright/btn_msg/tip"), 300), "unread badge");
-            Assert.Equal("1", host.Text("Main/Lobby/topright/btn_msg/tip/Label"));
+            Assert.True(host.Until(() => Shown("GameWorld/Lobby/topright/btn_msg/tip"), 300), "unread badge");
+            Assert.Equal("1", host.Text("GameWorld/Lobby/topright/btn_msg/tip/Label"));
 
             // the inbox: the hall's welcome, unread; opened, its body shows and it counts as read
-            ClickWhenReady("Main/Lobby/topright/btn_msg");
-            const string row = "Main/MsgActivity/PanelMain/anchorcenter/msg/PageMsg/gird/1/ItemMsg";
+            ClickWhenReady("GameWorld/Lobby/topright/btn_msg");
+            const string row = "GameWorld/MsgActivity/PanelMain/anchorcenter/msg/PageMsg/gird/1/ItemMsg";
             Assert.True(host.Until(() => Shown(row + "/icon_new"), 600), "inbox");
             Assert.Equal("欢迎来到游戏大厅", host.Text(row + "/title"));
             ClickWhenReady(row);
-            Assert.True(host.Until(() => Shown("Main/MsgActivity/PanelntConetent/MsgContent/msgscorllview/contentBody"), 300), "message body");
-            Assert.StartsWith("info01，欢迎来到游戏大厅", host.Text("Main/MsgActivity/PanelntConetent/MsgContent/msgscorllview/contentBody"));
-            ClickWhenReady("Main/MsgActivity/PanelntConetent/MsgContent/Btn_back");
+            Assert.True(host.Until(() => Shown("GameWorld/MsgActivity/PanelntConetent/MsgContent/msgscorllview/contentBody"), 300), "message body");
+            Assert.StartsWith("info01，欢迎来到游戏大厅", host.Text("GameWorld/MsgActivity/PanelntConetent/MsgContent/msgscorllview/contentBody"));
+            ClickWhenReady("GameWorld/MsgActivity/PanelntConetent/MsgContent/Btn_back");
             Assert.True(host.Until(() => Shown(row) && !Shown(row + "/icon_new"), 300), "read");
-            ClickWhenReady("Main/MsgActivity/Anchorright/btnExit/Sprite");
-            Assert.True(host.Until(() => !Shown("Main/MsgActivity"), 300), "inbox closed");
+            ClickWhenReady("GameWorld/MsgActivity/Anchorright/btnExit/Sprite");
+            Assert.True(host.Until(() => !Shown("GameWorld/MsgActivity"), 300), "inbox closed");
 
             // the recharge log: an order the player made, unpaid
             string order = Server.Screens.Billing.NewOrder(account.Id, 6);
-            ClickWhenReady("Main/Lobby/topright/btn_gold");
-            const string log = "Main/Log/RechargeLogPanel/RechargeScrollView/Table/00";
+            ClickWhenReady("GameWorld/Lobby/topright/btn_gold");
+            const string log = "GameWorld/Log/RechargeLogPanel/RechargeScrollView/Table/00";
             Assert.True(host.Until(() => Shown(log), 300), "recharge log");
             Assert.Equal(order, host.Text(log + "/OrderInfo/Order/text"));
             Assert.Equal("[aa2200]充值失败", host.Text(log + "/PayState/text"));
-            ClickWhenReady("Main/Log/CloseBtn");
-            Assert.True(host.Until(() => !Shown("Main/Log"), 300), "log closed");
+            ClickWhenReady("GameWorld/Log/CloseBtn");
+            Assert.True(host.Until(() => !Shown("GameWorld/Log"), 300), "log closed");
         }
     }
     /// <summary>
@@ -219,41 +219,41 @@ namespace Game.Tests
             // the hall unreachable: the game's alert offers to try again
             LoginScreen("login01", "secret12");
             server.Dispose();
-            ClickWhenReady("Main/Login/Panel_win/btn_login");
-            Assert.True(host.Until(() => Shown("Main/Alert/type0/btn_right"), 600), "hall unreachable");
-            Assert.Equal("无法连接服务器，请检查网络后重试", host.Text("Main/Alert/type0/Label_msg"));
+            ClickWhenReady("GameWorld/Login/Panel_win/btn_login");
+            Assert.True(host.Until(() => Shown("GameWorld/Alert/type0/btn_right"), 600), "hall unreachable");
+            Assert.Equal("无法连接服务器，请检查网络后重试", host.Text("GameWorld/Alert/type0/Label_msg"));
             // the hall is up again: the alert's retry opens the login
             server = Server.Program.Start(Path.Combine(RepoDir(), "data"));
             Register("login01");
-            ClickWhenReady("Main/Alert/type0/btn_right");
-            Assert.True(host.Until(() => Shown("Main/Login/Panel_win/btn_login") && !Shown("Main/Alert/type0"), 300), "login again");
-            host.Type("Main/Login/Panel_win/input_pwd", "secret12");
+            ClickWhenReady("GameWorld/Alert/type0/btn_right");
+            Assert.True(host.Until(() => Shown("GameWorld/Login/Panel_win/btn_login") && !Shown("GameWorld/Alert/type0"), 300), "login again");
+            host.Type("GameWorld/Login/Panel_win/input_pwd", "secret12");
             LogIn();
 
             // the lobby's change of account opens the login again with the account's name
             ChangeAccount();
-            Assert.Equal("login01", host.Find("Main/Login/Panel_win/input_name").GetComponent<UIInput>().value);
+            Assert.Equal("login01", host.Find("GameWorld/Login/Panel_win/input_name").GetComponent<UIInput>().value);
 
             // the password got again by the code sent to the account's phone
             server.Accounts.FindByName("login01").Phone = "13800000000";
-            ClickWhenReady("Main/Login/Panel_win/btn_getpwd");
-            ClickWhenReady("Main/GetPassworld/Panel_main/btn_user");
-            Assert.True(host.Until(() => Shown("Main/GetPassworld/Panel_name/input_phone"), 300), "account page");
-            host.Type("Main/GetPassworld/Panel_name/input_phone", "login01");
-            ClickWhenReady("Main/GetPassworld/Panel_name/btn_next");
-            Assert.True(host.Until(() => Shown("Main/GetPassworld/Panel_confirm/input_confirm"), 300), "code page");
+            ClickWhenReady("GameWorld/Login/Panel_win/btn_getpwd");
+            ClickWhenReady("GameWorld/GetPassworld/Panel_main/btn_user");
+            Assert.True(host.Until(() => Shown("GameWorld/GetPassworld/Panel_name/input_phone"), 300), "account page");
+            host.Type("GameWorld/GetPassworld/Panel_name/input_phone", "login01");
+            ClickWhenReady("GameWorld/GetPassworld/Panel_name/btn_next");
+            Assert.True(host.Until(() => Shown("GameWorld/GetPassworld/Panel_confirm/input_confirm"), 300), "code page");
             // no SMS is sent: the code is the one the server keeps
-            host.Type("Main/GetPassworld/Panel_confirm/input_confirm", server.Support.PhoneCodes[server.Accounts.FindByName("login01").Id]);
-            ClickWhenReady("Main/GetPassworld/Panel_confirm/btn_next");
-            Assert.True(host.Until(() => Shown("Main/GetPassworld/Panel_finish/input_phone"), 300), "new password page");
-            host.Type("Main/GetPassworld/Panel_finish/input_phone", "newpass12");
-            ClickWhenReady("Main/GetPassworld/Panel_finish/btn_finish");
-            Assert.True(host.Until(() => Shown("Main/Alert/base") && host.Text("Main/Alert/base/Label_msg") == "账号login01的密码已重设，请用新密码登录", 300), "password set");
-            ClickWhenReady("Main/Alert/base/btn_center");
-            Assert.True(host.Until(() => Shown("Main/Login/Panel_win/btn_login") && !Shown("Main/GetPassworld"), 300), "login screen with the new password");
-            host.Type("Main/Login/Panel_win/input_pwd", "newpass12");
-            ClickWhenReady("Main/Login/Panel_win/btn_login");
-            Assert.True(host.Until(() => Shown("Main/Lobby"), 900), "lobby with the new password");
+            host.Type("GameWorld/GetPassworld/Panel_confirm/input_confirm", server.Support.PhoneCodes[server.Accounts.FindByName("login01").Id]);
+            ClickWhenReady("GameWorld/GetPassworld/Panel_confirm/btn_next");
+            Assert.True(host.Until(() => Shown("GameWorld/GetPassworld/Panel_finish/input_phone"), 300), "new password page");
+            host.Type("GameWorld/GetPassworld/Panel_finish/input_phone", "newpass12");
+            ClickWhenReady("GameWorld/GetPassworld/Panel_finish/btn_finish");
+            Assert.True(host.Until(() => Shown("GameWorld/Alert/base") && host.Text("GameWorld/Alert/base/Label_msg") == "账号login01的密码已重设，请用新密码登录", 300), "password set");
+            ClickWhenReady("GameWorld/Alert/base/btn_center");
+            Assert.True(host.Until(() => Shown("GameWorld/Login/Panel_win/btn_login") && !Shown("GameWorld/GetPassworld"), 300), "login screen with the new password");
+            host.Type("GameWorld/Login/Panel_win/input_pwd", "newpass12");
+            ClickWhenReady("GameWorld/Login/Panel_win/btn_login");
+            Assert.True(host.Until(() => Shown("GameWorld/Lobby"), 900), "lobby with the new password");
         }
     }
 
@@ -266,14 +266,14 @@ namespace Game.Tests
             // remember ticked at the login: the change of account offers the name with its (hashed) password
             Register("rem01");
             LoginScreen("rem01", "secret12");
-            UIToggle remember = host.Find("Main/Login/Panel_win/btn_rem").GetComponent<UIToggle>();
+            UIToggle remember = host.Find("GameWorld/Login/Panel_win/btn_rem").GetComponent<UIToggle>();
             Assert.False(remember.value);
-            ClickWhenReady("Main/Login/Panel_win/btn_rem");
+            ClickWhenReady("GameWorld/Login/Panel_win/btn_rem");
             Assert.True(remember.value, "remember ticked");
             LogIn();
             ChangeAccount();
-            Assert.Equal("rem01", host.Find("Main/Login/Panel_win/input_name").GetComponent<UIInput>().value);
-            Assert.NotEqual(string.Empty, host.Find("Main/Login/Panel_win/input_pwd").GetComponent<UIInput>().value);
+            Assert.Equal("rem01", host.Find("GameWorld/Login/Panel_win/input_name").GetComponent<UIInput>().value);
+            Assert.NotEqual(string.Empty, host.Find("GameWorld/Login/Panel_win/input_pwd").GetComponent<UIInput>().value);
             LogIn();
         }
     }
@@ -286,18 +286,18 @@ namespace Game.Tests
         {
             // before a game is chosen the help shows the hall's first game, YanShan: its tiles' page
             Lobby("help01");
-            ClickWhenReady("Main/Lobby/topleft/btn_help");
-            Assert.True(host.Until(() => Shown("Main/HelpPaiXing_YS/Pai"), 300), "YanShan's tiles");
-            Assert.Equal("盐山麻将", host.Text("Main/Help/Help_FanXing/BG/Title"));
-            ClickWhenReady("Main/Help/Help_FanXing/BG/btnExit");
-            Assert.True(host.Until(() => !Shown("Main/Help"), 300), "help closed");
+            ClickWhenReady("GameWorld/Lobby/topleft/btn_help");
+            Assert.True(host.Until(() => Shown("GameWorld/HelpPaiXing_YS/Pai"), 300), "YanShan's tiles");
+            Assert.Equal("盐山麻将", host.Text("GameWorld/Help/Help_FanXing/BG/Title"));
+            ClickWhenReady("GameWorld/Help/Help_FanXing/BG/btnExit");
+            Assert.True(host.Until(() => !Shown("GameWorld/Help"), 300), "help closed");
 
             // MengCun chosen: the help shows its pages
-            ClickWhenReady("Main/RoomType/RoomPanel/GamePage/SelectGameScroll/Table/1/game_icon");
-            Assert.True(host.Until(() => Shown("Main/RoomType/RoomPanel/MainPage/SelectRoomScroll/Table/0"), 600), "MengCun's rooms");
-            ClickWhenReady("Main/Lobby/center/Panel/menu/btn_AboutUs");
-            Assert.True(host.Until(() => Shown("Main/HelpPaiXing_MC/Pai"), 300), "MengCun's tiles");
-            Assert.Equal("孟村麻将", host.Text("Main/Help/Help_FanXing/BG/Title"));
+            ClickWhenReady("GameWorld/RoomType/RoomPanel/GamePage/SelectGameScroll/Table/1/game_icon");
+            Assert.True(host.Until(() => Shown("GameWorld/RoomType/RoomPanel/MainPage/SelectRoomScroll/Table/0"), 600), "MengCun's rooms");
+            ClickWhenReady("GameWorld/Lobby/center/Panel/menu/btn_AboutUs");
+            Assert.True(host.Until(() => Shown("GameWorld/HelpPaiXing_MC/Pai"), 300), "MengCun's tiles");
+            Assert.Equal("孟村麻将", host.Text("GameWorld/Help/Help_FanXing/BG/Title"));
         }
     }
 }
