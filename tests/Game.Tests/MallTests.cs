@@ -201,29 +201,45 @@ namespace Game.Tests
     }
 
     /// <summary>
-    /// Purchases (the month card, the VIP page's recharge) left unpaid by the billing, and match
-    /// tickets.
+    /// Purchases (the package gift, the month card, the VIP page's recharge) left unpaid by the
+    /// billing, and match tickets.
     /// </summary>
     public class MoneyTests : MoneyScreens
     {
-        [Fact]
-        public void MonthCardRefusedUnpaid_VipRechargesInStore_TicketSignsUpForItsMatch()
+        /// <summary>
+        /// Pays the chosen store offer with the WeChat QR code: the billing leaves it unpaid and
+        /// nothing is added; the alert's exit (its button asks again) and the store's close it.
+        /// </summary>
+        void Unpaid(Server.Hall.Account account)
         {
-            Server.Hall.Account account = Lobby("mall03");
-
-            // The month card is on offer; buying it goes to the store's pay channels, and the
-            // billing leaves the order unpaid: no card.
-            GameFacade.Instance.SendNotification("openmonthcard");
-            ClickWhenReady("GameWorld/MonthCard/MonthcardCz/btnCz");
             ClickWhenReady("GameWorld/Store/cznetPanel/PayTypeview/table/0");
             int money = account.Money;
             ClickWhenReady("GameWorld/Store/smzf/wechatpay/btnok");
             Assert.True(host.Until(() => AlertText() == "订单尚未支付，请支付后再查询", 300), "unpaid order alert");
             Assert.Equal(money, account.Money);
-            Assert.Equal(0, Server.Screens.ScreensState.Of(account).MonthCardDays);
-            // Its button asks the billing again; the alert's exit leaves the order unpaid.
             ClickWhenReady("GameWorld/Alert/base/btn_exit");
             ClickWhenReady("GameWorld/Store/btnExit");
+        }
+
+        [Fact]
+        public void PackageGiftAndMonthCardRefusedUnpaid_VipRechargesInStore_TicketSignsUpForItsMatch()
+        {
+            Server.Hall.Account account = Lobby("mall03");
+
+            // The lobby's package gift offers the first recharge; its order is left unpaid.
+            ClickWhenReady("GameWorld/PackageGift/topleft/btn_package_gift");
+            ClickWhenReady("GameWorld/Alert/RechargeFavourable/btn_recharge");
+            ClickWhenReady("GameWorld/ChoosePayType/UseBoxPanel/group/0/button");
+            ClickWhenReady("GameWorld/Store/cz_netpage/panel/gird/0/btn_cz");
+            Unpaid(account);
+            Assert.True(host.Until(() => Shown("GameWorld/PackageGift/topleft/btn_package_gift"), 300), "still on offer");
+
+            // The month card is on offer; buying it goes to the store's pay channels, and the
+            // billing leaves the order unpaid: no card.
+            GameFacade.Instance.SendNotification("openmonthcard");
+            ClickWhenReady("GameWorld/MonthCard/MonthcardCz/btnCz");
+            Unpaid(account);
+            Assert.Equal(0, Server.Screens.ScreensState.Of(account).MonthCardDays);
 
             // The VIP page's recharge leads to the store's offers.
             ClickWhenReady("GameWorld/Lobby/bottomright/VIP");

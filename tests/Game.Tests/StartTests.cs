@@ -145,8 +145,9 @@ namespace Game.Tests
             }
             Assert.True(host.Until(() => game.CurGame == null && Shown("GameWorld/Lobby"), 900), "back in the lobby");
 
-            // the back key in the lobby asks, and the game exits
-            Assert.True(host.Until(() => !UICamera.inputLocked, 300), "UI free");
+            // the back key in the lobby asks, and the game exits (once the lobby's views are loaded
+            // again: a loading overlay, here the package gift's, holds the back key)
+            Assert.True(host.Until(() => !UICamera.inputLocked && !GAUILoading.InstanceVar.HaveLoading, 300), "UI free");
             host.Key("Escape");
             Assert.True(host.Until(() => Shown("GameWorld/Alert/type0/btn_right"), 300), "exit asked");
             Assert.Contains("确定退出游戏吗？", host.Text("GameWorld/Alert/type0/Label_msg"));

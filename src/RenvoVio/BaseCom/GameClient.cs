@@ -20,7 +20,8 @@ namespace RenvoVio.BaseCom
     /// lpticket | ROOMS gameid,gamename,rooms (';' between rooms, GameRoom.Parse fields) |
     /// USERMONEY money,diamond,reddiamond | MSGBOX type (MessageBoxType),grade,title,text,icon,param |
     /// ROOMLOGIN_RE err,msg,gameid,roomid,host,port,ticket,room (a room the list lacks: a friend
-    /// room) | LUCKCARD lucky card draw (LuckCard.OnLuckCard, before its MSGBOX) | FQUERY_RE number,gameid ("" unknown) | MATCHES championships (';' between them, ChampMatchObj.Parse) | EVENT hall event
+    /// room) | LUCKCARD lucky card draw (LuckCard.OnLuckCard, before its MSGBOX) |
+    /// RECHARGEYH the favourable recharge on offer (RechargeItem_Yh.OnRechargeYh) | FQUERY_RE number,gameid ("" unknown) | MATCHES championships (';' between them, ChampMatchObj.Parse) | EVENT hall event
     /// text.
     /// Client to table: TLOGIN userid,ticket,gameid,roomid,entertype,code | SITDOWN site,code |
     /// ACT text | INPUT input,start | LEAVE.
@@ -643,6 +644,9 @@ namespace RenvoVio.BaseCom
                     break;
                 case "LUCKCARD":
                     LuckCard.OnLuckCard(f[1]);
+                    break;
+                case "RECHARGEYH":
+                    RechargeItem_Yh.OnRechargeYh(f[1]);
                     break;
                 case "EVENT":
                     if (m_clientMessage != null)

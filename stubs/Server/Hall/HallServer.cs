@@ -188,6 +188,8 @@ namespace Server.Hall
             // the rooms first, so the lobby opened by the login answer finds them
             foreach (GameInfo g in Rooms.Games)
                 s.Conn.Send("ROOMS", g.Id, g.Name, Rooms.RoomsWire(g, s.Conn.Local, TablePort));
+            // the first recharge gift on offer (stubs/Server/Screens), which the lobby's package gift shows
+            s.Conn.Send("RECHARGEYH", Screens.ScreensCommands.FavourableOffer);
             s.Conn.Send("LOGIN_RE", 0, string.Empty, a.Id, a.Name, a.Md5Psw, a.Sex, a.Head, a.Money, a.Diamond, a.RedDiamond, a.Vip, a.LpTicket);
             Log.Write("hall: " + a.Name + " (" + a.Id + ") logged in");
             // what the hall tells a player at login (stubs/Server/Screens/EventsCommands.cs)

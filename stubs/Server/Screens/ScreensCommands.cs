@@ -144,15 +144,19 @@ namespace Server.Screens
         }
 
         /// <summary>
-        /// The favourable recharge (RechargeItem_Yh) and the lists: first recharge of 6 yuan, no
-        /// lobby pop-up, opening the store's pay type chooser (step 5).
+        /// The favourable recharge (RechargeItem_Yh): the first recharge gift of 6 yuan, on offer
+        /// in the lobby (its package gift) until bought, opening the store's pay type chooser
+        /// (step 5). The hall sends it at login (RECHARGEYH).
         /// </summary>
+        internal const string FavourableOffer = "1,6,首充礼包,1,1,5";
+
+        /// <summary>The favourable recharge and the recharge lists.</summary>
         [Support("VIPRequest")]
         static string Favourable(SupportRequest r)
         {
             if (r.Account == null)
                 return "0请重新登录";
-            return "1" + "1,6,首充礼包,1,0,5#" + RechargeLists();
+            return "1" + FavourableOffer + "#" + RechargeLists();
         }
 
         /// <summary>The VIP page asks for the pay link first; the recharge goes through the store.</summary>
