@@ -460,6 +460,7 @@ namespace PelleVex
                         _tmp_itemvar.Find("orderstate").Find("text").GetComponent<UILabel>().text = GATextManager.Instance.GetByID("120096");
                         break;
                 }
+                UIEventListener.Get(_tmp_itemvar.gameObject).onClick = Func_SelectOrderBtnEvent;
                 OrderListVar.Add(_tmp_itemvar);
             }
             // The grid and scroll view are reset only after all rows exist, so the layout and the

@@ -157,7 +157,24 @@ namespace PelleVex
         public void ShowLogisticsPanel()
         {
             Func_SetPanelShow("OrderListPanel");
-            OrderListPanelVar.Find("Logistics").gameObject.SetActive(true);
+            Transform logistics = OrderListPanelVar.Find("Logistics");
+            logistics.gameObject.SetActive(true);
+            logistics.Find("ordernumber").GetComponent<UILabel>().text = GAMallProxy.expressinfo.OrdersID;
+            logistics.Find("company").GetComponent<UILabel>().text = GAMallProxy.expressinfo.CourierCompany;
+            logistics.Find("courierid").GetComponent<UILabel>().text = GAMallProxy.expressinfo.CourierID;
+            logistics.Find("note").GetComponent<UILabel>().text = GAMallProxy.expressinfo.OrderNote;
+        }
+
+        /// <summary>
+        /// Picking a row of the order list asks for that order's delivery.
+        /// </summary>
+        private void Func_SelectOrderBtnEvent(GameObject go)
+        {
+            int index = OrderListVar.IndexOf(go.transform);
+            if (index >= 0 && feg != null)
+            {
+                feg(_orderitemlistVar[index].OrdersID);
+            }
         }
 
         /// <summary>

@@ -115,6 +115,10 @@ namespace Game.Tests
             ClickWhenReady(Mall + "GenerateOrdersPage/TopBorder/BackOff");
             Assert.True(host.Until(() => Shown(Mall + "OrderListPage/ItemScrollView/UITable/00/name"), 300), "order list");
             Assert.Equal("保温杯", host.Text(Mall + "OrderListPage/ItemScrollView/UITable/00/name"));
+            // Picking the order shows its delivery: not sent yet.
+            ClickWhenReady(Mall + "OrderListPage/ItemScrollView/UITable/00");
+            Assert.True(host.Until(() => Shown(Mall + "OrderListPage/Logistics/note"), 300), "delivery");
+            Assert.Equal("等待发货", host.Text(Mall + "OrderListPage/Logistics/note"));
 
             // The welcome prize is an umbrella: it goes to the saved address, free.
             ClickWhenReady(Mall + "OrderListPage/TopBorder/CloseBtn");
