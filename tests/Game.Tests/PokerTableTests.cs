@@ -221,10 +221,13 @@ namespace Game.Tests
 
     public class JzdFourTableTests : PokerTableJob
     {
+        /// <summary>After the settlement (its lucky box ends the hand and clears the table) the server deals the next hand.</summary>
         [Fact]
-        public void JzdFourTableDealsPlaysAndSettles()
+        public void JzdFourTableDealsPlaysSettlesAndDealsAgain()
         {
             PlayJzdTable("jzdfour", "5001", 13);
+            GAPokerManager pm = GAPokerManager.instance;
+            Assert.True(host.Until(() => GameClient.IsOnPlaying() && pm.lMyPokerVar.Count >= 13, 900), "second deal");
         }
     }
 

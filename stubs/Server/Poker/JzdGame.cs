@@ -56,6 +56,15 @@ namespace Server.Poker
             return extra;
         }
 
+        /// <summary>
+        /// Their clients send no ready between two hands (the hand's end after the settlement
+        /// only clears the table): the server deals the next hand once the settlement is over.
+        /// </summary>
+        public override int NextHandSeconds
+        {
+            get { return 8; }
+        }
+
         public override void Deal()
         {
             ShuffleAndDeal(54 / Table.SiteCount, true);

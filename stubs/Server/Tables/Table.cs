@@ -561,6 +561,8 @@ namespace Server.Tables
                 else
                     SendFriendState();
             }
+            if (Friend == null && Game.NextHandSeconds > 0)
+                nextHandDue = DateTime.Now.AddSeconds(Game.NextHandSeconds);
             // humans who chose to leave after the hand (end action 3) leave now
             foreach (Seat s in Seats)
                 if (s.IsHuman && s.EndAction == 3)
@@ -671,6 +673,13 @@ namespace Server.Tables
                 fillDue = DateTime.MaxValue;
                 if (HumanCount() > 0 && !Playing)
                     FillWithBots();
+            }
+            if (now >= nextHandDue)
+            {
+                nextHandDue = DateTime.MaxValue;
+                foreach (Seat s in Seats)
+                    if (s.IsHuman && s.State == 1)
+                        SetReady(s, true);
             }
             if (!Playing || Game == null || Turn < 0)
                 return;

@@ -49,6 +49,15 @@ namespace Server.Tables
         }
 
         /// <summary>
+        /// Seconds after a hand of a plain room before the server readies the humans who stay for
+        /// the next one; 0 (default): the clients ready themselves ("H" after the settlement).
+        /// </summary>
+        public virtual int NextHandSeconds
+        {
+            get { return 0; }
+        }
+
+        /// <summary>
         /// What a player who comes (back) into a running hand must be sent to see it; default
         /// nothing.
         /// </summary>
