@@ -221,8 +221,7 @@ namespace Game.Tests
             GameFacade.Instance.SendNotification("fastjoinfriendtable", room.Number);
             Assert.True(host.Until(() => FriendTable.GetCurFriendTableId() == room.Number && Shown(host.Find("GameWorld/Ddzmenu/ThreePeople/anchorbtm/friendtablebuttons/btnready")), 1500), "at the friend table");
             Tap("GameWorld/Ddzmenu/ThreePeople/anchorbtm/friendtablebuttons/btnready");
-            Assert.True(host.Until(() => GameClient.IsOnPlaying(), 900), "the hand starts");
-            RenvoVio.GameHall.GameClient.sendPlayAction("T1");
+            AutoPlayOnceDealt(17);
             Assert.True(host.Until(() => FriendTable.GetGameCount() == 1, 4500), "hand played");
 
             Assert.Equal(0, FrdGameRecList.StartGetGameRecList());

@@ -53,13 +53,21 @@ namespace Game.Tests
             Assert.True(host.Until(() => settlement.ViewComponent != null && Shown(settlement.ViewComponent.settlementParentVar), 6000), "settlement");
         }
 
+        /// <summary>
+        /// Once the player's cards are dealt the server plays for him (a friend table's deal first
+        /// resets the table, and the reset turns auto play off: "Q").
+        /// </summary>
+        protected void AutoPlayOnceDealt(int cards)
+        {
+            Assert.True(host.Until(() => GAPokerManager.instance.lMyPokerVar.Count >= cards, 1800), "deal");
+            RenvoVio.GameHall.GameClient.sendPlayAction("T1");
+        }
+
         /// <summary>Jzd and YsWangSan: the hand is dealt, the server plays it out and the settlement shows.</summary>
         protected void PlayJzdTable(string gameid, string roomid, int cards)
         {
             EnterTable(gameid, roomid);
-            GAPokerManager pm = GAPokerManager.instance;
-            Assert.True(host.Until(() => pm.lMyPokerVar.Count >= cards, 1800), "deal");
-            RenvoVio.GameHall.GameClient.sendPlayAction("T1");
+            AutoPlayOnceDealt(cards);
             GAJzdSettlementMediator settlement = GameFacade.Instance.RetrieveMediator(GAJzdSettlementMediator.NAME) as GAJzdSettlementMediator;
             Assert.True(host.Until(() => settlement.ViewComponent != null && Shown(settlement.ViewComponent.settlementParentVar), 6000), "settlement");
         }
@@ -119,6 +127,13 @@ namespace Game.Tests
             Assert.Contains(wrong, pm.lMyPokerVar);
             Assert.True(canPlay());
 
+            // auto play shows the menu's cancel button; it turns auto play off at the server, whose answer hides it
+            RenvoVio.GameHall.GameClient.sendPlayAction("T1");
+            Transform bar = menu()._tuoguanVar.transform;
+            Assert.True(host.Until(() => desk.IsTuoGuanIng && bar.localPosition.y == -6, 300), "cancel-auto-play button");
+            Tap("GameWorld/Ddzmenu/ThreePeople/anchorbtm/tuoguanpc/btnCanerTuoguan");
+            Assert.True(host.Until(() => !desk.IsTuoGuanIng && bar.localPosition.y == -260, 300), "auto play off");
+
             AutoPlayToTheDdzSettlement();
         }
     }
@@ -148,8 +163,7 @@ namespace Game.Tests
             Assert.True(host.Until(() => game.CurGame is GADdzFriendGameBase && FriendTable.GetCurFriendTableId().Length > 0, 1500), "at the friend table");
 
             Tap("GameWorld/Ddzmenu/ThreePeople/anchorbtm/friendtablebuttons/btnready");
-            Assert.True(host.Until(() => GameClient.IsOnPlaying(), 900), "the hand starts");
-            RenvoVio.GameHall.GameClient.sendPlayAction("T1");
+            AutoPlayOnceDealt(17);
             Assert.True(host.Until(() => FriendTable.GetGameCount() == 1 && Shown(host.Find("GameWorld/DdzSettlement/ThreePeople/fTablebuttons/btnCancerRoom")), 4500), "hand settlement");
             Tap("GameWorld/DdzSettlement/ThreePeople/fTablebuttons/btnCancerRoom");
             host.Frames(30);

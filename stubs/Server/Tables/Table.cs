@@ -372,6 +372,7 @@ namespace Server.Tables
                 case '@':
                     OnTableCommand(s, msg);
                     return;
+                case 'Q': // the menu's cancel-auto-play button (and the game once its hand is out): auto play off
                 case 'T':
                     s.AutoPlay = msg.Length > 1 && msg[1] == '1';
                     if (s.AutoPlay && Turn == seat)
