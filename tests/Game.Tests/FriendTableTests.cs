@@ -194,14 +194,15 @@ namespace Game.Tests
             // ready: the server's players sit down and the hand is dealt; the table plays for us
             GameFacade.Instance.SendNotification("ready friend table", true);
             Assert.True(host.Until(() => GameClient.IsOnPlaying(), 900), "the hand starts");
+            GAMahjongGameProxy mj = GameFacade.Instance.RetrieveProxy(GAMahjongGameProxy.NAME) as GAMahjongGameProxy;
             TableWin.SetUiAutoPlay(true);
-            Assert.True(host.Until(() => FriendTable.GetGameCount() == 1, 4500), "hand played");
-            host.Frames(60);
+            // the room's count comes with the hall's friend state, the hand's settlement through the table's
+            // message queue, later: taking it closes the alerts, so the owner gives up once it is taken
+            Assert.True(host.Until(() => FriendTable.GetGameCount() == 1 && Over(mj), 4500), "hand played");
 
             // the owner dissolves the room: confirm, and the final account shows
             GameFacade.Instance.SendNotification("give up friend table", true);
-            host.Frames(30);
-            host.Click("GameWorld/Alert/base/btn_right");
+            ClickWhenReady("GameWorld/Alert/base/btn_right");
             Assert.True(host.Until(() => FriendTable.GetFriendEndScore() != null, 300), "final account");
             FriendEndScore end = FriendTable.GetFriendEndScore();
             Assert.Contains("friend01", end.user_name);

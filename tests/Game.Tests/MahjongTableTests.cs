@@ -189,6 +189,12 @@ namespace Game.Tests
 
     public class MahjongClaimTests : MahjongTable
     {
+        public MahjongClaimTests()
+        {
+            // the table deals the same hands each run: in its first a peng and a ting are offered
+            Server.Tables.Table.Seed = 27;
+        }
+
         [Fact]
         public void PlayerPengsAnOfferedDiscardAndSeesTingHelp()
         {

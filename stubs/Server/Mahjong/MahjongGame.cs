@@ -20,7 +20,8 @@ namespace Server.Mahjong
     /// just drawn, which "G" gives apart. A turn's "J" flags hu (9), pass (10) and ting (12).
     /// From the client: "K" + tile (discard), "J" + action number + "," + tiles (8 hu, 1 peng,
     /// 2 gang, 9/11 pass, chi 12-14 or in TuiDaoHu 4-6), "G2" its hand is dealt and shown: the
-    /// server's players move once every human's hand is up (or the turn's time ran out).
+    /// banker's turn starts and the server's players move once every human's hand is up (or the
+    /// turn's time ran out).
     /// </summary>
     [TableGameFor("ysmj", "mcmj", "tdhmj")]
     public class MahjongGame : TableGame
@@ -117,7 +118,11 @@ namespace Server.Mahjong
                 if (Table.Seats[s].IsHuman)
                     dealing.Add(s);
             dealDeadline = DateTime.Now.AddSeconds(TurnSeconds);
-            StartTurn(banker);
+            // the banker's turn and what it offers go out once every human's hand is up (a client shows
+            // its dealt hand without the buttons of a turn that came before); its time runs from now
+            Table.SetTurn(banker);
+            if (dealing.Count == 0)
+                StartTurn(banker);
         }
 
         /// <summary>"0,banker,bankerCount,wind0..wind3,8,8,8,8,16 banker fields,0" as the viewer sees it.</summary>
@@ -184,7 +189,8 @@ namespace Server.Mahjong
                 return;
             if (msg == "G2")
             {
-                dealing.Remove(seat);
+                if (dealing.Remove(seat) && dealing.Count == 0 && lastSeat < 0 && Table.Turn == banker)
+                    StartTurn(banker);
                 return;
             }
             if (msg[0] == 'K' && !claimPhase && Table.Turn == seat)

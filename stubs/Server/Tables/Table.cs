@@ -83,7 +83,7 @@ namespace Server.Tables
         readonly TableServer server;
 
         public TableServer Server { get { return server; } }
-        readonly Random rnd = new Random();
+        readonly Random rnd = Seed.HasValue ? new Random(Seed.Value) : new Random();
 
         public bool Playing;
         public int Turn = -1;
@@ -99,6 +99,9 @@ namespace Server.Tables
         public static double FillDelay = 1.0;
         /// <summary>Hands of a wheel match (rooms of type 2).</summary>
         public static int MatchParts = 3;
+        /// <summary>Seed of the random draws (shuffles, dice) of tables made from now on; null (the default): unseeded.
+        /// A test sets it to have its own table deal the same hands each run.</summary>
+        public static int? Seed;
 
         public Table(TableServer server, Room room, FriendRoom friend)
         {
