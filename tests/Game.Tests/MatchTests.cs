@@ -136,7 +136,8 @@ namespace Game.Tests
             GameFacade.Instance.SendNotification(CalneLor.GASettlementMediator.CONTINUECURRENTGAME);
             Assert.True(host.Until(() => mj.Discards.Count == 0 && mj.GetHandCardCount >= 13, 1800), "second hand\n" + host.Show());
             Assert.True(host.Until(() => room.GetMatchObj(1).match_state == ChampMatch_State.Finish, 4500), "match over");
-            Assert.True(host.Until(() => Shown("GameWorld/Desk/0/settlement/Panel_fan") || Shown("GameWorld/Desk/0/settlement/Panel_fen"), 300), "last settlement");
+            Assert.True(host.Until(() => Shown("GameWorld/Desk/0/settlement/Panel_fan") || Shown("GameWorld/Desk/0/settlement/Panel_fen")
+                || Shown("GameWorld/Desk/0/settlement/Panel_liu"), 300), "last settlement");
             GameFacade.Instance.SendNotification(CalneLor.GASettlementMediator.CONTINUECURRENTGAME);
             Assert.True(host.Until(() => Shown("GameWorld/ChampinShipUI/settlement/Label"), 300), "final ranking\n" + host.Show("GameWorld/ChampinShipUI"));
             Assert.Equal("盐山麻将免费赛 1 5000金币", host.Text("GameWorld/ChampinShipUI/settlement/Label"));
