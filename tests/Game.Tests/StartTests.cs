@@ -282,13 +282,16 @@ namespace Game.Tests
     public class HelpTests : GameJob
     {
         [Fact]
-        public void HelpOpensFromLobby_AndForTheChosenGame_ItsTilesPageShows()
+        public void HelpOpensFromLobby_AndForTheChosenGame_ItsTilesPageShows_TheSecondTabItsRules()
         {
             // before a game is chosen the help shows the hall's first game, YanShan: its tiles' page
             Lobby("help01");
             ClickWhenReady("GameWorld/Lobby/topleft/btn_help");
             Assert.True(host.Until(() => Shown("GameWorld/HelpPaiXing_YS/Pai"), 300), "YanShan's tiles");
             Assert.Equal("盐山麻将", host.Text("GameWorld/Help/Help_FanXing/BG/Title"));
+            // the second tab names its page by the id it holds: YanShan's four-player page
+            ClickWhenReady("GameWorld/Help/Help_FanXing/Toggles/Toggle2");
+            Assert.True(host.Until(() => Shown("GameWorld/Help/Help_FanXing/FanXing/ScrollView/YanShan_4people"), 300), "YanShan's four-player page");
             ClickWhenReady("GameWorld/Help/Help_FanXing/BG/btnExit");
             Assert.True(host.Until(() => !Shown("GameWorld/Help"), 300), "help closed");
 

@@ -6,7 +6,7 @@ namespace RenvoVio.BaseCom
     /// </summary>
     public enum GameId_Type
     {
-        Animal = 1,
+        Animal = 189,
         ApZh_3 = 2,
         ApZh_4 = 3,
         BAODING_MJ = 4,
@@ -20,10 +20,10 @@ namespace RenvoVio.BaseCom
         DUIZI = 12,
         DdzSiChuan_HuangShi = 13,
         DouDiZhu = 14,
-        ERQUNIU_CROCODILE_JCZJH = 15,
-        ERQUNIU_CROCODILE_ZJH = 16,
-        ER_MAJIANG = 17,
-        FC_MAJIANG = 18,
+        ERQUNIU_CROCODILE_JCZJH = 190,
+        ERQUNIU_CROCODILE_ZJH = 191,
+        ER_MAJIANG = 192,
+        FC_MAJIANG = 193,
         GAMEID_DC_MJ = 19,
         GAMEID_EG_TABLE = 20,
         GAMEID_HNQY_MJ = 21,
@@ -182,6 +182,13 @@ namespace RenvoVio.BaseCom
         ZhaDan = 173,
         ZhaRentaVel = 174,
         Zwanfang = JZD,
+        /// <summary>The help's pages, named by the ids its tabs hold (GAHelp_View.sArrayBtnIDVar).</summary>
+        mahjong = 0,
+        mahjong_two = 1,
+        yanshan_mahjong = 15,
+        yanshan_mahjong_two = 16,
+        mengcun_mahjong = 17,
+        mengcun_mahjong_two = 18,
         上海晃晃 = 176,
         上海晃晃_俱乐部 = 177,
         同花顺 = 178,
