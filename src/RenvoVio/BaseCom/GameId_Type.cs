@@ -3,6 +3,8 @@ namespace RenvoVio.BaseCom
     /// <summary>
     /// Game kinds. GlobalVar.GetGameIdType maps a game id string ("ysmj", "ddz", ...) to the member of the same name, case ignored.
     /// The names that the files of one poker game compare against share that game's value (JZD three seats, JZDFOUR, JZDFIVE, WangSan).
+    /// For such a value ToString (GAAssetsManager's folder under data/game) gives the name that Mono's sort of all members picks, so a member
+    /// added or removed can move it: data/game's folders follow it (JzdFour, MCGAME_ID, YsWangSan; the poker table tests load them).
     /// </summary>
     public enum GameId_Type
     {
