@@ -145,8 +145,9 @@ namespace Game.Tests
             }
             Assert.True(host.Until(() => game.CurGame == null && Shown("GameWorld/Lobby"), 900), "back in the lobby");
 
-            // the back key in the lobby asks, and the game exits
-            Assert.True(host.Until(() => !UICamera.inputLocked, 300), "UI free");
+            // the back key in the lobby asks, and the game exits (once the lobby's views are loaded
+            // again: a loading overlay, here the package gift's, holds the back key)
+            Assert.True(host.Until(() => !UICamera.inputLocked && !GAUILoading.InstanceVar.HaveLoading, 300), "UI free");
             host.Key("Escape");
             Assert.True(host.Until(() => Shown("GameWorld/Alert/type0/btn_right"), 300), "exit asked");
             Assert.Contains("确定退出游戏吗？", host.Text("GameWorld/Alert/type0/Label_msg"));
@@ -282,13 +283,16 @@ namespace Game.Tests
     public class HelpTests : GameJob
     {
         [Fact]
-        public void HelpOpensFromLobby_AndForTheChosenGame_ItsTilesPageShows()
+        public void HelpOpensFromLobby_AndForTheChosenGame_ItsTilesPageShows_TheSecondTabItsRules()
         {
             // before a game is chosen the help shows the hall's first game, YanShan: its tiles' page
             Lobby("help01");
             ClickWhenReady("GameWorld/Lobby/topleft/btn_help");
             Assert.True(host.Until(() => Shown("GameWorld/HelpPaiXing_YS/Pai"), 300), "YanShan's tiles");
             Assert.Equal("盐山麻将", host.Text("GameWorld/Help/Help_FanXing/BG/Title"));
+            // the second tab names its page by the id it holds: YanShan's four-player page
+            ClickWhenReady("GameWorld/Help/Help_FanXing/Toggles/Toggle2");
+            Assert.True(host.Until(() => Shown("GameWorld/Help/Help_FanXing/FanXing/ScrollView/YanShan_4people"), 300), "YanShan's four-player page");
             ClickWhenReady("GameWorld/Help/Help_FanXing/BG/btnExit");
             Assert.True(host.Until(() => !Shown("GameWorld/Help"), 300), "help closed");
 
