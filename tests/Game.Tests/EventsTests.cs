@@ -229,14 +229,22 @@ namespace Game.Tests
     /// </summary>
     public class EventsLuckBoxTests : MahjongTable
     {
+        public EventsLuckBoxTests()
+        {
+            // the table deals the same hands each run: its first ends drawn, whose settlement runs to its end
+            // (next) and opens the box; a win's settlement steps on its clips' events, which are art
+            Server.Tables.Table.Seed = 2;
+        }
+
         [Fact]
         public void FullBoxDrawnForItsBeans_PrizeShown()
         {
             GAMahjongGameProxy mj = EnterTable("luckbox01", "ysmj", "1011");
             PlayHand(mj);
-            Assert.True(host.Until(() => RenvoVio.BaseCom.GameClient.GetLuckWheel() != null, 300), "box drawn");
-            RenvoVio.BaseCom.LuckWheel box = RenvoVio.BaseCom.GameClient.GetLuckWheel();
-            Assert.Equal(LuckBoxes.Games, box.cur_value);
+            Assert.Equal(-1, mj.CurInfo.WinSite);
+            // the hand's start sent the box drawn but not yet full; its end (after the settlement) the full box
+            RenvoVio.BaseCom.LuckWheel box = null;
+            Assert.True(host.Until(() => (box = RenvoVio.BaseCom.GameClient.GetLuckWheel()) != null && box.cur_value == LuckBoxes.Games, 300), "box drawn");
             Assert.Contains(box.final_award, LuckBoxes.Prizes);
             string count = "panelend/chest/chest_ui/Reward/count";
             Assert.True(host.Until(() => host.Find(count) != null && host.Text(count) == "x" + box.final_award.ToString(box.final_award >= 1000 ? "0,000" : "0"), 900), "prize shown");
