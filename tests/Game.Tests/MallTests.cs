@@ -57,7 +57,7 @@ namespace Game.Tests
             Server.Hall.Account account = Lobby("mall01");
 
             // The mall lists its goods; the first one's page shows its price and stock.
-            GameFacade.Instance.SendNotification("open gift");
+            ClickWhenReady("GameWorld/Lobby/bottomleft/btn_gift");
             ClickWhenReady(Mall + "MainPage/ItemScrollViewAnchor/ItemScrollView/UITable/0000");
             Assert.True(host.Until(() => Shown(Mall + "SecondPage/TopBorder/Name"), 300), "goods page");
             Assert.Equal("保温杯", host.Text(Mall + "SecondPage/TopBorder/Name"));
@@ -150,7 +150,7 @@ namespace Game.Tests
             Server.Hall.Account account = Lobby("mall02");
 
             // The backpack lists the two treasure boxes a new player holds; one is opened for beans.
-            GameFacade.Instance.SendNotification("open bag");
+            ClickWhenReady("GameWorld/Lobby/bottomcenter/btn_bag");
             Assert.True(host.Until(() => Shown("GameWorld/BackPack/BackPackPanel/BK3/num1/text"), 300), "backpack");
             Assert.Equal("宝箱", host.Text("GameWorld/BackPack/BackPackPanel/BK3/name/text"));
             Assert.Equal("2", host.Text("GameWorld/BackPack/BackPackPanel/BK3/num1/text"));
@@ -164,7 +164,7 @@ namespace Game.Tests
             // Opened again, the backpack holds one box.
             ClickWhenReady("GameWorld/BackPack/BackPackPanel/CloseBtn");
             Assert.True(host.Until(() => !Shown("GameWorld/BackPack"), 300), "backpack closed");
-            GameFacade.Instance.SendNotification("open bag");
+            ClickWhenReady("GameWorld/Lobby/bottomcenter/btn_bag");
             Assert.True(host.Until(() => Shown("GameWorld/BackPack/BackPackPanel/BK3/num1/text") && host.Text("GameWorld/BackPack/BackPackPanel/BK3/num1/text") == "1", 300), "one box left");
 
             // The safe box keeps beans in lots of 100000 (the player has won some). It needs a
@@ -240,7 +240,7 @@ namespace Game.Tests
 
             // The month card is on offer; buying it goes to the store's pay channels, and the
             // billing leaves the order unpaid: no card.
-            GameFacade.Instance.SendNotification("openmonthcard");
+            ClickWhenReady("GameWorld/Lobby/bottomright/month_card");
             ClickWhenReady("GameWorld/MonthCard/MonthcardCz/btnCz");
             Unpaid(account);
             Assert.Equal(0, Server.Screens.ScreensState.Of(account).MonthCardDays);

@@ -54,7 +54,8 @@ namespace Game.Tests
             host.Frames(30);
 
             // Change name: one character is refused by the server, a new name is taken.
-            GameFacade.Instance.SendNotification("open change name");
+            ClickWhenReady("GameWorld/Lobby/bottomleft/bg_photo");
+            ClickWhenReady("GameWorld/UserInfo/btn_changename");
             Assert.True(host.Until(() => Shown("GameWorld/ChangeName/btn_ok"), 300), "change name page");
             host.Type("GameWorld/ChangeName/input_name", "好");
             ClickWhenReady("GameWorld/ChangeName/btn_ok");
