@@ -94,7 +94,6 @@ namespace Game.Tests
             lobby.Click("GameWorld/Lobby/center/Panel/menu/btn_sound");
             Assert.True(host.Until(() => GameJob.Shown(host, "GameWorld/SetVoice/music_btn"), 300), "voice settings");
             Assert.True(host.Find("GameWorld/SetVoice/music_btn").GetComponent<UIToggle>().value);
-            ToggleBeforeListener(host.Find("GameWorld/SetVoice/music_btn"));
             lobby.Click("GameWorld/SetVoice/music_btn");
             Assert.Equal(0f, PlayerPrefs.GetFloat("SetVoiceMediatorbg", 1f));
             Assert.Equal(0f, GameObject.Find("GameWorld").GetComponent<AudioSource>().volume);
@@ -105,18 +104,6 @@ namespace Game.Tests
             Assert.True(host.Until(() => GameJob.Shown(host, "GameWorld/SetVoice/music_btn"), 300), "voice settings again");
             Assert.False(host.Find("GameWorld/SetVoice/music_btn").GetComponent<UIToggle>().value);
             Assert.True(host.Find("GameWorld/SetVoice/effect_btn").GetComponent<UIToggle>().value);
-        }
-
-        /// <summary>
-        /// The button's toggle is art, which the prefab holds before the listener that the view adds (a
-        /// placeholder makes it only when asked): the listener is added again after it, with its handler.
-        /// </summary>
-        static void ToggleBeforeListener(GameObject button)
-        {
-            UIEventListener listener = button.GetComponent<UIEventListener>();
-            UIEventListener.VoidDelegate click = listener.onClick;
-            UnityEngine.Object.DestroyImmediate(listener);
-            UIEventListener.Get(button).onClick = click;
         }
 
         [Fact]

@@ -59,13 +59,16 @@ public class UICamera : MonoBehaviour
     // (With no UI camera in the scene at all, the host's events go through.)
     public static bool inputLocked { get { return mCount > 0 && list.Count == 0; } }
 
-    // Sends the message to every script on the object, if the object is active, as NGUI does.
+    // Sends the message to every script on the object, if the object is active, as NGUI does. A toggle is the widget's
+    // own component, on the prefab before any listener that code adds, so it takes the message first.
     public static void Notify(GameObject go, string funcName, object obj)
     {
         if (mNotifying > 10) return;
         if (go != null && go.activeInHierarchy)
         {
             ++mNotifying;
+            UIToggle toggle = NGUITools.Existing<UIToggle>(go);
+            if (toggle != null && go.m_components.Remove(toggle)) go.m_components.Insert(1, toggle);
             go.SendMessage(funcName, obj, SendMessageOptions.DontRequireReceiver);
             --mNotifying;
         }
