@@ -1,5 +1,5 @@
 // Stand-in for the host (Unity's player): boots the engine stand-in, makes the start object "GameWorld" with PelleVex.Main,
-// runs frames, and lets a person or a test read the active UI as text and click, type and press keys.
+// runs frames, and lets a person or a test read the active UI as text and click, press, release, type and press keys.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -229,6 +229,29 @@ namespace Player
             Widgets.Click(go);
         }
 
+        /// <summary>Presses the mouse button down on the object at path and holds it: its hover and press handlers run
+        /// (OnPress(true), UIEventListener.onPress), as NGUI sends them. Release ends the hold.</summary>
+        public void Press(string path)
+        {
+            GameObject go = FindOrThrow(path);
+            if (!go.activeInHierarchy)
+                throw new InvalidOperationException(path + " is not active");
+            Widgets.Press(go, true);
+        }
+
+        /// <summary>Lets the held mouse button go over the object at path: the pressed object gets OnPress(false), and
+        /// the object is clicked when it is the one pressed.</summary>
+        public void Release(string path)
+        {
+            Widgets.Press(FindOrThrow(path), false);
+        }
+
+        /// <summary>What the microphone hears from now on: samples in -1..1, repeated (none: silence).</summary>
+        public void Hear(params float[] samples)
+        {
+            Microphone.Hear(samples);
+        }
+
         /// <summary>Types text into the input on the object at path, replacing what it held; its change handlers
         /// run, and text ending in a newline is submitted. A popup list takes the item of that text, a slider or
         /// progress bar the number.</summary>
@@ -249,8 +272,8 @@ namespace Player
         // ---- Commands ----
 
         /// <summary>
-        /// Runs one typed command and returns what it prints: "show" (or "show PATH"), "click PATH", "type PATH TEXT", "key KEYCODE",
-        /// "wait N", "quit". A PATH with spaces is written in double quotes for "type"; a "\n" written at the end of its
+        /// Runs one typed command and returns what it prints: "show" (or "show PATH"), "click PATH", "press PATH",
+        /// "release PATH", "hear SAMPLES", "type PATH TEXT", "key KEYCODE", "wait N", "quit". A PATH with spaces is written in double quotes for "type"; a "\n" written at the end of its
         /// TEXT submits it. Sets Quit on "quit"; "wait"
         /// runs its frames here.
         /// </summary>
@@ -271,6 +294,25 @@ namespace Player
                     case "click":
                         Click(Unquote(rest));
                         return "ok\n";
+                    case "press":
+                        Press(Unquote(rest));
+                        return "ok\n";
+                    case "release":
+                        Release(Unquote(rest));
+                        return "ok\n";
+                    case "hear":
+                        {
+                            var samples = new List<float>();
+                            foreach (string word in rest.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
+                            {
+                                float f;
+                                if (!float.TryParse(word, NumberStyles.Float, CultureInfo.InvariantCulture, out f) || f < -1f || f > 1f)
+                                    return "error: hear takes samples from -1 to 1\n";
+                                samples.Add(f);
+                            }
+                            Hear(samples.ToArray());
+                            return "ok\n";
+                        }
                     case "type":
                         {
                             string path, text;
@@ -296,7 +338,7 @@ namespace Player
                         Quit = true;
                         return "bye\n";
                     default:
-                        return "error: unknown command " + verb + " (show, click, type, key, wait, quit)\n";
+                        return "error: unknown command " + verb + " (show, click, press, release, hear, type, key, wait, quit)\n";
                 }
             }
             catch (Exception e)

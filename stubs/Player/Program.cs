@@ -19,7 +19,7 @@ namespace Player
                 return 1;
             }
             Console.WriteLine("player: started in " + host.WorkFolder
-                + "; commands: show [PATH] | click PATH | type PATH TEXT | key KEYCODE | wait N | quit");
+                + "; commands: show [PATH] | click PATH | press PATH | release PATH | hear SAMPLES | type PATH TEXT | key KEYCODE | wait N | quit");
 
             // Lines are read on their own thread so that frames keep running while nobody types. The end of stdin
             // counts as "quit" once the lines before it have run.

@@ -10,7 +10,8 @@ namespace Player
 {
     static class Widgets
     {
-        /// <summary>What the object's widgets hold, e.g. label="Login" sprite=btn_ok input="" toggle=true click.</summary>
+        /// <summary>What the object's widgets hold, e.g. label="Login" sprite=btn_ok input="" toggle=true click (a
+        /// sprite drawn in part adds its fill, sprite=voice fill=0.45; a sound source that plays, its clip's length, playing=1.5s).</summary>
         public static string Describe(GameObject go)
         {
             var parts = new List<string>();
@@ -19,9 +20,9 @@ namespace Player
                 if (c is UILabel)
                     parts.Add("label=" + Quote(((UILabel)c).text));
                 else if (c is UISprite)
-                    parts.Add("sprite=" + ((UISprite)c).spriteName);
+                    parts.Add("sprite=" + ((UISprite)c).spriteName + Fill((UISprite)c));
                 else if (c is UITexture && ((UITexture)c).mainTexture != null)
-                    parts.Add("texture=" + ((UITexture)c).mainTexture.name);
+                    parts.Add("texture=" + TextureName(((UITexture)c).mainTexture));
                 else if (c is UIInput)
                     parts.Add("input=" + Quote(((UIInput)c).value));
                 else if (c is UIToggle)
@@ -30,10 +31,24 @@ namespace Player
                     parts.Add("popup=" + Quote(((UIPopupList)c).value));
                 else if (c is UIProgressBar)
                     parts.Add((c is UISlider ? "slider=" : "progress=") + ((UIProgressBar)c).value.ToString(CultureInfo.InvariantCulture));
+                else if (c is AudioSource && ((AudioSource)c).isPlaying)
+                    parts.Add("playing=" + ((AudioSource)c).clip.length.ToString("0.#", CultureInfo.InvariantCulture) + "s");
             }
             if (TakesClicks(go))
                 parts.Add("click");
             return string.Join(" ", parts);
+        }
+
+        // A texture made by code has no name: its size, e.g. 256x256.
+        static string TextureName(Texture t)
+        {
+            return string.IsNullOrEmpty(t.name) ? t.width + "x" + t.height : t.name;
+        }
+
+        // A sprite drawn in part (a meter, a timer) shows how much: " fill=0.45".
+        static string Fill(UIBasicSprite sprite)
+        {
+            return sprite.fillAmount < 1f ? " fill=" + sprite.fillAmount.ToString("0.##", CultureInfo.InvariantCulture) : "";
         }
 
         public static string LabelText(GameObject go)
@@ -72,6 +87,13 @@ namespace Player
         {
             if (!UICamera.Click(go))
                 throw new InvalidOperationException(Host.PathOf(go) + " takes no clicks (inactive or its collider is off)");
+        }
+
+        // The mouse button down on the object (held), or let go over it.
+        public static void Press(GameObject go, bool pressed)
+        {
+            if (!UICamera.Press(go, pressed))
+                throw new InvalidOperationException(Host.PathOf(go) + (pressed ? " takes no presses (inactive or its collider is off)" : " is not the pressed object and takes no release"));
         }
 
         // Text ending in a newline is submitted after it is typed.

@@ -42,12 +42,19 @@ namespace Game.Tests
             Sit("chatter01");
             GAChatproxy chat = Chat();
             float[] tone = Enumerable.Range(0, 80).Select(i => (float)Math.Sin(i * Math.PI / 40) * 0.5f).ToArray();
-            Microphone.Hear(tone);
+            host.Hear(tone);
 
-            GameObject mic = (GameFacade.Instance.RetrieveMediator(ChatMediator.NAME) as ChatMediator).ViewComponent.btnMicVar;
-            UICamera.Press(mic, true);
+            // a short tap is refused as too short
+            const string mic = "GameWorld/Desk/0/gamemenu/Panel_friend/leftpc/speak/btnmic";
+            host.Press(mic);
+            host.Frames(5);
+            host.Release(mic);
+            const string tip = "GameWorld/Alert/TweenBox/anchor/tween/Sprite/text";
+            Assert.True(host.Until(() => Shown(tip) && host.Text(tip) == "录音时间太短", 60), "too short");
+
+            host.Press(mic);
             host.Frames(45);
-            UICamera.Press(mic, false);
+            host.Release(mic);
 
             // Our own message is played on our seat's source once the server confirms it.
             Assert.True(host.Until(() => chat.lAudioVar.Any(a => a.isPlaying), 300), "played");
