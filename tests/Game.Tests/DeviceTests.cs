@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using Common;
 using PelleVex;
@@ -137,6 +138,28 @@ namespace Game.Tests
             thread.Start();
             thread.Join();
             return image;
+        }
+    }
+
+    /// <summary>Job 15 from the friend page's awards: a prize's share card carries its QR code and is saved to the desktop.</summary>
+    public class DeviceShareCardTests : GameJob
+    {
+        [Fact]
+        public void ShareCardShowsItsCodeAndIsSavedToTheDesktop()
+        {
+            const string award = "GameWorld/GetAward/";
+            Lobby("sharer01");
+            string[] before = Directory.GetFiles(GASavePicture.DesktopFolder);
+            ClickWhenReady("GameWorld/RoomType/RoomPanel/Friend");
+            ClickWhenReady("GameWorld/RoomType/RoomPanel/FriendPage/btn_gold");
+            ClickWhenReady(award + "AwardList/scrollview/gird/item0/BtnShowOff");
+            Assert.True(host.Until(() => Shown(award + "Share/BtnDeskTop"), 300), "share card");
+            Assert.NotNull(host.Find(award + "ShareUI/ErWeiMa").GetComponent<UITexture>().mainTexture);
+            ClickWhenReady(award + "Share/BtnDeskTop");
+            Assert.True(host.Until(() => AlertText() == "图片已保存到桌面", 300), "saved");
+            Assert.Equal("保存到桌面", host.Text("GameWorld/Alert/base/Label_title"));
+            foreach (string file in Directory.GetFiles(GASavePicture.DesktopFolder).Except(before))
+                File.Delete(file);
         }
     }
 
