@@ -276,6 +276,19 @@ namespace RenvoVio.BaseCom
             return true;
         }
 
+        /// <summary>The hall's confirm of a changed name (the change name answer): the name from now on.</summary>
+        public static void OnNameChanged(string name)
+        {
+            if (s_client != null)
+                s_client.myUserName = name;
+        }
+
+        /// <summary>The hall's confirm of a changed head portrait (its id, "0" and 8 digits).</summary>
+        public static void OnHeadChanged(string headid)
+        {
+            int.TryParse(headid, out hall_userinfo[2]);
+        }
+
         public static int GetMyCurMoney() { return hall_userinfo[3]; }
         public static int GetMyDiamond() { return hall_userinfo[4]; }
         public static int GetMyRedDiamond() { return hall_userinfo[5]; }

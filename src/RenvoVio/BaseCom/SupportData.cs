@@ -8,7 +8,7 @@ namespace RenvoVio.BaseCom
     /// <summary>
     /// Keeps what the support server's answers carry for the lobby screens: a done ('1') answer to
     /// one of these commands is read into its holder (recharge lists, favourable recharge, awards,
-    /// tasks, month card, backpack, match tickets, user recall, agent code) before the screen's callback, which
+    /// tasks, month card, backpack, match tickets, user recall, agent code, the changed name and head) before the screen's callback, which
     /// reads the holder, runs. Other answers change nothing.
     /// </summary>
     public static class SupportData
@@ -23,6 +23,8 @@ namespace RenvoVio.BaseCom
             { DataCommand.SUPPORT_REFRESH, UserBox.OnUserBox },
             { DataCommand.GETUsItemList, UserBox.OnUserBox },
             { DataCommand.S2CMD_GET_MATCH_TICKET_LIST, MatchTicketList.OnTicketList },
+            { DataCommand.ClinetReport_ChangePlayerName, GameClient.OnNameChanged },
+            { DataCommand.C2S_SaveHeadImage, GameClient.OnHeadChanged },
         };
 
         /// <summary>
