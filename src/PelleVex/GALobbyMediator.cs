@@ -32,6 +32,8 @@ namespace PelleVex
         public const string SET_TIPS_TIME_HIDE = NAME + "SetTipsTimeHide";
         public const string GET_PUP_MSG_COUNT = NAME + "getpupmsgcount";
         public const string SHOW_VIP_GRADE = NAME + "show vip grade";
+        public const string SHOW_RECOMMEND_DOWN = NAME + "show recommend down";
+        public const string SHOW_MORE_BUTTON = NAME + "show more button";
 
         public GALobbyMediator() : base(NAME)
         {
@@ -66,7 +68,9 @@ namespace PelleVex
                 SET_TICKET_TASK_HIDE,
                 SET_TIPS_TIME_HIDE,
                 GET_PUP_MSG_COUNT,
-                SHOW_VIP_GRADE
+                SHOW_VIP_GRADE,
+                SHOW_RECOMMEND_DOWN,
+                SHOW_MORE_BUTTON
             };
         }
 
@@ -158,6 +162,14 @@ namespace PelleVex
                     break;
                 case SHOW_VIP_GRADE:
                     ViewComponent.Func_SetVIPGrade();
+                    break;
+                case SHOW_RECOMMEND_DOWN:
+                    // the friend page's share: the lobby's share page
+                    ViewComponent.Func_ShowSharePage();
+                    break;
+                case SHOW_MORE_BUTTON:
+                    // the friend page's more: the lobby's menu panel
+                    ViewComponent.Func_ShowCenterPanel(true);
                     break;
             }
         }
