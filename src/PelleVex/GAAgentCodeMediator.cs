@@ -79,7 +79,7 @@ namespace PelleVex {
 
             //等待消息回来
             if (waiting) {
-                if (notification.Name.Equals(SHOW)) {
+                if (notification.Name.StartsWith(SHOW) && this.ViewComponent == null) {
                     this.Func_Init();
                 }
                 this.Func_Enqueue(notification);

@@ -86,6 +86,27 @@ namespace Server.Screens
         }
     }
 
+    /// <summary>
+    /// The stand-in's one agent from its start: the account "agent" (password secret12), whose
+    /// code 8888 a player can bind on the agent code page.
+    /// </summary>
+    class StandInAgent : IExtraServer
+    {
+        public const string Name = "agent";
+        public const string Code = "8888";
+
+        public void Start(Program.Host host)
+        {
+            string error;
+            Account a = host.Accounts.FindByName(Name) ?? host.Accounts.Register(Name, "secret12", "代理", "-", "-", string.Empty, out error);
+            EventsState.Of(a).AgentCode = Code;
+        }
+
+        public void Dispose()
+        {
+        }
+    }
+
     public static class EventsCommands
     {
         /// <summary>Beans given for binding an agent code.</summary>

@@ -1,5 +1,6 @@
 // Stand-in for NGUI's UIInput (no registry serves NGUI): the typed value with its limit and validation, onChange and
-// onSubmit delegates, focus through UICamera.selectedObject, and the label showing the value or the default text.
+// onSubmit delegates, focus through UICamera.selectedObject, and the label showing the value or the default text
+// (a placeholder's label: its child "Label").
 using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
@@ -145,9 +146,20 @@ public class UIInput : MonoBehaviour
         }
     }
 
+    // A placeholder's input (no prefab sets its label) has the child "Label" that the code looked up, as the prefab's
+    // input has; that label's text is then the default text.
+    void FindLabel()
+    {
+        if (label != null || !gameObject.m_placeholder) return;
+        Transform t = transform.FindNoMake("Label");
+        label = t != null ? t.gameObject.GetComponentNoAdd(typeof(UILabel)) as UILabel : null;
+        if (label != null && string.IsNullOrEmpty(mDefaultText)) mDefaultText = label.text;
+    }
+
     // The label shows the value (stars for a password), or the default text when empty and not focused.
     public void UpdateLabel()
     {
+        FindLabel();
         if (label == null) return;
         Init();
         if (string.IsNullOrEmpty(mValue) && !isSelected) label.text = mDefaultText;
