@@ -11,7 +11,7 @@ namespace Server.Screens
     {
         /// <summary>The treasure box (the client's goods index 3): opened for beans or diamonds.</summary>
         const int Box = 3;
-        const int BoxBeans = 5000;
+        const int BoxBeans = 80000;
         const int BoxDiamonds = 5;
 
         /// <summary>Goods held by each account (goods index to count); a new player holds two boxes.</summary>
