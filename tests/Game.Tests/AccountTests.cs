@@ -124,6 +124,9 @@ namespace Game.Tests
             ClickWhenReady(heads + "NextBtn");
             Assert.True(host.Until(() => account.Head == 11001111, 300), "head saved");
             Assert.True(host.Until(() => !Shown("GameWorld/HeadPortrait/HeadPortraitPanel") && !UICamera.inputLocked, 300), "head page closed");
+            // User info and the lobby show the new head at once (its frame is named by its last digit).
+            Assert.True(host.Until(() => host.Find("GameWorld/Lobby/bottomleft/bg_photo").GetComponent<UISprite>().spriteName == "1", 300), "lobby shows the new head");
+            Assert.Equal("1", host.Find("GameWorld/UserInfo/bg_photo").GetComponent<UISprite>().spriteName);
             ClickWhenReady("GameWorld/UserInfo/btnExit");
 
             // Home town: province, city and county picked in turn (the items are toggles, which

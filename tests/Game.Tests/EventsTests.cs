@@ -8,41 +8,48 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// The agent code page: a code of the wrong length is refused by the page, an unknown code by
-    /// the server; an agent's code is bound once and gives its beans.
+    /// The friend page: its share and more buttons open the lobby's share page and menu; its agent
+    /// code button opens the agent code page, where a code of the wrong length is refused by the
+    /// page, an unknown code by the server; the stand-in's agent's code is bound once and gives its beans.
     /// </summary>
     public class EventsAgentCodeTests : GameJob
     {
         [Fact]
-        public void AgentCodeBoundOnce_WrongCodesRefused()
+        public void FriendPageSharesAndShowsMenu_AgentCodeBoundOnce_WrongCodesRefused()
         {
-            Server.Hall.Account agent = Register("agent01");
-            string code = EventsState.MakeAgent(server.Accounts, agent);
             Server.Hall.Account player = Register("player01");
             Lobby(player);
 
-            const string page = "GameWorld/AgentCode/BindCode/";
-            GameFacade.Instance.SendNotification(GAAgentCodeMediator.SHOW);
-            GameFacade.Instance.SendNotification(GAAgentCodeMediator.SHOW_CODE);
-            Assert.True(host.Until(() => Shown(page + "Binding_Code/Btn_Bind"), 300), "agent code page");
-            UILabel input = host.Find(page + "Binding_Code/Input/Label").GetComponent<UILabel>();
+            const string menu = "GameWorld/Lobby/center/Panel/menu/";
+            const string friend = "GameWorld/RoomType/RoomPanel/FriendPage/";
+            ClickWhenReady(menu + "close");
+            ClickWhenReady("GameWorld/RoomType/RoomPanel/Friend");
+            ClickWhenReady(friend + "btn_share");
+            Assert.True(host.Until(() => Shown("GameWorld/Lobby/sharepage/Panel/windows_menu/QR_code"), 300), "share page");
+            ClickWhenReady("GameWorld/Lobby/sharepage/Panel/windows_menu/share_close");
+            Assert.False(Shown(menu + "btn_user"));
+            ClickWhenReady(friend + "MoreBtn");
+            Assert.True(host.Until(() => Shown(menu + "btn_user"), 300), "menu panel");
+            ClickWhenReady(menu + "close");
 
-            input.text = "12";
-            ClickWhenReady(page + "Binding_Code/Btn_Bind");
-            Assert.True(host.Until(() => host.Text(page + "Binding_Code/tip") == "请输入正确的4位邀请码", 100), "short code refused");
+            const string page = "GameWorld/AgentCode/BindCode/Binding_Code/";
+            ClickWhenReady(friend + "BottomRight/Btn_AgentCode/Sprite");
+            TypeWhenReady(page + "Input", "12");
+            ClickWhenReady(page + "Btn_Bind");
+            Assert.True(host.Until(() => host.Text(page + "tip") == "请输入正确的4位邀请码", 100), "short code refused");
 
-            input.text = "9999";
-            ClickWhenReady(page + "Binding_Code/Btn_Bind");
+            TypeWhenReady(page + "Input", "9999");
+            ClickWhenReady(page + "Btn_Bind");
             CloseAlert("确定绑定邀请码9999吗？", "right");
             CloseAlert("邀请码不存在", "center");
             Assert.Null(EventsState.Of(player).BoundCode);
 
             int money = player.Money;
-            input.text = code;
-            ClickWhenReady(page + "Binding_Code/Btn_Bind");
-            CloseAlert("确定绑定邀请码" + code + "吗？", "right");
+            TypeWhenReady(page + "Input", "8888");
+            ClickWhenReady(page + "Btn_Bind");
+            CloseAlert("确定绑定邀请码8888吗？", "right");
             CloseAlert("绑定成功，获得2000快乐豆", "center");
-            Assert.Equal(code, EventsState.Of(player).BoundCode);
+            Assert.Equal("8888", EventsState.Of(player).BoundCode);
             Assert.Equal(money + 2000, player.Money);
         }
     }

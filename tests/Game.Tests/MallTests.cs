@@ -158,8 +158,8 @@ namespace Game.Tests
             ClickWhenReady("GameWorld/BackPack/BackPackPanel/BK3/Use");
             ClickWhenReady("GameWorld/BackPack/UseBoxPanel/group/0/button");
             ClickWhenReady("GameWorld/Alert/base/btn_right");
-            Assert.True(host.Until(() => AlertText() == "使用成功，获得5000快乐豆", 300), "box opened");
-            Assert.Equal(money + 5000, account.Money);
+            Assert.True(host.Until(() => AlertText() == "使用成功，获得8万快乐豆", 300), "box opened");
+            Assert.Equal(money + 80000, account.Money);
             CloseAlert();
             // Opened again, the backpack holds one box.
             ClickWhenReady("GameWorld/BackPack/BackPackPanel/CloseBtn");
@@ -167,9 +167,8 @@ namespace Game.Tests
             ClickWhenReady("GameWorld/Lobby/bottomcenter/btn_bag");
             Assert.True(host.Until(() => Shown("GameWorld/BackPack/BackPackPanel/BK3/num1/text") && host.Text("GameWorld/BackPack/BackPackPanel/BK3/num1/text") == "1", 300), "one box left");
 
-            // The safe box keeps beans in lots of 100000 (the player has won some). It needs a
-            // bound phone, then a password: an empty one is refused by the page.
-            server.Accounts.AddMoney(account, 200000);
+            // The safe box keeps beans in lots of 100000 (the box made one). It needs a bound
+            // phone, then a password: an empty one is refused by the page.
             ClickWhenReady("GameWorld/BackPack/BackPackPanel/BK3/SafeBoxBtn");
             ClickWhenReady("GameWorld/SafeBox/SafeBoxPanel/BindingPenl/BindingBtn");
             BindPhone(account);
@@ -245,8 +244,10 @@ namespace Game.Tests
             Unpaid(account);
             Assert.Equal(0, Server.Screens.ScreensState.Of(account).MonthCardDays);
 
-            // The VIP page's recharge leads to the store's offers.
+            // The VIP page lists the levels; its recharge leads to the store's offers.
             ClickWhenReady("GameWorld/Lobby/bottomright/VIP");
+            Assert.True(host.Until(() => Shown("GameWorld/RANK/ScrollView/Grid/vip6/Label"), 300), "VIP levels");
+            Assert.Equal("VIP1：累计充值100元", host.Text("GameWorld/RANK/ScrollView/Grid/vip0/Label"));
             ClickWhenReady("GameWorld/RANK/btn_chongzhi");
             Assert.True(host.Until(() => Shown("GameWorld/Store/cz_netpage/panel/gird/0/btn_cz"), 300), "store from the VIP page");
             ClickWhenReady("GameWorld/Store/btnExit");

@@ -44,6 +44,7 @@ namespace Game.Tests
             GameFacade.Instance.SendNotification("open store", -10);
             ClickWhenReady("GameWorld/Store/cz_netpage/panel/gird/0/btn_cz");
             Assert.Equal("￥6", host.Text("GameWorld/Store/cz_netpage/panel/gird/0/btn_cz/pricelable"));
+            Assert.Equal("6万快乐豆", host.Text("GameWorld/Store/cz_netpage/panel/gird/0/doubox/doulable"));
             money = account.Money;
             ClickWhenReady("GameWorld/Store/cznetPanel/PayTypeview/table/0");
             ClickWhenReady("GameWorld/Store/smzf/wechatpay/btnok");
@@ -67,6 +68,9 @@ namespace Game.Tests
             host.Type("GameWorld/ChangeName/input_name", "新名字");
             ClickWhenReady("GameWorld/ChangeName/btn_ok");
             Assert.True(host.Until(() => account.Name == "新名字", 300), "name changed");
+            // The lobby and user info show the new name at once.
+            Assert.True(host.Until(() => host.Text("GameWorld/Lobby/bottomleft/Label_name") == "新名字", 300), "lobby shows the new name");
+            Assert.True(host.Until(() => host.Text("GameWorld/UserInfo/Label_name") == "[490500]新名字", 300), "user info shows the new name");
         }
     }
 }
