@@ -109,6 +109,14 @@ namespace CalneLor
             }
         }
 
+        /// <summary>At a kou table the hand, once shown, plays the kou effect, which lets the play start (G2).</summary>
+        protected override IEnumerator WaitForPlay(int rightCount, int oppoCount, int leftCount)
+        {
+            yield return base.WaitForPlay(rightCount, oppoCount, leftCount);
+            if (!_ysproxy.IsNoKou)
+                SendNotification(YanshanHandCardMediator.PLAYKOUPAIEFFECT);
+        }
+
         /// <summary>Plays the deal effect from the seat that dealt last.</summary>
         protected void GetF1CardEffect(int field1, int lastSite, int field3)
         {

@@ -170,7 +170,7 @@ namespace CalneLor
         {
             var playWay = FriendTable.GetSpePlayWays();
             // For the WHJ play way no banker prompt is shown at all, whatever val holds.
-            if (playWay != null && playWay.Count > 0 && playWay[1] == (int)GPlayWay.WHJ)
+            if (playWay != null && playWay.Count > 1 && playWay[1] == (int)GPlayWay.WHJ)
             {
                 return;
             }

@@ -1,15 +1,14 @@
 namespace RenvoVio.BaseCom
 {
     /// <summary>
-    /// States of a seat (TableSite.g_site_state): empty, seated and waiting, playing, and 6 ready
-    /// for the next hand (the value the games test for the ready icon).
+    /// States of a seat (TableSite.g_site_state): empty, playing, a hand's end, and 6 waiting for the hand, ready
+    /// (the value the games test for the ready icon; a seated seat not yet ready is 1).
     /// </summary>
     public enum GameState
     {
         GS_Empty = 0,
-        GS_Waitting = 1,
+        GS_Waitting = 6,
         GS_Playing = 2,
         GS_PartEnd = 3,
-        GS_Ready = 6,
     }
 }

@@ -365,7 +365,8 @@ namespace Server.Tables
                     }
                     break;
                 case 'D':
-                    if (!Playing)
+                    // at friend tables the client's ready ("B01") readies a seat; "D0" only asks for the table
+                    if (!Playing && Friend == null)
                         SetReady(s, true);
                     return;
                 case 'Y':
