@@ -56,11 +56,14 @@ namespace CalneLor
 
         /// <summary>
         /// The tile slots of the hand and of the settlement ("1" up to Constant.MAXCOUNT, a sprite
-        /// in each), looked up by name so that the desk holds them before the views under it
-        /// (of every variant's desk) list them.
+        /// in each) and the desk's backgrounds desk1-desk6 (a championship desk takes the sixth),
+        /// looked up by name so that the desk holds them before the views under it (of every
+        /// variant's desk) and the desk itself list them.
         /// </summary>
         private void Func_InitSlots(Transform t)
         {
+            for (int n = 1; n <= 6; n++)
+                t.Find("desk/desk/backgrounds/desk" + n);
             for (int n = 1; n <= Constant.MAXCOUNT; n++)
             {
                 t.Find("handcard/Panel/card/" + n + "/Sprite");

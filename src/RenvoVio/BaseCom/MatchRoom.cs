@@ -36,11 +36,23 @@ namespace RenvoVio.BaseCom
             return curGameId;
         }
 
-        /// <summary>Replaces the list with the hall's (called on the network thread).</summary>
+        /// <summary>
+        /// Replaces the list with the hall's (called on the network thread); a match already listed keeps its
+        /// object (the views hold it), updated in place.
+        /// </summary>
         internal void SetMatches(List<ChampMatchObj> list)
         {
             lock (matches)
             {
+                for (int i = 0; i < list.Count; i++)
+                {
+                    ChampMatchObj old = matches.Find(m => m.match_id == list[i].match_id);
+                    if (old == null)
+                        continue;
+                    foreach (System.Reflection.FieldInfo f in typeof(ChampMatchObj).GetFields())
+                        f.SetValue(old, f.GetValue(list[i]));
+                    list[i] = old;
+                }
                 matches.Clear();
                 matches.AddRange(list);
             }
