@@ -141,6 +141,33 @@ namespace Game.Tests
     }
 
     /// <summary>
+    /// A YanShan friend table with play ways 0 (no kou) and 3 (job 5): dealt on the ready click, and a click on a
+    /// tile at the player's turn discards it.
+    /// </summary>
+    public class YanShanFriendTableWayTests : FriendTableHost
+    {
+        [Fact]
+        public void WaysZeroAndThreeDealAndTakeAClickedDiscard()
+        {
+            Login("friend06");
+            host.Click("GameWorld/RoomType/RoomPanel/Friend");
+            Assert.True(host.Until(() => Shown("GameWorld/RoomType/RoomPanel/FriendPage/MainBK/CreateRoom"), 300), "friend-room screen");
+            FriendTableSvrInfo ys = FriendTable.GetFriendTalbeGameList().Find(g => g.gameid == "ysmj");
+            GARoomProxy.ftablesvrinfoVar.server_id = ys.server_id;
+            GARoomProxy.ftablesvrinfoVar.game_id = ys.gameid;
+            GARoomProxy.ftablesvrinfoVar.playway_select = new List<int> { 0, 3 };
+            (GameFacade.Instance.RetrieveProxy("RoomProxy") as GARoomProxy).Func_CreatFriendTable();
+            ClickWhenReady("GameWorld/Desk/0/gamemenu/Panel_friend/bottomright/btn_ready");
+            GAMahjongGameProxy mj = null;
+            Assert.True(host.Until(() => (mj = GameFacade.Instance.RetrieveProxy(GAMahjongGameProxy.NAME) as GAMahjongGameProxy) != null
+                && mj.IsMyTurn && mj.IsCanPlayCard && mj.GetHandCardCount % 3 == 2, 1800), "first turn");
+            Transform shown = mj.lastCard;
+            ClickWhenReady("GameWorld/Desk/0/handcard/Panel/card/14");
+            Assert.True(host.Until(() => mj.lastCard != shown && GAMahjongGameBase._lastSite == GAPlayerSite.MySite, 300), "discard taken");
+        }
+    }
+
+    /// <summary>
     /// The friend-table job (5) through the player's host against the server stand-in: from the
     /// lobby's friend-room screen a YanShan friend table is made with chosen rules and gets its
     /// room number; the server's players take the free seats once the owner is ready; a hand is
@@ -191,10 +218,22 @@ namespace Game.Tests
             Assert.Equal(new List<int> { 1 }, FriendTable.GetSpePlayWays());
             Assert.Equal("ysmj", FriendTable.GetFriendGameId(number));
 
-            // ready: the server's players sit down and the hand is dealt; the table plays for us
-            GameFacade.Instance.SendNotification("ready friend table", true);
+            // the table waits for the owner's ready click
+            const string ready = "GameWorld/Desk/0/gamemenu/Panel_friend/bottomright/btn_ready";
+            Assert.True(host.Until(() => Shown(ready), 300), "ready button\n" + host.Show());
+            host.Frames(60);
+            Assert.False(GameClient.IsOnPlaying(), "dealt before the ready click");
+            Assert.True(Shown("GameWorld/Desk/0/gamemenu/Panel_friend/topright/btn_jiesan"));
+
+            // ready: the server's players sit down and the hand is dealt; at this kou table (play way 1) the
+            // kou effect lets the play start, and a click on a tile discards it; then the table plays for us
+            host.Click(ready);
             Assert.True(host.Until(() => GameClient.IsOnPlaying(), 900), "the hand starts");
             GAMahjongGameProxy mj = GameFacade.Instance.RetrieveProxy(GAMahjongGameProxy.NAME) as GAMahjongGameProxy;
+            Assert.True(host.Until(() => mj.IsMyTurn && mj.IsCanPlayCard && mj.GetHandCardCount % 3 == 2, 900), "first turn");
+            Transform shown = mj.lastCard;
+            ClickWhenReady("GameWorld/Desk/0/handcard/Panel/card/14");
+            Assert.True(host.Until(() => mj.lastCard != shown && GAMahjongGameBase._lastSite == GAPlayerSite.MySite, 300), "discard taken");
             TableWin.SetUiAutoPlay(true);
             // the room's count comes with the hall's friend state, the hand's settlement through the table's
             // message queue, later: taking it closes the alerts, so the owner gives up once it is taken

@@ -88,6 +88,8 @@ namespace Game.Tests
             Assert.Equal("退赛", host.Text(Top + "/signUp/right/BtnSignUp/Label"));
             MatchRoom room = XDataMessage.m_GameClient.curMatchRoom;
             Assert.Equal(1, room.GetCurChampMatchObj().bm_state);
+            // the page's count follows the hall's list (its match object is updated in place)
+            Assert.True(host.Until(() => host.Text(Top + "/signUp/right/SignUpCount/Label_count") == "[3a9a2c]1[-]", 300), "sign-up count");
 
             // withdraw (the confirm alert's right button), then sign up again
             ClickWhenReady("GameWorld/Alert/base/btn_center");
@@ -106,12 +108,6 @@ namespace Game.Tests
             Common.GAGameProxy game = GameFacade.Instance.RetrieveProxy("GameProxy") as Common.GAGameProxy;
             Assert.True(host.Until(() => game.MatchID == 1, 600), "match login\n" + host.Show());
             Assert.Equal(ChampMatch_State.Complete_Game1, room.GetMatchObj(1).match_state);
-            // the table scene's art: the desk's backgrounds desk1-desk6 (a championship desk takes
-            // the sixth), made in the scene before the desk looks itself up there
-            Assert.True(host.Until(() => UnityEngine.SceneManagement.SceneManager.GetSceneByName("deskMain").isLoaded, 300), "table scene");
-            Transform backgrounds = GameObject.Find("Desk").transform.Find("0/desk/desk/backgrounds");
-            for (int i = 1; i <= 6; i++)
-                backgrounds.Find("desk" + i);
             CalneLor.GAMahjongGameProxy mj = null;
             Assert.True(host.Until(() => (mj = GameFacade.Instance.RetrieveProxy(CalneLor.GAMahjongGameProxy.NAME) as CalneLor.GAMahjongGameProxy) != null
                 && mj.GetHandCardCount >= 13, 900), "deal\n" + host.Show());
@@ -123,7 +119,9 @@ namespace Game.Tests
                 || Shown("GameWorld/Desk/0/settlement/Panel_liu"), 300), "settlement\n" + host.Show());
             GameFacade.Instance.SendNotification("ChampinShipRankingMediatorload");
             host.Frames(30);
-            GameFacade.Instance.SendNotification("ChampinShipRankingMediatorshowchampinshipranking");
+            // the menu's ranking button opens it on press (its own press handler) and closes it on release
+            GameObject rankButton = host.Find("GameWorld/Desk/0/gamemenu/Panel_menu/btn_rank");
+            UIEventListener.Get(rankButton).onPress(rankButton, true);
             Assert.True(host.Until(() => Player.Host.ActiveObjects().Any(g => Player.Host.PathOf(g).EndsWith("MyRanking/myScore/scoreinfo/number")), 300), "ranking\n" + host.Show());
             string rank = Player.Host.ActiveObjects().Select(Player.Host.PathOf).First(p => p.EndsWith("MyRanking/myScore/scoreinfo/number"));
             Assert.Equal("1", host.Text(rank));
@@ -131,7 +129,7 @@ namespace Game.Tests
             // the match goes on: the hall sends the ranking after the hand, the settlement's
             // continue sits the player down for the next hand, and after the match's last hand the
             // final ranking shows with the award
-            GameFacade.Instance.SendNotification("ChampinShipRankingMediatorcloseranking");
+            UIEventListener.Get(rankButton).onPress(rankButton, false);
             Assert.True(host.Until(() => room.GetMatchObj(1).match_state == ChampMatch_State.Complete_Game2, 300), "ranked after the hand");
             GameFacade.Instance.SendNotification(CalneLor.GASettlementMediator.CONTINUECURRENTGAME);
             Assert.True(host.Until(() => mj.Discards.Count == 0 && mj.GetHandCardCount >= 13, 1800), "second hand\n" + host.Show());

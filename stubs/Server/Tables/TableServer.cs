@@ -84,6 +84,8 @@ namespace Server.Tables
                             s.Conn.Send("TLOGIN_RE", 1, "登录房间失败");
                             return;
                         }
+                        // a login to another room leaves the table that the session sat at
+                        LeaveTable(s, false);
                         s.Account = ticket.Account;
                         s.Room = ticket.Room;
                         s.Friend = ticket.Friend;
