@@ -223,6 +223,7 @@ namespace VeltaVia
             if (GAJzdSettmentScript.Instance != null)
             {
                 GAJzdSettmentScript.Instance.Func_PlayJzdFourSettleMentEffect(score);
+                GAJzdSettmentScript.Instance.Func_StartCheckLuckyBox();
             }
         }
 

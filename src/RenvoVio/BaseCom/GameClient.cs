@@ -740,7 +740,7 @@ namespace RenvoVio.BaseCom
                 case "TABLE":
                     {
                         int tid = int.Parse(f[1]);
-                        GameTable t = new GameTable(tid, int.Parse(f[2]));
+                        GameTable t = getGameTable(tid) ?? new GameTable(tid, int.Parse(f[2]));
                         t.my_site = int.Parse(f[3]);
                         for (int i = 0; i < t.site_count; i++)
                             t.sites[i].m_player = ParseSeat(t.sites[i], f[5 + i]);

@@ -33,6 +33,11 @@ namespace Server.Poker
             return play.Type == DdzRules.Bomb || play.Type == DdzRules.Rocket;
         }
 
+        protected override bool CountsFollowPlays
+        {
+            get { return true; }
+        }
+
         public override void Deal()
         {
             bottom = ShuffleAndDeal(17, false).ToArray();

@@ -177,6 +177,8 @@ namespace Server.Poker
             string cards = Ids(ids);
             Table.SendGameAll(v => "K" + Table.DSite(seat, v) + cards + ";" + play.Type + ";" + play.Value + ";" + (lead ? 1 : 0)
                 + PlayExtra(play, beaten, v));
+            if (CountsFollowPlays)
+                SendCounts(false);
             if (Hands[seat].Count == 0)
             {
                 Playing = false;
@@ -196,6 +198,12 @@ namespace Server.Poker
         internal virtual string PlayExtra(PokerPlay play, int beaten, int viewer)
         {
             return string.Empty;
+        }
+
+        /// <summary>True when the clients show the others' card counts from "Z" only (Dou Di Zhu): sent after each play.</summary>
+        protected virtual bool CountsFollowPlays
+        {
+            get { return false; }
         }
 
         /// <summary>A bomb-like play (counted for the multiple).</summary>
