@@ -118,16 +118,22 @@ namespace Game.Tests
 
                 host.Click(ui + "Bottom/Button/AnimalGroup/Animal0");
                 host.Click(ui + "Bottom/Button/AnimalGroup/Animal3");
+                host.Click(ui + "Bottom/Button/AnimalGroup/Animal3");
                 Assert.Equal("10", host.Text(ui + "Bottom/Number/Number0/Label"));
-                Assert.Equal((Server.Hall.Accounts.StartMoney - 20).ToString(), host.Text(ui + "Top/Gold/Label"));
+                Assert.Equal((Server.Hall.Accounts.StartMoney - 30).ToString(), host.Text(ui + "Top/Gold/Label"));
                 Assert.True(GameJob.Shown(host, ui + "Center/BeforeStart/StartNow"));
                 host.Click(ui + "Center/BeforeStart/StartNow");
 
                 Assert.True(host.Until(() => RenvoVio.Client_Animal.TableWin.GetGameReco().Count > rounds, 600), "race");
-                // 10 on animal 0 (x2) and 10 on animal 3 (x6): the winner's stake comes back times its odds.
+                // 10 on animal 0 (x2) and 20 on animal 3 (x6): the winner's stake comes back times its odds.
                 int winner = RenvoVio.Client_Animal.TableWin.GetGameReco().Last();
-                int payout = winner == 0 ? 20 : winner == 3 ? 60 : 0;
-                Assert.Equal(Server.Hall.Accounts.StartMoney - 20 + payout, server.Accounts.FindByName("runner01").Money);
+                int payout = winner == 0 ? 20 : winner == 3 ? 120 : 0;
+                string money = (Server.Hall.Accounts.StartMoney - 30 + payout).ToString();
+                Assert.Equal(money, server.Accounts.FindByName("runner01").Money.ToString());
+                // the next round clears the stakes; its table gold is the seat's money after the race (never the amount on entering)
+                Assert.True(host.Until(() => host.Text(ui + "Bottom/Number/Number0/Label") == "0", 1200), "next round");
+                Assert.True(host.Until(() => host.Text(ui + "Top/Gold/Label") == money, 30),
+                    "table gold " + host.Text(ui + "Top/Gold/Label") + ", not " + money);
             }
         }
     }
