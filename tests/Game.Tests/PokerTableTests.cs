@@ -256,10 +256,16 @@ namespace Game.Tests
 
     public class YsWangSanTableTests : PokerTableJob
     {
+        /// <summary>The settlement's lucky box check ends the hand and closes it before the next deal.</summary>
         [Fact]
-        public void YsWangSanTableDealsPlaysAndSettles()
+        public void YsWangSanTableDealsPlaysSettlesAndDealsAgain()
         {
             PlayJzdTable("wangsan", "7001", 13);
+            GameObject settlement = (GameFacade.Instance.RetrieveMediator(GAJzdSettlementMediator.NAME) as GAJzdSettlementMediator).ViewComponent.settlementParentVar;
+            Assert.True(host.Until(() => !Shown(settlement), 300), "settlement closed");
+            GAPokerManager pm = GAPokerManager.instance;
+            Assert.True(host.Until(() => GameClient.IsOnPlaying() && pm.lMyPokerVar.Count >= 13, 900), "second deal");
+            Assert.False(Shown(settlement));
         }
     }
 }
