@@ -119,6 +119,9 @@ namespace Game.Tests
                 Assert.True(host.Until(() => !Shown(menu()._chupaiVar), 300), "the turn is over");
             }
             Assert.NotNull(wrong);
+            // the desk's counts of the other seats follow their plays
+            Func<string, int> shown = anchor => int.Parse(host.Text("GameWorld/DdzDesk/ThreePeople/" + anchor + "/pokernum/Label"));
+            Assert.Equal(new[] { desk.cardNum[1], desk.cardNum[2] }.OrderBy(n => n), new[] { shown("anchorrt"), shown("anchorlt") }.OrderBy(n => n));
             host.Click(Player.Host.PathOf(wrong));
             host.Until(() => !UICamera.inputLocked, 90);
             Assert.Throws<InvalidOperationException>(() => host.Click(Buttons + "chupai/btnchupai"));
