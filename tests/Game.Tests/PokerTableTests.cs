@@ -119,6 +119,9 @@ namespace Game.Tests
                 Assert.True(host.Until(() => !Shown(menu()._chupaiVar), 300), "the turn is over");
             }
             Assert.NotNull(wrong);
+            // the desk's counts of the other seats follow their plays
+            Func<string, int> shown = anchor => int.Parse(host.Text("GameWorld/DdzDesk/ThreePeople/" + anchor + "/pokernum/Label"));
+            Assert.Equal(new[] { desk.cardNum[1], desk.cardNum[2] }.OrderBy(n => n), new[] { shown("anchorrt"), shown("anchorlt") }.OrderBy(n => n));
             host.Click(Player.Host.PathOf(wrong));
             host.Until(() => !UICamera.inputLocked, 90);
             Assert.Throws<InvalidOperationException>(() => host.Click(Buttons + "chupai/btnchupai"));
@@ -256,10 +259,16 @@ namespace Game.Tests
 
     public class YsWangSanTableTests : PokerTableJob
     {
+        /// <summary>The settlement's lucky box check ends the hand and closes it before the next deal.</summary>
         [Fact]
-        public void YsWangSanTableDealsPlaysAndSettles()
+        public void YsWangSanTableDealsPlaysSettlesAndDealsAgain()
         {
             PlayJzdTable("wangsan", "7001", 13);
+            GameObject settlement = (GameFacade.Instance.RetrieveMediator(GAJzdSettlementMediator.NAME) as GAJzdSettlementMediator).ViewComponent.settlementParentVar;
+            Assert.True(host.Until(() => !Shown(settlement), 300), "settlement closed");
+            GAPokerManager pm = GAPokerManager.instance;
+            Assert.True(host.Until(() => GameClient.IsOnPlaying() && pm.lMyPokerVar.Count >= 13, 900), "second deal");
+            Assert.False(Shown(settlement));
         }
     }
 }
