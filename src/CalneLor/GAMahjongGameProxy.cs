@@ -324,21 +324,14 @@ namespace CalneLor
             }
         }
 
-        /// <summary>This client's concealed tiles: the hand and, after a draw, the drawn tile.</summary>
+        /// <summary>This client's concealed tiles: the hand (after a draw with the drawn tile).</summary>
         public List<string> MyConcealedTiles()
         {
             List<string> tiles = new List<string>();
             GAGamePlayer me;
-            if (_playerModels.TryGetValue(GAPlayerSite.MySite, out me))
+            if (_playerModels.TryGetValue(GAPlayerSite.MySite, out me) && me.HandCards != null)
             {
-                if (me.HandCards != null)
-                {
-                    tiles.AddRange(me.HandCards);
-                }
-                if (!string.IsNullOrEmpty(me.CurCardID))
-                {
-                    tiles.Add(me.CurCardID);
-                }
+                tiles.AddRange(me.HandCards);
             }
             return tiles;
         }
@@ -370,9 +363,12 @@ namespace CalneLor
             }
         }
 
+        /// <summary>This client's draw: the hand holds the drawn tile too (3n+2 tiles: a discard is due).</summary>
         public void Func_GetCard(string card)
         {
-            _playerModels[GAPlayerSite.MySite].Func_GetCard(card);
+            GAGamePlayer me = _playerModels[GAPlayerSite.MySite];
+            me.Func_GetCard(card);
+            me.HandCards = new List<string>(me.HandCards ?? new string[0]) { card }.ToArray();
             SendNotification("HandCardMediatorget card", card);
         }
 
