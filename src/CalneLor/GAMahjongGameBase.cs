@@ -959,8 +959,10 @@ namespace CalneLor
             CoroutineManager.Instance.Play(2f, WaitForTime);
         }
 
+        /// <summary>A drawn hand's settlement: the hand is over, so the next wait sits the player down again.</summary>
         protected virtual void LiuJu()
         {
+            _gproxy.IsGameFinish = true;
             GameEndInitView();
             WaitForTime();
         }
