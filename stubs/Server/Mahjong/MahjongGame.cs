@@ -17,7 +17,8 @@ namespace Server.Mahjong
     /// To the client (display seats, 0 = the receiver): "HP..." positions, "F..." deal, "J..."
     /// turn or claim offer, "K..." a play, "G..." a draw, "Z..." a seat's tiles after a claim,
     /// "V..." the winning hand, "L..." the settlement. A seat's hand in "Z" is without the tile
-    /// just drawn, which "G" gives apart. A turn's "J" flags hu (9), pass (10) and ting (12).
+    /// just drawn, which "G" gives apart. A turn's "J" flags hu (9), pass (10) and ting (12);
+    /// with hu it also names the tile and the fan. A human whose time runs out goes on auto play ("T1").
     /// From the client: "K" + tile (discard), "J" + action number + "," + tiles (8 hu, 1 peng,
     /// 2 gang, 9/11 pass, chi 12-14 or in TuiDaoHu 4-6), "G2" its hand is dealt and shown: the
     /// banker's turn starts and the server's players move once every human's hand is up (or the
@@ -174,6 +175,9 @@ namespace Server.Mahjong
                 // a discard leaves a ready hand: the seat is offered ting (its help shows the waits)
                 if (mine && MahjongRules.CanTing(hands[seat]))
                     f[12] = "1";
+                // a self-drawn hu names its tile (the one drawn last) and its fan, as a claim's offer does
+                if (mine && hu)
+                    f = new List<string>(f) { hands[seat][hands[seat].Count - 1], MahjongRules.Fan(hands[seat]).ToString() }.ToArray();
                 Table.SendGame(v, "J" + string.Join(",", f));
             }
         }
@@ -251,6 +255,13 @@ namespace Server.Mahjong
         {
             if (hands == null || (dealing.Count > 0 && DateTime.Now < dealDeadline))
                 return;
+            Seat me = Table.Seats[seat];
+            if (me.IsHuman && !me.AutoPlay)
+            {
+                // a human whose turn time ran out: the server plays for him on auto play from now on and says so
+                me.AutoPlay = true;
+                Table.SendGame(seat, "T1");
+            }
             if (!claimPhase)
             {
                 if (MahjongRules.IsHu(hands[seat]))
