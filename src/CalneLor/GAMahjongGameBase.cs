@@ -827,6 +827,8 @@ namespace CalneLor
             bool state = msg.Length > 0 && msg[0] == '1';
             _gproxy.AutoPlayState = state;
             SendNotification("GameMenuMediatorautomatic play", state);
+            // the hand's cancel panel (its button sends T0) shows while the server plays for this client
+            SendNotification("HandCardMediatorshow auto cancel", state);
         }
 
         #endregion
