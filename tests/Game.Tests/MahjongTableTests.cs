@@ -59,9 +59,12 @@ namespace Game.Tests
             return button == null ? null : Player.Host.PathOf(button);
         }
 
-        /// <summary>The tile the player penged in the hands played, and whether the ting help showed.</summary>
+        /// <summary>The tile the player penged in the hands played, and whether the ting help showed (after a draw, with no melds).</summary>
         protected string penged;
-        protected bool tingShown;
+        protected bool tingShown, tingAfterDraw;
+
+        /// <summary>Set: the player opens the ting help when offered, also where he discards as the server's players do.</summary>
+        protected bool lookAtTing;
 
         /// <summary>
         /// At each turn the player discards as the server's players do (what a click on the tile sends) until the
@@ -76,7 +79,7 @@ namespace Game.Tests
                 Assert.True(host.Until(() => Over(mj) || ClaimButton(9) != null || (mj.IsMyTurn && mj.IsCanPlayCard && mj.GetHandCardCount % 3 == 2), 1800), "turn");
                 if (Over(mj))
                     break;
-                string hu = ClaimButton(8), peng = claim && penged == null ? ClaimButton(1) : null, ting = claim ? ClaimButton(10) : null;
+                string hu = ClaimButton(8), peng = claim && penged == null ? ClaimButton(1) : null, ting = claim || lookAtTing ? ClaimButton(10) : null;
                 if (hu != null)
                 {
                     host.Click(hu);
@@ -104,8 +107,9 @@ namespace Game.Tests
                     GameObject help = Player.Host.ActiveObjects().First(g => g.name == "Panel_ting");
                     foreach (RenvoVio.BaseCom.Mahjong.TingPrompt p in prompts)
                         Assert.NotNull(help.transform.Find(p.playout_card.GetValue()));
-                    tile = prompts[0].playout_card.GetValue();
+                    tile = claim ? prompts[0].playout_card.GetValue() : null;
                     tingShown = true;
+                    tingAfterDraw |= mj.CurCard.Length > 0 && mj.PlayerModels[GAPlayerSite.MySite].DownCards.Count == 0;
                 }
                 else if (ClaimButton(9) != null)
                 {
@@ -183,7 +187,16 @@ namespace Game.Tests
         [Fact]
         public void MengCunHandEndsInTheSettlement()
         {
-            HandEndsInTheSettlement<MengCunFourPeopleGame>("mahjong02", "mcmj", "2001");
+            GAMahjongGameProxy mj = EnterTable("mahjong02", "mcmj", "2001");
+            Assert.IsType<MengCunFourPeopleGame>((GameFacade.Instance.RetrieveProxy("GameProxy") as GAGameProxy).CurGame);
+            // the player lets his turn run out: the server plays on for him and turns auto play on (T1), and the
+            // hand's cancel button turns it off (T0), after which his discards are his own again
+            const string cancel = "GameWorld/Desk/0/handcard/Panel_cancel/Container/btn_auto";
+            Assert.True(host.Until(() => mj.AutoPlayState && Shown(cancel), 1200), "auto play on");
+            ClickWhenReady(cancel);
+            Assert.True(host.Until(() => !mj.AutoPlayState && !Shown(cancel), 300), "auto play off");
+            PlayHand(mj);
+            AssertSettlement(mj);
         }
     }
 
@@ -211,10 +224,22 @@ namespace Game.Tests
 
     public class YanShanTwoPeopleTableTests : MahjongTable
     {
+        public YanShanTwoPeopleTableTests()
+        {
+            // the table deals the same hands each run: its first ends drawn, and the ting help is offered after a draw
+            Server.Tables.Table.Seed = 2;
+            lookAtTing = true;
+        }
+
         [Fact]
         public void TwoPeopleHandEndsInTheSettlement()
         {
             HandEndsInTheSettlement<YanShanTwoPeopleGame>("mahjong06", "ysmj", "1011");
+            GAMahjongGameProxy mj = GameFacade.Instance.RetrieveProxy(GAMahjongGameProxy.NAME) as GAMahjongGameProxy;
+            Assert.True(tingAfterDraw, "ting help after a draw");
+            // a drawn hand: once its settlement has run the player sits down again and the next hand is dealt
+            Assert.Equal(-1, mj.CurInfo.WinSite);
+            Assert.True(host.Until(() => !Over(mj) && mj.Discards.Count == 0 && mj.GetHandCardCount >= 13, 1800), "next deal");
         }
     }
 
