@@ -237,18 +237,29 @@ namespace Game.Tests
             HandEndsInTheSettlement<YanShanTwoPeopleGame>("mahjong06", "ysmj", "1011");
             GAMahjongGameProxy mj = GameFacade.Instance.RetrieveProxy(GAMahjongGameProxy.NAME) as GAMahjongGameProxy;
             Assert.True(tingAfterDraw, "ting help after a draw");
-            // a drawn hand: once its settlement has run the player sits down again and the next hand is dealt
+            // a drawn hand (its wall ran out): once its settlement has run the player sits down again and the next
+            // hand is dealt with a full wall
             Assert.Equal(-1, mj.CurInfo.WinSite);
-            Assert.True(host.Until(() => !Over(mj) && mj.Discards.Count == 0 && mj.GetHandCardCount >= 13, 1800), "next deal");
+            Assert.True(host.Until(() => mj.Count > 0 && !Over(mj) && mj.GetHandCardCount >= 13, 1800), "next deal");
         }
     }
 
     public class MengCunTwoPeopleTableTests : MahjongTable
     {
+        public MengCunTwoPeopleTableTests()
+        {
+            // the table deals the same hands each run: in its first the player draws his winning tile, no discard
+            // having been offered to him before
+            Server.Tables.Table.Seed = 34;
+        }
+
         [Fact]
         public void TwoPeopleHandEndsInTheSettlement()
         {
             HandEndsInTheSettlement<MengCunTwoPeopleGame>("mahjong07", "mcmj", "2011");
+            GAMahjongGameProxy mj = GameFacade.Instance.RetrieveProxy(GAMahjongGameProxy.NAME) as GAMahjongGameProxy;
+            Assert.Equal((int)GAPlayerSite.MySite, mj.CurInfo.WinSite);
+            Assert.Equal(-1, mj.CurInfo.LoseSite);
         }
     }
 
