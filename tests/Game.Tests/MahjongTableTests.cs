@@ -195,6 +195,8 @@ namespace Game.Tests
             Assert.True(host.Until(() => mj.AutoPlayState && Shown(cancel), 1200), "auto play on");
             ClickWhenReady(cancel);
             Assert.True(host.Until(() => !mj.AutoPlayState && !Shown(cancel), 300), "auto play off");
+            host.Frames(30);
+            Assert.False(mj.AutoPlayState, "auto play stays off");
             PlayHand(mj);
             AssertSettlement(mj);
         }

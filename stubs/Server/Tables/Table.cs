@@ -378,8 +378,9 @@ namespace Server.Tables
                 case 'Q': // the menu's cancel-auto-play button (and the game once its hand is out): auto play off
                 case 'T':
                     s.AutoPlay = msg.Length > 1 && msg[1] == '1';
-                    if (s.AutoPlay && Turn == seat)
-                        botDue = DateTime.Now.AddSeconds(BotDelay);
+                    // a turn of the seat goes on as its new state has it: the server's move, or the player's own time
+                    if (Turn == seat)
+                        SetTurn(seat);
                     SendGame(seat, "T" + (s.AutoPlay ? "1" : "0"));
                     return;
             }
