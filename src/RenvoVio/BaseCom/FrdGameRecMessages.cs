@@ -12,9 +12,14 @@ namespace RenvoVio.BaseCom
     /// ("seat;action;tile;hands;melds": '|' between seats, ',' between tiles, '/' between melds).
     /// Poker: more init data (Dou Di Zhu: base score and bid at 5 and 6), the dealt cards '|' between seats, and a
     /// step's tile is the cards played ("-1" a pass), shown until the seat's next move, with the multiple after it.
+    /// Each answer is told to the game (On_FrdGameRecList, On_FrdGameRecPartInfo, On_FrdGameRecPartVideo). A video
+    /// whose record or hand is not held yet (a code from outside) first fetches the record list and its hands.
     /// </summary>
     public static class FrdGameRecMessages
     {
+        static string pendingCode;
+        static int pendingRecId;
+
         /// <summary>Takes the message when it is a record answer; false for any other.</summary>
         internal static bool OnHallData(string[] f)
         {
@@ -24,6 +29,10 @@ namespace RenvoVio.BaseCom
                     for (int i = 1; i < f.Length; i++)
                         if (f[i].Length > 0)
                             FrdGameRecList.AddGameRec(ParseRec(f[i]));
+                    if (pendingCode == null)
+                        GameClient.PostClientEvent("On_FrdGameRecList");
+                    else if (FrdGameRecList.GetFrdGameRecObj(pendingRecId) == null || FrdGameRecList.StartGetGameRecPartInfo(pendingRecId) != 0)
+                        Pending(pendingCode, 0);
                     return true;
                 case "FRECPART_RE":
                     {
@@ -39,6 +48,10 @@ namespace RenvoVio.BaseCom
                         }
                         rec.part_list = parts;
                         FrdGameRecList.AddGameRec(rec);
+                        if (pendingCode == null)
+                            GameClient.PostClientEvent("On_FrdGameRecPartInfo", rec.rec_id);
+                        else if (FrdGameRecList.GetFrdGamePartItem(pendingCode) == null || FrdGameRecList.StartGetGameRecPartVideo(pendingCode) != 0)
+                            Pending(pendingCode, 0);
                         return true;
                     }
                 case "FRECVIDEO_RE":
@@ -46,14 +59,33 @@ namespace RenvoVio.BaseCom
                         FrdGameRecPartItem part = FrdGameRecList.GetFrdGamePartItem(f[1]);
                         int recId;
                         FrdGameRecObj rec = int.TryParse(f[2], out recId) ? FrdGameRecList.GetFrdGameRecObj(recId) : null;
-                        if (part == null || rec == null)
-                            return true;
-                        part.part_video = ParseVideo(f, rec);
-                        FrdGameRecList.AddPart(part);
+                        if (rec == null && recId > 0 && pendingCode == null)
+                            Pending(f[1], FrdGameRecList.StartGetGameRecList() == 0 ? recId : 0);
+                        else if (part == null && rec != null && pendingCode == null)
+                            Pending(f[1], FrdGameRecList.StartGetGameRecPartInfo(recId) == 0 ? recId : 0);
+                        else
+                        {
+                            if (part != null && rec != null)
+                            {
+                                part.part_video = ParseVideo(f, rec);
+                                FrdGameRecList.AddPart(part);
+                            }
+                            Pending(null, 0);
+                            GameClient.PostClientEvent("On_FrdGameRecPartVideo", f[1]);
+                        }
                         return true;
                     }
             }
             return false;
+        }
+
+        /// <summary>Keeps the code whose record is being fetched; with no record id it gives up and tells the game.</summary>
+        static void Pending(string code, int recId)
+        {
+            if (code != null && recId == 0)
+                GameClient.PostClientEvent("On_FrdGameRecPartVideo", code);
+            pendingCode = recId == 0 ? null : code;
+            pendingRecId = recId;
         }
 
         static FrdGameRecObj ParseRec(string text)

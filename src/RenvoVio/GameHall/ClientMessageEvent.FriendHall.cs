@@ -37,5 +37,23 @@ namespace RenvoVio.GameHall
             else
                 GameFacade.Instance.SendNotification(FriendClubMediator.UPDATECLUBDATA, FrdClub.GetClubList());
         }
+
+        /// <summary>The friend-table records came (FrdGameRecList).</summary>
+        public void On_FrdGameRecList()
+        {
+            GameFacade.Instance.SendNotification(GARecordMediator.GET_ALL_RECORD);
+        }
+
+        /// <summary>A record's hands came.</summary>
+        public void On_FrdGameRecPartInfo(int rec_id)
+        {
+            GameFacade.Instance.SendNotification(GARecordMediator.GET_DETAIL_RECORD, rec_id);
+        }
+
+        /// <summary>A hand's video came (none when the code is unknown).</summary>
+        public void On_FrdGameRecPartVideo(string video_code)
+        {
+            GameFacade.Instance.SendNotification(GARecordMediator.SHOW_RECORD_BY_VIDEO_CODE, video_code);
+        }
     }
 }
