@@ -1197,7 +1197,10 @@ namespace CalneLor
 
         public override void Func_BackLobby()
         {
-            Func_BackLoginUnLoad();
+            // the table's scene is unloaded with its views (GADestoryGameResourceCmd calls Func_BackLoginUnLoad)
+            SendNotification("destorygamereresource");
+            if (!_unLoaded)
+                Func_BackLoginUnLoad();
         }
 
         public override void Func_BackLoginUnLoad()

@@ -74,18 +74,21 @@ namespace Game.Tests
             Assert.True(host.Until(() => FriendTable.GetGameCount() == 1, 4500), "hand played");
 
             host.Paced = true;
-            // the list, then the hands of the record, then the hand's video, each from the hall
-            Assert.Equal(0, FrdGameRecList.StartGetGameRecList());
-            Assert.True(host.Until(() => FrdGameRecList.GetFrdGameRecList().Count == 1, 300), "record list");
+            // the owner dissolves the room and goes back to the lobby: the friend page's record button lists the
+            // record, its click the record's hands, and a hand's click plays it back
+            GameFacade.Instance.SendNotification("give up friend table", true);
+            ClickWhenReady("GameWorld/Alert/base/btn_right");
+            ClickWhenReady("GameWorld/FriendTable/Settlement/Buttom/btn_back");
+            ClickWhenReady("GameWorld/RoomType/RoomPanel/Friend");
+            ClickWhenReady("GameWorld/RoomType/RoomPanel/FriendPage/RecordShowBtn");
+            ClickWhenReady("GameWorld/Record/list/grid/0");
             FrdGameRecObj rec = FrdGameRecList.GetFrdGameRecList()[0];
             Assert.Equal("ysmj", rec.gameid);
-            Assert.Equal(FriendTable.GetCurFriendTableId(), rec.roomnum);
+            Assert.Equal(rec.gamename + " " + rec.roomnum, host.Text("GameWorld/Record/list/grid/0/name"));
             Assert.Equal("recorder01", rec.view_player_uname[0]);
-            Assert.Equal(0, FrdGameRecList.StartGetGameRecPartInfo(rec.rec_id));
-            Assert.True(host.Until(() => FrdGameRecList.GetFrdGameRecObj(rec.rec_id).part_list.Count == 1, 300), "hands of the record");
+            ClickWhenReady("GameWorld/Record/detail/grid/0");
             FrdGameRecPartItem part = FrdGameRecList.GetFrdGameRecObj(rec.rec_id).part_list[0];
             Assert.Equal(0, part.view_part_score.Sum());
-            Assert.Equal(0, FrdGameRecList.StartGetGameRecPartVideo(part.video_code));
             Assert.True(host.Until(() => FrdGameRecList.GetFrdGamePartItem(part.video_code).part_video != null, 300), "video");
             FrdGamePartVideo video = FrdGameRecList.GetFrdGamePartItem(part.video_code).part_video;
             Assert.Equal(4, video.site_cards.Length);
@@ -94,10 +97,6 @@ namespace Game.Tests
             FrdGamePartVideoStep first = video.step_list[0];
             Assert.Equal(13, first.hand_cards[first.cur_play_site].Count + 3 * first.showhand_cards[first.cur_play_site].Count);
 
-            PlayBackProxy playback = GameFacade.Instance.RetrieveProxy(PlayBackProxy.NAME) as PlayBackProxy;
-            playback.iRecordID = rec.rec_id;
-            playback.video_code = part.video_code;
-            GameFacade.Instance.SendNotification("MahjongPlayBackMediatorload");
             const string ui = "GameWorld/mahjongplayback/";
             Assert.True(host.Until(() => Shown(ui + "bottom/root/btnNext"), 300), "playback screen");
             Assert.Contains(rec.roomnum, host.Text(ui + "roominfo/title/description/Label"));
@@ -105,6 +104,18 @@ namespace Game.Tests
             Assert.True(host.Until(() => host.Text(ui + "center/step/Label") == "第1步", 90), "step 1");
             int seat = first.cur_play_site;
             Assert.Equal("m" + first.hand_cards[seat][0], host.Find(ui + "desk/seats/" + seat + "/hand/0").GetComponent<UISprite>().spriteName);
+
+            // the hand's share puts its record code on the clipboard; the friend page shown again plays it back, as a
+            // game just started (which holds no record) does
+            ClickWhenReady(ui + "righttop/btn/btnExit");
+            ClickWhenReady("GameWorld/Record/detail/grid/0/btnShare");
+            Assert.Contains("[" + part.video_code + "]", GUIUtility.systemCopyBuffer);
+            ClickWhenReady("GameWorld/Record/btnClose");
+            FrdGameRecList.Clear();
+            ClickWhenReady("GameWorld/RoomType/RoomPanel/FriendPage/BackOff");
+            ClickWhenReady("GameWorld/RoomType/RoomPanel/Friend");
+            Assert.True(host.Until(() => Shown(ui + "bottom/root/btnNext"), 600), "played back from the code");
+            Assert.Contains(rec.roomnum, host.Text(ui + "roominfo/title/description/Label"));
         }
     }
 
