@@ -213,7 +213,6 @@ namespace RenvoVio.BaseCom
         {
             lock (sync)
             {
-                curTableId = string.Empty;
                 curRoomKeys = string.Empty;
                 gameCount = 0;
                 maxGameCount = 0;
