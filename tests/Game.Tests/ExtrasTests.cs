@@ -241,10 +241,7 @@ namespace Game.Tests
             // the last play empties a hand
             Assert.Contains(video.step_list.Last().hand_cards, h => h.Count == 0);
 
-            PlayBackProxy playback = GameFacade.Instance.RetrieveProxy(PlayBackProxy.NAME) as PlayBackProxy;
-            playback.iRecordID = rec.rec_id;
-            playback.video_code = part.video_code;
-            GameFacade.Instance.SendNotification("PokerPlayBackMediatorload");
+            // the video's answer opens its playback (GARecordMediator)
             const string ui = "GameWorld/PokerPlayback/";
             Assert.True(host.Until(() => Shown(host.Find(ui + "Menu/center/stepProgress/btnNext")), 300), "playback screen");
             Assert.Contains(room.Number, host.Text(ui + "Menu/Top/roomInfo/3people/roominfo"));
