@@ -188,6 +188,9 @@ namespace Server.Records
                                 v.WinTile = f[last];
                                 v.Fans = f[fans];
                             }
+                            // TuiDaoHu's playback shows each seat's gang, peng and chi scores (';' between seats) for the fans
+                            if (table.Room.GameId == "tdhmj" && f.Length > 8)
+                                v.Fans = f[8].Replace('|', ';');
                         }
                         break;
                 }
