@@ -1197,12 +1197,14 @@ namespace CalneLor
 
         public override void Func_BackLobby()
         {
-            Func_BackLoginUnLoad();
+            // as the poker tables do: the unload and the table scene's teardown (a next table loads it afresh)
+            SendNotification("destorygamereresource");
         }
 
         public override void Func_BackLoginUnLoad()
         {
             _isOpenedDoor = false;
+            _gameproxy.IsWaiting = false;
             if (_gproxy != null)
             {
                 _gproxy.Func_ResetCardData();

@@ -59,6 +59,12 @@ namespace PelleVex
                 e.name = f[1];
                 e.url = f[2];
                 e.version = Convert.ToInt32(f[3]);
+                // a model loaded before stays: its download is pooled and calls no second callBack
+                ModelEntry loaded;
+                if (_entries.TryGetValue(e.id, out loaded) && loaded.url == e.url)
+                {
+                    e.model = loaded.model;
+                }
                 _entries[e.id] = e;
                 if (CachingMng.nUpdateVersion(GAEntry.getpath + e.url, e.version))
                 {

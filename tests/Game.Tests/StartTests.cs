@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Runtime.CompilerServices;
 using PelleVex;
 using UnityEngine;
@@ -93,7 +94,8 @@ namespace Game.Tests
     /// <summary>
     /// The lobby job by clicks, after a refused login: a game of the game list, a kind of room and
     /// a room too dear, whose alert quick-starts the player at a table of a room that fits; leaving
-    /// after the hand goes back to the lobby, and the back key exits the game.
+    /// after the hand goes back to the lobby, which lists the two-people room once, enters another room and
+    /// goes back after its hand, and the back key exits the game.
     /// </summary>
     public class LobbyTests : GameJob
     {
@@ -101,6 +103,14 @@ namespace Game.Tests
         string GameAlertText()
         {
             return Shown("GameWorld/Alert/type0") ? host.Text("GameWorld/Alert/type0/Label_msg") : null;
+        }
+
+        /// <summary>The claim offer's pass button (its clone is named "9_tile") once it takes clicks, or null.</summary>
+        static string Pass()
+        {
+            GameObject button = Player.Host.ActiveObjects().FirstOrDefault(g => g.name.StartsWith("9_", StringComparison.Ordinal)
+                && Player.Host.PathOf(g).Contains("/handcard/Panel_btn/") && UICamera.IsClickable(g));
+            return button == null ? null : Player.Host.PathOf(button);
         }
 
         [Fact]
@@ -130,20 +140,43 @@ namespace Game.Tests
             Assert.Equal("四人中级场", host.Text("GameWorld/Desk/0/gamemenu/topleft/bg_changci/Label"));
 
             // "leave after this hand"; the player discards his last tile at each turn until the hand ends
-            ClickWhenReady("GameWorld/Desk/0/gamemenu/Panel_menu_exit/btn_state");
             Common.GAGameProxy game = GameFacade.Instance.RetrieveProxy("GameProxy") as Common.GAGameProxy;
-            Func<bool> over = () => mj.IsGameFinish || game.CurGame == null;
-            while (!over())
+            Action leaveAfterTheHand = () =>
             {
-                Assert.True(host.Until(() => over() || (mj.IsMyTurn && mj.IsCanPlayCard && mj.GetHandCardCount % 3 == 2), 1800), "turn");
-                if (!over())
+                ClickWhenReady("GameWorld/Desk/0/gamemenu/Panel_menu_exit/btn_state");
+                Func<bool> over = () => mj.IsGameFinish || game.CurGame == null;
+                while (!over())
                 {
-                    List<string> tiles = mj.MyConcealedTiles();
-                    mj.Func_SendPlayCard(tiles[tiles.Count - 1]);
-                    Assert.True(host.Until(() => over() || mj.GetHandCardCount % 3 == 1, 300), "discard taken");
+                    Assert.True(host.Until(() => over() || Pass() != null || (mj.IsMyTurn && mj.IsCanPlayCard && mj.GetHandCardCount % 3 == 2), 1800), "turn");
+                    if (Pass() != null)
+                        host.Click(Pass());
+                    else if (!over())
+                    {
+                        List<string> tiles = mj.MyConcealedTiles();
+                        mj.Func_SendPlayCard(tiles[tiles.Count - 1]);
+                        Assert.True(host.Until(() => over() || mj.GetHandCardCount % 3 == 1, 300), "discard taken");
+                    }
                 }
-            }
-            Assert.True(host.Until(() => game.CurGame == null && Shown("GameWorld/Lobby"), 900), "back in the lobby");
+                Assert.True(host.Until(() => game.CurGame == null && Shown("GameWorld/Lobby"), 900), "back in the lobby");
+            };
+            leaveAfterTheHand();
+
+            // the lobby enters another room; YanShan's two-people room is listed once, under two people
+            const string rooms = "GameWorld/RoomType/RoomPanel/NormalPage/SelectRoomScroll/UiGrid/";
+            ClickWhenReady("GameWorld/RoomType/RoomPanel/GamePage/SelectGameScroll/Table/0/game_icon");
+            ClickWhenReady("GameWorld/RoomType/RoomPanel/MainPage/SelectRoomScroll/Table/1");
+            Assert.True(host.Until(() => Shown(rooms + "0/0/roomid"), 300), "two-people rooms");
+            Assert.Equal("1011", host.Text(rooms + "0/0/roomid"));
+            Assert.False(Shown(rooms + "1/0"), "one two-people room");
+            ClickWhenReady("GameWorld/RoomType/RoomPanel/NormalPage/BackOff");
+            ClickWhenReady("GameWorld/RoomType/RoomPanel/MainPage/SelectRoomScroll/Table/0");
+            Assert.True(host.Until(() => Shown(rooms + "3/0/roomid") && !Shown(rooms + "4/0"), 300), "four-people rooms only");
+            ClickWhenReady(rooms + "0/0");
+            Assert.True(host.Until(() => RenvoVio.BaseCom.GameClient.GetCurGameRoom() != null && RenvoVio.BaseCom.GameClient.GetCurGameRoom().room_id == 1001
+                && Shown("GameWorld/Desk/0/gamemenu/topleft/bg_changci/Label")
+                && (mj = GameFacade.Instance.RetrieveProxy(GAMahjongGameProxy.NAME) as GAMahjongGameProxy).GetHandCardCount >= 13, 1800), "seated again and dealt");
+            Assert.Equal("四人新手场", host.Text("GameWorld/Desk/0/gamemenu/topleft/bg_changci/Label"));
+            leaveAfterTheHand();
 
             // the back key in the lobby asks, and the game exits (once the lobby's views are loaded
             // again: a loading overlay, here the package gift's, holds the back key)
