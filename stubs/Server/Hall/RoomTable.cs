@@ -10,7 +10,7 @@ namespace Server.Hall
         public string GameId;
         public int Id;
         public string Name;
-        public int Type;        // 1 plain room, 2 wheel match, 4 championship, 5 friend table
+        public int Type;        // 0 or 1 plain room, 2 wheel match, 4 championship, 5 friend table
         public int Grade;
         public int Sites;
         public int BaseScore;
@@ -69,7 +69,9 @@ namespace Server.Hall
                     BaseScore = bases[i], MinInput = inputs[i], MaxLoseWin = bases[i] * 100 });
             if (sites == 4 && id.EndsWith("mj"))
             {
-                g.Rooms.Add(new Room { GameId = id, Id = firstRoom + 11, Name = "二人场", Type = 1, Grade = 0, Sites = 2,
+                // the two-people room: the lobby lists it by type 0 ("20"; its four-people list takes every type-1 room),
+                // and the table's title puts "二人" before the room's name
+                g.Rooms.Add(new Room { GameId = id, Id = firstRoom + 11, Name = "新手场", Type = 0, Grade = 0, Sites = 2,
                     BaseScore = 10, MinInput = 0, MaxLoseWin = 1000 });
                 // a wheel match: Table.MatchParts hands, ranked by their sum
                 g.Rooms.Add(new Room { GameId = id, Id = firstRoom + 21, Name = "转轮赛", Type = 2, Grade = 0, Sites = 4,

@@ -26,7 +26,7 @@ namespace Server.Screens
 
         static bool HasBox(Table table)
         {
-            return table.Friend == null && table.Room.Type == 1 && table.Game is Mahjong.MahjongGame && (table.Room.GameId == "mcmj" || table.SiteCount == 2);
+            return table.Friend == null && table.Room.Type <= 1 && table.Game is Mahjong.MahjongGame && (table.Room.GameId == "mcmj" || table.SiteCount == 2);
         }
 
         /// <summary>
