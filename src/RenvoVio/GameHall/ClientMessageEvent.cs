@@ -128,6 +128,14 @@ namespace RenvoVio.GameHall
                 MyTableInfo.m_gmember.money = GameClient.hall_userinfo[3];
                 // the account joins the login's list of names (its password is filled only when remembered)
                 GameFacade.Instance.SendNotification("save player information", new Account(GameSdkConfig.my_username, string.Empty, GameSdkConfig.my_md5psw));
+                // and the login's remembered names ("loginname", escaped, ',' between names) keep it while remember is on
+                GALoginMediator login = GameFacade.Instance.RetrieveMediator(GALoginMediator.NAME) as GALoginMediator;
+                var remembered = new System.Collections.Generic.List<string>(WWW.UnEscapeURL(PlayerPrefs.GetString("loginname")).Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries));
+                remembered.Remove(GameSdkConfig.my_username);
+                if (login != null && login.Func_KeyPassword)
+                    remembered.Add(GameSdkConfig.my_username);
+                PlayerPrefs.SetString("loginname", WWW.EscapeURL(string.Join(",", remembered.ToArray())));
+                PlayerPrefs.Save();
                 GameFacade.Instance.SendNotification("enter lobby");
             }
             else
