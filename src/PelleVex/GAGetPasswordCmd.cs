@@ -39,9 +39,9 @@ namespace PelleVex
                 SendNotification(NotificationIndex.AlertMediator_Show_Message_Public, new AlertInfo(GATextManager.Instance.GetByID("220034"), GATextManager.Instance.GetByID("220035", arrTemp[2]), GATextManager.Instance.GetByID("220036"), Confirm, false));
                 AccountProxy accountProxy = (AccountProxy)GameFacade.Instance.RetrieveProxy("AccountProxy");
                 LoginData _loginProxy = accountProxy.LoginData;
-                // The whole reply string is handed to the Account along with the name and the
-                // fourth request value.
-                Account account = new Account(arrTemp[2], list[3], str);
+                // The Account keeps the name, the new password (the fourth request value) and
+                // its hash, which the login fills in for a remembered account.
+                Account account = new Account(arrTemp[2], list[3], ZXBase.getMD5String(list[3]));
                 GameFacade.Instance.SendNotification("save player information", account);
             }
             else
