@@ -291,7 +291,10 @@ namespace Game.Tests
         }
     }
 
-    /// <summary>The login's remembered account (a process of its own: the game starts once a process).</summary>
+    /// <summary>
+    /// The login's remembered accounts (a process of its own: the game starts once a process): filled on relogin,
+    /// picked from the list of accounts, and a password got again by phone code offered for the next login.
+    /// </summary>
     public class RememberTests : GameJob
     {
         [Fact]
@@ -308,6 +311,38 @@ namespace Game.Tests
             ChangeAccount();
             Assert.Equal("rem01", host.Find("GameWorld/Login/Panel_win/input_name").GetComponent<UIInput>().value);
             Assert.NotEqual(string.Empty, host.Find("GameWorld/Login/Panel_win/input_pwd").GetComponent<UIInput>().value);
+            LogIn();
+
+            // a second account, remembered too; then the first is picked from the login's list of accounts
+            Register("rem02");
+            ChangeAccount();
+            host.Type("GameWorld/Login/Panel_win/input_name", "rem02");
+            host.Type("GameWorld/Login/Panel_win/input_pwd", "secret12");
+            Assert.True(remember.value, "remember still ticked");
+            LogIn();
+            ChangeAccount();
+            Assert.True(Shown("GameWorld/Login/Panel_win/list_user"), "list of accounts");
+            host.Type("GameWorld/Login/Panel_win/list_user", "rem01");
+            Assert.Equal("rem01", host.Find("GameWorld/Login/Panel_win/input_name").GetComponent<UIInput>().value);
+            Assert.Equal(server.Accounts.FindByName("rem01").Md5Psw, host.Find("GameWorld/Login/Panel_win/input_pwd").GetComponent<UIInput>().value);
+            Assert.True(remember.value, "remembered");
+            LogIn();
+
+            // its password got again by phone code: the login offers the new one (its hash) and logs in with it
+            ChangeAccount();
+            server.Accounts.FindByName("rem01").Phone = "13800000001";
+            ClickWhenReady("GameWorld/Login/Panel_win/btn_getpwd");
+            ClickWhenReady("GameWorld/GetPassworld/Panel_main/btn_user");
+            TypeWhenReady("GameWorld/GetPassworld/Panel_name/input_phone", "rem01");
+            ClickWhenReady("GameWorld/GetPassworld/Panel_name/btn_next");
+            Assert.True(host.Until(() => Shown("GameWorld/GetPassworld/Panel_confirm/input_confirm"), 300), "code page");
+            host.Type("GameWorld/GetPassworld/Panel_confirm/input_confirm", server.Support.PhoneCodes[server.Accounts.FindByName("rem01").Id]);
+            ClickWhenReady("GameWorld/GetPassworld/Panel_confirm/btn_next");
+            TypeWhenReady("GameWorld/GetPassworld/Panel_finish/input_phone", "newpass12");
+            ClickWhenReady("GameWorld/GetPassworld/Panel_finish/btn_finish");
+            CloseAlert("账号rem01的密码已重设，请用新密码登录", "center");
+            Assert.True(host.Until(() => Shown("GameWorld/Login/Panel_win/btn_login") && !Shown("GameWorld/GetPassworld"), 300), "login screen");
+            Assert.Equal(Server.Hall.Accounts.Md5("newpass12"), host.Find("GameWorld/Login/Panel_win/input_pwd").GetComponent<UIInput>().value);
             LogIn();
         }
     }
