@@ -1210,6 +1210,7 @@ namespace CalneLor
         public override void Func_BackLoginUnLoad()
         {
             _isOpenedDoor = false;
+            _gameproxy.IsWaiting = false;
             if (_gproxy != null)
             {
                 _gproxy.Func_ResetCardData();

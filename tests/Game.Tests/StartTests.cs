@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Runtime.CompilerServices;
 using PelleVex;
 using UnityEngine;
@@ -93,7 +94,8 @@ namespace Game.Tests
     /// <summary>
     /// The lobby job by clicks, after a refused login: a game of the game list, a kind of room and
     /// a room too dear, whose alert quick-starts the player at a table of a room that fits; leaving
-    /// after the hand goes back to the lobby, and the back key exits the game.
+    /// after the hand goes back to the lobby, which lists the two-people room once, enters another room and
+    /// goes back after its hand, and the back key exits the game.
     /// </summary>
     public class LobbyTests : GameJob
     {
@@ -101,6 +103,14 @@ namespace Game.Tests
         string GameAlertText()
         {
             return Shown("GameWorld/Alert/type0") ? host.Text("GameWorld/Alert/type0/Label_msg") : null;
+        }
+
+        /// <summary>The claim offer's pass button (its clone is named "9_tile") once it takes clicks, or null.</summary>
+        static string Pass()
+        {
+            GameObject button = Player.Host.ActiveObjects().FirstOrDefault(g => g.name.StartsWith("9_", StringComparison.Ordinal)
+                && Player.Host.PathOf(g).Contains("/handcard/Panel_btn/") && UICamera.IsClickable(g));
+            return button == null ? null : Player.Host.PathOf(button);
         }
 
         [Fact]
@@ -130,20 +140,43 @@ namespace Game.Tests
             Assert.Equal("四人中级场", host.Text("GameWorld/Desk/0/gamemenu/topleft/bg_changci/Label"));
 
             // "leave after this hand"; the player discards his last tile at each turn until the hand ends
-            ClickWhenReady("GameWorld/Desk/0/gamemenu/Panel_menu_exit/btn_state");
             Common.GAGameProxy game = GameFacade.Instance.RetrieveProxy("GameProxy") as Common.GAGameProxy;
-            Func<bool> over = () => mj.IsGameFinish || game.CurGame == null;
-            while (!over())
+            Action leaveAfterTheHand = () =>
             {
-                Assert.True(host.Until(() => over() || (mj.IsMyTurn && mj.IsCanPlayCard && mj.GetHandCardCount % 3 == 2), 1800), "turn");
-                if (!over())
+                ClickWhenReady("GameWorld/Desk/0/gamemenu/Panel_menu_exit/btn_state");
+                Func<bool> over = () => mj.IsGameFinish || game.CurGame == null;
+                while (!over())
                 {
-                    List<string> tiles = mj.MyConcealedTiles();
-                    mj.Func_SendPlayCard(tiles[tiles.Count - 1]);
-                    Assert.True(host.Until(() => over() || mj.GetHandCardCount % 3 == 1, 300), "discard taken");
+                    Assert.True(host.Until(() => over() || Pass() != null || (mj.IsMyTurn && mj.IsCanPlayCard && mj.GetHandCardCount % 3 == 2), 1800), "turn");
+                    if (Pass() != null)
+                        host.Click(Pass());
+                    else if (!over())
+                    {
+                        List<string> tiles = mj.MyConcealedTiles();
+                        mj.Func_SendPlayCard(tiles[tiles.Count - 1]);
+                        Assert.True(host.Until(() => over() || mj.GetHandCardCount % 3 == 1, 300), "discard taken");
+                    }
                 }
-            }
-            Assert.True(host.Until(() => game.CurGame == null && Shown("GameWorld/Lobby"), 900), "back in the lobby");
+                Assert.True(host.Until(() => game.CurGame == null && Shown("GameWorld/Lobby"), 900), "back in the lobby");
+            };
+            leaveAfterTheHand();
+
+            // the lobby enters another room; YanShan's two-people room is listed once, under two people
+            const string rooms = "GameWorld/RoomType/RoomPanel/NormalPage/SelectRoomScroll/UiGrid/";
+            ClickWhenReady("GameWorld/RoomType/RoomPanel/GamePage/SelectGameScroll/Table/0/game_icon");
+            ClickWhenReady("GameWorld/RoomType/RoomPanel/MainPage/SelectRoomScroll/Table/1");
+            Assert.True(host.Until(() => Shown(rooms + "0/0/roomid"), 300), "two-people rooms");
+            Assert.Equal("1011", host.Text(rooms + "0/0/roomid"));
+            Assert.False(Shown(rooms + "1/0"), "one two-people room");
+            ClickWhenReady("GameWorld/RoomType/RoomPanel/NormalPage/BackOff");
+            ClickWhenReady("GameWorld/RoomType/RoomPanel/MainPage/SelectRoomScroll/Table/0");
+            Assert.True(host.Until(() => Shown(rooms + "3/0/roomid") && !Shown(rooms + "4/0"), 300), "four-people rooms only");
+            ClickWhenReady(rooms + "0/0");
+            Assert.True(host.Until(() => RenvoVio.BaseCom.GameClient.GetCurGameRoom() != null && RenvoVio.BaseCom.GameClient.GetCurGameRoom().room_id == 1001
+                && Shown("GameWorld/Desk/0/gamemenu/topleft/bg_changci/Label")
+                && (mj = GameFacade.Instance.RetrieveProxy(GAMahjongGameProxy.NAME) as GAMahjongGameProxy).GetHandCardCount >= 13, 1800), "seated again and dealt");
+            Assert.Equal("四人新手场", host.Text("GameWorld/Desk/0/gamemenu/topleft/bg_changci/Label"));
+            leaveAfterTheHand();
 
             // the back key in the lobby asks, and the game exits (once the lobby's views are loaded
             // again: a loading overlay, here the package gift's, holds the back key)
@@ -258,7 +291,10 @@ namespace Game.Tests
         }
     }
 
-    /// <summary>The login's remembered account (a process of its own: the game starts once a process).</summary>
+    /// <summary>
+    /// The login's remembered accounts (a process of its own: the game starts once a process): filled on relogin,
+    /// picked from the list of accounts, and a password got again by phone code offered for the next login.
+    /// </summary>
     public class RememberTests : GameJob
     {
         [Fact]
@@ -275,6 +311,38 @@ namespace Game.Tests
             ChangeAccount();
             Assert.Equal("rem01", host.Find("GameWorld/Login/Panel_win/input_name").GetComponent<UIInput>().value);
             Assert.NotEqual(string.Empty, host.Find("GameWorld/Login/Panel_win/input_pwd").GetComponent<UIInput>().value);
+            LogIn();
+
+            // a second account, remembered too; then the first is picked from the login's list of accounts
+            Register("rem02");
+            ChangeAccount();
+            host.Type("GameWorld/Login/Panel_win/input_name", "rem02");
+            host.Type("GameWorld/Login/Panel_win/input_pwd", "secret12");
+            Assert.True(remember.value, "remember still ticked");
+            LogIn();
+            ChangeAccount();
+            Assert.True(Shown("GameWorld/Login/Panel_win/list_user"), "list of accounts");
+            host.Type("GameWorld/Login/Panel_win/list_user", "rem01");
+            Assert.Equal("rem01", host.Find("GameWorld/Login/Panel_win/input_name").GetComponent<UIInput>().value);
+            Assert.Equal(server.Accounts.FindByName("rem01").Md5Psw, host.Find("GameWorld/Login/Panel_win/input_pwd").GetComponent<UIInput>().value);
+            Assert.True(remember.value, "remembered");
+            LogIn();
+
+            // its password got again by phone code: the login offers the new one (its hash) and logs in with it
+            ChangeAccount();
+            server.Accounts.FindByName("rem01").Phone = "13800000001";
+            ClickWhenReady("GameWorld/Login/Panel_win/btn_getpwd");
+            ClickWhenReady("GameWorld/GetPassworld/Panel_main/btn_user");
+            TypeWhenReady("GameWorld/GetPassworld/Panel_name/input_phone", "rem01");
+            ClickWhenReady("GameWorld/GetPassworld/Panel_name/btn_next");
+            Assert.True(host.Until(() => Shown("GameWorld/GetPassworld/Panel_confirm/input_confirm"), 300), "code page");
+            host.Type("GameWorld/GetPassworld/Panel_confirm/input_confirm", server.Support.PhoneCodes[server.Accounts.FindByName("rem01").Id]);
+            ClickWhenReady("GameWorld/GetPassworld/Panel_confirm/btn_next");
+            TypeWhenReady("GameWorld/GetPassworld/Panel_finish/input_phone", "newpass12");
+            ClickWhenReady("GameWorld/GetPassworld/Panel_finish/btn_finish");
+            CloseAlert("账号rem01的密码已重设，请用新密码登录", "center");
+            Assert.True(host.Until(() => Shown("GameWorld/Login/Panel_win/btn_login") && !Shown("GameWorld/GetPassworld"), 300), "login screen");
+            Assert.Equal(Server.Hall.Accounts.Md5("newpass12"), host.Find("GameWorld/Login/Panel_win/input_pwd").GetComponent<UIInput>().value);
             LogIn();
         }
     }
