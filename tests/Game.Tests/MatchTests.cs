@@ -117,11 +117,10 @@ namespace Game.Tests
             Assert.True(mj.Discards.Count >= 4, "went round");
             Assert.True(host.Until(() => Shown("GameWorld/Desk/0/settlement/Panel_fan") || Shown("GameWorld/Desk/0/settlement/Panel_fen")
                 || Shown("GameWorld/Desk/0/settlement/Panel_liu"), 300), "settlement\n" + host.Show());
-            GameFacade.Instance.SendNotification("ChampinShipRankingMediatorload");
-            host.Frames(30);
-            // the menu's ranking button opens it on press (its own press handler) and closes it on release
-            GameObject rankButton = host.Find("GameWorld/Desk/0/gamemenu/Panel_menu/btn_rank");
-            UIEventListener.Get(rankButton).onPress(rankButton, true);
+            // the menu's ranking button opens it while it is held down, and closes it on release
+            const string rankButton = "GameWorld/Desk/0/gamemenu/Panel_menu/btn_rank";
+            Assert.True(host.Until(() => Shown(rankButton), 300), "ranking button\n" + host.Show());
+            host.Press(rankButton);
             Assert.True(host.Until(() => Player.Host.ActiveObjects().Any(g => Player.Host.PathOf(g).EndsWith("MyRanking/myScore/scoreinfo/number")), 300), "ranking\n" + host.Show());
             string rank = Player.Host.ActiveObjects().Select(Player.Host.PathOf).First(p => p.EndsWith("MyRanking/myScore/scoreinfo/number"));
             Assert.Equal("1", host.Text(rank));
@@ -129,7 +128,8 @@ namespace Game.Tests
             // the match goes on: the hall sends the ranking after the hand, the settlement's
             // continue sits the player down for the next hand, and after the match's last hand the
             // final ranking shows with the award
-            UIEventListener.Get(rankButton).onPress(rankButton, false);
+            host.Release(rankButton);
+            Assert.DoesNotContain(Player.Host.ActiveObjects(), g => Player.Host.PathOf(g).EndsWith("MyRanking/myScore/scoreinfo/number"));
             Assert.True(host.Until(() => room.GetMatchObj(1).match_state == ChampMatch_State.Complete_Game2, 300), "ranked after the hand");
             GameFacade.Instance.SendNotification(CalneLor.GASettlementMediator.CONTINUECURRENTGAME);
             Assert.True(host.Until(() => mj.Discards.Count == 0 && mj.GetHandCardCount >= 13, 1800), "second hand\n" + host.Show());
