@@ -68,6 +68,11 @@ namespace RenvoVio.BaseCom
                             if (part != null && rec != null)
                             {
                                 part.part_video = ParseVideo(f, rec);
+                                // each seat's score before the hand: the hands before it
+                                part.part_video.init_score = new int[rec.site_count];
+                                foreach (FrdGameRecPartItem p in rec.part_list)
+                                    for (int s = 0; p.part_index < part.part_index && s < rec.site_count && s < p.view_part_score.Length; s++)
+                                        part.part_video.init_score[s] += p.view_part_score[s];
                                 FrdGameRecList.AddPart(part);
                             }
                             Pending(null, 0);
