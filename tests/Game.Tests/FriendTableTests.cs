@@ -129,6 +129,13 @@ namespace Game.Tests
             // a key types the name of its first child: the prefab's keys 0-9 hold their digits
             for (int i = 0; i < 10; i++)
                 host.Find(keys + i).transform.Find(i.ToString());
+            // a number with no room is refused as such
+            foreach (char digit in "000000")
+                host.Click(keys + digit);
+            Assert.True(host.Until(() => Shown("GameWorld/Alert/type0") && host.Text("GameWorld/Alert/type0/Label_msg") == "房间不存在，请检查房间号", 300), "no such room");
+            ClickWhenReady("GameWorld/Alert/type0/btn_center");
+            ClickWhenReady("GameWorld/RoomType/RoomPanel/FriendPage/MainBK/JoinGame");
+            Assert.True(host.Until(() => Shown(keys + "9"), 300), "keypad again");
             foreach (char digit in room.Number)
                 host.Click(keys + digit);
 

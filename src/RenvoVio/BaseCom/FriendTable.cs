@@ -110,11 +110,11 @@ namespace RenvoVio.BaseCom
             return 0;
         }
 
-        /// <summary>Asks the hall to join room room_num. 0 asked, 1 not logged in, 2 bad number.</summary>
+        /// <summary>Asks the hall to join room room_num. 0 asked, 1 not logged in, 2 bad number (no such room).</summary>
         public static int LoginFriendRoom(string room_num)
         {
             int n;
-            if (string.IsNullOrEmpty(room_num) || !int.TryParse(room_num, out n))
+            if (string.IsNullOrEmpty(room_num) || !int.TryParse(room_num, out n) || GetFriendGameId(room_num).Length == 0)
                 return 2;
             return GameClient.SendHallRequestOk("FJOIN", room_num) ? 0 : 1;
         }
