@@ -59,6 +59,13 @@ namespace PelleVex
                 e.name = f[1];
                 e.url = f[2];
                 e.version = Convert.ToInt32(f[3]);
+                // a model loaded before keeps its entry's model: the download pool hands out its downloader again,
+                // which does not call back a second time
+                ModelEntry old;
+                if (_entries.TryGetValue(e.id, out old) && old.url == e.url && old.version == e.version)
+                {
+                    e.model = old.model;
+                }
                 _entries[e.id] = e;
                 if (CachingMng.nUpdateVersion(GAEntry.getpath + e.url, e.version))
                 {

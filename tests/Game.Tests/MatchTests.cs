@@ -17,7 +17,8 @@ namespace Game.Tests
     /// the player is let into its room, a mahjong hand of the match is dealt and played to its
     /// settlement, the ranking shows, the next hand follows the settlement's continue, after the
     /// match's last hand the final ranking shows with the award, and the player leaves the match
-    /// at its table. The game keeps its state in statics, so all of it runs in one game.
+    /// at its table; a second match signed up for again from the list is started while the player is in the lobby
+    /// and dealt. The game keeps its state in statics, so all of it runs in one game.
     /// </summary>
     public class MatchTests : GameJob
     {
@@ -149,6 +150,30 @@ namespace Game.Tests
             host.Frames(30);
             XDataMessage.m_GameClient.curMatchRoom.UpdateChampMatchList();
             Assert.True(host.Until(() => XDataMessage.m_GameClient.curMatchRoom.GetMatchObj(1).bm_user_count == 0, 300), "out of the match");
+
+            // a second match in the session: the list opens again from the lobby, the player signs up for the money
+            // match and goes back to the lobby; its start's alert there lets him in, and its hand is dealt
+            server.Accounts.AddMoney(server.Accounts.FindByName("match01"), 50000);
+            Server.Matches.MatchCommands.StartIn(server.Hall, 2, 120);
+            Assert.True(host.Until(() => Row("盐山麻将金币赛") != null, 300), "the refreshed list");
+            (GameFacade.Instance.RetrieveMediator("RoomMediator") as GARoomMediator).ViewComponent.Func_EnterRoom("4", "4");
+            host.Frames(60);
+            Assert.True(host.Until(() => Row("盐山麻将金币赛") != null, 900), "match list again");
+            OpenSignUp("盐山麻将金币赛");
+            ClickWhenReady(Top + "/signUp/right/BtnSignUp");
+            Assert.True(host.Until(() => (AlertText() ?? string.Empty).StartsWith("报名成功"), 300), "signed up for the second");
+            ClickWhenReady("GameWorld/Alert/base/btn_center");
+            host.Frames(20);
+            ClickWhenReady(Top + "/signUp/background_head/leftTop/Btnback");
+            ClickWhenReady(Top + "/signUpList/background_head/leftTop/Btnback");
+            Assert.True(host.Until(() => !Shown(Top + "/signUpList"), 300), "in the lobby");
+            Server.Matches.MatchCommands.StartIn(server.Hall, 2, 20);
+            Assert.True(host.Until(() => Shown("GameWorld/Alert/middlealert/btn_right"), 900), "match start alert");
+            ClickWhenReady("GameWorld/Alert/middlealert/btn_right");
+            Assert.True(host.Until(() => game.MatchID == 2, 900), "second match login\n" + host.Show());
+            CalneLor.GAMahjongGameProxy first = mj;
+            Assert.True(host.Until(() => (mj = GameFacade.Instance.RetrieveProxy(CalneLor.GAMahjongGameProxy.NAME) as CalneLor.GAMahjongGameProxy) != null
+                && mj != first && mj.GetHandCardCount >= 13, 900), "second match dealt\n" + host.Show());
         }
 
         /// <summary>The game's own check: a ticket code is six characters; a shorter one never reaches the hall.</summary>

@@ -420,34 +420,42 @@ namespace Server.Matches
                 + "分钟；" + m.AwardDesc;
         }
 
-        /// <summary>Once a second: a match whose start has come is pushed to its players.</summary>
+        /// <summary>
+        /// Once a second: a match whose start is StartLead seconds off is pushed to its players (the list, then the
+        /// start), so that a player away from the match's page has the client's ten-second join countdown before it.
+        /// </summary>
         static void Tick(object state)
         {
-            List<List<Championship>> all;
+            List<KeyValuePair<HallServer, List<Championship>>> all;
             lock (halls)
-                all = halls.Values.ToList();
+                all = halls.ToList();
             DateTime now = DateTime.Now;
-            foreach (List<Championship> list in all)
+            foreach (KeyValuePair<HallServer, List<Championship>> hall in all)
             {
                 List<Championship> copy;
-                lock (list)
-                    copy = list.ToList();
+                lock (hall.Value)
+                    copy = hall.Value.ToList();
                 foreach (Championship m in copy)
                 {
-                    List<Conn> links;
+                    List<KeyValuePair<int, Conn>> links;
                     lock (m)
                     {
-                        if (m.Started || now < m.Start)
+                        if (m.Started || now < m.Start.AddSeconds(-StartLead))
                             continue;
                         m.Started = true;
-                        links = m.Links.Values.ToList();
+                        links = m.Links.ToList();
                     }
-                    foreach (Conn c in links)
-                        if (c.IsOpen)
-                            Event(c, "On_ChampMatchStart", m.Id, 1);
+                    foreach (KeyValuePair<int, Conn> c in links)
+                        if (c.Value.IsOpen)
+                        {
+                            SendList(hall.Key, c.Value, hall.Key.Accounts.Get(c.Key), string.Empty);
+                            Event(c.Value, "On_ChampMatchStart", m.Id, 1);
+                        }
                 }
             }
         }
+
+        const int StartLead = 15;
 
         /// <summary>Moves a match's start (and sign-up window) to seconds from now (for a run that waits for it).</summary>
         public static void StartIn(HallServer hall, int matchid, int seconds)
