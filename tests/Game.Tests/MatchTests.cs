@@ -125,6 +125,7 @@ namespace Game.Tests
             Assert.True(host.Until(() => Player.Host.ActiveObjects().Any(g => Player.Host.PathOf(g).EndsWith("MyRanking/myScore/scoreinfo/number")), 300), "ranking\n" + host.Show());
             string rank = Player.Host.ActiveObjects().Select(Player.Host.PathOf).First(p => p.EndsWith("MyRanking/myScore/scoreinfo/number"));
             Assert.Equal("1", host.Text(rank));
+            Assert.StartsWith("前1名晋级", host.Text(rank.Replace("myScore/scoreinfo/number", "Promotion")));
 
             // the match goes on: the hall sends the ranking after the hand, the settlement's
             // continue sits the player down for the next hand, and after the match's last hand the
