@@ -74,6 +74,8 @@ namespace Game.Tests
         public void FinishedHandIsPlayedBackFromTheServersRecord()
         {
             Server.Tables.Table.BotDelay = 0.02;
+            // the same hands each run: an unseeded win with melds can stop the YanShan settlement's tile row (art)
+            Server.Tables.Table.Seed = 2;
             Sit("recorder01");
             GameFacade.Instance.SendNotification("ready friend table", true);
             Assert.True(host.Until(() => GameClient.IsOnPlaying(), 900), "the hand starts");
