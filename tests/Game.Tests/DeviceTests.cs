@@ -149,7 +149,7 @@ namespace Game.Tests
         {
             const string award = "GameWorld/GetAward/";
             Lobby("sharer01");
-            string[] before = Directory.GetFiles(GASavePicture.DesktopFolder);
+            string[] before = Directory.Exists(GASavePicture.DesktopFolder) ? Directory.GetFiles(GASavePicture.DesktopFolder) : new string[0];
             ClickWhenReady("GameWorld/RoomType/RoomPanel/Friend");
             ClickWhenReady("GameWorld/RoomType/RoomPanel/FriendPage/btn_gold");
             ClickWhenReady(award + "AwardList/scrollview/gird/item0/BtnShowOff");

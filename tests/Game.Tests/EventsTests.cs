@@ -125,6 +125,11 @@ namespace Game.Tests
             Assert.True(host.Until(() => Shown(page + "view/nodataTips"), 300), "no clubs shown");
             Assert.Equal("您还没有加入圈子", host.Text(page + "view/nodataTips"));
             Assert.Empty(EventsState.Of(player).Clubs);
+            // Joining another: the page's join button says how, and its button shows the player's card.
+            ClickWhenReady(page + "buttons/btnjoinClub");
+            Assert.True(host.Until(() => AlertText() != null && host.Text("GameWorld/Alert/base/Label_title") == "加入圈子", 300), "join alert");
+            CloseAlert("将您的名片发给圈子的代理，代理添加后即可加入圈子", "center");
+            Assert.True(host.Until(() => Shown("GameWorld/AgentCode/Card_Share/Btn_ShareCard"), 300), "player's card");
         }
     }
 

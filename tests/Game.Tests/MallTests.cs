@@ -188,6 +188,7 @@ namespace Game.Tests
             ClickWhenReady(Box + "DepositPage/Depositbtn");
             Assert.True(host.Until(() => AlertText() == "成功存入100000快乐豆", 300), "deposited");
             Assert.Equal(money - 100000, account.Money);
+            Assert.True(host.Until(() => host.Text("GameWorld/Lobby/bottomleft/Label_gold") == (money - 100000).ToString(), 300), "lobby gold after the deposit");
             CloseAlert();
             ClickWhenReady("GameWorld/BackPack/BackPackPanel/BK3/SafeBoxBtn");
             ClickWhenReady("GameWorld/SafeBox/SafeBoxPanel/SelectPenl/S_DouBtn");
@@ -198,6 +199,7 @@ namespace Game.Tests
             ClickWhenReady("GameWorld/SafeBox/SafeBoxPanel/InputSecurityPanel/Determinebtn");
             Assert.True(host.Until(() => AlertText() == "成功取出100000快乐豆", 300), "taken out");
             Assert.Equal(money, account.Money);
+            Assert.True(host.Until(() => host.Text("GameWorld/Lobby/bottomleft/Label_gold") == money.ToString(), 300), "lobby gold after taking out");
             CloseAlert();
             ClickWhenReady("GameWorld/BackPack/BackPackPanel/CloseBtn");
         }

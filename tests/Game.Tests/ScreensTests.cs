@@ -68,6 +68,7 @@ namespace Game.Tests
             host.Type("GameWorld/ChangeName/input_name", "新名字");
             ClickWhenReady("GameWorld/ChangeName/btn_ok");
             Assert.True(host.Until(() => account.Name == "新名字", 300), "name changed");
+            CloseAlert("昵称修改成功", "center");
             // The lobby and user info show the new name at once.
             Assert.True(host.Until(() => host.Text("GameWorld/Lobby/bottomleft/Label_name") == "新名字", 300), "lobby shows the new name");
             Assert.True(host.Until(() => host.Text("GameWorld/UserInfo/Label_name") == "[490500]新名字", 300), "user info shows the new name");

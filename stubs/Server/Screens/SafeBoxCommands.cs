@@ -62,6 +62,7 @@ namespace Server.Screens
                 r.Server.Accounts.AddMoney(a, -amount);
                 b.Money += amount;
             }
+            r.Server.Hall.PushMoney(a);
             return "1" + Info(a, b);
         }
 
@@ -85,6 +86,7 @@ namespace Server.Screens
                 b.Money -= amount;
                 r.Server.Accounts.AddMoney(a, amount);
             }
+            r.Server.Hall.PushMoney(a);
             return "1" + Info(a, b);
         }
 
