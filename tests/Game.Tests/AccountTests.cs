@@ -58,7 +58,8 @@ namespace Game.Tests
             ClickWhenReady("GameWorld/UserInfo/btn_bindling_phone");
             TypeWhenReady("GameWorld/BindingNum/Binding/Input", "1381234567");
             ClickWhenReady("GameWorld/BindingNum/Binding/ButtonNext");
-            Assert.True(host.Until(() => Shown("GameWorld/BindingNum/Binding/Error"), 300), "short number refused");
+            const string error = "GameWorld/BindingNum/Binding/Error/LabelError";
+            Assert.True(host.Until(() => Shown(error) && host.Text(error) == "请输入正确的11位手机号码", 300), "short number refused");
             Assert.Null(Server.AccountScreens.AccountState.Sent(account.Id));
             TypeWhenReady("GameWorld/BindingNum/Binding/Input", "13812345678");
             ClickWhenReady("GameWorld/BindingNum/Binding/ButtonNext");
@@ -72,7 +73,7 @@ namespace Game.Tests
             TypeWhenReady("GameWorld/BindingNum/VerificationCode/Input", code);
             ClickWhenReady("GameWorld/BindingNum/VerificationCode/ButtonNext");
             Assert.True(host.Until(() => account.Phone == "13812345678", 300), "phone bound");
-            CloseAlert();
+            CloseAlert("恭喜您，手机绑定成功！", "center");
             Assert.True(host.Until(() => Shown("GameWorld/UserInfo/btn_unbundling_phone"), 300), "user info shows the phone");
             Assert.Equal("138******78", host.Text("GameWorld/UserInfo/Label_phone"));
 

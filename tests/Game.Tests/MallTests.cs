@@ -133,7 +133,7 @@ namespace Game.Tests
             ClickWhenReady(Mall + "GenerateOrdersPage/TopBorder/BackOff");
             Assert.True(host.Until(() => Shown(Mall + "OrderListPage/ItemScrollView/UITable/01/name"), 300), "two orders");
             Assert.Equal("雨伞", host.Text(Mall + "OrderListPage/ItemScrollView/UITable/00/name"));
-            Assert.Equal("0", host.Text(Mall + "OrderListPage/ItemScrollView/UITable/00/amount/text"));
+            Assert.Equal("0螃蟹", host.Text(Mall + "OrderListPage/ItemScrollView/UITable/00/amount/text"));
             Assert.Equal(money, account.Money);
             Assert.Equal(0, account.LpTicket);
         }
