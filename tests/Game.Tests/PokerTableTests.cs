@@ -160,10 +160,12 @@ namespace Game.Tests
             GARoomProxy.ftablesvrinfoVar.part_select = 0;
             GARoomProxy.ftablesvrinfoVar.di_select = 0;
             GARoomProxy.ftablesvrinfoVar.costway_select = 0;
-            GARoomProxy.ftablesvrinfoVar.playway_select = new System.Collections.Generic.List<int>();
+            GARoomProxy.ftablesvrinfoVar.playway_select = new System.Collections.Generic.List<int> { 0, 1, 2, 3 };
             (GameFacade.Instance.RetrieveProxy("RoomProxy") as GARoomProxy).Func_CreatFriendTable();
             GAGameProxy game = GameFacade.Instance.RetrieveProxy("GameProxy") as GAGameProxy;
             Assert.True(host.Until(() => game.CurGame is GADdzFriendGameBase && FriendTable.GetCurFriendTableId().Length > 0, 1500), "at the friend table");
+            // the table's rule line names the chosen ways in words
+            Assert.True(host.Until(() => host.Text("GameWorld/DdzSettlement/common/Tips/Roomid/specialLabel") == "[叫地主][抢地主][明牌][不洗牌]\n[房费：房主支付1钻]", 300), "rule line");
 
             Tap("GameWorld/Ddzmenu/ThreePeople/anchorbtm/friendtablebuttons/btnready");
             AutoPlayOnceDealt(17);
