@@ -79,11 +79,17 @@ namespace Game.Tests
             Assert.True(host.Until(() => Shown(create + "MainBK/tab/Grid/0/Toggle"), 300), "rules screen");
             Transform tab = host.Find(create + "MainBK/tab/Grid").transform.Cast<Transform>().First(t => host.Text(Player.Host.PathOf(t.gameObject) + "/Toggle/id") == "tdhmj");
             host.Click(Player.Host.PathOf(tab.gameObject) + "/Toggle");
+            // the base two steps up: the row's third base, 5
+            string difen = create + "MainBK/Detail/" + tab.name + "/tab0/DiFen/";
+            host.Click(difen + "AddBtn");
+            host.Click(difen + "AddBtn");
+            Assert.Equal("5", host.Text(difen + "Label"));
             host.Click(create + "Creat");
 
             GAGameProxy game = GameFacade.Instance.RetrieveProxy("GameProxy") as GAGameProxy;
             Assert.True(host.Until(() => game.CurGame is TuiDaoHuFriendsGame && FriendTable.GetCurFriendTableId().Length > 0, 1500), "at the friend table");
             Assert.Equal("tdhmj", FriendTable.GetFriendGameId(FriendTable.GetCurFriendTableId()));
+            Assert.True(host.Until(() => host.Text("GameWorld/Desk/0/gamemenu/Panel_friend/tableinfo/top/difen/Label") == "5", 300), "base 5");
             GameFacade.Instance.SendNotification("ready friend table", true);
             GAMahjongGameProxy mj = null;
             Assert.True(host.Until(() => (mj = GameFacade.Instance.RetrieveProxy(GAMahjongGameProxy.NAME) as GAMahjongGameProxy) != null
@@ -101,6 +107,8 @@ namespace Game.Tests
             Assert.True(host.Until(() => Shown(winner + "Data_win"), 300), "settlement\n" + host.Show());
             Assert.True(Shown(winner + (mj.CurInfo.LoseSite == -1 ? "win_zimo" : "win")));
             Assert.Equal("+" + mj.Scores[mj.CurInfo.WinSite], host.Text(winner + "Data_win/Label_fen_green"));
+            // the hand is scored on the room's base
+            Assert.Equal(0, int.Parse(mj.Scores[mj.CurInfo.WinSite]) % 5);
         }
     }
 

@@ -166,10 +166,16 @@ namespace Game.Tests
             Assert.True(host.Until(() => game.CurGame is GADdzFriendGameBase && FriendTable.GetCurFriendTableId().Length > 0, 1500), "at the friend table");
             // the table's rule line names the chosen ways in words
             Assert.True(host.Until(() => host.Text("GameWorld/DdzSettlement/common/Tips/Roomid/specialLabel") == "[叫地主][抢地主][明牌][不洗牌]\n[房费：房主支付1钻]", 300), "rule line");
+            // by each seat its room score: none before the first hand, then the sum of its results
+            const string myScore = "GameWorld/DdzDesk/ThreePeopleFriendTable/anchorlbpc/userinfo/uid";
+            Assert.True(host.Until(() => host.Text(myScore) == "0", 300), "no score yet");
 
             Tap("GameWorld/Ddzmenu/ThreePeople/anchorbtm/friendtablebuttons/btnready");
             AutoPlayOnceDealt(17);
             Assert.True(host.Until(() => FriendTable.GetGameCount() == 1 && Shown(host.Find("GameWorld/DdzSettlement/ThreePeople/fTablebuttons/btnCancerRoom")), 4500), "hand settlement");
+            const string result = "GameWorld/DdzSettlement/ThreePeople/settlemen_fTable/anchorbtm/";
+            string hand = host.Text(result + (Shown(result + "scoresucess") ? "scoresucess" : "scorefail") + "/Label");
+            Assert.True(host.Until(() => host.Text(myScore) == hand, 60), "room score " + hand);
             Tap("GameWorld/DdzSettlement/ThreePeople/fTablebuttons/btnCancerRoom");
             host.Frames(30);
             Tap("GameWorld/Alert/base/btn_right");

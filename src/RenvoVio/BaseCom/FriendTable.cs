@@ -41,8 +41,8 @@ namespace RenvoVio.BaseCom
 
         /// <summary>
         /// Reads the FriendRoom config: a game a line,
-        /// "server_id,gameid,gamename,counts,diamonds,playways" where counts and playways are
-        /// ';'-separated numbers and diamonds is '|'-separated (one group a cost way) of
+        /// "server_id,gameid,gamename,counts,diamonds,playways,bases" where counts, playways and bases
+        /// are ';'-separated numbers and diamonds is '|'-separated (one group a cost way) of
         /// ';'-separated numbers. Other lines are skipped.
         /// </summary>
         public static void InitFriendRoomSet(string config)
@@ -68,6 +68,7 @@ namespace RenvoVio.BaseCom
                     for (int i = 0; i < groups.Length; i++)
                         info.part_num_diamond[i] = Ints(groups[i]);
                     info.playways_select = Ints(f[5]);
+                    info.di_num_select = f.Length > 6 ? Ints(f[6]) : new int[0];
                     gameList.Add(info);
                 }
             }
@@ -103,7 +104,8 @@ namespace RenvoVio.BaseCom
             if (info == null)
                 return 2;
             int parts = part_select >= 0 && part_select < info.part_num_select.Length ? info.part_num_select[part_select] : 8;
-            if (!GameClient.SendHallRequestOk("FCREATE", info.gameid, parts, di_select + 1, costway_select,
+            int difen = di_select >= 0 && di_select < info.di_num_select.Length ? info.di_num_select[di_select] : 1;
+            if (!GameClient.SendHallRequestOk("FCREATE", info.gameid, parts, difen, costway_select,
                     playway_select != null ? string.Join(";", playway_select.ConvertAll(p => p.ToString()).ToArray()) : string.Empty,
                     disable_daoju ? 1 : 0, isReqMobile ? 1 : 0, isRegGps ? 1 : 0, iClubID))
                 return 1;

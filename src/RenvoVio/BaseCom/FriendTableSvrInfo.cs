@@ -13,6 +13,8 @@ namespace RenvoVio.BaseCom
         public string gameid = string.Empty;
         public string gamename = string.Empty;
         public int[] part_num_select = new int[0];
+        /// <summary>The bases that the create-room screen shows, in its order (di_select indexes it).</summary>
+        public int[] di_num_select = new int[0];
         /// <summary>[cost way][game count index] diamonds.</summary>
         public int[][] part_num_diamond = new int[0][];
         public int[] playways_select = new int[0];

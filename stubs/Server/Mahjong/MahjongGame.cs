@@ -473,7 +473,7 @@ namespace Server.Mahjong
             if (loser >= 0)
                 hand.Add(lastTile);
             int fan = MahjongRules.Fan(hand);
-            int unit = Math.Max(1, Table.Room.BaseScore) * fan;
+            int unit = Math.Max(1, Table.Friend != null ? Table.Friend.Difen : Table.Room.BaseScore) * fan;
             int[] delta = new int[N];
             if (loser < 0)
             {

@@ -37,13 +37,14 @@ namespace Server.Tables
         public int UserId { get { return Account != null ? Account.Id : BotId; } }
         public string Name { get { return Account != null ? Account.Name : BotName; } }
 
-        /// <summary>"state,userid,name,sex,head,money,ip,gps,vip" as the client reads a seat (gps with '|' for ',').</summary>
-        public string ToWire()
+        /// <summary>"state,userid,name,sex,head,money,ip,gps,vip" as the client reads a seat (gps with '|' for ','); at a
+        /// friend room the money is the room's score.</summary>
+        public string ToWire(bool friend)
         {
             if (!Taken)
                 return State + ",0,,0,0,0,";
             string name = (Name ?? string.Empty).Replace(",", " ");
-            return State + "," + UserId + "," + name + "," + Sex + ",0," + Money + ",127.0.0.1," + (Gps ?? "0,0").Replace(',', '|') + "," + (Account != null ? Account.Vip : 0);
+            return State + "," + UserId + "," + name + "," + Sex + ",0," + (friend ? TotalScore : Money) + ",127.0.0.1," + (Gps ?? "0,0").Replace(',', '|') + "," + (Account != null ? Account.Vip : 0);
         }
     }
 
@@ -257,7 +258,7 @@ namespace Server.Tables
             f[2] = viewer;
             f[3] = Room.BaseScore;
             for (int i = 0; i < SiteCount; i++)
-                f[4 + i] = Seats[i].ToWire();
+                f[4 + i] = Seats[i].ToWire(Friend != null);
             v.Session.Conn.Send("TABLE", f);
         }
 
@@ -272,7 +273,7 @@ namespace Server.Tables
         {
             foreach (Seat s in Seats)
                 if (s.IsHuman)
-                    s.Session.Conn.Send("SITE", Id, seat, Seats[seat].ToWire());
+                    s.Session.Conn.Send("SITE", Id, seat, Seats[seat].ToWire(Friend != null));
         }
 
         /// <summary>Sends the table event text ("Method^count^types^args") to the human at seat.</summary>
