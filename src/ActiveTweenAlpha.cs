@@ -29,7 +29,6 @@ public class ActiveTweenAlpha :MonoBehaviour {
     }
 
     void OnDisable() {
-        gameObject.SetActive(false);
         // The tween is destroyed rather than reused, so the next OnEnable adds a new one and
         // applies the current from, to and style.
         TweenAlpha tween = GetComponent<TweenAlpha>();
