@@ -512,10 +512,10 @@ namespace CalneLor
 			pangxie.text = pr.MyInfo.PangXieVar.ToString();
 			
 			var tmpLable = my.Find("Label_info");
-			if (tmpLable != null)
+			if (tmpLable != null && banker.BankerInfos.ContainsKey(GAPlayerSite.MySite))
 			{
 				var lable = tmpLable.GetComponent<UILabel>();
-				// The MySite entry is indexed directly, so it must exist. Func_OnToolTip checks
+				// The MySite entry is read only when present. Func_OnToolTip checks
 				// this only for room type 5.
 				var info = banker.BankerInfos[GAPlayerSite.MySite];
 				var tmp = Func_GetStringInfo(info);
@@ -537,13 +537,15 @@ namespace CalneLor
 			}
 
 			var opsite = _bankInfo.Find((int)GAPlayerSite.Opposite + "");
-			// Opposite is indexed without a ContainsKey check, unlike Left and Right, so the entry
-			// must be present.
-			var opBank = banker.BankerInfos[GAPlayerSite.Opposite];
-			var opLable = opsite.Find("Label_info").GetComponent<UILabel>();
+			// Opposite is read only when present; unlike Left and Right, its panel is not hidden.
+			if (banker.BankerInfos.ContainsKey(GAPlayerSite.Opposite))
+			{
+				var opBank = banker.BankerInfos[GAPlayerSite.Opposite];
+				var opLable = opsite.Find("Label_info").GetComponent<UILabel>();
 				
-			var opTmp = Func_GetStringInfo(opBank);
-			opLable.text = string.IsNullOrEmpty(opTmp) ? "没事" : opTmp;
+				var opTmp = Func_GetStringInfo(opBank);
+				opLable.text = string.IsNullOrEmpty(opTmp) ? "没事" : opTmp;
+			}
 
 			var left = _bankInfo.Find((int)GAPlayerSite.Left + "");
 			if (banker.BankerInfos.ContainsKey(GAPlayerSite.Left))
