@@ -221,6 +221,12 @@ namespace CalneLor {
                 tran2.GetComponent<UIToggle>().value = false;
                 this._cardToggles.Add(tran2.gameObject, tran2.GetComponent<UIToggle>());
             }
+            this._di = this._view.transform.Find("Panel/di").gameObject;
+            this._di.SetActive(false);
+            this._effect = this._view.transform.Find("Panel/shangpai_effect").gameObject;
+            this._zimo = this._view.transform.Find("Panel/hupai_effect").gameObject;
+            this._effect.SetActive(false);
+            this._zimo.SetActive(false);
             if (this.getcard != null)
             {
                 this.getcard();
@@ -229,12 +235,6 @@ namespace CalneLor {
             {
                 this.updateCard();
             }
-            this._di = this._view.transform.Find("Panel/di").gameObject;
-            this._di.SetActive(false);
-            this._effect = this._view.transform.Find("Panel/shangpai_effect").gameObject;
-            this._zimo = this._view.transform.Find("Panel/hupai_effect").gameObject;
-            this._effect.SetActive(false);
-            this._zimo.SetActive(false);
         }
 
         [Hotfix]
@@ -3197,7 +3197,7 @@ namespace CalneLor {
         [Hotfix]
         private void Func_HideHuButton()
         {
-            if (this._curlist.Contains(GASendPlayActionType.Hu))
+            if ((this._curlist != null) && this._curlist.Contains(GASendPlayActionType.Hu))
             {
                 this.Func_HideButtons();
             }
