@@ -495,8 +495,8 @@ namespace CalneLor
                 else
                 {
                     // This branch appends only one field after the type, so the message has three
-                    // fields. Func_ShowZuoLaPaoTiInfo always reads infos[3] and infos[4], so that
-                    // layout must hold before type 2 is read.
+                    // fields. Func_ShowZuoLaPaoTiInfo reads infos[3] and infos[4] only when they
+                    // are present.
                     message += "2,";
                     message += bankerInfo.La;
                 }
@@ -614,8 +614,8 @@ namespace CalneLor
             UISprite b = e.bg;
             e.parent.gameObject.SetActive(true);
             msg_zuo = infos[2];
-            msg_pao = infos[3];
-            msg_zuo_la_ti = infos[4];
+            msg_pao = infos.Length > 3 ? infos[3] : string.Empty;
+            msg_zuo_la_ti = infos.Length > 4 ? infos[4] : string.Empty;
 
             if (gameProxy.IsFriendTable)
             {
