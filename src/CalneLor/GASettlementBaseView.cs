@@ -1032,6 +1032,8 @@ namespace CalneLor
           else
             rollNumber.sStart = string.Empty;
         }
+        else
+          rollNumber.sStart = string.Empty;
         rollNumber.time = 1.5f;
         rollNumber.Init();
         rollNumber.Play();
