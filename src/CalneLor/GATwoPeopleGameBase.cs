@@ -218,7 +218,7 @@ namespace CalneLor
 				{
 					// During auto play, when field [4] or [5] is set, fields 4, 5, 7 and 8 are
 					// zeroed before ActionList reads them, so those options are not offered.
-					if (array[4].Equals("1") || array[5].Equals("1"))
+					if (array.Length > 8 && (array[4].Equals("1") || array[5].Equals("1")))
 					{
 						array[4] = "0";
 						array[5] = "0";
@@ -356,7 +356,10 @@ namespace CalneLor
 				{
 					_gproxy.Func_SetGangCount("00", "00", "00", "00");
 				}
-				_gproxy.CurInfo.Func_InitBankruptcyInfo(array[12], "0", array[13], "0");
+				if (array.Length > 13)
+				{
+					_gproxy.CurInfo.Func_InitBankruptcyInfo(array[12], "0", array[13], "0");
+				}
 			}
 			SendNotification("InterestingMediatorBouncePage");
 			SendNotification("HandCardMediatorhide button");
@@ -535,7 +538,7 @@ namespace CalneLor
 				// discards joined by ','; "0" marks an empty part.
 				string[] array3 = array[13].Split('_');
 				stringBuilder3.Append(array3[0] + ";");
-				int num3 = array3[0].Length;
+				int num3 = array3[0].Split(',').Length;
 				// The seat whose hand leaves 2 modulo 3 is holding a drawn tile and becomes the
 				// highlighted turn; the opponent is checked second, so it wins if both match.
 				if (num3 % 3 == 2)
