@@ -539,9 +539,8 @@ namespace CalneLor
             }
             else
             {
-                // Index 2 is read here before the length check, so a champion_windata array
-                // shorter than 3 throws at this line.
-                if (_info.champion_windata[2] == null)
+                // The length is checked here before index 2 is read.
+                if (_info.champion_windata.Length < 3)
                 {
                     go.SetActive(false);
                 }
