@@ -263,7 +263,7 @@ namespace CalneLor
                 SendNotification("GameMenuMediatorhide");
                 Func_CleatTable();
 
-                if (RenvoVio.BaseCom.GameClient.GetCurMatchInfo().IsEnd)
+                if (RenvoVio.BaseCom.GameClient.GetCurMatchInfo() == null || RenvoVio.BaseCom.GameClient.GetCurMatchInfo().IsEnd)
                 {
                     var zlsMed = Facade.RetrieveMediator("ZLSMediator") as GAZLSMediator;
                     var settleMed = Facade.RetrieveMediator("SettlementMediator") as GASettlementMediator;
