@@ -287,7 +287,7 @@ namespace CalneLor
             // When the special play-way list has a second entry equal to 3, no banker prompt is
             // shown at all.
             if (((spePlayWay != null) 
-                        && ((spePlayWay.Count != 0) 
+                        && ((spePlayWay.Count > 1) 
                         && (spePlayWay[1] == 3))))
             {
                 return;
