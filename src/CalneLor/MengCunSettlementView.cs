@@ -588,8 +588,9 @@ namespace CalneLor
             int index = 0;
             AnimationEventListener pAe = null;
 
-            // The handler is added on every call without being removed first, so each showing adds
-            // one more subscription to Func_FinishArrow.
+            // The handler is removed before being added, so each showing keeps a single
+            // subscription to Func_FinishArrow.
+            AnimationEventListener.Get(_panelfan.Find("arrow").gameObject).callBack -= Func_FinishArrow;
             AnimationEventListener.Get(_panelfan.Find("arrow").gameObject).callBack += Func_FinishArrow;
             // The fan items form an animation chain. bg_cebter starts the first item, each item's
             // effect lists the next item, and the last item's effect triggers bg_down. The items
