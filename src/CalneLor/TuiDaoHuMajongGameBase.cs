@@ -341,8 +341,8 @@ public class TuiDaoHuMajongGameBase : GAMahjongGameBase
                 // AutoPlay receives fields 2, 3 and 10, in that order.
                 List<string> args = new List<string>();
                 args.Add(jcmd[2]);
-                args.Add(jcmd[3]);
-                args.Add(jcmd[10]);
+                args.Add((jcmd.Length > 3) ? jcmd[3] : string.Empty);
+                args.Add((jcmd.Length > 10) ? jcmd[10] : string.Empty);
                 // A hand of 3n+2 tiles, e.g. 14, holds one tile more than a waiting hand. In that
                 // case AutoPlay runs after 0.4 s; otherwise it runs at once.
                 if ((base._gproxy.PlayerModels[GAPlayerSite.MySite].HandCards.Length % 3) == 2)
