@@ -506,8 +506,9 @@ namespace CalneLor
             }
             int count = 0;
             AnimationEventListener lastBoider = null;
-            // Func_FinishArrow is added here without removing it first, so each call to this
-            // method adds another subscription.
+            // Func_FinishArrow is removed before it is added, so repeated calls to this method
+            // keep a single subscription.
+            AnimationEventListener.Get(_panelfan.Find("arrow").gameObject).callBack -= Func_FinishArrow;
             AnimationEventListener.Get(_panelfan.Find("arrow").gameObject).callBack += Func_FinishArrow;
             foreach (string str in gProxy.Fans.Keys)
             {
@@ -927,7 +928,10 @@ namespace CalneLor
                         pre = _fourCard;
                         length = j;
                     }
-                    GameObject gameObject = Func_CreateCard(pre, strArr, down);
+                    string[] cards = new string[strArr[1].Length / 2];
+                    for (int i2 = 0; i2 < cards.Length; i2++)
+                        cards[i2] = strArr[1].Substring(2 * i2, 2);
+                    GameObject gameObject = Func_CreateCard(pre, cards, down, strArr[0]);
                     gameObject.transform.localScale = pre.transform.localScale;
                     if (startX == 0)
                     {
