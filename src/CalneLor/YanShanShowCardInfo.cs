@@ -437,12 +437,13 @@ namespace CalneLor
             {
                 if (child.name.Contains("Mahjong"))
                 {
-                    // The index runs once per Mahjong child, so _cards must have at least as many
-                    // entries as the model has Mahjong children.
-                    if (_cards[i++] == curCard)
+                    // The index runs once per Mahjong child, and children beyond the card list
+                    // are skipped.
+                    if (i < _cards.Count && _cards[i] == curCard)
                     {
                         sameDowncards.Add(child.gameObject);
                     }
+                    i++;
                 }
             }
         }
@@ -841,7 +842,7 @@ namespace CalneLor
             int i = 0;
             foreach (Transform child in _go.transform)
             {
-                if (child.name.Contains("Mahjong"))
+                if (child.name.Contains("Mahjong") && i < count)
                 {
                     tirs[i++] = child;
                 }
