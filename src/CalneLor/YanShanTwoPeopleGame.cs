@@ -498,7 +498,7 @@ namespace CalneLor
                 #endregion
 
                 // ？ 哪个玩家操作牌
-                int cardcount4 = this._gproxy.Func_GetHandCardKouCount(GAPlayerSite.MySite) + myselfInfo[0].Length;
+                int cardcount4 = this._gproxy.Func_GetHandCardKouCount(GAPlayerSite.MySite) + (myselfInfo[0] == string.Empty || myselfInfo[0] == "0" ? 0 : myselfInfo[0].Split(',').Length);
                 // A count of 3n+2 means this hand holds the extra drawn card, so this player is
                 // the one acting. For example, 13+1 gives 14, and 14 % 3 is 2.
                 if (cardcount4 % 3 == 2)
