@@ -835,7 +835,7 @@ namespace CalneLor
                     foreach (var type in list)
                     {
                         
-                        InitKouPaiButonCard(type, _gproxy.OtherCurCard[0]);
+                        InitKouPaiButonCard(type, _gproxy.OtherCurCard.Count == 0 ? "0" : _gproxy.OtherCurCard[0]);
                     }
                 }
 
