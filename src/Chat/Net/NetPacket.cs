@@ -274,7 +274,16 @@ namespace Chat.Net
 		/// <returns></returns>
 		public float GetFloat()
 		{
-			float i = BitConverter.ToSingle(_ReceiveMsg, _ReceiveLength);
+			float i;
+			if (BitConverter.IsLittleEndian)
+			{
+				byte[] temp = new byte[4];
+				Array.Copy(_ReceiveMsg, _ReceiveLength, temp, 0, 4);
+				Array.Reverse(temp);
+				i = BitConverter.ToSingle(temp, 0);
+			}else{
+				i = BitConverter.ToSingle(_ReceiveMsg, _ReceiveLength);
+			}
 			_ReceiveLength += 4;
 			return i;
 		}
