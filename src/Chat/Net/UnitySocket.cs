@@ -66,6 +66,7 @@ namespace Chat.Net
 				IPAddress address = IPAddress.Parse (hostName);
 				IPEndPoint iep = new IPEndPoint(address, port);
 				UnityEngine.Security.PrefetchSocketPolicy(ip, 843);
+				IsConnectionSuccessful = false;
 				socketObject.workSocket.BeginConnect(iep, new AsyncCallback(ConnectCallback), socketObject);
 			    //start count time 
 			    currentConnectTime = UnityEngine.Time.time;
