@@ -103,7 +103,7 @@ public class GALoadWebTexture
         info.version = version;
         info.callback = callback;
         // A download for this path is already running. This request is added to its list and gets
-        // the texture when that download finishes. Its callback does not run.
+        // the texture and its callback when that download finishes.
         if (downloadingRes.ContainsKey(path))
         {
             downloadingRes[path].Add(info);
@@ -245,27 +245,28 @@ public class GALoadWebTexture
     IEnumerator Func_LoadTexture(GameObject go, int version, string path, Action<int> callback = null)
     {
         currentDownloaderVar = www;
-        yield return www;
+        WWW request = www;
+        yield return request;
         try
         {
             isWWWOKVar = true;
-            if (www == null)
+            if (www == null || request == null)
             {
                 callback(0);
                 yield break;
             }
-            if (www.error == null)
+            if (request.error == null)
             {
-                var macth = www.url;
-                if (www.url.Contains("?"))
-                    macth = www.url.Substring(0, www.url.LastIndexOf('?'));
-                CachingMng.CacheFile(macth, www.bytes, version);
+                var macth = request.url;
+                if (request.url.Contains("?"))
+                    macth = request.url.Substring(0, request.url.LastIndexOf('?'));
+                CachingMng.CacheFile(macth, request.bytes, version);
                 if (go == null)
                     yield break;
                 var uiTexure = go.GetComponent<UITexture>();
                 if (uiTexure == null)
                     uiTexure = go.AddComponent<UITexture>();
-                Texture2D _tureTemp = www.texture;
+                Texture2D _tureTemp = request.texture;
                 uiTexure.mainTexture = _tureTemp;
                 var info = new TextureInfo();
                 info.urlVar = path;
@@ -344,11 +345,19 @@ public class GALoadWebTexture
                 _dict.Add(path, info);
             if (callback != null)
                 callback(1);
+            if (listGo != null)
+                for (int i = 1; i < listGo.Count; i++)
+                    if (listGo[i] != null && listGo[i].callback != null)
+                        listGo[i].callback(1);
         }
         else
         {
             if (callback != null)
                 callback(0);
+            if (listGo != null)
+                for (int i = 1; i < listGo.Count; i++)
+                    if (listGo[i] != null && listGo[i].callback != null)
+                        listGo[i].callback(0);
         }
     }
     /// <summary>
