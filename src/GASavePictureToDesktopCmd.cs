@@ -104,7 +104,7 @@ public class GASavePictureToDesktopCmd : PureMVC.Patterns.SimpleCommand
 			int _x = _XOriginalPoor + _offSetWidth;
 
 			//y是从上往下的计算
-			int _y = Screen.height - _u3d_height - _XOriginalPoor;
+			int _y = Screen.height - _u3d_height - ((Screen.height - _u3d_height) / 2);
 
 			int _u3d_new_width = _u3d_width - (_offSetWidth * 2);
 			// Height loses one 3-pixel border; width loses two.
