@@ -245,7 +245,7 @@ namespace PelleVex
                         if (step_list != null)
                         {
                             // The opening multiplier comes from the first recorded step.
-                            FrdGamePartVideoStep step = step_list[0];
+                            FrdGamePartVideoStep step = (step_list.Count > 0) ? step_list[0] : null;
                             if (step != null)
                             {
                                 this.ibase_beishuVar = step.cur_beishu;
