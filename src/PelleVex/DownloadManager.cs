@@ -165,7 +165,7 @@ namespace PelleVex
             {
                 return this._assetPool[this.GetUrl(sPath)] as Downloader<T>;
             }
-            Downloader<T> downloader = new Downloader<T>(pipe, sName, this.GetUrl(sPath), nVersion, priority, UserPostProcess, false, false);
+            Downloader<T> downloader = new Downloader<T>(pipe, sName, this.GetUrl(sPath), nVersion, priority, UserPostProcess, noCache, false);
             this._downloadingItems[(int)pipe].Add(downloader);
             this._assetPool.Add(this.GetUrl(sPath), downloader);
             if (this.curConcurrentDownload < this.maxConcurrentDownload && !this.block)
