@@ -124,7 +124,7 @@ namespace PelleVex
 		{ 
 			try 
 			{
-				FileStream file = new FileStream(filePath, FileMode.Open); 
+				FileStream file = new FileStream(filePath, FileMode.Open, FileAccess.Read); 
 				
 				System.Security.Cryptography.MD5 md5 = new System.Security.Cryptography.MD5CryptoServiceProvider(); 
 				byte[] retVal = md5.ComputeHash(file); 
