@@ -348,9 +348,9 @@ namespace PelleVex
             EffectButtonEvent.Get(agentCardVar.transform.Find("Btn_Friend").gameObject).SetPlayTweenFinishCallBackWithObj(Func_OnClick);
 
             assetVar = GAAssetsManager.Instance.SvrConfig[100100041u];
-            // The QR link uses yh_code, not tg_code. If yh_code is null, only the base url and the
-            // suffix remain.
-            sCardUrl = assetVar.url + FriendYhCode.yh_code + "#wechat_redirect";
+            // The QR link uses the agent's own tg_code. If tg_code is null, only the base url and
+            // the suffix remain.
+            sCardUrl = assetVar.url + FriendYhCode.tg_code + "#wechat_redirect";
 
             // The QR texture is generated twice, once for the on-screen card and once for the
             // hidden copy that gets captured for sharing.
@@ -452,7 +452,7 @@ namespace PelleVex
 
             goVar = checkRealAgentVar.transform.Find("Btn_Proving").gameObject;
             EffectButtonEvent.Get(goVar).SetTarget(goVar);
-            EffectButtonEvent.Get(goVar).SetPlayTweenFinishCallBackWithObj(Func_BindCode);
+            EffectButtonEvent.Get(goVar).SetPlayTweenFinishCallBackWithObj(Func_CheckData);
 
             goVar = checkRealAgentVar.transform.Find("BtnClose").gameObject;
             EffectButtonEvent.Get(goVar).SetTarget(goVar);
@@ -732,9 +732,10 @@ namespace PelleVex
                     GATextManager.Instance.GetByID("350039"),
                     Func_AlertCancle));
 
-                // Only the invite panel is closed. The cache flag is not cleared here, so the next
-                // open reuses cached data.
+                // Only the invite panel is closed. The cache flag is cleared here, so the next
+                // open fetches fresh data.
                 codeVar.gameObject.SetActive(false);
+                isAllreadyGetDataVar = false;
 
             }
         }
@@ -1115,9 +1116,9 @@ namespace PelleVex
             gameRoom = GameClient.GetCurGameRoom();
             sTextOne = string.Empty;
             assetVar = GAAssetsManager.Instance.SvrConfig[100100041u];
-            // The link is the configured base url followed by the inviter code yh_code and a fixed
+            // The link is the configured base url followed by the agent's own tg_code and a fixed
             // suffix. It is the same link that the agent card turns into a QR code.
-            sTextUrl = assetVar.url + FriendYhCode.yh_code + "#wechat_redirect";
+            sTextUrl = assetVar.url + FriendYhCode.tg_code + "#wechat_redirect";
             sTextDes = string.Empty;
             // A mode of 0 shares to a friend with a description. Any other mode shares to moments
             // with an empty description.
