@@ -566,7 +566,7 @@ namespace PelleVex
             leftbtn.SetPlayTweenFinishCallBackWithObj(Func_LeftConfirmMiddleAlert);
             var rightbtn = ButtonEvent.Get(rightobj.gameObject);
 			rightbtn.SetPlayTweenFinishCallBackWithObj(Func_RightConfirmMiddleAlert);
-			 InputMng.instance.Add(_btnLeftT0Var, Func_LeftConfirmMiddleAlert);
+			 InputMng.instance.Add(leftobj.gameObject, Func_LeftConfirmMiddleAlert);
             if (msg.GetRefreshMsg != null)
             {
                 getRefreshText = msg.GetRefreshMsg;
@@ -1950,6 +1950,7 @@ namespace PelleVex
                 if(!string.IsNullOrEmpty(ainfo.StextVar) && ainfo.StextVar != "-")
                 {
                     texture.transform.Find("url").GetComponent<UILabel>().text = ainfo.StextVar;
+                    UIEventListener.Get(texture).onClick -= OPenAdUrl;
                     UIEventListener.Get(texture).onClick += OPenAdUrl;
                 }
                 InputMng.instance.Add(_btnSpecialItemKnowVar, Func_CancerpecialItemAlert);
@@ -2058,6 +2059,7 @@ namespace PelleVex
             if (pupAd != null && !string.IsNullOrEmpty(pupAd.link_url) && pupAd.link_url != "-")
             {
                 texture.transform.Find("url").GetComponent<UILabel>().text = pupAd.link_url;
+                UIEventListener.Get(texture).onClick -= OPenAdUrl;
                 UIEventListener.Get(texture).onClick += OPenAdUrl;
             }
             if (msg.CenterEvent != null)
@@ -2067,7 +2069,7 @@ namespace PelleVex
                 this.cancerspecialItemClick = null;
                 this.cancerspecialItemClick += msg.CenterEvent;
             }
-            InputMng.instance.Add(_btnSpecialItemKnowVar, Func_CenterConfirm);
+            InputMng.instance.Add(_btnSpecialItemKnowVar, Func_CancerpecialItemAlert);
         }
 
         private void LoadFriendPicFinish(int sucess)
