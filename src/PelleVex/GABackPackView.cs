@@ -1010,10 +1010,10 @@ namespace PelleVex
             Give_InputVar.Find("text").GetComponent<UILabel>().text = GABackPackProxy._dekaron.MinQuantity;
             // Sendable total is the held amount, capped by what is left of today's allowance.
             // Example: held 50, MaxQuantity 30, AlreadySent 10 gives 20. If held does not exceed
-            // MaxQuantity, the held amount is used as is, without subtracting AlreadySent.
+            // what is left of today's allowance, the held amount is used as is.
             int num = int.Parse(GABackPackProxy._dekaron.ItemNumber);
             int _num = int.Parse(GABackPackProxy._dekaron.MaxQuantity) - int.Parse(GABackPackProxy._dekaron.AlreadySent);
-            suishenVar = num > int.Parse(GABackPackProxy._dekaron.MaxQuantity) ? _num : num;
+            suishenVar = num > _num ? _num : num;
             GAItemInfo itemInfo = GABackPackProxy._items[selectIndex.ToString()];
             Give_tipsVar.GetComponent<UILabel>().text = GATextManager.Instance.GetByID("100082", GABackPackProxy._dekaron.MinQuantity, itemInfo.g_nameVar);
             Give_NumVar.gameObject.GetComponent<UILabel>().text = GATextManager.Instance.GetByID("100080", suishenVar.ToString(), itemInfo.g_nameVar);
@@ -1186,7 +1186,7 @@ namespace PelleVex
                 Give_ReductionbtnVar.GetComponent<Collider>().enabled = true;
             }
 
-            if (suishenVar >= _min)
+            if (suishenVar >= min)
             {
                 Give_AddVar.GetComponent<UISprite>().spriteName = "加号正常";
                 Give_AddVar.GetComponent<Collider>().enabled = true;
