@@ -126,9 +126,9 @@ namespace PelleVex
             _buttonSendVCodeFVar = _panelVerificationCodeVar.Find("ButtonSendVCodeF");
             EffectButtonEvent.Get(_buttonSendVCodeTVar.gameObject).SetTarget(_buttonSendVCodeTVar.gameObject, _buttonSendVCodeTVar.gameObject);
             EffectButtonEvent.Get(_buttonSendVCodeTVar.gameObject).SetPlayTweenFinishCallBackWithObj(Func_Send);
-            // Func_Send is wired both as the tween-finish callback and as a plain onClick, so one
-            // press can raise sendCode or sendUnCode twice.
-            VerificationCode_ErrorInputVar = _panelVerificationCodeVar.Find("Error"); UIEventListener.Get(_buttonSendVCodeTVar.gameObject).onClick += Func_Send;
+            // Func_Send is wired only as the tween-finish callback, so one press raises sendCode
+            // or sendUnCode once.
+            VerificationCode_ErrorInputVar = _panelVerificationCodeVar.Find("Error");
 
             _inputCodeVar = _panelVerificationCodeVar.Find("Input").GetComponent<UIInput>();
             UIEventListener.Get(_inputCodeVar.gameObject).onSelect += Func_CodeInput_OnValueChange;
