@@ -235,8 +235,9 @@ namespace PelleVex
             {
                 if (_changePwdVar != null)
                 {
-                    // Code first, then password. Without a clear between clicks, a second submit
-                    // in one session adds to the earlier pair.
+                    // Code first, then password. The list is cleared first so each submit carries
+                    // only the current pair.
+                    _pwdVar.Clear();
                     _pwdVar.Add(_inputCodeVar.value);
                     _pwdVar.Add(_inputVar.value);
                     _changePwdVar(_pwdVar);
