@@ -211,6 +211,10 @@ namespace PelleVex
         
         void LoadFinish(string name)
         {
+            if (_configLoader.Count == 0)
+            {
+                return;
+            }
             // Each pass reads every registered loader, so their bundles must be available when
             // this runs. Add throws if a config is already stored.
             foreach (ConfigLib en in System.Enum.GetValues(typeof(ConfigLib)))
