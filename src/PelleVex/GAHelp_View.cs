@@ -257,6 +257,13 @@ namespace PelleVex
                     text2 = "推倒胡";
                     num = 3;
                     break;
+                // "tdh_mahjong" is shown through the TuiDaoHu pattern mediator, so type is
+                // rewritten to its toggle id.
+                case "tdh_mahjong":
+                    type = "-20";
+                    text2 = "推倒胡";
+                    num = 3;
+                    break;
             }
             // Friend tables use their own child pages, e.g. "YanShan_2people_friend".
             text += (isFriendTableVar ? "_friend" : string.Empty);
@@ -304,9 +311,10 @@ namespace PelleVex
             }
             _DetailVar.transform.Find("FanXing/ScrollView").GetComponent<UIPanel>().depth = depth + 1;
             _DetailVar.transform.Find("FanXing/ScrollView").GetComponent<UIScrollView>().ResetPosition();
-            // Type names that hold no "mahjong" must parse as integers, or Convert throws.
+            // Type names that hold no "mahjong" and do not parse as integers take the FanXing branch.
             // Negative ids hide FanXing and show a separate pattern mediator.
-            if (!type.Contains("mahjong") && Convert.ToInt32(type) < 0)
+            int typeId;
+            if (!type.Contains("mahjong") && int.TryParse(type, out typeId) && typeId < 0)
             {
                 _DetailVar.transform.Find("FanXing").gameObject.SetActive(false);
                 string text3 = "normal";
