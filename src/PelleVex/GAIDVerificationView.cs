@@ -92,11 +92,11 @@ namespace PelleVex
 				{
 					char temp  =value[i];
 					if (temp >= 48 && temp <= 57) {
-						_IDVar.value=value;
 						continue;
 					} 
 					else {
 						_IDVar.value=value.Substring (0, i);
+						return;
 					}
 				}
 			}
