@@ -185,6 +185,8 @@ namespace PelleVex
                 {
                     _smoothVar = true;
                     _curTargetVar = cur;
+                    Main.updateEvent -= UpdateProgress;
+                    Main.updateEvent += UpdateProgress;
                 }
             }
         }
