@@ -97,6 +97,7 @@ public class GALogView : GAViewBase
     {
         // Re-registered on every fill, once for each time a list arrives.
         InputMng.instance.Add(CloseBtnVar.gameObject, Func_CloseLogPanel);
+        Func_DectoryLogList();
         // An empty list shows tip text and adds no rows.
         if (list.Count <= 0)
         {
@@ -164,6 +165,7 @@ public class GALogView : GAViewBase
     public void Func_InitBackPackLogUIList(List<GALogProxy.BackPackLogData> list)
     {
         InputMng.instance.Add(CloseBtnVar.gameObject, Func_CloseLogPanel);
+        Func_DectoryLogList();
         if (list.Count <= 0)
         {
             Func_SetTipsText(GATextManager.Instance.GetByID("100071"));
