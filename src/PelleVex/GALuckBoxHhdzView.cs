@@ -139,9 +139,9 @@ namespace PelleVex
                     if (!flag3)
                     {
                         this.progressSliderVar.value = (float)luckWheel.cur_value * 1f / (float)luckWheel.gamecount;
-                        // The finished state shows at gamecount - 1, not at gamecount. With
-                        // gamecount 10 it shows at cur_value 9, while the slider stands at 0.9.
-                        bool flag4 = luckWheel.cur_value == luckWheel.gamecount - 1;
+                        // The finished state shows at gamecount. With gamecount 10 it shows at
+                        // cur_value 10, when the slider stands at 1.0.
+                        bool flag4 = luckWheel.cur_value == luckWheel.gamecount;
                         if (flag4)
                         {
                             this.endVar.SetActive(true);
