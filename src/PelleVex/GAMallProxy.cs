@@ -574,7 +574,7 @@ namespace PelleVex
                         if (str.Length > 6)
                         {
                             goods.SalesValue = str[6];
-                            goods.SalesTimer = str[7];
+                            goods.SalesTimer = str.Length > 7 ? str[7] : string.Empty;
                         }
                         else
                         {
@@ -684,7 +684,7 @@ namespace PelleVex
                         if (str.Length > 6)
                         {
                             goods.SalesValue = str[6];
-                            goods.SalesTimer = str[7];
+                            goods.SalesTimer = str.Length > 7 ? str[7] : string.Empty;
                         }
                         else
                         {
@@ -1342,7 +1342,7 @@ namespace PelleVex
                         if (str.Length > 6)
                         {
                             goods.SalesValue = str[6];
-                            goods.SalesTimer = str[7];
+                            goods.SalesTimer = str.Length > 7 ? str[7] : string.Empty;
                         }
                         else
                         {
