@@ -491,6 +491,7 @@ namespace PelleVex
             set
             {
                 base.sliderout = value;
+                _slideroutVar = value;
                 // After the base setter runs, the offset depends on which page is current:
                 // MainPage shifts by -1136, LeftCategory by -896, so the left category menu stays
                 // visible. Any other page keeps its current position while slid out.
