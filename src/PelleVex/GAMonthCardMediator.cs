@@ -127,9 +127,9 @@ namespace PelleVex
 		{
 			if (waiting)
 			{
-				// While the mediator is waiting, SHOW also triggers Func_Init, and every
-				// notification is queued to replay later.
-				if (notification.Name.Equals (SHOW)) 
+				// While the mediator is waiting, SHOW also triggers Func_Init when no view exists
+				// yet, and every notification is queued to replay later.
+				if (notification.Name.Equals (SHOW) && ViewComponent == null) 
 				{
 					this.Func_Init ();
 				}
