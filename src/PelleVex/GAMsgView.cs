@@ -210,28 +210,27 @@ namespace PelleVex
 					foreach (GAMsgItem mi in proxy.dict_Msg.Values) 
 					{
 						if (j < lItemVar.Count) {
-							// Reused rows are written through child paths without the "ItemMsg/"
-							// prefix and show the raw time string, while rows that are created or
-							// refreshed use the "ItemMsg/..." paths and formatted time.
+							// Reused rows are written through the same "ItemMsg/..." paths and
+							// formatted time as rows that are created or refreshed.
 							GameObject msgitem = lItemVar [j];
 							msgitem.SetActive (true);
 							msgitem.name = mi.IdVar.ToString ();
-							UIEventListener.Get (msgitem).onClick = null;
-							UIEventListener.Get (msgitem).onClick += Func_OnClickItemMsg;
+							UIEventListener.Get (msgitem.transform.Find ("ItemMsg").gameObject).onClick = null;
+							UIEventListener.Get (msgitem.transform.Find ("ItemMsg").gameObject).onClick += Func_OnClickItemMsg;
 
 							if (mi.IMsgTypeVar == 0) {
-								msgitem.transform.FindChild ("flaglable").GetComponent<UILabel> ().text = GATextManager.Instance.GetByID ("150003");
+								msgitem.transform.FindChild ("ItemMsg/flaglable").GetComponent<UILabel> ().text = GATextManager.Instance.GetByID ("150003");
 							} else {
-								msgitem.transform.FindChild ("flaglable").GetComponent<UILabel> ().text = GATextManager.Instance.GetByID ("150002");
+								msgitem.transform.FindChild ("ItemMsg/flaglable").GetComponent<UILabel> ().text = GATextManager.Instance.GetByID ("150002");
 							}
 							if (mi.IreadVar == 1) {
-								msgitem.transform.FindChild ("icon_new").gameObject.SetActive (false);
+								msgitem.transform.FindChild ("ItemMsg/icon_new").gameObject.SetActive (false);
 							} else {
-								msgitem.transform.FindChild ("icon_new").gameObject.SetActive (true);
+								msgitem.transform.FindChild ("ItemMsg/icon_new").gameObject.SetActive (true);
 							}
 
-							msgitem.transform.FindChild ("title").GetComponent<UILabel> ().text = mi.MsgTitleVar;
-							msgitem.transform.FindChild ("time").GetComponent<UILabel> ().text = mi.MsgTimeVar;
+							msgitem.transform.FindChild ("ItemMsg/title").GetComponent<UILabel> ().text = mi.MsgTitleVar;
+							msgitem.transform.FindChild ("ItemMsg/time").GetComponent<UILabel> ().text = Func_format_datatime(mi.MsgTimeVar);
 						} else {
 							Func_CreateMsgItem (mi);
 						}
@@ -379,7 +378,7 @@ namespace PelleVex
 			{
 				// Each row's name must parse as an int, and a non-numeric name throws
 				// FormatException.
-				if (messageid == int.Parse(lItemVar [i].name))
+				if (messageid == int.Parse(lItemVar [i].name) && lItemVar [i].activeSelf)
 				{
 					GameObject msgItem = lItemVar[i];
 					msgItem.SetActive (true);
