@@ -441,7 +441,7 @@ namespace PelleVex
 
                 // "-" marks a missing reply. It shows the default reply text, and the reply time
                 // is left empty.
-                if (x[2] == "-")
+                if (x.Length < 3 || x[2] == "-")
                 {
                     item.transform.FindChild("Reply_text").GetComponent<UILabel>().text = GATextManager.Instance.GetByID("190011");
 
@@ -452,7 +452,7 @@ namespace PelleVex
                     item.transform.FindChild("Reply_text").GetComponent<UILabel>().text = x[2];
                 }
 
-                if (x[3] == "-")
+                if (x.Length < 4 || x[3] == "-")
                 {
                     item.transform.FindChild("Reply_time").GetComponent<UILabel>().text = string.Empty;
                 }
