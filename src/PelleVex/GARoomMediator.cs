@@ -519,7 +519,7 @@ namespace PelleVex
                             for (var i = 0; i < _speplayways.Count; i++)
                             {
                                 var _index = _speplayways[i]; ;
-                                if (_index < _spewayarray.Length)
+                                if (_spewayarray != null && _index < _spewayarray.Length)
                                 {
                                     _spewaysmsg += GATextManager.Instance.GetByID(_spewayarray[_index]);
                                 }
@@ -535,7 +535,7 @@ namespace PelleVex
                                 _spewaysmsg += GATextManager.Instance.GetByID("340028");
                             }
 
-                            if (friendroom.cost_way < _costwayarray.Length)
+                            if (_costwayarray != null && friendroom.cost_way < _costwayarray.Length)
                             {
                                 _spewaysmsg += GATextManager.Instance.GetByID(_costwayarray[friendroom.cost_way]);
                             }
