@@ -451,7 +451,7 @@ namespace PelleVex
             FriendPanelVar.Find("CreatTable/MainBK/Detail/" + (5) + "/tab2/" + 0 + "/2").gameObject.SetActive(sArr[2].Equals("0") ? false : true);
 
             //群发
-            textByIDVar = GATextManager.Instance.GetByID(textKeyManagerVar.sArraySetShowCostWayVar[iIndexVar + 1]);
+            textByIDVar = GATextManager.Instance.GetByID(textKeyManagerVar.sArraySetShowCostWayVar[iIndexVar + 2]);
             sArr = textByIDVar.Split(new char[] { ',' });
             FriendPanelVar.Find("CreatTable/MainBK/Detail/" + (1) + "/tab2/" + 2 + "/0").gameObject.SetActive(sArr[0].Equals("0") ? false : true);
             FriendPanelVar.Find("CreatTable/MainBK/Detail/" + (1) + "/tab2/" + 2 + "/1").gameObject.SetActive(sArr[1].Equals("0") ? false : true);
