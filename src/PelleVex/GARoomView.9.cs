@@ -448,7 +448,8 @@ namespace PelleVex
             // are already in their final positions.
             this.sordGameObject();
 
-            GameObject toggle = this.FriendPanelVar.Find("CreatTable/MainBK/tab/Grid/" + defaultGameMode + "/Toggle").gameObject;
+            Transform toggleTrans = this.FriendPanelVar.Find("CreatTable/MainBK/tab/Grid/" + defaultGameMode + "/Toggle");
+            GameObject toggle = toggleTrans != null ? toggleTrans.gameObject : null;
             if (toggle != null)
             {
                 toggle.GetComponent<UIToggle>().Set(true, true);
