@@ -485,6 +485,10 @@ namespace PelleVex
             if (success)
             {
                 ///重新显示上一个节目
+                if (ViewComponent == null)
+                {
+                    Func_Init();
+                }
                 SendNotification(SHOWSELECTPANEL);
             }
             else
