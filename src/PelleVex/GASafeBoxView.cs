@@ -1109,7 +1109,7 @@ namespace PelleVex
                 // When the carried amount is smaller than one step, only whole units are moved.
                 // With beans, carrying 250000 against a step of 500000 moves 200000 and leaves
                 // 50000. If less than one unit is carried, nothing moves.
-                if (suishenVar % (safetype == 1 ? 100 : 100000) > 0)
+                if (suishenVar % (safetype == 1 ? 100 : 100000) >= 0)
                 {
                     if (suishenVar / (safetype == 1 ? 100 : 100000) > 0)
                     {
