@@ -405,10 +405,9 @@ public class GASetAddressView : GAViewBase
 				this.eArea(this._sAreaVar);
 			}
 		} else {
-			// When the area grid is empty, the city id stands in for the area. This path applies
-			// only if no area list has been shown yet; a city with areas has already filled the
-			// grid.
-			if (_areaVar.Find("Grid").childCount == 0) {
+			// When the area list is not on screen, the city id stands in for the area. This path
+			// applies only before the area step; a city with areas shows its list first.
+			if (!_areaVar.gameObject.activeSelf) {
 				_sAreaVar = _sCityVar;
 				if (this.eArea != null) {
 					proxyVar.CurArea = _sAreaVar;
