@@ -164,8 +164,8 @@ namespace PelleVex
 		}
 
 		/// <summary>
-		/// Builds a fresh order id on every call, so it differs from the one CZGetBabaOrderInfo
-		/// stores for the same payment.
+		/// Builds a fresh order id on every call. CZGetBabaOrderInfo reads it back from the
+		/// returned url, so the stored order matches the one sent.
 		/// </summary>
 		private string getUrl(string urlhead, string price)
 		{
@@ -196,7 +196,7 @@ namespace PelleVex
 				dPayOrderVar.Remove(1);
 			}
 			int num = int.Parse(playerProxyVar.MyInfo.UserIDVar);
-			string priceOrderVar = GetNewOrderId(0, num);
+			string priceOrderVar = url.Substring(url.IndexOf("&orderid=") + 9, url.IndexOf("&czdiamond=") - url.IndexOf("&orderid=") - 9);
 			GAStoreOrder value = new GAStoreOrder
 			{
 				PriceOrderVar = priceOrderVar
@@ -1034,7 +1034,7 @@ namespace PelleVex
 
 		/// <summary>
 		/// A recommended item, when there is one, is placed at key 0 and removed from the copy. The
-		/// rest are keyed by their new position, so key 0 is written twice and Add throws. With no
+		/// rest follow it from key 1 in their new order. With no
 		/// recommendation, items keep their indexes. The callback fires once here and again from
 		/// InitDiamondDate.
 		/// </summary>
@@ -1060,7 +1060,7 @@ namespace PelleVex
 				for (int i = 0; i < list2.Count; i++)
 				{
 					RenvoVio.BaseCom.RechargeItem rechargeItem2 = list2[i];
-					int recommend = i;
+					int recommend = (curRecommendIndex >= 0) ? (i + 1) : i;
 					int get_money = rechargeItem2.get_money;
 					int send_money = rechargeItem2.send_money;
 					int pay_value = rechargeItem2.pay_value;
