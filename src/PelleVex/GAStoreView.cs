@@ -511,20 +511,12 @@ namespace PelleVex
             }
             else
             {
-                int indexV = 0;
-
-                foreach (GAItem it in value)
+                for (int _i = 0; _i < litemVar.Count; _i++)
                 {
-                    if (indexV < litemVar.Count)
-                    {
-                        Func_updateItemList(value, _xpagegrid, xproxy, type);
-                    }
-                    else
-                    {
-                        Func_createItemList(value, _xpagegrid, xproxy, type);
-                    }
-                    indexV++;
+                    GameObject.Destroy(litemVar[_i]);
                 }
+                litemVar.Clear();
+                Func_createItemList(value, _xpagegrid, xproxy, type);
             }
             _xpagegrid.parent.GetComponent<UIScrollView>().ResetPosition();
             _xpagegrid.GetComponent<UIGrid>().repositionNow = true;
@@ -607,19 +599,12 @@ namespace PelleVex
             }
             else
             {
-                int indexV = 0;
-                foreach (GAItem it in value)
+                for (int _i = 0; _i < litemVar.Count; _i++)
                 {
-                    if (indexV < litemVar.Count)
-                    {
-                        Func_updateItemList(value, _xpagegrid, xproxy, type);
-                    }
-                    else
-                    {
-                        Func_createItemList(value, _xpagegrid, xproxy, type);
-                    }
-                    indexV++;
+                    GameObject.Destroy(litemVar[_i]);
                 }
+                litemVar.Clear();
+                Func_createItemList(value, _xpagegrid, xproxy, type);
             }
             _xpagegrid.parent.GetComponent<UIScrollView>().ResetPosition();
             _xpagegrid.GetComponent<UIGrid>().repositionNow = true;
