@@ -111,10 +111,11 @@ namespace PelleVex
         /// <param name="ticketList"></param>
         public void Func_InitTicketsList(List<MatchTicket> ticketList)
         {
-            // An empty list returns before Func_DestroyItem. Items from the previous list
-            // therefore stay in the grid and keep counting down behind the no-match state.
+            // An empty list clears the items from the previous list before showing the
+            // no-match state.
             if (ticketList.Count == 0)
             {
+                Func_DestroyItem();
                 Func_SetNoTickets(false);
                 return;
             }
