@@ -573,8 +573,8 @@ namespace PelleVex
 
             countdownVar = 0;
             Main.updateEvent -= Func_UpdateTime;
-            // Every exception in the resource switch and asset start is swallowed. On failure, the
-            // "login match" mask and loading screen stay up, because nothing unlocks them here.
+            // Any exception in the resource switch and asset start is logged. On failure, the
+            // "login match" mask and loading screen are released so the player is not left locked.
             try
             {
                 BaseCom.MatchRoom matchRoom = XDataMessage.m_GameClient.curMatchRoom;
@@ -607,9 +607,12 @@ namespace PelleVex
                 XDataMessage.InitGameID(champMatchObj.gameid);
                 SendNotification("startupdategameassets", new UpdateAssetsInfo(Func_LoginMatch));
             }
-            catch
+            catch (Exception e)
             {
-
+                Debug.LogException(e);
+                isJoinMatchVar = false;
+                GAUILoading.InstanceVar.Func_Hide("login match");
+                GAUIMask.InstanceVar.Func_UnLock("login match");
             }
         }
 
