@@ -485,6 +485,7 @@ namespace PelleVex
             }
             else
             {
+                InputMng.instance.Start();
                 this.advertisement.SetActive(false);
             }
         }
