@@ -88,9 +88,12 @@ namespace PelleVex{
 				_enable = enable;
 				_valid=true;
                 // GameObject.Find returns only active objects, so a screen left inactive in the
-                // scene comes back null and Func_PostProcess fails on it.
+                // scene comes back null and is not shown.
                 _view = GameObject.Find(_name);
-                this.Func_PostProcess();
+                if (_view != null)
+                {
+                    this.Func_PostProcess();
+                }
             }
 			else {
 				_view.SetActive(enable);
