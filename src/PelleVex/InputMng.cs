@@ -64,8 +64,8 @@ namespace PelleVex
                 // Despite the names, _heightSize is the viewport width in pixels and _widthSize is
                 // its height.
                 float _widthSize = Screen.height * _viewPort.height;
-                float _offsetX = _heightSize * _viewPort.x;
-                float _offsetY = _widthSize * _viewPort.y;
+                float _offsetX = Screen.width * _viewPort.x;
+                float _offsetY = Screen.height * _viewPort.y;
 
 
                 // Touches are mapped onto a 1136x640 layout whose height is fixed at 640.
@@ -83,8 +83,8 @@ namespace PelleVex
                 float offsetDevice2Stand = (STANDARD_WIDTH - ss) * 0.5f;
                 // Scales x into the aspect-corrected width ss, then shifts it by the centering
                 // offset.
-                _x = Input.mousePosition.x / _heightSize * ss + offsetDevice2Stand - _offsetX;
-                _y = Input.mousePosition.y / _widthSize * STANDARD_HEIGHT - _offsetY;
+                _x = (Input.mousePosition.x - _offsetX) / _heightSize * ss + offsetDevice2Stand;
+                _y = (Input.mousePosition.y - _offsetY) / _widthSize * STANDARD_HEIGHT;
 
                 // Touches mapped above the 640 layout height get no click or drag effect.
                 if (_y > STANDARD_HEIGHT)
