@@ -94,9 +94,9 @@ namespace PelleVex
         {
             _isEnabled = false;
             Main.keyUpEvent -= KeyUpEvent;
-            // Detaches only guiEvent. Hiding a menu opened with ShowOnTop leaves Refresh on
-            // postGUIEvent.
+            // Detaches Refresh from both guiEvent and postGUIEvent.
             Main.guiEvent -= Refresh;
+            Main.postGUIEvent -= Refresh;
         }
 
         protected virtual void KeyUpEvent()
@@ -182,9 +182,8 @@ namespace PelleVex
         protected void AutoSizeLabel(float offsetX, ref float offsetY, GUIContent content, GUIStyle style, float lineWidth)
         {
             Vector2 size = CalcSize(style, content);
-            // The line count is truncated, so a width of 1.9 lines still draws as one unbroken
-            // label.
-            int nLines = (int)(size.x / lineWidth);
+            // The line count is rounded up, so no line holds more than lineWidth of text.
+            int nLines = Mathf.CeilToInt(size.x / lineWidth);
             string[] lineTexts = new string[nLines];
             if (nLines > 1)
             {
