@@ -68,11 +68,17 @@ namespace PelleVex
 				byte[] ab = image.bytes;
 				
 				// The feedback text and image bytes are staged here, and the save request is sent
-				// only when this returns null. Any other result leaves the screen locked and the
-				// loading indicator showing until the 30 lock expires.
+				// only when this returns null. Any other result releases the lock and the loading
+				// indicator and shows the returned message.
 				string res = SupportClient.SetUploadData("http://m.gamehall.example/feedback/feedback_save.asp",msg,imagetype,ab);
 				if(res == null)
 				SupportConnect.SendToSupportServer(DataCommand.DC_FeedBack_Save,null,FeedImageBack_callback);
+				else
+				{
+					GAUIMask.InstanceVar.Func_UnLock(NAME);
+					GAUILoading.InstanceVar.Func_Hide(NAME);
+					SendNotification("AlertMediatorshow_message_public",new AlertInfo(GATextManager.Instance.GetByID("260008"), res));
+				}
 			}
 			else
 			{
@@ -93,6 +99,8 @@ namespace PelleVex
 			switch (re_result)
 			{
 			case '0':
+				GAUIMask.InstanceVar.Func_UnLock(NAME);
+				GAUILoading.InstanceVar.Func_Hide(NAME);
 				SendNotification("AlertMediatorshow_message_public",new AlertInfo(GATextManager.Instance.GetByID("260008"), msg));
 				break;
 			case '1':
