@@ -339,6 +339,7 @@ namespace VelneRel
 	    public override void Func_BackLoginUnLoad()
 	    {
 	        base.Func_BackLoginUnLoad();
+            Main.updateEvent -= this.UpdateChampinshiInfo;
             this.SendNotification("ChampinShipRankingMediatordestroy");
             this.SendNotification("ChampionshipMediatordestroy");
 	    }
@@ -469,6 +470,7 @@ namespace VelneRel
         public override void Func_DestoryExclusiveResource()
         {
 
+            Main.updateEvent -= this.UpdateChampinshiInfo;
             this.SendNotification("LuckBoxMediatordestroy");
             this.SendNotification("ChallengTaskMediatordestroy");
               
