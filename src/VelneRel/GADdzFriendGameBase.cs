@@ -525,7 +525,7 @@ namespace VelneRel
 
         public override void Func_NetWork(string msg)
         {
-            if (!string.IsNullOrEmpty(msg) && (msg.Length >= 2))
+            if (!string.IsNullOrEmpty(msg) && (msg.Length > 2))
             {
                 // The message is a seat digit, a mode digit, then a number. For "0130" this gives
                 // seat 0, mode 1 and 30. The clock is swapped for the bank timer only when the
