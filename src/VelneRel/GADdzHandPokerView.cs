@@ -135,6 +135,8 @@ namespace VelneRel
 			
 			if ((this.ddzproxyvar).IsEmptyDesk) {
 				GADdzSoundHelper.instance.Func_StopEffectSound ("07");
+				instance.isSendOverVar = true;
+				instance.isSendPokerVar = false;
 				yield break;
 			}
 			
@@ -146,10 +148,8 @@ namespace VelneRel
 					if (num2 > 0 && num2 < 55) {
 						instance.lMyPokerVar.Add (instance.Func_CreatePokerById (num2, (this)._pokerparvar.transform, (this)._pokernomalvar));
 						
-						// Index j follows data0, not the list; after a skipped id the wrong card
-						// is hidden or the index runs past the end. The empty catch swallows the
-						// error.
-						instance.lMyPokerVar[j].gameObject.SetActive(false);
+						// The card just added is hidden until the layout loop below shows it.
+						instance.lMyPokerVar[instance.lMyPokerVar.Count - 1].gameObject.SetActive(false);
 					}
 				}
 				
