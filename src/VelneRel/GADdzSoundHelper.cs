@@ -240,7 +240,8 @@ namespace VelneRel
             }
             if (flag)
             {
-                Func_PlayHeroSoundEffect(usite, "19", HeroAction.GuanPai);
+                float length1 = Func_PlayHeroSoundEffect(usite, "19", HeroAction.GuanPai);
+                Main.instance.StartCoroutine(Func_PlayCardSoundWarning(length1, usite));
 
             }
             else
