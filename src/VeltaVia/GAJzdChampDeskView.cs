@@ -25,12 +25,12 @@ namespace VeltaVia
             UIEventListener.Get(this._myHeadVar).onPress += new UIEventListener.BoolDelegate(this.Func_OnPressMyHead);
 
             MatchRoom matchRoom = XDataMessage.m_GameClient.curMatchRoom;
-            if (matchRoom != null)
+            ChampMatchObj matchObj = (matchRoom != null) ? matchRoom.GetCurChampMatchObj() : null;
+            ChampMatch_Ranking rank = (matchObj != null) ? matchObj.champmatch_Ranking : null;
+            if (rank != null)
             {
-                // Unlike the update path below, neither the match object nor its ranking is
-                // null-checked here, so both must exist whenever a match room does.
-                ChampMatchObj matchObj = matchRoom.GetCurChampMatchObj();
-                ChampMatch_Ranking rank = matchObj.champmatch_Ranking;
+                // As in the update path below, the panel is filled only when room, match
+                // and ranking all exist.
 
                 this._champininfoVar.SetActive(true);
                 this._anchorrbVar.Find("scenelevel").GetComponent<UILabel>().text = GATextManager.Instance.GetByID("250086", matchObj.match_name);
