@@ -191,6 +191,7 @@ namespace VeltaVia
         }
         public override void Func_BackLoginUnLoad()
         {
+            Main.updateEvent -= Func_UpdateChampinshiInfo;
             base.Func_BackLoginUnLoad();
             // The championship panels are destroyed after the base unload has run.
             SendNotification("ChampinShipRankingMediatordestroy");
