@@ -453,11 +453,11 @@ namespace VeltaVia
             GAJzdDeskProxy jzdproxy = GameFacade.Instance.RetrieveProxy("JzdDeskProxy") as GAJzdDeskProxy;
             if (dinfo.NsiteVar < 0 || dinfo.NsiteVar > 2)
                 return;
+            Func_SetAllDizhuIconHide();
             if (dinfo.NsiteVar == jzdproxy.NDizhuSiteVar && dinfo.ActicveVar)
             {
                 _dizhuIconVar[dinfo.NsiteVar].SetActive(true);
             }
-            Func_SetAllDizhuIconHide();
         }
         public virtual void Func_SetAllDizhuIconHide()
         {
