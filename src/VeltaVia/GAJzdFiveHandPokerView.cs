@@ -101,6 +101,7 @@ namespace VeltaVia
                         j = j - 1;
                     }
                 }
+                int pos = 0;
                 for (int i = 0; i < data0.Length; i++)
                 {
                     int a = int.Parse(data0[i]);
@@ -109,24 +110,28 @@ namespace VeltaVia
                     if (a > 0 && a < 55)
                     {
                         int isp = 0;
+                        GameObject card = null;
                         for (int j = 0; j < ddzpoker.lMyPokerVar.Count; j++)
                         {
                             int c = int.Parse(ddzpoker.lMyPokerVar[j].name);
                             if (c == a)
                             {
+                                card = ddzpoker.lMyPokerVar[j];
                                 isp = 1;
                                 break;
                             }
                         }
                         if (isp == 0)
                         {
-                            // New cards are inserted at their index in data0, so the list keeps
-                            // the order of the dealt data for the layout below.
-                            ddzpoker.lMyPokerVar.Insert(i, ddzpoker.Func_CreatePokerById(a, _pokerparVar.transform, _pokernomalVar));
+                            // New cards are inserted at their position among the valid cards of
+                            // data0, so the list keeps the order of the dealt data for the layout below.
+                            card = ddzpoker.Func_CreatePokerById(a, _pokerparVar.transform, _pokernomalVar);
+                            ddzpoker.lMyPokerVar.Insert(Math.Min(pos, ddzpoker.lMyPokerVar.Count), card);
                         }
 
                         // Cards start hidden and are shown one at a time by the coroutine below.
-                        ddzpoker.lMyPokerVar[i].gameObject.SetActive(false);
+                        card.gameObject.SetActive(false);
+                        pos++;
                     }
                 }
             }
