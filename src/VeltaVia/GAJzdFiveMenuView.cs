@@ -536,8 +536,8 @@ namespace VeltaVia
 				thdrdBtnsVar.SetActive (false);
 				fourdBtnsVar.SetActive (false);
 				fifrdBtnsVar.SetActive (false);
-				if (site == 0) {
-					// First round at seat 0 needs parts[3]. With only three fields this throws.
+				if (site == 0 && parts.Length > 3) {
+					// First round at seat 0 reads parts[3]. With only three fields no group is shown.
 					var meishi = parts [3];
 					fstrdBtnsVar.SetActive (true);
 					// "0" shows meishi and hides nianliu and callFriend. Any other value shows
