@@ -131,7 +131,7 @@ namespace VeltaVia
         {
             GAPokerManager instance = GAPokerManager.instance;
             // These two flags tell Func_UpdateMypokers to wait until the deal finishes. Both are
-            // reset only at the end of this coroutine.
+            // reset whenever this coroutine ends.
             instance.isSendOverVar = false;
             instance.isSendPokerVar = true;
             float cellwidth = instance.Func_UpdateCellwidthByPokercount(data0.Length);
@@ -141,6 +141,8 @@ namespace VeltaVia
             {
                 this.Func_ClearMyHandPoker();
                 GAJzdSoundHelper.instance.Func_StopEffectSound("07");
+                instance.isSendOverVar = true;
+                instance.isSendPokerVar = false;
                 yield break;
             }
             try
@@ -224,6 +226,8 @@ namespace VeltaVia
                 if (this.ddzproxyVar.IsEmptyDeskVar)
                 {
                     this.Func_ClearMyHandPoker();
+                    instance.isSendOverVar = true;
+                    instance.isSendPokerVar = false;
                     yield break;
                 }
                 // Second pass: each card flips from 180 degrees to face-up and is renamed to the
