@@ -285,6 +285,7 @@ namespace VeltaVia {
 				this.settlementParentVar.SetActive(true);
 				this._bgVar.SetActive(false);
 				this._pingjuBgVar.SetActive(false);
+				this.pingjuParVar.SetActive(false);
 				// score[3] == "0" is treated as a draw and no per-seat scores are shown; this
 				// needs at least four entries in score.
 				if (score[3] == "0")
