@@ -443,13 +443,13 @@ namespace VeltaVia
 			{
 				return;
 			}
-			if (msg.Length < 2)
+			if (msg.Length < 3)
 			{
 				return;
 			}
 			// Site digit first, then a flag digit, then the seconds; "3015" gives site 3, flag 0
-			// and 15 seconds. A message of exactly two characters reaches Convert.ToInt32 with an
-			// empty string, which throws FormatException, and any non-digit tail throws too.
+			// and 15 seconds. A message without seconds is ignored above, and any non-digit tail
+			// throws FormatException.
 			int num = (int)(msg[0] - '0');
 			int num2 = (int)(msg[1] - '0');
 			int num3 = Convert.ToInt32(msg.Substring(2));
