@@ -106,7 +106,7 @@ namespace VeltaVia
                     SendNotification("JzdDeskMediatorshoweventicons", new GADeskInfo(ddzproxyVar.NChuaiSiteVar, EventIcon.Chuai));
                     if (jIndex < 4)
                     {
-                        SendNotification("JzdMenuMediatorshowusercalltextlabel", new TextInfo(ddzproxyVar.NDizhuSiteVar, TextInfo.chuai[1]));
+                        SendNotification("JzdMenuMediatorshowusercalltextlabel", new TextInfo(ddzproxyVar.NChuaiSiteVar, TextInfo.chuai[1]));
                     }
                 }
                 if (ddzproxyVar.NFanChuaiSiteVar != -1)
