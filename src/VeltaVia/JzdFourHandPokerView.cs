@@ -103,30 +103,32 @@ namespace VeltaVia
 					if (num2 > 0)
 					{
 						int num3 = 0;
+						int num5 = Math.Min(j, gapokerManager.lMyPokerVar.Count);
 						for (int k = 0; k < gapokerManager.lMyPokerVar.Count; k++)
 						{
 							int num4 = int.Parse(gapokerManager.lMyPokerVar[k].name);
 							if (num4 == num2)
 							{
 								num3 = 1;
+								num5 = k;
 								break;
 							}
 						}
 						if (num3 == 0)
 						{
-							// Inserting at j keeps the list in the same order as data0, so
-							// position j on screen matches entry j of the hand; entries of 0 or
-							// less are skipped and create no card.
-							gapokerManager.lMyPokerVar.Insert(j, gapokerManager.Func_CreatePokerById(num2, this._pokerparVar.transform, this._pokernomalVar));
+							// Inserting at j, or at the end of a shorter list, keeps the list in the
+							// same order as data0; entries of 0 or less are skipped and create no card.
+							gapokerManager.lMyPokerVar.Insert(num5, gapokerManager.Func_CreatePokerById(num2, this._pokerparVar.transform, this._pokernomalVar));
 						}
 						// Cards stay hidden until the dealing coroutine places and shows them one
 						// at a time.
-						gapokerManager.lMyPokerVar[j].gameObject.SetActive(false);
+						gapokerManager.lMyPokerVar[num5].gameObject.SetActive(false);
 					}
 				}
 			}
-			catch
+			catch (Exception ex)
 			{
+				Debug.LogException(ex);
 			}
 			Main.instance.StartCoroutine(this.Func_PlayPokerSelf(data0, data1));
 		}
