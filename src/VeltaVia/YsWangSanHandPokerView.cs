@@ -215,9 +215,9 @@ namespace VeltaVia
 						i--;
 					}
 				}
-				// Ids of 0 or less are skipped. A missing card is inserted at its index in data0,
-				// so the list follows data0's order only while every earlier entry is a positive
-				// id.
+				// Ids of 0 or less are skipped. A missing card is inserted at its index among the
+				// positive ids of data0, so the list follows data0's order.
+				int num6 = 0;
 				for (int j = 0; j < data0.Length; j++)
 				{
 					int num3 = int.Parse(data0[j]);
@@ -235,10 +235,11 @@ namespace VeltaVia
 						}
 						if (num4 == 0)
 						{
-							instance.lMyPokerVar.Insert(j, instance.Func_CreateYsWangSanPokerById(num3, this._pokerparVar.transform, this._pokernomalVar));
+							instance.lMyPokerVar.Insert(num6, instance.Func_CreateYsWangSanPokerById(num3, this._pokerparVar.transform, this._pokernomalVar));
 						}
 						// Cards are hidden here and shown one by one by PlayPokerSelfRoutine.
-						instance.lMyPokerVar[j].gameObject.SetActive(false);
+						instance.lMyPokerVar[num6].gameObject.SetActive(false);
+						num6++;
 					}
 				}
 			}
