@@ -748,7 +748,7 @@ namespace ZenvaNo
 				return ;
 			}
 			// 每帧的数值
-			iRandomVar = randomVar.Next(iRandomVar,iRandomVar + iWinCountVar / 25);
+			iRandomVar = randomVar.Next(iRandomVar + 1,iRandomVar + 2 + iWinCountVar / 25);
 			// Clamp so the label ends exactly on the target. Then unhook and schedule the next
 			// round after one second.
 			if (iRandomVar >= iRandomMaxVar)
@@ -1090,6 +1090,7 @@ namespace ZenvaNo
                     if ((decimal)fTempArrayTimes[j] + iTempDistanceA == 400)
                     {
                         fTempArrayTimes[j] = 400;
+                        fTempArrayTimes[1] = 400;
                         iTempDistanceA = (decimal)0.0;
                     }
                 }
@@ -1273,7 +1274,7 @@ namespace ZenvaNo
 				return ;
 			}
 			// 每帧的数值
-			iRandomVar = randomVar.Next(iRandomVar,iRandomVar + iWinCountVar / 49);
+			iRandomVar = randomVar.Next(iRandomVar + 1,iRandomVar + 2 + iWinCountVar / 49);
 			if (iRandomVar >= iWinCountVar)
 			{
 				iRandomVar = iWinCountVar;
@@ -1328,7 +1329,7 @@ namespace ZenvaNo
 			}
 
 			// 每帧的数值
-			iRandomVar = randomVar.Next(iRandomVar,iRandomVar + iWinCountVar / 49);
+			iRandomVar = randomVar.Next(iRandomVar + 1,iRandomVar + 2 + iWinCountVar / 49);
 			if (iRandomVar >= iWinCountVar)
 			{
 				iRandomVar = iWinCountVar;
