@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 
 /// <summary>
 /// Editor helper that restores tile images from the Save label's text and logs their current layout
@@ -50,8 +51,8 @@ public class getData : MonoBehaviour
 			GameObject item=GameObject.Instantiate(itemBase) as GameObject;
 			item.name = "SpriteItem ("+i+")";
 			item.transform.parent=gobj.transform;
-			int dataX = Convert.ToInt32(data [1]);
-			int dataY = Convert.ToInt32(data [2]);
+			float dataX = float.Parse(data [1], CultureInfo.InvariantCulture);
+			float dataY = float.Parse(data [2], CultureInfo.InvariantCulture);
 			item.transform.localPosition = new Vector3(dataX,dataY,0);
 			item.transform.localScale = Vector3.one;
 			item.GetComponent<UISprite>().spriteName = data[0];				//设置图片名字
@@ -86,11 +87,11 @@ public class getData : MonoBehaviour
 					Transform items=gobj.transform.Find(itemName+" ("+index+")");
 					ImageData+=items.GetComponent<UISprite>().spriteName;				//拿取物体中图片名字
 					ImageData+=",";
-					// Floats are written with the current culture's format, and init reads them
-					// back as integers, so only whole-number positions round-trip.
-					ImageData+=items.localPosition.x;
+					// Floats are written with the invariant culture's format, and init reads them
+					// back the same way, so positions round-trip.
+					ImageData+=items.localPosition.x.ToString(CultureInfo.InvariantCulture);
 					ImageData+=",";
-					ImageData+=items.localPosition.y;		
+					ImageData+=items.localPosition.y.ToString(CultureInfo.InvariantCulture);		
 					ImageData+=";";
 					index++;
 				}
