@@ -760,10 +760,9 @@ namespace CalneLor
         public override void Func_NetWork(string msg)
         {
             // Layout: a seat digit, a flag digit, then the score. Example: "3012" gives seat 3,
-            // flag 0 and score 12, which starts the store timer for seat "3". Exactly 2 characters
-            // leaves an empty score, and Convert.ToInt32 throws FormatException on it, as it does
-            // on a non-digit.
-            if (msg == null || msg.Length < 2)
+            // flag 0 and score 12, which starts the store timer for seat "3". A message without a
+            // score is ignored; Convert.ToInt32 throws FormatException on a non-digit.
+            if (msg == null || msg.Length < 3)
             {
                 return;
             }

@@ -874,14 +874,14 @@ namespace CalneLor
 
         public override void Func_NetWork(string msg)
         {
-            if (msg == null || msg.Length < 2)
+            if (msg == null || msg.Length < 3)
             {
                 return;
             }
 
             char test = msg[0];
             // Layout is one digit for the site, one digit for a flag, then a number. Messages
-            // shorter than two characters are dropped by the check above.
+            // without the number are dropped by the check above.
             int site = Convert.ToInt32(test.ToString());
 
             char flag = msg[1];

@@ -1118,7 +1118,7 @@ namespace CalneLor
             // "3142" gives state 3, signal 1 and device 42. Each of the first two characters must
             // be a digit, or Convert.ToInt32 throws FormatException.
             if (((msg == null) 
-                        || (msg.Length < 2)))
+                        || (msg.Length < 3)))
             {
                 return;
             }

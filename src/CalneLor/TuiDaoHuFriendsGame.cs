@@ -763,9 +763,8 @@ namespace CalneLor
             {
                 // Expected format is one digit, one digit, then an integer. For example, "1030"
                 // gives num=1, num2=0, num3=30, which starts the store timer with 30 for seat "1".
-                // Shorter messages are ignored. A non-digit throws FormatException, and so does a
-                // message of exactly two characters, because Substring(2) is then empty.
-                if ((msg != null) && (msg.Length >= 2))
+                // Messages without the integer are ignored. A non-digit throws FormatException.
+                if ((msg != null) && (msg.Length > 2))
                 {
                     char ch = msg[0];
                     int num = Convert.ToInt32(ch.ToString());

@@ -764,7 +764,7 @@ namespace CalneLor
 
         public override void Func_NetWork(string msg)
         {
-            if (msg == null || msg.Length < 2)
+            if (msg == null || msg.Length < 3)
             {
                 return;
             }

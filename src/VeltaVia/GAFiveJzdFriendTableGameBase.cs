@@ -390,9 +390,8 @@ namespace VeltaVia
 		public override void Func_NetWork(string msg)
 		{
 			// Guards the two leading single-digit fields read below; with "" or one character
-			// nothing is shown. A message of exactly two characters still reaches Substring(2),
-			// which yields "" and makes Convert.ToInt32 throw.
-			if (string.IsNullOrEmpty(msg) || msg.Length < 2)
+			// nothing is shown, nor with two, which leave no seconds for Substring(2).
+			if (string.IsNullOrEmpty(msg) || msg.Length < 3)
 				return;
 
 			// Each leading character is a digit turned into its value by subtracting '0'. For

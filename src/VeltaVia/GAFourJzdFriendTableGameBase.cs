@@ -586,7 +586,7 @@ namespace VeltaVia
         /// <param name="msg"></param>
         public override void Func_NetWork(string msg)
         {
-            if (string.IsNullOrEmpty(msg) || msg.Length < 2)
+            if (string.IsNullOrEmpty(msg) || msg.Length < 3)
             {
                 return;
             }
