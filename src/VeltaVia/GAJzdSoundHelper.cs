@@ -309,15 +309,15 @@ namespace VeltaVia
             userSex = Func_GetUserSexBySite(usite);
             bool isGuanPai = false;
             // Types 2 and 3 that follow another player's play are treated as beating the previous
-            // play, and only the generic "19" line is spoken. No low-card warning coroutine is
-            // started on this path.
+            // play, and only the generic "19" line is spoken before the low-card warning.
             if (hvalue > 1 && hvalue < 4 && !isfristsite)//管牌
             {
                 isGuanPai = true;
             }
             if (isGuanPai)
             {
-                Func_PlayHeroSoundEffect(usite, "19", HeroAction.GuanPai);
+                float guanLen = Func_PlayHeroSoundEffect(usite, "19", HeroAction.GuanPai);
+                Main.instance.StartCoroutine(Func_PlayCardSoundWarning(guanLen, usite));
             }
             else
             {
