@@ -246,7 +246,7 @@ namespace CalneLor
                     // Under auto-play, flags 4, 5, 7 and 8 are zeroed in the local array.
                     // ActionList and DealAutoPlay below read this array, so they never see those
                     // flags.
-                    if (strSplit[4].Equals("1") || strSplit[5].Equals("1") || strSplit[7].Equals("1") || strSplit[8].Equals("1"))
+                    if (strSplit.Length > 8 && (strSplit[4].Equals("1") || strSplit[5].Equals("1") || strSplit[7].Equals("1") || strSplit[8].Equals("1")))
                     {
                         strSplit[4] = "0";
                         strSplit[5] = "0";
@@ -698,7 +698,7 @@ namespace CalneLor
                 // none, and played cards split by ',' or "0" for none.
                 string[] myflowers = strSplit[13].Split(new char[] { '_' });
                 sb2.Append(myflowers[0] + ";");
-                int myCount = myflowers[0].Length;
+                int myCount = myflowers[0].Split(',').Length;
                 if ((myCount % 3) == 2)
                 {
                     site = GAPlayerSite.MySite;

@@ -766,10 +766,10 @@ public class TuiDaoHuMajongGameBase : GAMahjongGameBase
             base.SendNotification("DeskMediatorupdate num", null, null);
             string[] strArray2 = strArray[10].Split(new char[] { '_' });
             builder2.Append(strArray2[0] + ";");
-            int length = strArray2[0].Length;
+            int length = strArray2[0].Split(',').Length;
             // The seat whose count satisfies count % 3 == 2 becomes the banker. Seats are checked
             // in the order mine, Right, Opposite, Left, so a later match overrides an earlier one.
-            // For this client's seat, the character length of the hand text is used; for the
+            // For this client's seat, the number of tiles in the hand text is used; for the
             // others, the parsed number.
             if ((length % 3) == 2)
             {
