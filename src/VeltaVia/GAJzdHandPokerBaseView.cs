@@ -159,6 +159,7 @@ namespace VeltaVia
                         index--;
                     }
                 }
+                int pos = 0;
                 for (int i = 0; i < data0.Length; i++)
                 {
                     int num3 = int.Parse(data0[i]);
@@ -177,12 +178,13 @@ namespace VeltaVia
                         }
                         if (num4 == 0)
                         {
-                            // Inserting at i keeps the list in the order of data0. This only holds
-                            // while existing cards already sit in that same order.
-                            instance.lMyPokerVar.Insert(i, instance.Func_CreatePokerById(num3, this._pokerparVar.transform, this._pokernomalVar));
+                            // Inserting at the count of valid cards so far keeps the list in the
+                            // order of data0, while existing cards already sit in that same order.
+                            instance.lMyPokerVar.Insert(pos, instance.Func_CreatePokerById(num3, this._pokerparVar.transform, this._pokernomalVar));
                         }
                         // Cards stay hidden here and are only shown by the staggered loop below.
-                        instance.lMyPokerVar[i].gameObject.SetActive(false);
+                        instance.lMyPokerVar[pos].gameObject.SetActive(false);
+                        pos++;
                     }
                 }
             }
