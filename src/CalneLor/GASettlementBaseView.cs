@@ -485,6 +485,7 @@ namespace CalneLor
       this._allFan = 0;
       int num2 = 0;
       AnimationEventListener animationEventListener1 = null;
+      AnimationEventListener.Get(this._panelfan.Find("arrow").gameObject).callBack -= new AnimationEventListener.GameObjectDelegate(this.Func_FinishArrow);
       AnimationEventListener.Get(this._panelfan.Find("arrow").gameObject).callBack += new AnimationEventListener.GameObjectDelegate(this.Func_FinishArrow);
       foreach (string key in this.gProxy.Fans.Keys)
       {
