@@ -41,6 +41,14 @@ namespace Game.Tests
             host.Click("GameWorld/RoomType/RoomPanel/FriendPage/MainBK/CreateRoom");
             Assert.True(host.Until(() => Shown(create + "MainBK/tab/Grid/3/Toggle"), 300), "rules screen");
 
+            // the rules' help from the help button: picking TuiDaoHu in its list opens the rules window, done loading
+            const string help = "GameWorld/Help/Help_FanXing/";
+            host.Click("GameWorld/RoomType/RoomPanel/FriendPage/RuleShowBtn");
+            ClickWhenReady("GameWorld/HelpMain/Main/List/Scroll View/Grid/3");
+            Assert.True(host.Until(() => Shown(help + "FanXing") && !Shown("GameWorld/Common/Res_loadin_g(Clone)/Texture"), 300), "rules window\n" + host.Show());
+            host.Click(help + "BG/btnExit");
+            Assert.True(host.Until(() => !Shown(help), 60), "rules page closed");
+
             // MengCun's tab, its four-people mode; 16 games; the base score one step up
             host.Click(create + "MainBK/tab/Grid/3/Toggle");
             Assert.True(host.Until(() => Shown(rules + "tab0/0/Toggle"), 60), "MengCun's rules");
