@@ -172,6 +172,8 @@ namespace Game.Tests
             ClickWhenReady("GameWorld/BackPack/BackPackPanel/BK3/SafeBoxBtn");
             ClickWhenReady("GameWorld/SafeBox/SafeBoxPanel/BindingPenl/BindingBtn");
             BindPhone(account);
+            // With the phone bound, the safe box comes back at its select panel.
+            Assert.True(host.Until(() => Shown("GameWorld/SafeBox/SafeBoxPanel/SelectPenl/S_DouBtn"), 300), "safe box back after the bind");
             ClickWhenReady("GameWorld/BackPack/BackPackPanel/BK3/SafeBoxBtn");
             ClickWhenReady("GameWorld/SafeBox/SafeBoxPanel/SelectPenl/S_DouBtn");
             const string Password = "GameWorld/SafeBox/SafeBoxPanel/SetSecurityPanel/";
