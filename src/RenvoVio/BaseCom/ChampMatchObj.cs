@@ -77,7 +77,7 @@ namespace RenvoVio.BaseCom
             }
             return m;
         }
-        // Added by helper "screens" (issue 8, the match screens): the match's and the player's
+        // The match's and the player's
         // state, the standing, the sign-up window and what the top price match list shows.
         public ChampMatch_State match_state;
         public UserChMatch_State user_mstate;

@@ -1,4 +1,3 @@
-// Written by helper "screens" (issue 8: match screens).
 namespace RenvoVio.BaseCom
 {
     /// <summary>

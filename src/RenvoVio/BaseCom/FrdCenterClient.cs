@@ -1,4 +1,4 @@
-// Written by helper "screens" (issue 8: lobby screens, friend rooms). The hall's answers
+// The hall's answers
 // FROOMS, FROOMINFO, FADBAN and FCLUBS are read by OnHallData.
 using System;
 using System.Collections.Generic;

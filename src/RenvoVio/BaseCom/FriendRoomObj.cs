@@ -1,4 +1,3 @@
-// Written by helper "screens" (issue 8: lobby screens, friend rooms).
 using System.Collections.Generic;
 
 namespace RenvoVio.BaseCom

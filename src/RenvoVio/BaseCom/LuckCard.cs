@@ -1,4 +1,3 @@
-// Written by helper "screens" (issue 8: lobby screens).
 using System;
 using System.Collections.Generic;
 

@@ -1,4 +1,4 @@
-// Written by helper "screens" (issue 8, luck box screens); GameClient.GetLuckWheel returns the wheel of the table.
+// GameClient.GetLuckWheel returns the wheel of the table.
 using System;
 using System.Collections.Generic;
 

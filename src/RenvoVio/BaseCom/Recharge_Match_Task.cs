@@ -1,4 +1,3 @@
-// Written by helper "screens" (issue 8: lobby screens, phone bill match).
 namespace RenvoVio.BaseCom
 {
     /// <summary>

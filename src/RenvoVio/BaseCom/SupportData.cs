@@ -1,4 +1,4 @@
-// Written by helper "screens" (issue 8: lobby screens). SupportClient calls OnReply with each
+// SupportClient calls OnReply with each
 // answer before the game's callback runs, so the lists below are filled when it reads them.
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Written by helper "screens" (issue 8, month card screen); GameClient.GetVipMonthCard returns VipMonthCard.my_card.
+// GameClient.GetVipMonthCard returns VipMonthCard.my_card.
 namespace RenvoVio.BaseCom
 {
     /// <summary>

@@ -1,6 +1,6 @@
 // Stand-in for the game's servers: the support server's commands of the account screens (bind and
 // unbind a phone with a code, the code to change the password, ID verification, head portrait,
-// home town). Written by helper "account". No SMS is sent: the codes stay in AccountState.
+// home town). No SMS is sent: the codes stay in AccountState.
 using System;
 using System.Collections.Generic;
 using Server.Hall;

@@ -1,5 +1,5 @@
 // Stand-in for the game's servers: the support server's backpack commands (the goods each player
-// holds, and using a treasure box for beans or diamonds). Written by helper "mall" (issue 8).
+// holds, and using a treasure box for beans or diamonds).
 using System;
 using System.Collections.Generic;
 using Server.Hall;

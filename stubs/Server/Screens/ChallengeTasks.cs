@@ -1,7 +1,7 @@
 // Stand-in for the game's servers: the challenge tasks of plain-room mahjong tables (LpRenWu). After a
 // hand a player with no task running is offered one when he sits down again (the client clears the desk for it); he starts one of its three levels for its
 // beans (and lottery tickets), then each hand he wins pays that level's award for it, until the
-// task's games are won (done) or a hand is lost (failed). Written by helper "social" (issue 8).
+// task's games are won (done) or a hand is lost (failed).
 using System;
 using System.Collections.Generic;
 using Server.Hall;

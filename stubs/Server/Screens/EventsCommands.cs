@@ -1,6 +1,5 @@
 // Stand-in for the game's servers: the support server's commands of the tasks-and-events screens
 // (agent code, user recall) and the friend room hall's (friend rooms, clubs), with what each account keeps for them while the server runs.
-// Written by helper "social" (issue 8).
 using System;
 using System.Collections.Generic;
 using Server.Hall;

@@ -3,7 +3,6 @@
 // box is drawn (when the hand that fills it starts): the draw costs its beans and gives a random
 // prize of the list, and the box starts again. The table tells the player his box when a hand
 // starts and ends (WHEEL, LuckWheel.Parse).
-// Written by helper "social" (issue 8).
 using System;
 using System.Collections.Generic;
 using Server.Tables;

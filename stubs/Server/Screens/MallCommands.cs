@@ -1,7 +1,6 @@
 // Stand-in for the game's servers: the support server's mall commands: the goods (list, details,
 // stock), the player's receiving addresses, exchanges paid with the player's points (lottery
-// tickets), beans or a prize the player holds, and the orders they make. Written by helper
-// "mall" (issue 8).
+// tickets), beans or a prize the player holds, and the orders they make.
 using System;
 using System.Collections.Generic;
 using Server.Hall;

@@ -1,6 +1,5 @@
 // Stand-in for the game's servers: the support server's safe box commands (beans kept apart from
-// the player's money, taken out with the box password once one is set). Written by helper
-// "screens" (issue 8).
+// the player's money, taken out with the box password once one is set).
 using System;
 using System.Collections.Generic;
 using Server.Hall;

@@ -1,6 +1,6 @@
 // Stand-in for the game's servers: the support server's commands of the lobby screens (store and
-// recharge through the billing stand-in, month card, tasks, change name). Written by helper
-// "screens" (issue 8); the mall's commands and the prizes are in MallCommands.cs.
+// recharge through the billing stand-in, month card, tasks, change name);
+// the mall's commands and the prizes are in MallCommands.cs.
 using System;
 using System.Collections.Generic;
 using System.Text;

@@ -1,7 +1,6 @@
 // Stand-in for the game's servers: the support server's match tickets: each player holds a ticket
 // to each ticket championship of the hall (stubs/Server/Matches), that is its own six-character
-// code for the match's sign-up; a used code or a started match closes the ticket. Written by
-// helper "mall" (issue 8).
+// code for the match's sign-up; a used code or a started match closes the ticket.
 using System;
 using System.Collections.Generic;
 using System.Linq;
