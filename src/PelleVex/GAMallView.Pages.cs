@@ -8,9 +8,9 @@ namespace PelleVex
     /// <summary>
     /// The mall's page switching, its buttons and inputs (each raising its event for
     /// GAMallMediator), the address pages (list, new, modify, province/city/area pickers), the
-    /// shop and landmark pickers, the timers and the small text helpers. GAMallView.4.cs binds the
-    /// prefab's nodes to these handlers; GAMallView.5.cs and .6.cs fill the item list and the
-    /// order pages.
+    /// shop and landmark pickers, the timers and the small text helpers. GAMallView.InitView.cs
+    /// binds the prefab's nodes to these handlers; GAMallView.ItemList.cs and GAMallView.OrderPages.cs
+    /// fill the item list and the order pages.
     /// </summary>
     public partial class GAMallView
     {

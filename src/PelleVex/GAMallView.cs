@@ -933,7 +933,7 @@ namespace PelleVex
         public GAMallView(UIAsset asset)
             : base(asset)
         {
-            // The starting state that GAMallView.2.cs set (that copy stays out of the build).
+            // The starting state that GAMallView.EventsAndConstructor.cs set (that copy stays out of the build).
             categoryVar = "0";
             sortingVar = "0";
             currmainpageindexVar = 1;

@@ -3,7 +3,7 @@ using XLua;
 namespace PelleVex
 {
     /// <summary>
-    /// The hot-patch hooks of the room view's methods in GARoomView.12.cs. No patch is ever
+    /// The hot-patch hooks of the room view's methods in GARoomView.DelegatesAndCoroutines.cs. No patch is ever
     /// loaded, so they stay null and the methods run as written.
     /// </summary>
     public partial class GARoomView
