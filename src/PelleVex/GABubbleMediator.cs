@@ -78,7 +78,7 @@ namespace PelleVex
 
         private GameObject Create(GameObject template, GABubbleMessage msg)
         {
-            GameObject go = Object.Instantiate(template) as GameObject;
+            GameObject go = Object.Instantiate(template);
             go.transform.parent = msg.ParentVar;
             go.transform.localPosition = Vector3.zero;
             go.transform.localScale = Vector3.one;

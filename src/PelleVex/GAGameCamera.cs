@@ -47,7 +47,7 @@ namespace PelleVex
                 return;
             }
 
-            _cameraVar = GameObject.Instantiate(Resources.Load<GameObject>("camera/Res_camer_a")) as GameObject;
+            _cameraVar = GameObject.Instantiate(Resources.Load<GameObject>("camera/Res_camer_a"));
             _cameraVar.name = "Camera";
             _cameraVar.transform.parent = Main.instance.transform;
 

@@ -103,7 +103,7 @@ namespace PelleVex
                 GameObject prefab = Resources.Load<GameObject>("alert/deaufltAlert");
                 if (prefab != null)
                 {
-                    deaufltAlert = Instantiate(prefab) as GameObject;
+                    deaufltAlert = Instantiate(prefab);
                     deaufltAlert.name = "deaufltAlert";
                     deaufltAlert.transform.parent = transform;
                     deaufltAlert.SetActive(false);

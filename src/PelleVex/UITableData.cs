@@ -31,7 +31,7 @@ namespace PelleVex
             {
                 if (i >= rowsVar.Count)
                 {
-                    GameObject row = Object.Instantiate(elementVar) as GameObject;
+                    GameObject row = Object.Instantiate(elementVar);
                     row.transform.parent = parentVar;
                     row.transform.localPosition = Vector3.zero;
                     row.transform.localScale = Vector3.one;

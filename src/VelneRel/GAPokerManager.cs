@@ -113,7 +113,7 @@ namespace VelneRel
         /// <summary>A card made from the template under parent, named by its id, face set.</summary>
         public GameObject Func_CreatePokerById(int id, Transform parent, GameObject template)
         {
-            GameObject go = (GameObject)Object.Instantiate(template);
+            GameObject go = Object.Instantiate(template);
             go.transform.parent = parent;
             go.transform.localPosition = Vector3.zero;
             go.transform.localScale = Vector3.one;
