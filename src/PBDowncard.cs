@@ -49,7 +49,7 @@ public class PBDowncard : PBRefreshCard
 
 	/// <summary>
 	/// Mark rotation in degrees, indexed first by this seat and then by from_site. For example,
-	/// seat 2 with from_site 0 gives -90.
+	/// seat 2 with from_site 0 gives 90.
 	/// </summary>
 	private int[] angle0 = new int[4]
 	{

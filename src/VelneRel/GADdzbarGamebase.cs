@@ -47,7 +47,7 @@ namespace VelneRel
             this.ddzproxyVar._nSetHeroHeadCount = 0;
             GAPokerManager.instance.jCountVar = 0;
             // strArray skips the leading digit, so strArray[i] is seat i's score. For
-            // "1,30,-15,-15", num is 1 and seat 0 scored 30.
+            // "130,-15,-15", num is 1 and seat 0 scored 30.
             string[] strArray = str.Substring(1).Split(new char[] { ',' });
             int num = str[0] - '0';
             string[] strings = new string[8];
