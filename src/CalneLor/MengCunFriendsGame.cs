@@ -534,11 +534,11 @@ namespace CalneLor
                 __gen_cmd.__Gen_Delegate_Imp27(this, usite);
                 return;
             }
-            // Despite its name, myPlayers collects empty seats, while otherPlayers collects
+            // emptySeats collects empty seats, while otherPlayers collects
             // occupied seats other than 0. Example: seats 1 and 3 occupied and seat 2 empty give
-            // otherPlayers "1,3" and myPlayers "2".
+            // otherPlayers "1,3" and emptySeats "2".
             string otherPlayers = string.Empty;
-            string myPlayers = string.Empty;
+            string emptySeats = string.Empty;
             foreach (PelleVex.GAPlayerSite site in System.Enum.GetValues(typeof(PelleVex.GAPlayerSite)))
             {
                 int tableId = ((int)(site));
@@ -585,13 +585,13 @@ namespace CalneLor
                                 && ((tableId != 0) 
                                 && (RenvoVio.BaseCom.GameClient.IsOnPlaying() == false))))
                     {
-                        if (string.IsNullOrEmpty(myPlayers))
+                        if (string.IsNullOrEmpty(emptySeats))
                         {
-                            myPlayers = tableId.ToString();
+                            emptySeats = tableId.ToString();
                         }
                         else
                         {
-                            myPlayers = ((myPlayers + ",") 
+                            emptySeats = ((emptySeats + ",") 
                                         + tableId.ToString());
                         }
                     }
@@ -603,7 +603,7 @@ namespace CalneLor
             if (((RenvoVio.BaseCom.FriendTable.GetGameCount() == 0) 
                         && (RenvoVio.BaseCom.GameClient.IsOnPlaying() == false)))
             {
-                this.SendNotification("GPSMediatorFlushPlayer", myPlayers, "0");
+                this.SendNotification("GPSMediatorFlushPlayer", emptySeats, "0");
                 this.SendNotification("GPSMediatorFlushPlayer", otherPlayers, "1");
             }
         }

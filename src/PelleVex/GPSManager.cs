@@ -127,14 +127,12 @@ namespace PelleVex
         public double GetDistance(double lat1, double lng1, double lat2, double lng2)
         {
             double radLat1 = rad(lat1);
-            // Holds the second latitude in radians, whatever the name says; a is therefore the
-            // latitude difference.
-            double radLng1 = rad(lat2);
-            double a = radLat1 - radLng1;
+            double radLat2 = rad(lat2);
+            double a = radLat1 - radLat2;
             double b = rad(lng1) - rad(lng2);
             // Haversine great-circle distance in radians, multiplied by the equatorial radius to
             // give metres.
-            double result = 2 * Math.Asin(Math.Sqrt(Math.Pow(Math.Sin(a / 2), 2) + Math.Cos(radLat1) * Math.Cos(radLng1) * Math.Pow(Math.Sin(b / 2), 2)));
+            double result = 2 * Math.Asin(Math.Sqrt(Math.Pow(Math.Sin(a / 2), 2) + Math.Cos(radLat1) * Math.Cos(radLat2) * Math.Pow(Math.Sin(b / 2), 2)));
             result = result * EARTH_RADIUS;
             // Keeps four decimal places, so 123.456789 m becomes 123.4568 m.
             result = Math.Round(result * 10000) / 10000;

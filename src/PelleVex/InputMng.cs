@@ -60,10 +60,8 @@ namespace PelleVex
                 _y = 0;
 
                 //当前设备宽(像素)
-                float _heightSize = Screen.width * _viewPort.width;
-                // Despite the names, _heightSize is the viewport width in pixels and _widthSize is
-                // its height.
-                float _widthSize = Screen.height * _viewPort.height;
+                float _widthSize = Screen.width * _viewPort.width;
+                float _heightSize = Screen.height * _viewPort.height;
                 float _offsetX = Screen.width * _viewPort.x;
                 float _offsetY = Screen.height * _viewPort.y;
 
@@ -77,14 +75,14 @@ namespace PelleVex
                 /// 比如1136如果是上述条件，那么就640s/(1136/960)=约等于729，之后因为安全区域问题
                 /// 对值进行修正，（730-729）/2
                 /// </summary>
-                float ss = _heightSize / _widthSize * STANDARD_HEIGHT;
+                float ss = _widthSize / _heightSize * STANDARD_HEIGHT;
                 // Centers the mapped width inside 1136. For example, 1440x640 pixels gives ss =
                 // 1440, so the offset is (1136-1440)/2 = -152 and screen x = 0 maps to -152.
                 float offsetDevice2Stand = (STANDARD_WIDTH - ss) * 0.5f;
                 // Scales x into the aspect-corrected width ss, then shifts it by the centering
                 // offset.
-                _x = (Input.mousePosition.x - _offsetX) / _heightSize * ss + offsetDevice2Stand;
-                _y = (Input.mousePosition.y - _offsetY) / _widthSize * STANDARD_HEIGHT;
+                _x = (Input.mousePosition.x - _offsetX) / _widthSize * ss + offsetDevice2Stand;
+                _y = (Input.mousePosition.y - _offsetY) / _heightSize * STANDARD_HEIGHT;
 
                 // Touches mapped above the 640 layout height get no click or drag effect.
                 if (_y > STANDARD_HEIGHT)
