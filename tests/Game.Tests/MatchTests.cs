@@ -133,11 +133,13 @@ namespace Game.Tests
             host.Release(rankButton);
             Assert.DoesNotContain(Player.Host.ActiveObjects(), g => Player.Host.PathOf(g).EndsWith("MyRanking/myScore/scoreinfo/number"));
             Assert.True(host.Until(() => room.GetMatchObj(1).match_state == ChampMatch_State.Complete_Game2, 300), "ranked after the hand");
+            Assert.True(DrawnHandPlayedOut(), "drawn hand played out");
             GameFacade.Instance.SendNotification(CalneLor.GASettlementMediator.CONTINUECURRENTGAME);
             Assert.True(host.Until(() => mj.Discards.Count == 0 && mj.GetHandCardCount >= 13, 1800), "second hand\n" + host.Show());
             Assert.True(host.Until(() => room.GetMatchObj(1).match_state == ChampMatch_State.Finish, 4500), "match over");
             Assert.True(host.Until(() => Shown("GameWorld/Desk/0/settlement/Panel_fan") || Shown("GameWorld/Desk/0/settlement/Panel_fen")
                 || Shown("GameWorld/Desk/0/settlement/Panel_liu"), 300), "last settlement");
+            Assert.True(DrawnHandPlayedOut(), "last drawn hand played out");
             GameFacade.Instance.SendNotification(CalneLor.GASettlementMediator.CONTINUECURRENTGAME);
             Assert.True(host.Until(() => Shown("GameWorld/ChampinShipUI/settlement/Label"), 300), "final ranking\n" + host.Show("GameWorld/ChampinShipUI"));
             Assert.Equal("盐山麻将免费赛 1 5000金币", host.Text("GameWorld/ChampinShipUI/settlement/Label"));
@@ -175,6 +177,15 @@ namespace Game.Tests
             CalneLor.GAMahjongGameProxy first = mj;
             Assert.True(host.Until(() => (mj = GameFacade.Instance.RetrieveProxy(CalneLor.GAMahjongGameProxy.NAME) as CalneLor.GAMahjongGameProxy) != null
                 && mj != first && mj.GetHandCardCount >= 13, 900), "second match dealt\n" + host.Show());
+        }
+
+        /// <summary>
+        /// A drawn hand's liu-ju panel comes at once, and two seconds on the liu-ju's own show takes it down; a continue
+        /// sent sooner is undone by that show, so the settlement's continue waits for it.
+        /// </summary>
+        bool DrawnHandPlayedOut()
+        {
+            return host.Until(() => !Shown("GameWorld/Desk/0/settlement/Panel_liu"), 300);
         }
 
         /// <summary>The game's own check: a ticket code is six characters; a shorter one never reaches the hall.</summary>
