@@ -83,6 +83,7 @@ namespace CalneLor
 
             _label = _root.transform.Find("bg_mid/Label").GetComponent<UILabel>();
             _label.gameObject.SetActive(false);
+            _fenzhang = _root.transform.Find("bg_mid/fenzhang");
 
              
             deskTexture = _root.transform.Find("desk/desk").GetComponent<UITexture>();
@@ -375,8 +376,6 @@ namespace CalneLor
         {
             if (flag)
             {
-                // _fenzhang is never assigned in this class, so it must be set before this is
-                // called.
                 _fenzhang.gameObject.SetActive(true);
                 _label.gameObject.SetActive(false);
             }

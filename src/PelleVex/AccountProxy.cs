@@ -286,9 +286,8 @@ using XLua;
         [Hotfix]
         public void SaveOldData()
         {
-            // This copies the reference, not the contents, so both fields share one LoginData
-            // instance from here on.
-            _oldData = _logindata;
+            // A copy, so that what a later login attempt changes leaves the saved data as it was.
+            _oldData = _logindata.Copy();
         }
         #endregion
 
@@ -303,9 +302,8 @@ using XLua;
         public void ResetLoginData()
         {
             function_finish_ios();
-            // This restores only the reference stored by SaveOldData; fields changed on that
-            // shared object since then are not reverted.
-            _logindata = _oldData;
+            // A copy again, so that the saved data stays for the next reset.
+            _logindata = _oldData.Copy();
         }
         #endregion
 

@@ -1524,7 +1524,7 @@ namespace PelleVex
             }
             else
             {
-                var num = (var / 10000d);
+                var num = (var / 100000000d);
                 return num.ToString() + GATextManager.Instance.GetByID("260004");
             }
         }

@@ -402,10 +402,10 @@ namespace PelleVex{
 			}
 			AwardItem ai = (g.GetComponent<ButtonEvent>().parameter 
 						as AwardItem);
-			// The prize is claimable from the help panel only when the count exactly equals the
-			// maximum. Otherwise an alert is shown. On success, g is passed on, and its
-			// ButtonEvent parameter is this AwardItem.
-			if ((ai.ex_pack_count != ai.ex_pack_count_max)) {
+			// The prize is claimable from the help panel once the count reaches the maximum, as
+			// GAAwardMediator checks it. Otherwise an alert is shown. On success, g is passed on,
+			// and its ButtonEvent parameter is this AwardItem.
+			if ((ai.ex_pack_count < ai.ex_pack_count_max)) {
 				string s = GATextManager.Instance.GetByID("160020");
 				GameFacade.Instance.SendNotification("AlertMediatorshow_message_public", new AlertInfo(GATextManager.Instance.GetByID("160019"), s, GATextManager.Instance.GetByID("160021"), this.Func_AlertMatchEnd_CallBack));
 			}

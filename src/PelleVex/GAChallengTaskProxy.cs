@@ -185,8 +185,8 @@ namespace PelleVex
             var length = var.ToString().Length;
             if (length < 5) return var.ToString();
             
-            // Lengths 5 to 8 use text 260003, and 9 or more use 260004, yet both divide by 10000.
-            // Example: 123456789 gives "12345.68" plus 260004.
+            // Lengths 5 to 8 divide by 10000 with text 260003, and 9 or more divide by 100000000
+            // with text 260004. Example: 123456789 gives "1.23" plus 260004.
             if (length >= 5 && length < 9)
             {
                 
@@ -197,6 +197,9 @@ namespace PelleVex
                 if(cg.EndsWith("0")) cg =  cg.Substring(0,cg.Length - 1);
                 return cg + GATextManager.Instance.GetByID("260003");
             }
+            change = var % 100000000;
+            changechange = var / 100000000;
+            cg = changechange.ToString("0.00");
             if (change == 0)
                 return changechange.ToString() + GATextManager.Instance.GetByID("260004");
             if (cg.EndsWith("0")) cg = cg.Substring(0, cg.Length - 1);

@@ -381,7 +381,7 @@ namespace PelleVex
         /// Shortens numbers by their decimal string length. Under 5 characters prints as is. 5 to 8
         /// characters divides by 10000 and adds the 260003 text. For example, 20000 gives "2" and
         /// 12345 gives "1.23" (two decimals with trailing zeros trimmed). 9 or more characters
-        /// gives the plain quotient plus the 260004 text, so 123456789 gives 12345.6789. A minus
+        /// divides by 100000000 and adds the 260004 text, so 123456789 gives 1.23456789. A minus
         /// sign counts toward the length.
         /// </summary>
         public string Func_TarnsFormNum(double var)
@@ -410,7 +410,7 @@ namespace PelleVex
             }
             else
             {
-                double value = var / 10000;
+                double value = var / 100000000;
                 return value.ToString() + GATextManager.Instance.GetByID("260004");
             }
         }

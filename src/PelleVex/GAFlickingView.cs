@@ -256,9 +256,10 @@ public class GAFlickingView : GAViewBase
     {
         UIEventListener.Get(E_BackOffVar.gameObject).onClick += Func_BackOfFlickingCode;
         Func_SetPanelShow("EndActivityPage");
-        FR_GoodsVar.Find("name").GetComponent<UILabel>().text = GAFlickingProxy.supermarket.PrizeName;
-        FR_GoodsVar.Find("totalprice").Find("text").GetComponent<UILabel>().text = GAFlickingProxy.supermarket.PrizeValue;
-        FR_GoodsVar.Find("Change").Find("inventory").Find("text").GetComponent<UILabel>().text = GAFlickingProxy.supermarket.PrizeInventory;
+        Transform E_GoodsVar = EndActivityPageVar.Find("Goods");
+        E_GoodsVar.Find("name").GetComponent<UILabel>().text = GAFlickingProxy.supermarket.PrizeName;
+        E_GoodsVar.Find("totalprice").Find("text").GetComponent<UILabel>().text = GAFlickingProxy.supermarket.PrizeValue;
+        E_GoodsVar.Find("Change").Find("inventory").Find("text").GetComponent<UILabel>().text = GAFlickingProxy.supermarket.PrizeInventory;
     }
 
     private void Func_SetProgressBar(UIProgressBar pbar,float molecular,float denominator)

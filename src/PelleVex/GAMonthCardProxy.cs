@@ -86,7 +86,7 @@ namespace PelleVex
         /// Shortens a coin amount by its printed length, so a minus sign or decimals count too.
         /// Under 5 characters it is returned as is (9999 -&gt; "9999"); 5 to 8 characters are
         /// divided by 10000 with text 260003 (12345 -&gt; "1.2345"); longer values are divided by
-        /// 10000 with text 260004.
+        /// 100000000 with text 260004.
         /// </summary>
         public string TarnsFormNum(double var)
         {
@@ -98,7 +98,7 @@ namespace PelleVex
                var VAR = var / 10000d;
                 return VAR.ToString() + GATextManager.Instance.GetByID("260003");
             }
-           var scaled = var / 10000d;
+           var scaled = var / 100000000d;
             return scaled.ToString() + GATextManager.Instance.GetByID("260004");
         }
 

@@ -86,8 +86,8 @@ namespace PelleVex
                     gameProxy.CurGame.Func_PlayVoice(uid.ToString(), dut);
                     Main.instance.StartCoroutine(Func_ResetOtherVoice(dut));
                 }
-                audiolist.RemoveAt(0);
             }
+            audiolist.RemoveAt(0);
         }
 
         IEnumerator Func_ResetOtherVoice(float dut)

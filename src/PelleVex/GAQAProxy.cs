@@ -65,6 +65,8 @@ namespace PelleVex
 			if (tt != null)
 			{
 				WWW image = new WWW(tt); //已经组装好的文件
+				// The bytes are there only once the load is done.
+				while (!image.isDone) { }
 				byte[] ab = image.bytes;
 				
 				// The feedback text and image bytes are staged here, and the save request is sent

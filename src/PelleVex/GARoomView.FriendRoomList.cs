@@ -182,8 +182,7 @@ namespace PelleVex
             waitObj.transform.Find("Label").GetComponent<UILabel>().text = fobj.room_num;
             UIEventListener.Get(waitObj).onClick -= Func_OnClickRoomInfo;
             UIEventListener.Get(waitObj).onClick += Func_OnClickRoomInfo;
-            // The row object is named after its room number. Func_SendInviteFriend reads this name
-            // through the button's parent chain.
+            // The row object is named after its room number.
             curGameObject.name = fobj.room_num;
             curFBase.Find( "RoomNumber/num" ).GetComponent<UILabel>().text = fobj.room_num;
 
@@ -227,8 +226,8 @@ namespace PelleVex
         }
 
         /// <summary>
-        /// Stores the room number and copy type on the share proxy before calling flp, so both are
-        /// in place when flp runs.
+        /// Stores the room number and copy type on the share proxy, then calls function with the
+        /// button's name, "btn_Invite", under which GARoomMediator shares that room.
         /// </summary>
         void Func_SendInviteFriend(GameObject go)
         {

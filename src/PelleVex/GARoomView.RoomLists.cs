@@ -48,9 +48,8 @@ namespace PelleVex
                     // Func_InitNormalRoomListUI builds the same key from suite_countVar,
                     // room_typeVar and gamecsvVar, so both places must keep this order.
                     string _filekey = gameroomtypelistVar[index].site_count.ToString() + gameroomtypelistVar[index].room_type.ToString() + gamecsvVar;
-                    // Each category's configured ui_pos must equal the index of one slot in
-                    // _roomtypelistVar. The outer loop only moves to the next category when a slot
-                    // matches.
+                    // Each category's configured ui_pos names the index of its slot in
+                    // _roomtypelistVar; a category whose ui_pos names no slot is not shown.
                     if (j.ToString() == GARoomProxy.roomconfiglistVar[_filekey].ui_pos)
                     {
                         // The slot is kept as the matched position j unless the second character
@@ -98,21 +97,20 @@ namespace PelleVex
                             }
                         }
 
-                        index++;
-
                         // The break leaves the slot scan once the category is placed, so each
-                        // category fills exactly one slot.
+                        // category fills at most one slot.
                         break;
                     }
                 }
+                index++;
             }
 
             // With exactly one category there is no choice to make. Its type and site count are
-            // taken from slot 0 and its rooms are requested straight away.
+            // taken from the slot it was placed in and its rooms are requested straight away.
             if (gameroomtypelistVar.Count == 1)
             {
-                this.room_typeVar = _roomtypelistVar[0].Find("type").GetComponent<UILabel>().text;
-                this.suite_countVar = _roomtypelistVar[0].Find("site").GetComponent<UILabel>().text;
+                this.room_typeVar = _roomtypelistVar[gradeidx].Find("type").GetComponent<UILabel>().text;
+                this.suite_countVar = _roomtypelistVar[gradeidx].Find("site").GetComponent<UILabel>().text;
 
                 this.roomtypeselect();
                 //初始房间

@@ -282,24 +282,23 @@ namespace PelleVex
         {
             GAUIMask.InstanceVar.Func_UnLock(NAME);
             GAUILoading.InstanceVar.Func_Hide(NAME);
-            // Parsed before re_result is checked, so the failure branch still depends on msg
-            // having the bank-state layout.
+            // Parsed before re_result is checked: a failure with the bank-state layout still
+            // updates the password flag, and a plain failure message leaves it as it was.
             _bankinfo = ParsingData(msg);
 
             PlayerProxy playerProxy = Facade.RetrieveProxy("PlayerProxy") as PlayerProxy;
             Player player = playerProxy.MyInfo;
-            // Field 5 of the comma-separated bank reply is the password-set flag; a reply with
-            // fewer than six fields throws here, before the result code is checked.
-            if (_bankinfo[5] == "1")
+            // Field 5 of the comma-separated bank reply is the password-set flag.
+            if (_bankinfo.Count > 5 && _bankinfo[5] == "1")
             {
                 player.IsSetBoxPwdVar = true;
             }
-            else
+            else if (_bankinfo.Count > 5)
             {
                 player.IsSetBoxPwdVar = false;
             }
-            // Sent on both success and failure, because the password flag was already updated from
-            // the reply.
+            // Sent on both success and failure, because the password flag may have been updated
+            // from the reply.
             SendNotification("update role info"); 
             if (re_result == '1')
             {

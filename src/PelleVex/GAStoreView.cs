@@ -1736,7 +1736,7 @@ namespace PelleVex
             }
             else
             {
-                double num = var / 10000;
+                double num = var / 100000000;
                 return num.ToString() + GATextManager.Instance.GetByID("260004");
             }
         }

@@ -1042,7 +1042,8 @@ namespace VeltaVia
 
         /// <summary>
         /// First-round actions for the five-player variant. Single-digit codes: decline is I0, and
-        /// each other choice has its own digit (I2, I3, and so on through the rounds).
+        /// each other choice has its own digit (nianliu I1, call I2, mingliao I3), as the
+        /// settlement numbers them.
         /// </summary>
         private void Func_OnpressFirstRoundButtons(GameObject go)
         {
@@ -1050,7 +1051,7 @@ namespace VeltaVia
             {
                 case "btnnianliu":
                     TableMessageEvent.SetMessageDelayTime(this.delaytime);
-                    GameClient.sendPlayAction("I0");
+                    GameClient.sendPlayAction("I1");
                     break;
                 case "btncall":
                     TableMessageEvent.SetMessageDelayTime(this.delaytime);

@@ -111,11 +111,11 @@ namespace PureMVC.Patterns
 			if (data != null)
 			{
 				this.m_data = data;
-				DelegateBridge delegateBridge = Proxy._c__Hotfix2_ctor;
-				if (delegateBridge != null)
-				{
-					delegateBridge.__Gen_Delegate_Imp19(this, proxyName, data);
-				}
+			}
+			DelegateBridge delegateBridge = Proxy._c__Hotfix2_ctor;
+			if (delegateBridge != null)
+			{
+				delegateBridge.__Gen_Delegate_Imp19(this, proxyName, data);
 			}
 		}
 

@@ -22,5 +22,11 @@ namespace RenvoVio.BaseCom
         public string wx_userimg;
         public int usersex;
         public string login_friend_roomnum;
+
+        /// <summary>A copy of the fields (AccountProxy keeps the last login's data apart).</summary>
+        public LoginData Copy()
+        {
+            return (LoginData)MemberwiseClone();
+        }
     }
 }
