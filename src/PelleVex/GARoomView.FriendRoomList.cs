@@ -608,9 +608,10 @@ namespace PelleVex
 
         private byte[] Func_CaptureCamera(Camera camera, Rect rect)
         {
-            // Renders the camera into a temporary texture and reads it back. ReadPixels reads from
-            // RenderTexture.active, so the texture must be made active first.
-            RenderTexture _targetRT = new RenderTexture((int)rect.width, (int)rect.height, 0);
+            // Renders the camera into a temporary texture the size of the screen, so that the rect
+            // lies inside it, and reads the rect back. ReadPixels reads from RenderTexture.active,
+            // so the texture must be made active first.
+            RenderTexture _targetRT = new RenderTexture(Screen.width, Screen.height, 0);
             camera.targetTexture = _targetRT;
             camera.Render();
             RenderTexture.active = _targetRT;

@@ -135,11 +135,13 @@ namespace PelleVex
         public void Func_InitNormalRoomListUI()
         {
             int num = 0;
+            int showidx = 0;
             for (int i = 0; i < gameroomlistVar.Count; i++)
             {
                 if (gameroomlistVar[i].IsShow)
                 {
                     num++;
+                    showidx = i;
                 }
             }
 
@@ -149,8 +151,8 @@ namespace PelleVex
             // room is entered at once and the top menu is shown.
             if (_texturename.Contains("挑战场") && num == 1)
             {
-                // The room entered is the first list entry, not the first entry with IsShow set.
-                this.enterroomVar(this.gameroomlistVar[0].room_id.ToString(), this.gameroomlistVar[0].gameid, string.Empty);
+                // The room entered is the one entry with IsShow set.
+                this.enterroomVar(this.gameroomlistVar[showidx].room_id.ToString(), this.gameroomlistVar[showidx].gameid, string.Empty);
                 _texturename = GARoomProxy.roomconfiglistVar[suite_countVar + room_typeVar + gamecsvVar].game_ticp;
                 // The background name is game_ticp with every "挑战场" removed and "titel_bk"
                 // appended.

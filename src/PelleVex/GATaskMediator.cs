@@ -142,6 +142,7 @@ namespace PelleVex
                     // keeps a second destroy from failing; the mask is unlocked either way.
                     if (ViewComponent != null)
                     {
+                        ViewComponent.Func_RemoveUpdateEvent();
                         ViewComponent.Func_Destroy();
                         ViewComponent = null;
                     }
@@ -165,6 +166,7 @@ namespace PelleVex
         {
             // Func_Destroy is called on the view without a null check, so this path assumes the
             // view still exists.
+            ViewComponent.Func_RemoveUpdateEvent();
             ViewComponent.Func_Destroy();
             ViewComponent = null;
             GAUIMask.InstanceVar.Func_UnLock(NAME);

@@ -50,6 +50,9 @@ namespace PelleVex
             TableVar = _panelVar.Find("TaskPanel/Panel/SelectTaskScroll/Table");
             loadingVar = (Texture2D)Resources.Load("load/loading");
             InputMng.instance.Add(CloseBtnVar.gameObject, Func_Close);
+            // Adds the countdown's per-frame callback; the mediator removes it before the view
+            // is destroyed.
+            Main.updateEvent += Func_DataTime;
             if (_isShowVar)
             {
                 _view.SetActive(true);
@@ -174,7 +177,9 @@ namespace PelleVex
                 itemvar.transform.Find("Progress_text").Find("molecular").GetComponent<UILabel>().text = task_list[i].cur_value.ToString();
                 itemvar.transform.Find("Progress_text").Find("denominator").GetComponent<UILabel>().text = task_list[i].max_value.ToString();
                 // An expired task (zero or negative time left) shows the overdue mark and hides
-                // both buttons. This overrides the state set above.
+                // both buttons. This overrides the state set above. The hidden timer label keeps
+                // the minutes left for the countdown.
+                itemvar.transform.Find("timer/timer").GetComponent<UILabel>().text = task_list[i].ex_time.ToString();
                 if (task_list[i].ex_time <= 0)
                 {
                     
@@ -294,10 +299,10 @@ namespace PelleVex
             for (int i = 0; i < ItemListVar.Count; i++)
             {
                 GameObject item = ItemListVar[i].gameObject;
-                int num = int.Parse(item.transform.Find("Submit/timer/timer").GetComponent<UILabel>().text);
+                int num = int.Parse(item.transform.Find("timer/timer").GetComponent<UILabel>().text);
                 num = num - 1;
-                item.transform.Find("Submit/timer/timer").GetComponent<UILabel>().text = num.ToString();
-                item.transform.Find("Submit/timer/text").GetComponent<UILabel>().text = Func_ConversionTime(num.ToString());
+                item.transform.Find("timer/timer").GetComponent<UILabel>().text = num.ToString();
+                item.transform.Find("timer/text").GetComponent<UILabel>().text = Func_ConversionTime(num.ToString());
             }
         }
 

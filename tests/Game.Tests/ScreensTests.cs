@@ -9,10 +9,10 @@ namespace Game.Tests
 {
     /// <summary>
     /// The lobby screens through the player's host, against the server stand-in in this process:
-    /// after logging in, a task's reward is taken (and refused the second time), a store purchase
-    /// is refused as unpaid by the billing stand-in, and the player's name is changed (a one
-    /// character name is refused). The game keeps its state in statics, so the jobs run in one
-    /// game, one after the other.
+    /// after logging in, a task's time left counts down and its reward is taken (and refused the
+    /// second time), a store purchase is refused as unpaid by the billing stand-in, and the
+    /// player's name is changed (a one character name is refused). The game keeps its state in
+    /// statics, so the jobs run in one game, one after the other.
     /// </summary>
     public class ScreensTests : GameJob
     {
@@ -27,6 +27,12 @@ namespace Game.Tests
             GameFacade.Instance.SendNotification("open task");
             Assert.True(host.Until(() => Shown(row + "/Submit"), 300), "task list");
             Assert.Equal("每日登录", host.Text(row + "/TaskName"));
+            // Its time left (a day) counts down a minute each minute the page stays open.
+            Assert.Equal("1天", host.Text(row + "/timer/text"));
+            host.Paced = false;
+            host.Frames(61 * Player.Host.FrameRate);
+            host.Paced = true;
+            Assert.Equal("23小时59分钟", host.Text(row + "/timer/text"));
             int money = account.Money;
             ClickWhenReady(row + "/Submit");
             Assert.True(host.Until(() => AlertText() == "领取成功，获得2000快乐豆", 300), "reward taken");

@@ -2,7 +2,7 @@ namespace RenvoVio.BaseCom
 {
     /// <summary>
     /// One task of the task page: its kind (task_type 0 flicking, 1 mall, 2 store, 3/4 a game),
-    /// state, progress (cur_value of max_value), seconds left (ex_time) and what it points at.
+    /// state, progress (cur_value of max_value), minutes left (ex_time) and what it points at.
     /// </summary>
     public class TaskItem
     {

@@ -249,7 +249,7 @@ namespace Server.Screens
             {
                 int state = s.TaskState[i];
                 int cur = state >= 3 ? TaskMax[i] : 0;
-                tasks.Add(string.Join(",", new string[] { (i + 1).ToString(), "3", state.ToString(), TaskTitles[i], (i + 1).ToString(), "1", cur.ToString(), TaskMax[i].ToString(), "86400", "0", "0", "0", "0" }));
+                tasks.Add(string.Join(",", new string[] { (i + 1).ToString(), "3", state.ToString(), TaskTitles[i], (i + 1).ToString(), "1", cur.ToString(), TaskMax[i].ToString(), "1440", "0", "0", "0", "0" }));
             }
             return "1" + string.Join(";", tasks.ToArray());
         }
